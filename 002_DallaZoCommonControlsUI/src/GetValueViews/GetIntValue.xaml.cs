@@ -1,0 +1,62 @@
+using DallaZo.Common.UI;
+using DallaZo.Revit.WPFStyles.Base;
+using System;
+using System.ComponentModel;
+using System.Windows;
+
+namespace DallaZo.CommonControls.UI.GetValueViews
+{
+    public partial class GetIntValue : Window
+    {
+        /// <summary>
+        /// DataContext is set before InitializeComponent, so the XAML bindings resolve against vm
+        /// as soon as they are created.
+        /// </summary>
+        public GetIntValue(GetIntValueViewModel vm)
+        {
+            try
+            {
+                DataContext = vm;
+                Closing += ViewClosing;
+                Loaded += MainView_Loaded;
+                vm.Close += CloseView;
+                InitializeComponent();
+            }
+            catch (Exception)
+            {
+            }
+        }
+
+        private void MainView_Loaded(object sender, RoutedEventArgs e)
+        {
+            WindowStateSettingsHelper.SetFormLocationByMouse(this);
+            ((ViewModelBase)this.DataContext).ViewLoaded();
+            // Unhooked after the first run, so the mouse placement and ViewLoaded happen only
+            // once.
+            Loaded -= MainView_Loaded;
+        }
+
+        private void ViewClosing(object sender, CancelEventArgs e)
+        {
+            ViewModelBaseWithUIValidation vm = (ViewModelBaseWithUIValidation)DataContext;
+            // The view model can veto any close, including the title-bar button.
+            if (!vm.CanClose(null))
+            {
+                e.Cancel = true;
+                return;
+            }
+            // Unhooked before vm.CloseView(true), so that call cannot re-enter CloseView on a
+            // window that is already closing.
+            vm.Close -= CloseView;
+            vm.CloseView(true);
+        }
+
+        private void CloseView(bool b)
+        {
+            // WPF throws unless the window was opened with ShowDialog.
+            this.DialogResult = b;
+            ((ViewModelBase)this.DataContext).Close -= CloseView;
+            Close();
+        }
+    }
+}

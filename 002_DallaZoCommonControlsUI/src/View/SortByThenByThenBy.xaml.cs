@@ -1,0 +1,20 @@
+using DallaZo.Wpf.UI;
+using System.Windows.Controls;
+
+namespace DallaZo.CommonControls.UI.View
+{
+    /// <summary>
+    /// Interaction logic for SortByThenByThenBy.xaml
+    /// </summary>
+    public partial class SortByThenByThenBy : UserControl
+    {
+        /// <summary>
+        /// Empty control: the XAML holds only a bare Grid.
+        /// </summary>
+        public SortByThenByThenBy()
+        {
+            WpfStylesSHack h = new WpfStylesSHack();
+            InitializeComponent();
+        }
+    }
+}

@@ -1,0 +1,31 @@
+using System.Windows;
+using DallaZo.Revit.FramingExtensions4D;
+using CncExportConfigHelper = DallaZo.Revit.FramingExtensions4D.Classes.CNC.MarkingConfig.MarkingConfigVM;
+
+namespace DallaZo.Revit.FramingExtensions4D.Forms.PartConfiguration.VM.Tabs.Cnc
+{
+    /// <summary>
+    /// Marking tab whose tag and caption come from the caller.
+    /// </summary>
+    public class FrameMarkingConfigTabProvider : MouseMoveChangeImageTabBase
+    {
+        public FrameMarkingConfigTabProvider(string tagName, string displayName)
+        {
+            TAG = tagName;
+
+            // The caption is used as given, and the caller must pass text that is already
+            // localized.
+            DisplayName = displayName;
+            BaseImagePath =
+                @"pack://application:,,,/DallaZo.Revit.FramingExtensions4D;component\Forms\PartConfiguration\Resources\Images\Tabs\CNC\";
+            // The module, plates and element naming tabs use this same marking picture.
+            BaseImageName = "CNC_Mark_Tab";
+
+            // Called last, after the image path and name above are assigned.
+            SetDefaultImages();
+        }
+
+        public void RefreshTabImages(CncExportConfigHelper settings)
+        { }
+    }
+}

@@ -1,0 +1,30 @@
+using System.Windows;
+using DallaZo.Revit.FramingExtensions4D;
+using CncExportConfigHelper = DallaZo.Revit.FramingExtensions4D.Classes.CNC.MarkingConfig.MarkingConfigVM;
+
+namespace DallaZo.Revit.FramingExtensions4D.Forms.PartConfiguration.VM.Tabs.Cnc
+{
+    /// <summary>
+    /// Marking tab whose tag and caption come from the caller.
+    /// </summary>
+    public class PlatesMarkingConfigTabProvider : MouseMoveChangeImageTabBase
+    {
+        public PlatesMarkingConfigTabProvider(string tagName, string displayName)
+        {
+            TAG = tagName;
+
+            // The caption is used as given, with no localization lookup here.
+            DisplayName = displayName;
+            BaseImagePath =
+                @"pack://application:,,,/DallaZo.Revit.FramingExtensions4D;component\Forms\PartConfiguration\Resources\Images\Tabs\CNC\";
+            // Shares the picture set with the frame and module marking tabs.
+            BaseImageName = "CNC_Mark_Tab";
+
+            // Called last, after the image path and name above are assigned.
+            SetDefaultImages();
+        }
+
+        public void RefreshTabImages(CncExportConfigHelper settings)
+        { }
+    }
+}

@@ -1,0 +1,33 @@
+using DallaZo.CommonControls.UI.TreeConfiguration.Classes;
+using DallaZo.Revit.FramingExtensions4D.Classes.Utils;
+using DallaZo.Revit.FramingExtensions4D.Forms.PartConfiguration.VM.Tabs;
+using DallaZo.Utilities;
+using Ac;
+using System.ComponentModel.DataAnnotations;
+
+namespace DallaZo.Revit.FramingExtensions4D.Forms.PartConfiguration.VM.Tabs.Layout {
+    /// <summary>
+    /// Division profile tab for the inner sheathing. It uses the same Tab1 images as the inner
+    /// opening offset tab.
+    /// </summary>
+    public class DivisionProfileInnerTabProvider : MouseMoveChangeImageTabBase {
+        public DivisionProfileInnerTabProvider() {
+            this.TAG = "DivisionProfileTab";
+            this.DisplayName = FramingLocalizationUtils.GetString("globalCaptionInnerSheating", "");
+            this.BaseImagePath = @"pack://application:,,,/DallaZo.Revit.FramingExtensions4D;component\Forms\PartConfiguration\Resources\Images\Tabs\SheathingLayout\";
+            this.BaseImageName = "Sheathing_LayoutTree_Tab1";
+            // This must run after BaseImagePath and BaseImageName are set, since the paths are
+            // built from them.
+            this.SetDefaultImages();
+        }
+
+        /// <summary>
+        /// Change the color settings of shape and the color image name when mouse is moved over corresponding UI
+        /// </summary>
+        /// <param name="settings"></param>
+        public void RefreshTabImages(SheathingConfigurationVM settings) {
+
+        }
+
+    }
+}

@@ -1,0 +1,3 @@
+namespace DallaZo.Revit.SmartDetails.Common
+{
+}
