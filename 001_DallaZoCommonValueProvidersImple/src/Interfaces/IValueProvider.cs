@@ -1,0 +1,10 @@
+namespace DallaZo.Common.ValueProviders.Interfaces
+{
+    /// <summary>
+    /// Supplies a value computed from an input.
+    /// </summary>
+    public interface IValueProvider<TIn, TOut>
+    {
+        TOut Provide(TIn input);
+    }
+}

@@ -1,0 +1,25 @@
+// Stand-in for the Revit API (Autodesk.Revit.DB.Document): holds its elements in memory.
+using System.Collections.Generic;
+
+namespace Autodesk.Revit.DB
+{
+    public class Document
+    {
+        private readonly Dictionary<ElementId, Element> _elements = new Dictionary<ElementId, Element>();
+        private int _nextId = 1000;
+
+        public string Title { get; set; } = "Project1";
+
+        internal IEnumerable<Element> Elements => _elements.Values;
+
+        internal ElementId Register(Element element)
+        {
+            var id = new ElementId(_nextId++);
+            _elements.Add(id, element);
+            return id;
+        }
+
+        public Element GetElement(ElementId id) =>
+            id != null && _elements.TryGetValue(id, out Element element) ? element : null;
+    }
+}

@@ -1,0 +1,164 @@
+// Stand-in for the Revit API (Element, Category, Parameter, Location): an element belongs to the
+// document it is created in and keeps its parameters itself.
+using System;
+using System.Collections.Generic;
+
+namespace Autodesk.Revit.DB
+{
+    public class Element
+    {
+        private readonly Dictionary<string, Parameter> _parameters = new Dictionary<string, Parameter>();
+
+        /// <summary>
+        /// Stand-in only: Revit creates elements itself; here a test or the example creates them
+        /// in the document they belong to.
+        /// </summary>
+        public Element(Document document)
+        {
+            Document = document;
+            Id = document.Register(this);
+        }
+
+        public ElementId Id { get; }
+        public Document Document { get; }
+        public virtual string Name { get; set; } = "";
+        public Category Category { get; set; }
+        public Location Location { get; set; }
+
+        public Parameter LookupParameter(string name) =>
+            _parameters.TryGetValue(name, out Parameter parameter) ? parameter : null;
+
+        /// <summary>
+        /// Stand-in only: gives the element a parameter with a value, as its family, type or a
+        /// shared-parameter binding would in Revit.
+        /// </summary>
+        public Parameter AddParameter(string name, object value)
+        {
+            var parameter = new Parameter(this, name, value);
+            _parameters[name] = parameter;
+            return parameter;
+        }
+    }
+
+    public class Category
+    {
+        private Category(BuiltInCategory category)
+        {
+            Id = new ElementId(category);
+            Name = category.ToString().Replace("OST_", "");
+        }
+
+        public static Category GetCategory(Document document, BuiltInCategory category) => new Category(category);
+
+        public ElementId Id { get; }
+        public string Name { get; }
+        public BuiltInCategory BuiltInCategory => (BuiltInCategory)Id.IntegerValue;
+
+        public override bool Equals(object obj) => obj is Category c && c.Id == Id;
+        public override int GetHashCode() => Id.GetHashCode();
+    }
+
+    public class Parameter
+    {
+        private object _value;
+
+        internal Parameter(Element element, string name, object value)
+        {
+            Element = element;
+            Definition = new Definition(name);
+            _value = value;
+            StorageType = value is string ? StorageType.String
+                : value is int || value is bool ? StorageType.Integer
+                : value is double ? StorageType.Double
+                : value is ElementId ? StorageType.ElementId
+                : StorageType.None;
+        }
+
+        public Element Element { get; }
+        public Definition Definition { get; }
+        public StorageType StorageType { get; }
+        public bool HasValue => _value != null;
+
+        public string AsString() => _value as string;
+        public double AsDouble() => Convert.ToDouble(_value ?? 0.0);
+        public int AsInteger() => _value is bool b ? (b ? 1 : 0) : Convert.ToInt32(_value ?? 0);
+        public ElementId AsElementId() => _value as ElementId ?? ElementId.InvalidElementId;
+
+        public bool Set(string value) { _value = value; return true; }
+        public bool Set(double value) { _value = value; return true; }
+        public bool Set(int value) { _value = value; return true; }
+        public bool Set(ElementId value) { _value = value; return true; }
+    }
+
+    public class Definition
+    {
+        internal Definition(string name) { Name = name; }
+        public string Name { get; }
+    }
+
+    public abstract class Location
+    {
+    }
+
+    public class LocationPoint : Location
+    {
+        public LocationPoint(XYZ point) { Point = point; }
+        public XYZ Point { get; set; }
+    }
+
+    public class LocationCurve : Location
+    {
+        public LocationCurve(Curve curve) { Curve = curve; }
+        public Curve Curve { get; set; }
+    }
+
+    public class FamilyInstance : Element
+    {
+        public FamilyInstance(Document document) : base(document) { }
+
+        /// <summary>
+        /// The space the instance stands in (set by a test or the example, as Revit computes it).
+        /// </summary>
+        public Mechanical.Space Space { get; set; }
+    }
+
+    public class Reference
+    {
+        public Reference(Element element) { ElementId = element.Id; }
+        public ElementId ElementId { get; }
+    }
+
+    public class ReferenceArray : IEnumerable<Reference>
+    {
+        private readonly List<Reference> _items = new List<Reference>();
+
+        public int Size => _items.Count;
+        public bool IsEmpty => _items.Count == 0;
+        public Reference get_Item(int index) => _items[index];
+        public void Append(Reference reference) => _items.Add(reference);
+
+        public IEnumerator<Reference> GetEnumerator() => _items.GetEnumerator();
+        System.Collections.IEnumerator System.Collections.IEnumerable.GetEnumerator() => GetEnumerator();
+    }
+
+    public class FilteredElementCollector : IEnumerable<Element>
+    {
+        private IEnumerable<Element> _elements;
+
+        public FilteredElementCollector(Document document)
+        {
+            _elements = document.Elements;
+        }
+
+        public FilteredElementCollector OfClass(Type type)
+        {
+            _elements = System.Linq.Enumerable.Where(_elements, type.IsInstanceOfType);
+            return this;
+        }
+
+        public IList<Element> ToElements() => System.Linq.Enumerable.ToList(_elements);
+
+        public IEnumerator<Element> GetEnumerator() => ToElements().GetEnumerator();
+        System.Collections.IEnumerator System.Collections.IEnumerable.GetEnumerator() => GetEnumerator();
+    }
+}
