@@ -21,5 +21,12 @@ namespace Autodesk.Revit.DB
 
         public Element GetElement(ElementId id) =>
             id != null && _elements.TryGetValue(id, out Element element) ? element : null;
+
+        internal Transaction OpenTransaction { get; set; }
+
+        public bool IsModifiable => OpenTransaction != null;
+
+        public ICollection<ElementId> Delete(ElementId elementId) =>
+            _elements.Remove(elementId) ? new List<ElementId> { elementId } : new List<ElementId>();
     }
 }

@@ -38,6 +38,18 @@ namespace Autodesk.Revit.DB
             _parameters[name] = parameter;
             return parameter;
         }
+
+        private BoundingBoxXYZ _boundingBox;
+
+        public virtual ElementId GetTypeId() => ElementId.InvalidElementId;
+
+        public virtual BoundingBoxXYZ get_BoundingBox(View view) => _boundingBox;
+
+        /// <summary>
+        /// Stand-in only: gives an element that has no geometry of its own here the box Revit
+        /// would compute from its geometry.
+        /// </summary>
+        public void SetBoundingBox(BoundingBoxXYZ boundingBox) => _boundingBox = boundingBox;
     }
 
     public class Category

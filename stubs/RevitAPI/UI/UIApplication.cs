@@ -1,0 +1,48 @@
+// Stand-in for the Revit API (Application, UIApplication, UIDocument, Result): the running Revit
+// session with the document open in its user interface.
+namespace Autodesk.Revit.ApplicationServices
+{
+    public class Application
+    {
+        /// <summary>
+        /// Whether the product offers the MEP (systems) disciplines. Stand-in: true, as in full
+        /// Revit; a test or the example sets false for a product without them.
+        /// </summary>
+        public bool IsSystemsEnabled { get; set; } = true;
+    }
+}
+
+namespace Autodesk.Revit.UI
+{
+    public enum Result
+    {
+        Failed = -1,
+        Succeeded = 0,
+        Cancelled = 1
+    }
+
+    public class UIApplication
+    {
+        public UIApplication(ApplicationServices.Application application)
+        {
+            Application = application;
+        }
+
+        public ApplicationServices.Application Application { get; }
+
+        /// <summary>
+        /// The document open in the user interface. Stand-in: a test or the example opens it.
+        /// </summary>
+        public UIDocument ActiveUIDocument { get; set; }
+    }
+
+    public class UIDocument
+    {
+        public UIDocument(DB.Document document)
+        {
+            Document = document;
+        }
+
+        public DB.Document Document { get; }
+    }
+}

@@ -1,0 +1,136 @@
+using Autodesk.Revit.ApplicationServices;
+using Autodesk.Revit.DB;
+using Autodesk.Revit.DB.Mechanical;
+using Autodesk.Revit.DB.Plumbing;
+using Autodesk.Revit.UI;
+using DallaZo.Revit.Extentions.IFC;
+using DallaZo.Revit.Extentions.Licencing;
+using DallaZo.Revit.Extentions.Utilities;
+using Slps.Engine.Execution.Internal;
+using System;
+using System.IO;
+using System.Linq;
+using Xunit;
+
+namespace DallaZo.Tests
+{
+    public class LicenceTests
+    {
+        private class Tool
+        {
+            public bool Ran;
+
+            public void StartProtected() => Ran = true;
+
+            public void StartWithProtection() =>
+                ExecutionServices.ExecuteMethod(this, "A0", "B0", new object[0], null, null);
+        }
+
+        [Fact]
+        public void TheLicenceIsRefusedAndTheProtectedStartNeverRuns()
+        {
+            var tool = new Tool();
+
+            var shown = Dialogs.Close(() => LicencingManager.LaunchProtectedTool(tool.StartWithProtection));
+
+            Assert.False(tool.Ran);
+            Assert.Contains("no licence", Assert.Single(shown));
+            // No key names a method, not even the protected start's own name.
+            Assert.Throws<NotLicensedException>(() => ExecutionServices.ExecuteMethod(tool, nameof(Tool.StartProtected), nameof(Tool.StartProtected), new object[0], null, null));
+            Assert.False(tool.Ran);
+        }
+    }
+
+    public class IfcInsertElementsTests
+    {
+        private static DirectShape IfcShape(Document doc, BuiltInCategory category, XYZ min, XYZ max)
+        {
+            var shape = DirectShape.CreateElement(doc, new ElementId(category));
+            shape.SetBoundingBox(new BoundingBoxXYZ { Min = min, Max = max });
+            return shape;
+        }
+
+        private static UIApplication Open(Document doc) =>
+            new UIApplication(new Application()) { ActiveUIDocument = new UIDocument(doc) };
+
+        [Fact]
+        public void IfcDuctsAndPipesAreReplacedByDuctsAndPipesOfTheConfiguredTypes()
+        {
+            using (new TempAppData())
+            {
+                var doc = new Document();
+                Level.Create(doc, 0);
+                var upper = Level.Create(doc, 10);
+                new DuctType(doc) { Name = "Round" };
+                var rectangular = new DuctType(doc) { Name = "Rectangular", Shape = ConnectorProfileType.Rectangular };
+                var supply = new MechanicalSystemType(doc) { Name = "Supply" };
+                var steel = new PipeType(doc) { Name = "Steel" };
+                var water = new PipingSystemType(doc) { Name = "Water" };
+                var ifcDuct = IfcShape(doc, BuiltInCategory.OST_DuctCurves, new XYZ(0, -1, 11), new XYZ(20, 1, 12));
+                IfcShape(doc, BuiltInCategory.OST_PipeCurves, new XYZ(5, 5, 0), new XYZ(5.5, 5.5, 9));
+                var other = IfcShape(doc, BuiltInCategory.OST_GenericModel, XYZ.Zero, new XYZ(1, 1, 1));
+                new IfcInsertElementsSettings { DuctTypeName = "Rectangular" }.Save();
+                var ifc = new IfcInsertElements(Open(doc));
+
+                Assert.Equal(Result.Succeeded, ifc.InsertMepCurves(BuiltInCategory.OST_DuctCurves, "Replace ducts"));
+                Assert.Equal(Result.Succeeded, ifc.InsertMepCurves(BuiltInCategory.OST_PipeCurves, "Replace pipes"));
+
+                var duct = new FilteredElementCollector(doc).OfClass(typeof(Duct)).Cast<Duct>().Single();
+                var pipe = new FilteredElementCollector(doc).OfClass(typeof(Pipe)).Cast<Pipe>().Single();
+                Assert.Equal(new[] { other.Id }, new FilteredElementCollector(doc).OfClass(typeof(DirectShape)).Select(e => e.Id));
+                Assert.Null(doc.GetElement(ifcDuct.Id));
+                Assert.Equal(rectangular.Id, duct.GetTypeId());
+                Assert.Equal(supply.Id, duct.LookupParameter("System Type").AsElementId());
+                Assert.Same(upper, duct.ReferenceLevel);
+                Assert.Equal((2.0, 1.0), (duct.Width, duct.Height));
+                var axis = ((LocationCurve)duct.Location).Curve;
+                Assert.Equal(new XYZ(0, 0, 11.5), axis.GetEndPoint(0));
+                Assert.Equal(new XYZ(20, 0, 11.5), axis.GetEndPoint(1));
+                Assert.Equal((steel.Id, water.Id, 0.5, 0.0), (pipe.GetTypeId(), pipe.LookupParameter("System Type").AsElementId(), pipe.Diameter, pipe.ReferenceLevel.Elevation));
+                Assert.Equal(new XYZ(5.25, 5.25, 9), ((LocationCurve)pipe.Location).Curve.GetEndPoint(1));
+            }
+        }
+
+        [Fact]
+        public void NothingToReplaceCancelsAndAModelWithoutTypesFails()
+        {
+            using (new TempAppData())
+            {
+                var doc = new Document();
+                Level.Create(doc, 0);
+                IfcShape(doc, BuiltInCategory.OST_PipeCurves, XYZ.Zero, new XYZ(0.5, 0.5, 9));
+                var ifc = new IfcInsertElements(Open(doc));
+                Result ducts = Result.Succeeded, pipes = Result.Succeeded;
+
+                var shown = Dialogs.Close(() =>
+                {
+                    ducts = ifc.InsertMepCurves(BuiltInCategory.OST_DuctCurves, "Replace ducts");
+                    pipes = ifc.InsertMepCurves(BuiltInCategory.OST_PipeCurves, "Replace pipes");
+                });
+
+                Assert.Equal((Result.Cancelled, Result.Failed), (ducts, pipes));
+                Assert.Equal(2, shown.Count);
+                Assert.Single(new FilteredElementCollector(doc).OfClass(typeof(DirectShape)));
+            }
+        }
+    }
+
+    public class GlobalErrorHandlerTests
+    {
+        [Fact]
+        public void AnApplicationDataFolderThatCannotBeWrittenIsAGlobalError()
+        {
+            using (var appData = new TempAppData())
+            {
+                Assert.False(GlobalErrorHandler.HaveGlobalErrors());
+
+                Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", Path.Combine(appData.Folder, "missing"));
+                bool haveErrors = false;
+                var shown = Dialogs.Close(() => haveErrors = GlobalErrorHandler.HaveGlobalErrors());
+
+                Assert.True(haveErrors);
+                Assert.Single(shown);
+            }
+        }
+    }
+}
