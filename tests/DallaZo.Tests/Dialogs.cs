@@ -12,8 +12,8 @@ namespace DallaZo.Tests
     internal static class Dialogs
     {
         /// <summary>
-        /// Runs the action and closes every window it opens; gives what each showed (a message
-        /// box's text, else the window's title).
+        /// Runs the action and closes every window it opens modally; gives what each showed (a
+        /// message box's text, else the window's title).
         /// </summary>
         public static List<string> Close(Action action)
         {
@@ -22,7 +22,7 @@ namespace DallaZo.Tests
             {
                 timer.Tick += (s, e) =>
                 {
-                    foreach (Form form in Application.OpenForms.Cast<Form>().ToList())
+                    foreach (Form form in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList())
                     {
                         // Mono's message box keeps its text in this field.
                         var text = form.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance)?.GetValue(form);

@@ -5,7 +5,9 @@ using Autodesk.Revit.DB.Plumbing;
 using Autodesk.Revit.UI;
 using DallaZo.Revit.Extentions.IFC;
 using DallaZo.Revit.Extentions.Licencing;
+using DallaZo.ElementUtils;
 using DallaZo.Revit.Extentions.Utilities;
+using DallaZo.Utilities.AppDomainUtils;
 using Slps.Engine.Execution.Internal;
 using System;
 using System.IO;
@@ -131,6 +133,55 @@ namespace DallaZo.Tests
                 Assert.True(haveErrors);
                 Assert.Single(shown);
             }
+        }
+    }
+
+    public class LibraryTests
+    {
+        [Fact]
+        public void TheLibraryOfTheUnitSystemIsInTheSessionsElseTheInstalledLibraryFolder()
+        {
+            using (var appData = new TempAppData())
+            {
+                string installed = Path.Combine(appData.Folder, "Library");
+                Directory.CreateDirectory(Path.Combine(installed, "Metric"));
+                try
+                {
+                    Assert.Equal(installed, LibraryUtilities.GetInstalledLibraryLocation(installed + "/"));
+                    Assert.Equal(Path.Combine(installed, "Metric"), LibraryUtilities.GetLibraryLocation(DisplayUnit.METRIC, installed, true));
+                    Assert.Empty(Dialogs.Close(() => LibraryUtilities.GetLibraryLocation(DisplayUnit.METRIC, installed, true)));
+                    Assert.Single(Dialogs.Close(() => LibraryUtilities.GetLibraryLocation(DisplayUnit.IMPERIAL, installed, true)));
+
+                    ConfigAppDomain.SetComponentLibaryPathDomain("/session/library");
+                    Assert.Equal("/session/library", LibraryUtilities.GetInstalledLibraryLocation(installed));
+                }
+                finally
+                {
+                    ConfigAppDomain.SetComponentLibaryPathDomain(null);
+                }
+            }
+        }
+    }
+
+    public class CategoryUtilsTests
+    {
+        [Fact]
+        public void TheCategoriesToChooseAreThoseOfTheAllowedValidElementsInTheModel()
+        {
+            var doc = new Document();
+            Element Of(BuiltInCategory category) => new Element(doc) { Category = Category.GetCategory(doc, category) };
+            Of(BuiltInCategory.OST_Walls);
+            Of(BuiltInCategory.OST_Walls);
+            Of(BuiltInCategory.OST_Floors);
+            var excluded = Of(BuiltInCategory.OST_Roofs);
+            var invalid = Of(BuiltInCategory.OST_GenericModel);
+            new ElementType(doc) { Category = Category.GetCategory(doc, BuiltInCategory.OST_Columns) };
+            new Element(doc);
+            var allowed = new System.Collections.Generic.HashSet<int> { (int)BuiltInCategory.OST_Walls, (int)BuiltInCategory.OST_Roofs, (int)BuiltInCategory.OST_GenericModel, (int)BuiltInCategory.OST_Columns };
+
+            var categories = CategoryUtils.ChooseCategory(doc, null, new[] { excluded.Id }, allowed, e => e != invalid);
+
+            Assert.Equal(new[] { Category.GetCategory(doc, BuiltInCategory.OST_Walls) }, categories.Values);
         }
     }
 }

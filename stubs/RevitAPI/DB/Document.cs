@@ -10,6 +10,11 @@ namespace Autodesk.Revit.DB
 
         public string Title { get; set; } = "Project1";
 
+        /// <summary>
+        /// The unit system the project is set up in (a test or the example sets it).
+        /// </summary>
+        public DisplayUnit DisplayUnitSystem { get; set; } = DisplayUnit.METRIC;
+
         internal IEnumerable<Element> Elements => _elements.Values;
 
         internal ElementId Register(Element element)

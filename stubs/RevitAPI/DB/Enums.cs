@@ -49,4 +49,10 @@ namespace Autodesk.Revit.DB
         String,
         ElementId
     }
+
+    public enum DisplayUnit
+    {
+        IMPERIAL,
+        METRIC
+    }
 }

@@ -7,6 +7,11 @@ namespace Ac.Mui
     public static class Localization
     {
         /// <summary>
+        /// The two-letter code of the language the texts are shown in.
+        /// </summary>
+        public static string Language { get; set; } = "en";
+
+        /// <summary>
         /// Gets the text of a key.
         /// </summary>
         public static string GetString(string key)
