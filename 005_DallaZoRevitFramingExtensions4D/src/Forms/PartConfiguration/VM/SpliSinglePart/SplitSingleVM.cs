@@ -70,14 +70,14 @@ namespace DallaZo.Revit.FramingExtensions4D.Forms.PartConfiguration.VM.SpliSingl
                 // If the file is missing or can't be read, the current direction is kept.
                 try {
                     //read the settings from file
-                    SplitSingleVM loadedData = AppDomainUtils.ApplicationData.DeserializeXml(typeof(SplitSingleVM), "SplitSingleWindowDataSettings.xml") as SplitSingleVM;
+                    SplitSingleVM loadedData = DallaZo.Utilities.AppDomainUtils.ApplicationData.DeserializeXml(typeof(SplitSingleVM), "SplitSingleWindowDataSettings.xml") as SplitSingleVM;
                     if (loadedData != null) {
                         this.HorizontalSheatingPlacementDirection = loadedData.HorizontalSheatingPlacementDirection;
                     }
                 } catch { }
                 modelessSplitForm = new SpliSinglePartForm();
                 modelessSplitForm.DataContext = this;
-                modelessSplitForm.Title = Localization.GetString("globalMessageSelectPartToSplit");
+                modelessSplitForm.Title = Ac.Mui.Localization.GetString("globalMessageSelectPartToSplit");
                 Common.UI.RevitOwnerWindowHandler.SetOwner(modelessSplitForm);
                 Common.UI.ConfigurabelWindowSettingsAutomatic.BindWindowSettingsToFile(
                     modelessSplitForm, "SplitSingleWindowSettings.xml");

@@ -1,0 +1,18 @@
+using System.Diagnostics;
+using System.Windows;
+using System.Windows.Interop;
+
+namespace DallaZo.Common.UI
+{
+    /// <summary>
+    /// Makes the tools' windows owned by Revit's main window, so that they stay in front of it and
+    /// close with it.
+    /// </summary>
+    public class RevitOwnerWindowHandler
+    {
+        public static void SetOwner(Window window)
+        {
+            new WindowInteropHelper(window).Owner = Process.GetCurrentProcess().MainWindowHandle;
+        }
+    }
+}
