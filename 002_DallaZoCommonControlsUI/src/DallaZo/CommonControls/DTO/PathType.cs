@@ -1,0 +1,10 @@
+namespace DallaZo.CommonControls.DTO
+{
+    /// <summary>
+    /// Kind of a configuration folder.
+    /// </summary>
+    public enum PathType
+    {
+        Shared
+    }
+}
