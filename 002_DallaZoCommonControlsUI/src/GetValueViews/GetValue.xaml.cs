@@ -1,4 +1,4 @@
-using Ac.Mui;
+using Localization = Ac.Mui.Localization;
 using DallaZo.Common.UI;
 using DallaZo.Utilities;
 using DallaZo.Utilities.FileUtils;
