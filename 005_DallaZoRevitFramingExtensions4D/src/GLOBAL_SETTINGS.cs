@@ -1,10 +1,16 @@
 namespace DallaZo.Revit.FramingExtensions4D
 {
     /// <summary>
-    /// Settings of the framing tools that hold for the whole session.
+    /// Settings of the framing tools for the whole session.
     /// </summary>
     public static class GLOBAL_SETTINGS
     {
+        /// <summary>
+        /// Lets a commit delete the elements of a type that cannot be made, when deleting them is
+        /// the only way out.
+        /// </summary>
+        public static bool DeleteCantMakeTypeErrors = false;
+
         /// <summary>
         /// Shows every node and tab of the configuration trees, whatever the host and the tool.
         /// </summary>

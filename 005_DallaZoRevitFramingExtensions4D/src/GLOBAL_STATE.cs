@@ -3,30 +3,33 @@ using Autodesk.Revit.DB.Structure;
 namespace DallaZo.Revit.FramingExtensions4D
 {
     /// <summary>
-    /// The state of the running framing tool: the host it frames and the material of its members.
-    /// The tool sets it when it starts; the configuration windows read it to pick their nodes and
-    /// pictures.
+    /// The state of the running framing tool.
     /// </summary>
     public static class GLOBAL_STATE
     {
         /// <summary>
-        /// The host the tool frames. Walls are the default.
+        /// The material the running tool frames with; the tool sets it when it starts.
+        /// </summary>
+        public static StructuralMaterialType CurrentStructuralMaterialType = StructuralMaterialType.Wood;
+
+        /// <summary>
+        /// The host the running tool frames; the tool sets it when it starts. Walls are the default.
         /// </summary>
         public static FrameHostTypes FRAME_HOST_TYPE = FrameHostTypes.Wall;
 
-        /// <summary>
-        /// The material of the tool's members. Wood is the default.
-        /// </summary>
-        public static StructuralMaterialType STRUCTURAL_MATERIAL_TYPE = StructuralMaterialType.Wood;
+        public static bool IsWoodTool()
+        {
+            return CurrentStructuralMaterialType == StructuralMaterialType.Wood;
+        }
 
         public static bool IsSteelTool()
         {
-            return STRUCTURAL_MATERIAL_TYPE == StructuralMaterialType.Steel;
+            return CurrentStructuralMaterialType == StructuralMaterialType.Steel;
         }
 
         public static bool IsConcreteTool()
         {
-            return STRUCTURAL_MATERIAL_TYPE == StructuralMaterialType.Concrete;
+            return CurrentStructuralMaterialType == StructuralMaterialType.Concrete;
         }
 
         public static bool IsRoof()

@@ -1,27 +1,40 @@
+using System.Linq;
+
 namespace DallaZo.Utilities
 {
     /// <summary>
-    /// Compares lengths with a tolerance, so that values that differ only by rounding count as
-    /// equal.
+    /// Comparisons of lengths and other doubles within a tolerance.
     /// </summary>
     public static class DoubleUtilities
     {
-        private const double Tolerance = 1e-6;
-
         /// <summary>
-        /// True when a is greater than b by more than the tolerance.
+        /// Values closer than this count as equal.
         /// </summary>
-        public static bool IsMoreAndNotEqual(double a, double b)
+        public const double Tolerance = 1e-6;
+
+        public static bool IsDoublesEqual(double a, double b)
         {
-            return a - b > Tolerance;
+            return System.Math.Abs(a - b) < Tolerance;
         }
 
-        /// <summary>
-        /// True when a is less than b or equal to it within the tolerance.
-        /// </summary>
         public static bool IsLessOrEqual(double a, double b)
         {
-            return a - b <= Tolerance;
+            return a < b || IsDoublesEqual(a, b);
+        }
+
+        public static bool IsMoreOrEqual(double a, double b)
+        {
+            return a > b || IsDoublesEqual(a, b);
+        }
+
+        public static bool IsMoreAndNotEqual(double a, double b)
+        {
+            return a > b && !IsDoublesEqual(a, b);
+        }
+
+        public static double GetMin(double[] values)
+        {
+            return values.Min();
         }
     }
 }

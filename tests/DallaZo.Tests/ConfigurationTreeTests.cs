@@ -27,7 +27,7 @@ namespace DallaZo.Tests
         protected static void Tool(FrameHostTypes host, StructuralMaterialType material = StructuralMaterialType.Wood, bool openAllTree = false)
         {
             GLOBAL_STATE.FRAME_HOST_TYPE = host;
-            GLOBAL_STATE.STRUCTURAL_MATERIAL_TYPE = material;
+            GLOBAL_STATE.CurrentStructuralMaterialType = material;
             GLOBAL_SETTINGS.OPEN_ALL_TREE = openAllTree;
         }
 

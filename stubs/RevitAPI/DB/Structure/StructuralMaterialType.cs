@@ -1,5 +1,4 @@
-// Stand-in for the Revit API (Autodesk.Revit.DB.Structure.StructuralMaterialType), with Revit's
-// integer values.
+// Stand-in for the Revit API (Autodesk.Revit.DB.Structure.StructuralMaterialType).
 namespace Autodesk.Revit.DB.Structure
 {
     public enum StructuralMaterialType
