@@ -10,10 +10,12 @@ using DallaZo.Revit.FramingExtensions4D.Forms.PartConfiguration.Model;
 using DallaZo.Revit.FramingExtensions4D.Forms.PartConfiguration.VM;
 using DallaZo.Revit.FramingExtensions4D.Forms.PartConfiguration.VM.SheetingDimensions;
 using DallaZo.Revit.FramingExtensions4D.Forms.PartConfiguration.VM.Tabs;
+using DallaZo.Revit.FramingExtensions4D.Forms.PartConfiguration.VM.Tabs.Cnc;
 using DallaZo.Revit.FramingExtensions4D.Forms.RP;
+using DallaZo.Revit.WPFStyles.EventsHandlers.WeakAction;
 using DallaZo.Revit.WPFStyles.ObservableCollections;
 using System;
-using System.ComponentModel;
+using System.Collections.Generic;
 using System.Linq;
 using Xunit;
 
@@ -86,6 +88,19 @@ namespace DallaZo.Tests
             Assert.Equal(Root + @"Images\Tabs\T\TConnectionTree_Tab1_3D.png", tTab.TabOutterImage);
             tTab.MouseLeaveCommand.Execute(null);
             Assert.Equal(Root + @"Images\Tabs\T\TConnectionTree_Tab1_2D.png", tTab.TabInnerImage);
+        }
+
+        [Fact]
+        public void AnAddRemoveTabHandsItselfToItsOwner()
+        {
+            var added = new List<TreeViewTabProviderWithAddRemove>();
+            var removed = new List<TreeViewTabProviderWithAddRemove>();
+            var tab = new SidingNailingConfigTab(new WeakAction<TreeViewTabProviderWithAddRemove>(added.Add), new WeakAction<TreeViewTabProviderWithAddRemove>(removed.Add));
+
+            tab.RemoveTabCommand.Execute(null);
+
+            Assert.Empty(added);
+            Assert.Same(tab, removed.Single());
         }
 
         [Theory]
@@ -225,7 +240,7 @@ namespace DallaZo.Tests
         {
             var settings = new PartConnectionSettings { SplitWithOffsetFromEnd = 500 };
             Assert.True(settings.HasPreDefinedSplitPositionWithOffsetFromEnd());
-            var changed = new System.Collections.Generic.List<string>();
+            var changed = new List<string>();
             settings.PropertyChanged += (s, e) => changed.Add(e.PropertyName);
 
             settings.SplitAtStudPossition = 3;
