@@ -3,6 +3,7 @@ using Autodesk.Revit.DB;
 using Autodesk.Revit.DB.Mechanical;
 using Autodesk.Revit.DB.Plumbing;
 using Autodesk.Revit.UI;
+using DallaZo.Revit.Extentions.Forms.Moddles;
 using DallaZo.Revit.Extentions.IFC;
 using DallaZo.Revit.Extentions.Licencing;
 using DallaZo.ElementUtils;
@@ -182,6 +183,37 @@ namespace DallaZo.Tests
             var categories = CategoryUtils.ChooseCategory(doc, null, new[] { excluded.Id }, allowed, e => e != invalid);
 
             Assert.Equal(new[] { Category.GetCategory(doc, BuiltInCategory.OST_Walls) }, categories.Values);
+        }
+    }
+
+    public class ProjectFamilyBrowserTests
+    {
+        [Fact]
+        public void TheBrowserListsTheProjectsFamiliesByCategoryWithTheirTypes()
+        {
+            var doc = new Document();
+            FamilySymbol Type(BuiltInCategory category, Family family, string name) =>
+                new FamilySymbol(doc) { Category = Category.GetCategory(doc, category), Family = family, Name = name };
+            var single = new Family(doc) { Name = "Single" };
+            Type(BuiltInCategory.OST_Windows, new Family(doc) { Name = "Fixed" }, "60x60");
+            Type(BuiltInCategory.OST_Doors, single, "90x210");
+            Type(BuiltInCategory.OST_Doors, single, "80x200");
+            var uiApp = new UIApplication(new Application()) { ActiveUIDocument = new UIDocument(doc) };
+
+            Assert.Equal(Result.Succeeded, ModlessProjectBrowserManager.ShowFamilyBrowser(uiApp));
+
+            var browser = System.Windows.Forms.Application.OpenForms.OfType<ProjectFamilyBrowser>().Single();
+            try
+            {
+                string Tree(System.Windows.Forms.TreeNodeCollection nodes) =>
+                    string.Join(" ", nodes.Cast<System.Windows.Forms.TreeNode>().Select(n => n.Text + (n.Nodes.Count > 0 ? "(" + Tree(n.Nodes) + ")" : "")));
+                var tree = browser.Controls.OfType<System.Windows.Forms.TreeView>().Single();
+                Assert.Equal("Doors(Single(80x200 90x210)) Windows(Fixed(60x60))", Tree(tree.Nodes));
+            }
+            finally
+            {
+                browser.Close();
+            }
         }
     }
 }

@@ -44,5 +44,13 @@ namespace Autodesk.Revit.UI
         }
 
         public DB.Document Document { get; }
+
+        /// <summary>
+        /// Stand-in: the type whose placement was last requested; Revit starts placing it once the
+        /// command or window that asked has handed control back.
+        /// </summary>
+        public DB.ElementType RequestedPlacement { get; private set; }
+
+        public void PostRequestForElementTypePlacement(DB.ElementType elementType) => RequestedPlacement = elementType;
     }
 }
