@@ -7,6 +7,11 @@ namespace Ac.Mui
     public static class Localization
     {
         /// <summary>
+        /// The language the tools show their texts in, as a two-letter code.
+        /// </summary>
+        public static string Language { get; set; } = "en";
+
+        /// <summary>
         /// Gets the text of a key.
         /// </summary>
         public static string GetString(string key)

@@ -3,8 +3,6 @@ using System.Text;
 using Ac.Gui;
 using Ac.Mui;
 using DallaZo.Revit.FramingExtensions4D.Classes.Utils;
-using DallaZo.Revit.FramingExtensions4D.Forms.SmartDetails.VM.Base;
-using static DallaZo.Revit.FramingExtensions4D.Forms.SmartDetails.VM.DesignDataViewModelBase;
 
 namespace DallaZo.Revit.FramingExtensions4D.Forms.SmartDetails.VM.Tabs
 {

@@ -1,5 +1,4 @@
 using System.Runtime.InteropServices;
-using System.Windows;
 using System.Windows.Interop;
 using DallaZo.Revit.FramingExtensions4D.Classes.Utils;
 using Ac.Mui;

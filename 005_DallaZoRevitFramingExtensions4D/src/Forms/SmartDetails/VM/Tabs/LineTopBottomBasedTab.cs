@@ -1,11 +1,9 @@
 using System;
 using System.Text;
 using DallaZo.Revit.FramingExtensions4D.Classes.Utils;
-using DallaZo.Revit.FramingExtensions4D.Forms.SmartDetails.VM.Base;
 using DallaZo.Revit.FramingExtensions4D.Forms.SmartDetails.VM;
 using Ac.Gui;
 
-using static DallaZo.Revit.FramingExtensions4D.Forms.SmartDetails.VM.DesignDataViewModelBase;
 
 namespace DallaZo.Revit.FramingExtensions4D.Forms.SmartDetails.VM.Tabs
 {

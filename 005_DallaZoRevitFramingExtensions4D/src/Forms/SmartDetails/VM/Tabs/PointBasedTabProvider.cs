@@ -1,15 +1,10 @@
 using System;
 using System.Text;
 using DallaZo.Revit.FramingExtensions4D.Classes.Utils;
-using DallaZo.Revit.FramingExtensions4D.Forms.SmartDetails.VM.Base;
 using DallaZo.Revit.FramingExtensions4D.Forms.SmartDetails.VM;
-using Ac.Revit.Models;
-using Ac.Revit;
-using DallaZo.Revit.FramingExtensions4D.Classes.Configuration;
 using Ac.Gui;
 using Ac.Mui;
 
-using static DallaZo.Revit.FramingExtensions4D.Forms.SmartDetails.VM.DesignDataViewModelBase;
 
 namespace DallaZo.Revit.FramingExtensions4D.Forms.SmartDetails.VM.Tabs
 {
