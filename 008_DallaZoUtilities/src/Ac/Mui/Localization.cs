@@ -7,7 +7,7 @@ namespace Ac.Mui
     public static class Localization
     {
         /// <summary>
-        /// The language the tools show their texts in, as a two-letter code.
+        /// The two-letter code of the language the texts are shown in.
         /// </summary>
         public static string Language { get; set; } = "en";
 
