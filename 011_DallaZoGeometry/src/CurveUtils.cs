@@ -14,5 +14,13 @@ namespace DallaZo.Geometry
         {
             return curve.GetEndPoint(index);
         }
+
+        /// <summary>
+        /// True when the point lies on the curve, between its ends.
+        /// </summary>
+        public static bool IsPointOnCurve(Curve curve, XYZ point)
+        {
+            return curve.Distance(point) < 1e-6;
+        }
     }
 }

@@ -338,7 +338,7 @@ namespace DallaZo.Utilities.AppDomainUtils
         /// <summary>
         /// Creates each level of FolderName below Folder and returns the combined path.
         /// </summary>
-        public static string GetFolderNameInFolder(string FolderName, string Folder, FileExistsAction fileExistsAction)
+        public static string GetFolderNameInFolder(string FolderName, string Folder, FileExistsAction fileExistsAction = FileExistsAction.None)
         {
             string InputFilePath = System.IO.Path.Combine(Folder, FolderName);
             if (!System.IO.Directory.Exists(InputFilePath))

@@ -12,6 +12,14 @@ namespace Autodesk.Revit.DB
         public abstract XYZ GetEndPoint(int index);
         public abstract bool IsBound { get; }
         public abstract double Length { get; }
+
+        public virtual IntersectionResult Project(XYZ point) =>
+            throw new NotSupportedException("The stand-in projects onto lines only.");
+
+        public double Distance(XYZ point) => Project(point).Distance;
+
+        public virtual Curve CreateTransformed(Transform transform) =>
+            throw new NotSupportedException("The stand-in transforms lines only.");
     }
 
     public class Line : Curve
@@ -57,6 +65,24 @@ namespace Autodesk.Revit.DB
             }
             return index == 0 ? _start : _end;
         }
+
+        /// <summary>
+        /// The nearest point of the line; a bound line ends at its end points.
+        /// </summary>
+        public override IntersectionResult Project(XYZ point)
+        {
+            double parameter = (point - Origin).DotProduct(Direction);
+            if (IsBound)
+            {
+                parameter = Math.Max(0, Math.Min(Length, parameter));
+            }
+            XYZ nearest = Origin + Direction * parameter;
+            return new IntersectionResult { XYZPoint = nearest, Parameter = parameter, Distance = nearest.DistanceTo(point) };
+        }
+
+        public override Curve CreateTransformed(Transform transform) => IsBound
+            ? CreateBound(transform.OfPoint(_start), transform.OfPoint(_end))
+            : CreateUnbound(transform.OfPoint(Origin), transform.OfVector(Direction));
     }
 
     public class ArgumentsInconsistentException : ArgumentException

@@ -21,5 +21,30 @@ namespace Autodesk.Revit.DB
 
         public Element GetElement(ElementId id) =>
             id != null && _elements.TryGetValue(id, out Element element) ? element : null;
+
+        public ApplicationServices.Application Application { get; } = new ApplicationServices.Application();
+
+        public BindingMap ParameterBindings { get; } = new BindingMap();
+
+        internal Transaction OpenTransaction { get; set; }
+
+        internal List<FailureMessage> PostedFailures { get; } = new List<FailureMessage>();
+
+        public bool IsModifiable => OpenTransaction != null;
+
+        public ICollection<ElementId> Delete(ElementId elementId) =>
+            _elements.Remove(elementId) ? new List<ElementId> { elementId } : new List<ElementId>();
+
+        /// <summary>
+        /// The failure waits for the failures processing of the open transaction's commit.
+        /// </summary>
+        public void PostFailure(FailureMessage failure)
+        {
+            if (FailureDefinition.Find(failure.GetFailureDefinitionId()) == null)
+            {
+                throw new System.ArgumentException("The failure is not defined.");
+            }
+            PostedFailures.Add(failure);
+        }
     }
 }

@@ -38,6 +38,18 @@ namespace Autodesk.Revit.DB
             _parameters[name] = parameter;
             return parameter;
         }
+
+        private BoundingBoxXYZ _boundingBox;
+
+        public virtual ElementId GetTypeId() => ElementId.InvalidElementId;
+
+        public virtual BoundingBoxXYZ get_BoundingBox(View view) => _boundingBox;
+
+        /// <summary>
+        /// Stand-in only: gives an element that has no geometry of its own here the box Revit
+        /// would compute from its geometry.
+        /// </summary>
+        public void SetBoundingBox(BoundingBoxXYZ boundingBox) => _boundingBox = boundingBox;
     }
 
     public class Category
@@ -110,6 +122,13 @@ namespace Autodesk.Revit.DB
     {
         public LocationCurve(Curve curve) { Curve = curve; }
         public Curve Curve { get; set; }
+
+        internal Wall Wall { get; set; }
+
+        /// <summary>
+        /// The walls joined at the end (0 start, 1 end); only walls join here.
+        /// </summary>
+        public ElementArray get_ElementsAtJoin(int end) => Wall != null ? Wall.GetElementsAtJoin(end) : new ElementArray();
     }
 
     public class FamilyInstance : Element
@@ -120,6 +139,12 @@ namespace Autodesk.Revit.DB
         /// The space the instance stands in (set by a test or the example, as Revit computes it).
         /// </summary>
         public Mechanical.Space Space { get; set; }
+
+        public FamilySymbol Symbol { get; set; }
+        public Element Host { get; set; }
+        public XYZ FacingOrientation { get; set; } = XYZ.BasisY;
+
+        public override ElementId GetTypeId() => Symbol?.Id ?? ElementId.InvalidElementId;
     }
 
     public class Reference
@@ -153,6 +178,24 @@ namespace Autodesk.Revit.DB
         public FilteredElementCollector OfClass(Type type)
         {
             _elements = System.Linq.Enumerable.Where(_elements, type.IsInstanceOfType);
+            return this;
+        }
+
+        public FilteredElementCollector OfCategory(BuiltInCategory category)
+        {
+            _elements = System.Linq.Enumerable.Where(_elements, e => e.Category != null && e.Category.Id.IntegerValue == (int)category);
+            return this;
+        }
+
+        public FilteredElementCollector WhereElementIsNotElementType()
+        {
+            _elements = System.Linq.Enumerable.Where(_elements, e => !(e is ElementType));
+            return this;
+        }
+
+        public FilteredElementCollector WherePasses(ElementFilter filter)
+        {
+            _elements = System.Linq.Enumerable.Where(_elements, filter.PassesFilter);
             return this;
         }
 

@@ -1,11 +1,7 @@
 using Autodesk.Revit.DB;
 using Autodesk.Revit.UI;
 
-using DallaZo.Revit.Extentions.Revit;
 using DallaZo.Revit.Extentions.Utilities;
-using DallaZo.Revit.Extentions.Utilities.Errors;
-using DallaZo.Revit.FramingExtensions4D.Classes.AssemblyOpeningExtensions;
-using DallaZo.Revit.FramingExtensions4D.Classes.FramingOperations;
 using DallaZo.Utilities;
 using DallaZo.ElementUtils;
 

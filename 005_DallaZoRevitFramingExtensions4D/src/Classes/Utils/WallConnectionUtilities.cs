@@ -2,7 +2,6 @@ using Ac.Revit.Framing4D.UI.ViewModels.FrameHostTypes;
 using DallaZo.CompoundStructureExtensions.Utilities;
 using DallaZo.Geometry;
 using DallaZo.Revit.Extentions.BID.WallJoins.Enums;
-using DallaZo.Revit.Extentions.BID.WallJoins.Utilities;
 using DallaZo.Revit.FramingExtensions4D.Classes.Framing.FramingServices;
 using DallaZo.Revit.FramingExtensions4D.Classes.Utils.WallJoinAnalysis;
 using DallaZo.Revit.FramingExtensions4D.FramingJoins.JoinTypes;

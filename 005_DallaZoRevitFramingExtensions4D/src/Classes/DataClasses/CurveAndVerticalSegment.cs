@@ -1,0 +1,12 @@
+using Autodesk.Revit.DB;
+
+namespace DallaZo.Revit.FramingExtensions4D.Classes.DataClasses
+{
+    /// <summary>
+    /// A curve of a frame with its vertical segment.
+    /// </summary>
+    public class CurveAndVerticalSegment
+    {
+        public Curve C { get; set; }
+    }
+}

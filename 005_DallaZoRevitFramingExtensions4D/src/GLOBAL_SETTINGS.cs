@@ -1,0 +1,14 @@
+namespace DallaZo.Revit.FramingExtensions4D
+{
+    /// <summary>
+    /// Settings of the framing tools for the whole session.
+    /// </summary>
+    public static class GLOBAL_SETTINGS
+    {
+        /// <summary>
+        /// Lets a commit delete the elements of a type that cannot be made, when deleting them is
+        /// the only way out.
+        /// </summary>
+        public static bool DeleteCantMakeTypeErrors = false;
+    }
+}

@@ -1,0 +1,20 @@
+using Autodesk.Revit.DB.Structure;
+
+namespace DallaZo.Revit.FramingExtensions4D
+{
+    /// <summary>
+    /// The state of the running framing tool.
+    /// </summary>
+    public static class GLOBAL_STATE
+    {
+        /// <summary>
+        /// The material the running tool frames with; the tool sets it when it starts.
+        /// </summary>
+        public static StructuralMaterialType CurrentStructuralMaterialType = StructuralMaterialType.Wood;
+
+        public static bool IsWoodTool()
+        {
+            return CurrentStructuralMaterialType == StructuralMaterialType.Wood;
+        }
+    }
+}

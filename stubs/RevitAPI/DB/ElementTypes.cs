@@ -1,0 +1,76 @@
+// Stand-in for the Revit API (ElementType, FamilySymbol, Opening, Part, PartUtils, DirectShape):
+// the element kinds the framing code reads, kept in the document like any element.
+using System.Collections.Generic;
+using System.Linq;
+
+namespace Autodesk.Revit.DB
+{
+    public class ElementType : Element
+    {
+        public ElementType(Document document) : base(document) { }
+    }
+
+    public class FamilySymbol : ElementType
+    {
+        public FamilySymbol(Document document) : base(document) { }
+    }
+
+    /// <summary>
+    /// An opening cut in a host (Revit's wall, shaft and face openings).
+    /// </summary>
+    public class Opening : Element
+    {
+        public Opening(Document document) : base(document) { }
+
+        public Element Host { get; set; }
+    }
+
+    public class LinkElementId
+    {
+        public LinkElementId(ElementId hostElementId) { HostElementId = hostElementId; }
+        public ElementId HostElementId { get; }
+    }
+
+    public class Part : Element
+    {
+        private readonly List<LinkElementId> _sources;
+
+        /// <summary>
+        /// Stand-in only: Revit makes parts by dividing elements or by merging parts; here a test
+        /// names the elements (or parts) the part was made from.
+        /// </summary>
+        public Part(Document document, params ElementId[] sourceIds) : base(document)
+        {
+            Category = Category.GetCategory(document, BuiltInCategory.OST_Parts);
+            _sources = sourceIds.Select(id => new LinkElementId(id)).ToList();
+        }
+
+        public ICollection<LinkElementId> GetSourceElementIds() => _sources.ToList();
+    }
+
+    public static class PartUtils
+    {
+        /// <summary>
+        /// A merged part is made from other parts.
+        /// </summary>
+        public static bool IsMergedPart(Part part) =>
+            part.GetSourceElementIds().Any(id => part.Document.GetElement(id.HostElementId) is Part);
+    }
+
+    public class DirectShape : Element
+    {
+        private DirectShape(Document document, ElementId categoryId) : base(document)
+        {
+            Category = Category.GetCategory(document, (BuiltInCategory)categoryId.IntegerValue);
+        }
+
+        public static DirectShape CreateElement(Document document, ElementId categoryId) => new DirectShape(document, categoryId);
+
+        /// <summary>
+        /// Stand-in only: the geometry the shape was given.
+        /// </summary>
+        public IList<GeometryObject> Shape { get; private set; } = new List<GeometryObject>();
+
+        public void SetShape(IList<GeometryObject> shape) => Shape = shape.ToList();
+    }
+}
