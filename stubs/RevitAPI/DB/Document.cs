@@ -30,6 +30,15 @@ namespace Autodesk.Revit.DB
 
         internal List<FailureMessage> PostedFailures { get; } = new List<FailureMessage>();
 
+        private readonly List<FailureMessage> _warnings = new List<FailureMessage>();
+
+        /// <summary>
+        /// The warnings left by the transactions committed.
+        /// </summary>
+        public IList<FailureMessage> GetWarnings() => new List<FailureMessage>(_warnings);
+
+        internal void KeepWarnings() => _warnings.AddRange(PostedFailures);
+
         public bool IsModifiable => OpenTransaction != null;
 
         public ICollection<ElementId> Delete(ElementId elementId) =>

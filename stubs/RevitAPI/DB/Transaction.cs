@@ -48,7 +48,7 @@ namespace Autodesk.Revit.DB
         /// <summary>
         /// The preprocessor runs again after each pass that resolved failures and asked to
         /// proceed. Errors left at the end, or a request to roll back, roll the transaction back;
-        /// warnings left are let be.
+        /// warnings left stay in the document.
         /// </summary>
         public TransactionStatus Commit()
         {
@@ -68,7 +68,12 @@ namespace Autodesk.Revit.DB
 
             bool rollBack = result == FailureProcessingResult.ProceedWithRollBack
                 || _document.PostedFailures.Any(f => FailureDefinition.Find(f.GetFailureDefinitionId()).GetSeverity() != FailureSeverity.Warning);
-            return rollBack ? RollBack() : End(TransactionStatus.Committed);
+            if (rollBack)
+            {
+                return RollBack();
+            }
+            _document.KeepWarnings();
+            return End(TransactionStatus.Committed);
         }
 
         public TransactionStatus RollBack() => End(TransactionStatus.RolledBack);
