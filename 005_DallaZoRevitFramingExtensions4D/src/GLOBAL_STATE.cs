@@ -8,6 +8,12 @@ namespace DallaZo.Revit.FramingExtensions4D
     public static class GLOBAL_STATE
     {
         /// <summary>
+        /// The folder, in the product's folder of the roaming application data, of the settings
+        /// that stay put whatever folder the user chooses for configurations.
+        /// </summary>
+        public static string CommonSettingFolderName = "Common Settings";
+
+        /// <summary>
         /// The material the running tool frames with; the tool sets it when it starts.
         /// </summary>
         public static StructuralMaterialType CurrentStructuralMaterialType = StructuralMaterialType.Wood;

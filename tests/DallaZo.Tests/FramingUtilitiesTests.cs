@@ -1,5 +1,6 @@
 using Autodesk.Revit.DB;
 using Autodesk.Revit.DB.Structure;
+using DallaZo.CommonControls.DTO;
 using DallaZo.Revit.Extentions.BID.WallJoins.Enums;
 using DallaZo.Revit.FramingExtensions4D;
 using DallaZo.Revit.FramingExtensions4D.Classes.Bounding;
@@ -7,6 +8,8 @@ using DallaZo.Revit.FramingExtensions4D.Classes.DataClasses;
 using DallaZo.Revit.FramingExtensions4D.Classes.Framing.FramingServices;
 using DallaZo.Revit.FramingExtensions4D.Classes.Utils;
 using DallaZo.Revit.FramingExtensions4D.Classes.Utils.Comparers;
+using DallaZo.Revit.FramingExtensions4D.Forms.SmartAssemblies;
+using DallaZo.Utilities.AppDomainUtils;
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -221,10 +224,7 @@ namespace DallaZo.Tests
             Assert.Equal(new[] { 3.0, 2.0, 1.0 }, segments.Select(s => s.C.GetEndPoint(0).X));
         }
     }
-}
 
-namespace DallaZo.Tests
-{
     public class FramingFailuresPreprocessorTests
     {
         private static FailureDefinitionId Define(FailureDefinitionId id, FailureSeverity severity, params FailureResolutionType[] resolutions)
@@ -294,10 +294,7 @@ namespace DallaZo.Tests
             }
         }
     }
-}
 
-namespace DallaZo.Tests
-{
     public class SharedParametersUtilitiesTests
     {
         private static string WriteFile(string folder, params string[] groupsAndParameters)
@@ -374,6 +371,69 @@ namespace DallaZo.Tests
                 Assert.IsType<TypeBinding>(Bound(doc, "FM SC Height Parameter Name").Item2);
                 Assert.Equal(BuiltInParameterGroup.PG_IDENTITY_DATA, Bound(doc, "Layer").Item1);
                 Assert.Equal("", doc.Application.SharedParametersFilename);
+            }
+        }
+    }
+
+    public class ConfigurationRepositoryPathUtilsTests
+    {
+        [Fact]
+        public void ConfigurationFoldersLieInTheChosenOrTheCommonFolder()
+        {
+            using (var appData = new TempAppData())
+            {
+                string common = Path.Combine(appData.Folder, "Framing Elements 4D", "Common Settings");
+                GLOBAL_PARAMETERS.CONF_PREFIX = "Wood";
+                try
+                {
+                    // Nothing chosen yet: the common folder is made, chosen and kept.
+                    Assert.Equal(common, ConfigurationRepositoryPathUtils.GetFramingToolsMainToolFolder());
+                    Assert.True(Directory.Exists(common));
+                    Assert.Equal(common, FramingConfigurationPathConfigUtils.GetPathSettingsOld().GetPath());
+
+                    string chosen = Path.Combine(appData.Folder, "Company");
+                    FramingConfigurationPathConfigUtils.SetPath(FramingConfigurationPathConfigUtils.GetPathSettingsOld(), chosen);
+                    Assert.Equal(Path.Combine(chosen, "Framing Configurations", "Wood"), ConfigurationRepositoryPathUtils.GetPathToFramingConfigurations());
+                    Assert.Equal(Path.Combine(chosen, "Shop Drawing Configurations", "Shop Drawing Configurations", "Wood"), ConfigurationRepositoryPathUtils.GetPathToShopDrawingConfigurationsMainFolder());
+                    Assert.Equal(Path.Combine(chosen, "Shop Drawing Configurations", "Dimensioning Configurations", "Wood"), ConfigurationRepositoryPathUtils.GetPathToFrameDimensioningConfigurationsMainFolder());
+
+                    ConfigurationRepositoryPathUtils.DeleteDefaultFramingConfigurationsFolder();
+                    Assert.False(Directory.Exists(common));
+
+                    GLOBAL_PARAMETERS.IsTruss = true;
+                    Assert.Equal(Path.Combine(appData.Folder, "Framing Elements 4D", "Smart Details"), ConfigurationRepositoryPathUtils.GetFramingToolsMainToolFolder());
+                }
+                finally
+                {
+                    GLOBAL_PARAMETERS.CONF_PREFIX = "";
+                    GLOBAL_PARAMETERS.IsTruss = false;
+                }
+            }
+        }
+
+        [Fact]
+        public void NewStyleLocationFileIsMadeFromTheOldOne()
+        {
+            using (var appData = new TempAppData())
+            {
+                string user = Path.Combine(appData.Folder, "User");
+                string[] paths = new[] { "A", "B", "C" }.Select(p => Path.Combine(appData.Folder, p)).ToArray();
+                Assert.Equal("default", ConfigurationRepositoryPathUtils.CreateNewStyleConfigurationFileLocationXmlIfNotExists(" ", "default"));
+                ConfigAppDomain.SetValue("PelreLiaRevitBidExtentionsC47.SpecialFolderForUserSpecificFiles", user);
+                var old = new ConfigurationPathConfig { Paths = paths.ToList() };
+                FramingConfigurationPathConfigUtils.SetPath(old, paths[1]);
+
+                Assert.Equal(paths[1], ConfigurationRepositoryPathUtils.CreateNewStyleConfigurationFileLocationXmlIfNotExists(user, "default"));
+
+                var saved = ConfigPaths.ConstructRepository(Path.Combine(user, "PathConfigurationNew.xml")).Load();
+                Assert.Equal(new[] { paths[1], paths[2], paths[0] }, saved.Configs.Select(c => c.PathText));
+                Assert.Equal(paths[1], saved.GetSelected().PathText);
+                Assert.True(Directory.Exists(paths[1]));
+
+                // The CLT tool keeps its configurations in its sub folder of the new-style choice.
+                ConfigAppDomain.SetValue("ApplicationData_SubProductC47", "CLT");
+                ConfigAppDomain.SetValue("ApplicationData_SubProductC47CLT", "Walls");
+                Assert.Equal(Path.Combine(paths[1], "Walls"), ConfigurationRepositoryPathUtils.GetFramingToolsMainToolFolder());
             }
         }
     }

@@ -12,9 +12,9 @@ namespace DallaZo.Revit.Extentions.Utilities
         /// Shows the message with an OK button; topMost shows it above every window, showHelp adds
         /// a Help button.
         /// </summary>
-        public static DialogResult ShowMessage1(string message, MessageBoxIcon icon, bool topMost = false, bool showHelp = false)
+        public static void ShowMessage1(string message, MessageBoxIcon icon, bool topMost = false, bool showHelp = false)
         {
-            return MessageBox.Show(message, ConfigAppDomain.GetComponentDisplayName(), MessageBoxButtons.OK, icon,
+            MessageBox.Show(message, ConfigAppDomain.GetComponentDisplayName(), MessageBoxButtons.OK, icon,
                 MessageBoxDefaultButton.Button1, topMost ? MessageBoxOptions.DefaultDesktopOnly : 0, showHelp);
         }
     }

@@ -4,18 +4,13 @@ using System.Security.Cryptography;
 using System.Text;
 using System.IO;
 using DallaZo.CommonControls.DTO;
-using MessageBoxEx;
 using DallaZo.CommonControls.UI.RepositoriesUI.RepositoryPath;
 using System.Windows.Media.Imaging;
 using DallaZo.Revit.FramingExtensions4D.Forms.SmartAssemblies;
-using DallaZo.Revit.FramingExtensions4D.Forms.UpdateTruss428;
-using DallaZo.CommonControls.UI.RepositoriesUI.RepositoryPath.OldCodeUI;
-using HelixToolkit.Wpf;
 using System.Windows.Controls;
 using Autodesk.Revit.DB;
 using System.Windows;
 using System.Reflection;
-using static DallaZo.Wpf.UI.ResourcesDLLReferenceHack;
 using System.Windows.Media;
 using DallaZo.Repository.Repositories.Interfaces;
 
@@ -42,7 +37,7 @@ namespace DallaZo.Revit.FramingExtensions4D.Classes.Utils
             if (useNewMenuStyle)
             {
                 // The instance is never read; it is created only for what its constructor does.
-                var temp = new DallaZo.Wpf.UI.WpfStylesHack();
+                var temp = new DallaZo.Wpf.UI.WpfStylesSHack();
 
                 string defaultSettingsRootPath = DallaZo.Utilities.AppDomainUtils.ConfigAppDomain.GetValue("PelreLiaRevitBidExtentionsC47.SpecialFolderForUserSpecificFiles", "");
                 
