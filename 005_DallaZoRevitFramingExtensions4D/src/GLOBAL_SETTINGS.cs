@@ -10,5 +10,10 @@ namespace DallaZo.Revit.FramingExtensions4D
         /// the only way out.
         /// </summary>
         public static bool DeleteCantMakeTypeErrors = false;
+
+        /// <summary>
+        /// Shows every node and tab of the configuration trees, whatever the host and the tool.
+        /// </summary>
+        public static bool OPEN_ALL_TREE = false;
     }
 }

@@ -18,9 +18,37 @@ namespace DallaZo.Revit.FramingExtensions4D
         /// </summary>
         public static StructuralMaterialType CurrentStructuralMaterialType = StructuralMaterialType.Wood;
 
+        /// <summary>
+        /// The host the running tool frames; the tool sets it when it starts. Walls are the default.
+        /// </summary>
+        public static FrameHostTypes FRAME_HOST_TYPE = FrameHostTypes.Wall;
+
         public static bool IsWoodTool()
         {
             return CurrentStructuralMaterialType == StructuralMaterialType.Wood;
+        }
+
+        public static bool IsSteelTool()
+        {
+            return CurrentStructuralMaterialType == StructuralMaterialType.Steel;
+        }
+
+        public static bool IsConcreteTool()
+        {
+            return CurrentStructuralMaterialType == StructuralMaterialType.Concrete;
+        }
+
+        public static bool IsRoof()
+        {
+            return FRAME_HOST_TYPE == FrameHostTypes.Roof;
+        }
+
+        /// <summary>
+        /// The host's name as captions show it, for example "Wall".
+        /// </summary>
+        public static string GetFrameHostString()
+        {
+            return FRAME_HOST_TYPE.ToString();
         }
     }
 }
