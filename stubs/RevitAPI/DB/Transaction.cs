@@ -1,6 +1,8 @@
-// Stand-in for the Revit API (Transaction, TransactionStatus): keeps its status; only one
-// transaction is open in a document at a time. Nothing is undone on a roll-back.
+// Stand-in for the Revit API (Transaction, TransactionStatus): keeps its status; on commit it hands
+// the failures posted during it to its failures preprocessor, as Revit does. Nothing is undone on
+// a roll-back.
 using System;
+using System.Linq;
 
 namespace Autodesk.Revit.DB
 {
@@ -20,6 +22,7 @@ namespace Autodesk.Revit.DB
         private readonly Document _document;
         private readonly string _name;
         private TransactionStatus _status = TransactionStatus.Uninitialized;
+        private FailureHandlingOptions _failureHandlingOptions = new FailureHandlingOptions();
 
         public Transaction(Document document, string name)
         {
@@ -29,6 +32,8 @@ namespace Autodesk.Revit.DB
 
         public string GetName() => _name;
         public TransactionStatus GetStatus() => _status;
+        public FailureHandlingOptions GetFailureHandlingOptions() => _failureHandlingOptions;
+        public void SetFailureHandlingOptions(FailureHandlingOptions options) => _failureHandlingOptions = options;
 
         public TransactionStatus Start()
         {
@@ -40,12 +45,42 @@ namespace Autodesk.Revit.DB
             return _status = TransactionStatus.Started;
         }
 
-        public TransactionStatus Commit() => End(TransactionStatus.Committed);
+        /// <summary>
+        /// The preprocessor runs again after each pass that resolved failures and asked to
+        /// proceed. Errors left at the end, or a request to roll back, roll the transaction back;
+        /// warnings left stay in the document.
+        /// </summary>
+        public TransactionStatus Commit()
+        {
+            IFailuresPreprocessor preprocessor = _failureHandlingOptions.GetFailuresPreprocessor();
+            var result = FailureProcessingResult.Continue;
+            int count;
+            do
+            {
+                count = _document.PostedFailures.Count;
+                if (count == 0 || preprocessor == null)
+                {
+                    break;
+                }
+                result = preprocessor.PreprocessFailures(new FailuresAccessor(_document, _name));
+            }
+            while (result == FailureProcessingResult.ProceedWithCommit && _document.PostedFailures.Count < count);
+
+            bool rollBack = result == FailureProcessingResult.ProceedWithRollBack
+                || _document.PostedFailures.Any(f => FailureDefinition.Find(f.GetFailureDefinitionId()).GetSeverity() != FailureSeverity.Warning);
+            if (rollBack)
+            {
+                return RollBack();
+            }
+            _document.KeepWarnings();
+            return End(TransactionStatus.Committed);
+        }
 
         public TransactionStatus RollBack() => End(TransactionStatus.RolledBack);
 
         private TransactionStatus End(TransactionStatus status)
         {
+            _document.PostedFailures.Clear();
             _document.OpenTransaction = null;
             return _status = status;
         }

@@ -1,17 +1,5 @@
-// Stand-in for the Revit API (Application, UIApplication, UIDocument, Result): the running Revit
-// session with the document open in its user interface.
-namespace Autodesk.Revit.ApplicationServices
-{
-    public class Application
-    {
-        /// <summary>
-        /// Whether the product offers the MEP (systems) disciplines. Stand-in: true, as in full
-        /// Revit; a test or the example sets false for a product without them.
-        /// </summary>
-        public bool IsSystemsEnabled { get; set; } = true;
-    }
-}
-
+// Stand-in for the Revit API (UIApplication, UIDocument, Result): the running Revit session with the
+// document open in its user interface.
 namespace Autodesk.Revit.UI
 {
     public enum Result
