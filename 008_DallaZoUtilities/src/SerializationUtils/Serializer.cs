@@ -46,5 +46,30 @@ namespace DallaZo.Utilities.SerializationUtils
                 serializer.Serialize(writer, value);
             }
         }
+    
+        /// <summary>
+        /// The object as XML text.
+        /// </summary>
+        public static string SerializeXmlToString(object value)
+        {
+            XmlSerializer serializer = new XmlSerializer(value.GetType());
+            using (StringWriter writer = new StringWriter())
+            {
+                serializer.Serialize(writer, value);
+                return writer.ToString();
+            }
+        }
+
+        /// <summary>
+        /// Reads an object of the type from XML text.
+        /// </summary>
+        public static object DeserializeXmlFromString(Type type, string xml)
+        {
+            XmlSerializer serializer = new XmlSerializer(type);
+            using (StringReader reader = new StringReader(xml))
+            {
+                return serializer.Deserialize(reader);
+            }
+        }
     }
 }

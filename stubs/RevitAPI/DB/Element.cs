@@ -1,5 +1,5 @@
 // Stand-in for the Revit API (Element, Category, Parameter, Location): an element belongs to the
-// document it is created in and keeps its parameters itself.
+// document it is created in and keeps its parameters and extensible-storage entities itself.
 using System;
 using System.Collections.Generic;
 
@@ -38,6 +38,34 @@ namespace Autodesk.Revit.DB
             _parameters[name] = parameter;
             return parameter;
         }
+
+        private readonly Dictionary<Guid, ExtensibleStorage.Entity> _entities = new Dictionary<Guid, ExtensibleStorage.Entity>();
+        private readonly string _uniqueId = Guid.NewGuid().ToString();
+
+        /// <summary>
+        /// Revit's form: a GUID and the id in hexadecimal.
+        /// </summary>
+        public string UniqueId => _uniqueId + "-" + Id.IntegerValue.ToString("x8");
+
+        /// <summary>
+        /// False once the element is deleted from its document.
+        /// </summary>
+        public bool IsValidObject => Document.GetElement(Id) == this;
+
+        /// <summary>
+        /// Stand-in: a built-in parameter is the parameter kept under the member's name.
+        /// </summary>
+        public Parameter get_Parameter(BuiltInParameter parameter) => LookupParameter(parameter.ToString());
+
+        /// <summary>
+        /// A copy of the element's entity of the schema; an invalid entity when it has none.
+        /// </summary>
+        public ExtensibleStorage.Entity GetEntity(ExtensibleStorage.Schema schema) =>
+            _entities.TryGetValue(schema.GUID, out ExtensibleStorage.Entity entity) ? new ExtensibleStorage.Entity(entity) : new ExtensibleStorage.Entity();
+
+        public void SetEntity(ExtensibleStorage.Entity entity) => _entities[entity.Schema.GUID] = new ExtensibleStorage.Entity(entity);
+
+        public bool DeleteEntity(ExtensibleStorage.Schema schema) => _entities.Remove(schema.GUID);
 
         private BoundingBoxXYZ _boundingBox;
 
@@ -142,6 +170,15 @@ namespace Autodesk.Revit.DB
 
         public FamilySymbol Symbol { get; set; }
         public Element Host { get; set; }
+
+        /// <summary>
+        /// The instance this one is nested in (a test sets it, as loading a family does in Revit).
+        /// </summary>
+        public Element SuperComponent { get; set; }
+
+        public ICollection<ElementId> GetSubComponentIds() =>
+            System.Linq.Enumerable.ToList(System.Linq.Enumerable.Select(System.Linq.Enumerable.Where(
+                Document.Elements, e => (e as FamilyInstance)?.SuperComponent == this), e => e.Id));
         public XYZ FacingOrientation { get; set; } = XYZ.BasisY;
 
         public override ElementId GetTypeId() => Symbol?.Id ?? ElementId.InvalidElementId;

@@ -1,4 +1,4 @@
-// Stand-in for the Revit API (ElementType, Family, FamilySymbol, Opening, Part, PartUtils, DirectShape):
+// Stand-in for the Revit API (ElementType, FamilyPlacementType, Family, FamilySymbol, Opening, Part, PartUtils, DirectShape):
 // the element kinds the framing code reads, kept in the document like any element.
 using System.Collections.Generic;
 using System.Linq;
@@ -10,9 +10,25 @@ namespace Autodesk.Revit.DB
         public ElementType(Document document) : base(document) { }
     }
 
+    public enum FamilyPlacementType
+    {
+        OneLevelBased,
+        OneLevelBasedHosted,
+        TwoLevelsBased,
+        ViewBased,
+        WorkPlaneBased,
+        CurveBased,
+        CurveBasedDetail,
+        CurveDrivenStructural,
+        Adaptive,
+        Invalid
+    }
+
     public class Family : Element
     {
         public Family(Document document) : base(document) { }
+
+        public FamilyPlacementType FamilyPlacementType { get; set; } = FamilyPlacementType.OneLevelBased;
     }
 
     public class FamilySymbol : ElementType

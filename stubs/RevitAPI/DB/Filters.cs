@@ -1,5 +1,7 @@
-// Stand-in for the Revit API (ElementFilter, BoundingBoxIntersectsFilter): filters for
-// FilteredElementCollector.WherePasses.
+// Stand-in for the Revit API (ElementFilter, BoundingBoxIntersectsFilter, ElementCategoryFilter,
+// LogicalOrFilter): filters for FilteredElementCollector.WherePasses.
+using System.Collections.Generic;
+
 namespace Autodesk.Revit.DB
 {
     public abstract class ElementFilter
@@ -21,5 +23,23 @@ namespace Autodesk.Revit.DB
             BoundingBoxXYZ box = element.get_BoundingBox(null);
             return box != null && _outline.Intersects(new Outline(box.Min, box.Max), 0);
         }
+    }
+
+    public class ElementCategoryFilter : ElementFilter
+    {
+        private readonly BuiltInCategory _category;
+
+        public ElementCategoryFilter(BuiltInCategory category) { _category = category; }
+
+        public override bool PassesFilter(Element element) => element.Category?.Id.IntegerValue == (int)_category;
+    }
+
+    public class LogicalOrFilter : ElementFilter
+    {
+        private readonly IList<ElementFilter> _filters;
+
+        public LogicalOrFilter(IList<ElementFilter> filters) { _filters = filters; }
+
+        public override bool PassesFilter(Element element) => System.Linq.Enumerable.Any(_filters, f => f.PassesFilter(element));
     }
 }

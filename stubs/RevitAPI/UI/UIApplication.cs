@@ -1,5 +1,5 @@
 // Stand-in for the Revit API (UIApplication, UIDocument, Result): the running Revit session with the
-// document open in its user interface.
+// document open in its user interface and its selection.
 namespace Autodesk.Revit.UI
 {
     public enum Result
@@ -32,6 +32,8 @@ namespace Autodesk.Revit.UI
         }
 
         public DB.Document Document { get; }
+
+        public Autodesk.Revit.UI.Selection.Selection Selection { get; } = new Autodesk.Revit.UI.Selection.Selection();
 
         /// <summary>
         /// Stand-in: the type whose placement was last requested; Revit starts placing it once the

@@ -32,5 +32,33 @@ namespace DallaZo.ElementUtils
             }
             return categories;
         }
+    
+        /// <summary>
+        /// The document's category of the built-in category, or null.
+        /// </summary>
+        public static Category GetCategory(Document doc, BuiltInCategory category)
+        {
+            try
+            {
+                return Category.GetCategory(doc, category);
+            }
+            catch
+            {
+                return null;
+            }
+        }
+
+        /// <summary>
+        /// The name the document shows for the built-in category.
+        /// </summary>
+        public static string GetLabelForBuiltinCategory(this Document doc, BuiltInCategory category)
+        {
+            return GetCategory(doc, category)?.Name ?? category.ToString();
+        }
+
+        public static BuiltInCategory GetBuiltInCategory(this Category category)
+        {
+            return (BuiltInCategory)category.Id.IntegerValue;
+        }
     }
 }

@@ -17,5 +17,21 @@ namespace DallaZo.ElementUtils
         {
             return new FilteredElementCollector(doc).OfClass(type).ToElements().ToList();
         }
+    
+        /// <summary>
+        /// The element of the unique id, or null (also for an empty id).
+        /// </summary>
+        public static Element GetElement(Document doc, string uniqueId)
+        {
+            return string.IsNullOrEmpty(uniqueId) ? null : doc.GetElement(uniqueId);
+        }
+
+        /// <summary>
+        /// The document's category of the id, or null.
+        /// </summary>
+        public static Category GetCategory(Document doc, int categoryId)
+        {
+            return CategoryUtils.GetCategory(doc, (BuiltInCategory)categoryId);
+        }
     }
 }

@@ -57,6 +57,7 @@ namespace Autodesk.Revit.DB.ExtensibleStorage
 
         public Guid GUID { get; }
         public string SchemaName { get; }
+        public string Documentation { get; internal set; } = "";
         public AccessLevel ReadAccessLevel { get; }
         public AccessLevel WriteAccessLevel { get; }
 
@@ -82,6 +83,7 @@ namespace Autodesk.Revit.DB.ExtensibleStorage
         private readonly Guid _guid;
         private readonly List<Field> _fields = new List<Field>();
         private string _name = "";
+        private string _documentation = "";
         private AccessLevel _read = AccessLevel.Public;
         private AccessLevel _write = AccessLevel.Public;
 
@@ -90,6 +92,14 @@ namespace Autodesk.Revit.DB.ExtensibleStorage
         public SchemaBuilder SetReadAccessLevel(AccessLevel level) { _read = level; return this; }
         public SchemaBuilder SetWriteAccessLevel(AccessLevel level) { _write = level; return this; }
         public SchemaBuilder SetSchemaName(string name) { _name = name; return this; }
+        public SchemaBuilder SetDocumentation(string documentation) { _documentation = documentation; return this; }
+
+        public FieldBuilder AddSimpleField(string name, Type type)
+        {
+            var field = new Field(name, ContainerType.Simple, null, type);
+            _fields.Add(field);
+            return new FieldBuilder(field);
+        }
 
         public FieldBuilder AddMapField(string name, Type keyType, Type valueType)
         {
@@ -98,6 +108,6 @@ namespace Autodesk.Revit.DB.ExtensibleStorage
             return new FieldBuilder(field);
         }
 
-        public Schema Finish() => Schema.Register(new Schema(_guid, _name, _read, _write, _fields));
+        public Schema Finish() => Schema.Register(new Schema(_guid, _name, _read, _write, _fields) { Documentation = _documentation });
     }
 }

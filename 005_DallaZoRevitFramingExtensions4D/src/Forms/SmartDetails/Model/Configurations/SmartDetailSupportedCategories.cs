@@ -1,0 +1,102 @@
+using Autodesk.Revit.DB;
+using DallaZo.ElementUtils;
+using System.Collections.Generic;
+using System.Linq;
+
+namespace DallaZo.Revit.FramingExtensions4D.Forms.SmartDetails.Model.Configurations
+{
+    /// <summary>
+    /// The categories of elements that host smart details, by edition, and of the details.
+    /// </summary>
+    public static class SmartDetailSupportedCategories
+    {
+        private static readonly BuiltInCategory[] HostCategories =
+        {
+            BuiltInCategory.OST_Walls, BuiltInCategory.OST_Floors, BuiltInCategory.OST_Roofs,
+            BuiltInCategory.OST_StructuralFraming, BuiltInCategory.OST_StructuralColumns, BuiltInCategory.OST_Columns,
+            BuiltInCategory.OST_StructuralFoundation, BuiltInCategory.OST_GenericModel, BuiltInCategory.OST_Parts
+        };
+
+        /// <summary>
+        /// The MEP hangers edition adds them.
+        /// </summary>
+        private static readonly BuiltInCategory[] MepHostCategories =
+        {
+            BuiltInCategory.OST_DuctCurves, BuiltInCategory.OST_PipeCurves, BuiltInCategory.OST_Conduit, BuiltInCategory.OST_CableTray
+        };
+
+        /// <summary>
+        /// The categories of the inserted details, with their names.
+        /// </summary>
+        public static Dictionary<BuiltInCategory, string> DetailCategoryToNameMap { get; } = new Dictionary<BuiltInCategory, string>
+        {
+            { BuiltInCategory.OST_GenericModel, "Generic Models" },
+            { BuiltInCategory.OST_StructuralFraming, "Structural Framing" }
+        };
+
+        /// <summary>
+        /// The host categories of the edition running.
+        /// </summary>
+        public static List<BuiltInCategory> GetSmartDetailBasedToolSupportedHostCategories()
+        {
+            return SmartDetailsGlobalSettings.SmartDetailsToolType.IsMepHanges()
+                ? HostCategories.Concat(MepHostCategories).ToList()
+                : HostCategories.ToList();
+        }
+
+        public static HashSet<int> GetAllowedHostCategoryHashSet()
+        {
+            return new HashSet<int>(GetSmartDetailBasedToolSupportedHostCategories().Select(x => (int)x));
+        }
+
+        public static bool IsCategorySupported(BuiltInCategory category)
+        {
+            return GetAllowedHostCategoryHashSet().Contains((int)category);
+        }
+
+        /// <summary>
+        /// Whether the element is of a host category of the edition running.
+        /// </summary>
+        public static bool IsCategorySupported(Element element)
+        {
+            return element?.Category != null && GetAllowedHostCategoryHashSet().Contains(element.Category.Id.IntegerValue);
+        }
+
+        /// <summary>
+        /// Details are laid out along a wall's line: curved walls host none.
+        /// </summary>
+        public static bool IsWallSupportedForDetails(Wall wall)
+        {
+            return (wall?.Location as LocationCurve)?.Curve is Line;
+        }
+
+        /// <summary>
+        /// A part hosts details when all it was made from does (merged parts through their
+        /// parts).
+        /// </summary>
+        public static bool IsPartSupportedForDetails(Element element)
+        {
+            var part = element as Part;
+            return part != null && part.GetSourceElementIds()
+                .Select(x => part.Document.GetElement(x.HostElementId))
+                .All(source => source != null && (source is Part ? IsPartSupportedForDetails(source) : IsCategorySupported(source)));
+        }
+
+        /// <summary>
+        /// With checkCategory, only when the edition running hosts details on roofs.
+        /// </summary>
+        public static bool IsRoofSupportedForDetailsHost(RoofBase roof, bool checkCategory)
+        {
+            return roof != null && (!checkCategory || IsCategorySupported(roof));
+        }
+
+        /// <summary>
+        /// Whether the element is a family instance of a detail category.
+        /// </summary>
+        public static bool IsSuppordedDetail(Element element)
+        {
+            return element is FamilyInstance && element.Category != null
+                && DetailCategoryToNameMap.ContainsKey(element.Category.GetBuiltInCategory());
+        }
+    }
+}
