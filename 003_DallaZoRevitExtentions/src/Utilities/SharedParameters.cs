@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using Autodesk.Revit.DB;
 
 namespace DallaZo.Revit.Extentions.Utilities
@@ -40,11 +41,17 @@ namespace DallaZo.Revit.Extentions.Utilities
 
         /// <summary>
         /// Binds the definitions found in the group of the file; one already bound gets the new
-        /// binding. The file is current only meanwhile. A transaction is opened when the document
-        /// has none open.
+        /// binding, or with addToExistingCategories keeps its categories too. The file is current
+        /// only meanwhile, unless makeCurrent. A transaction is opened when the document has none
+        /// open.
         /// </summary>
-        public static void CreateSharedParametersNew(Document doc, string sharedParametersFile, string groupName, Dictionary<string, Definition> definitions)
+        public static void CreateSharedParametersNew(Document doc, string sharedParametersFile, string groupName, Dictionary<string, Definition> definitions,
+            bool makeCurrent = false, bool clearCreatedParameters = false, bool addToExistingCategories = false)
         {
+            if (clearCreatedParameters)
+            {
+                CreatedParameters = string.Empty;
+            }
             string oldFile = doc.Application.SharedParametersFilename;
             Transaction transaction = null;
             try
@@ -67,7 +74,16 @@ namespace DallaZo.Revit.Extentions.Utilities
                     {
                         continue;
                     }
-                    Binding binding = definition.IsType ? (Binding)new TypeBinding(definition.Categories) : new InstanceBinding(definition.Categories);
+                    CategorySet categories = definition.Categories;
+                    if (addToExistingCategories && doc.ParameterBindings.get_Item(external) is ElementBinding existing)
+                    {
+                        categories = new CategorySet();
+                        foreach (Category category in definition.Categories.Concat(existing.Categories))
+                        {
+                            categories.Insert(category);
+                        }
+                    }
+                    Binding binding = definition.IsType ? (Binding)new TypeBinding(categories) : new InstanceBinding(categories);
                     if (doc.ParameterBindings.Insert(external, binding, definition.ParameterGroup)
                         || doc.ParameterBindings.ReInsert(external, binding, definition.ParameterGroup))
                     {
@@ -79,7 +95,10 @@ namespace DallaZo.Revit.Extentions.Utilities
             finally
             {
                 transaction?.Dispose();
-                doc.Application.SharedParametersFilename = oldFile;
+                if (!makeCurrent)
+                {
+                    doc.Application.SharedParametersFilename = oldFile;
+                }
             }
         }
     }

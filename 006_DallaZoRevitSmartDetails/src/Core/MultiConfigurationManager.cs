@@ -74,14 +74,14 @@ namespace DallaZo.Revit.SmartDetails.Core
                     else if (x.Delete)
                     {
                        DeleteHelperClass.DeleteSingleConfigurationDetails(uiApp, x.Host,
-                            x.InsertedSmartDetailsByConfig.SmartDetailsConfiguration, silent: false);
+                            x.InsertedSmartDetailsByConfig.SmartDetailsConfiguration);
                        // Saves the host's state after its details for this configuration are
                        // removed. Each nested host is saved in the same way.
                        x.Host.Persist();
                        foreach (var nested in x.Nested)
                        {
                            DeleteHelperClass.DeleteSingleConfigurationDetails(uiApp, nested.Host,
-                               nested.InsertedSmartDetailsByConfig.SmartDetailsConfiguration, silent: false);
+                               nested.InsertedSmartDetailsByConfig.SmartDetailsConfiguration);
                            nested.Host.Persist();
                        }
                     }

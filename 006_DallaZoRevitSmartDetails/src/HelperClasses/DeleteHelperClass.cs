@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Linq;
-using System.Windows;
 using Autodesk.Revit.DB;
 using Autodesk.Revit.DB.Mechanical;
 using Autodesk.Revit.DB.Plumbing;
@@ -14,7 +13,6 @@ using Ac.Mui;
 using static DallaZo.ElementUtils.ParameterUtilsAc;
 using SelectionUtils = DallaZo.ElementUtils.SelectionUtils;
 using DallaZo.Revit.FramingExtensions4D.Forms.SmartDetails.VM.Tabs;
-using DallaZo.ElementUtils.Comparers;
 
 namespace DallaZo.Revit.SmartDetails.HelperClasses
 {
@@ -551,7 +549,7 @@ namespace DallaZo.Revit.SmartDetails.HelperClasses
                     IEInfo ieInfo = IEInfo.GetPersisted(elements[0]);
                     if (ieInfo != null)
                     {
-                        Element ieInfoHost = CollectorUtils.GetElement(uiDoc.Document, ieInfo.HostInfo.Guid);
+                        Element ieInfoHost = CollectorUtils.GetElement(uiDoc.Document, ieInfo.HostInfo.UId);
                         selectedElements.Clear();
                         selectedElements.Add(IHInfo.GetPersisteDetailHost(ieInfoHost));
                         selectedElements = DetailsSelectionUtils.FilterOutCopiedElementsAndRemoveInsertedEntity(selectedElements);

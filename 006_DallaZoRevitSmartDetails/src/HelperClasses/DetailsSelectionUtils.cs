@@ -324,7 +324,7 @@ namespace DallaZo.Revit.SmartDetails.HelperClasses {
         /// element's own unique id, which means the stored data came along with a copy. Elements
         /// with no host info are kept unchanged. A null list is returned as null.
         /// </summary>
-        public static List<SmartDetailHost> FilterOutCopiedElementsAndRemoveInsertedEntity(List<SmartDetailHost> elements) {
+        public static List<SmartDetailHost> FilterOutCopiedElementsAndRemoveInsertedEntity(this List<SmartDetailHost> elements) {
             if (elements != null) {
                 // The stored entity is deleted from every copied host before the list is pruned.
                 // Running RemoveAll first would drop these items, and their entities would stay on

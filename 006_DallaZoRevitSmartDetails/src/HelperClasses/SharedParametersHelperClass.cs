@@ -2,29 +2,15 @@ using Autodesk.Revit.DB;
 using Autodesk.Revit.DB.Structure;
 using Autodesk.Revit.UI;
 
-using DallaZo.Common.Utilities;
-using DallaZo.Common.UtilsV2;
 using DallaZo.ElementExtentions;
 using DallaZo.ElementUtils;
-using DallaZo.Geometry.ExtendRevitGeometry;
-using DallaZo.Geometry.ExtendVectorHelper;
 using DallaZo.Revit.Extentions;
-using DallaZo.Revit.Extentions.UtilitiesV2;
-using DallaZo.Revit.FramingExtensions4D.Classes.Extensions;
 using DallaZo.Revit.FramingExtensions4D.Classes.Utils;
-using DallaZo.Revit.FramingExtensions4D.Forms.DataEntry.VM;
 using DallaZo.Revit.FramingExtensions4D.Forms.SmartDetails.Model;
-using DallaZo.Revit.FramingExtensions4D.Model.Errors_Warnings;
-using DallaZo.Revit.InsertExtentions.AddInUtilities;
 using DallaZo.Revit.SmartDetails.Resources;
-using DallaZo.Repository.Interface;
-using DallaZo.Repository.WPF;
-using DallaZo.Repository.WPF.Model;
 using DallaZo.Utilities.AppDomainUtils;
 using SmartDetails = DallaZo.Revit.FramingExtensions4D.Forms.SmartDetails;
-using Dimension = Autodesk.Revit.DB.Dimension;
 using Definition = DallaZo.Revit.Extentions.Utilities.SharedParameters.Definition;
-using MepPrarmeterNames = DallaZo.Revit.FramingExtensions4D.Model.MEPHangers.MepConfigurations.Configurations.SpecificationMainTabConfiguration;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -32,16 +18,9 @@ using System.IO;
 using System.Linq;
 using System.Windows;
 using DallaZo.Revit.FramingExtensions4D.Forms.SmartDetails.Model.Configurations;
-using DallaZo.Revit.SmartDetails.Model.Enums;
 
-using DallaZo.CommonControls.CommonControls.PathControls;
 using DallaZo.Revit.WPFStyles;
-using DallaZo.Revit.SmartDetails.Model;
-using DallaZo.Revit.FramingExtensions4D.Classes.ShortEntities;
-using Convert = DallaZo.Revit.FramingExtensions4D.Classes.Converters.Convert;
-using DallaZo.Revit.SmartDetails.Model.Enums.Share;
 using System.Runtime.CompilerServices;
-using DallaZo.Revit.SmartDetails.Evaluation.Helpers.HandlerClasses;
 
 namespace DallaZo.Revit.SmartDetails.HelperClasses
 {

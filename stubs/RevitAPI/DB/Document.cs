@@ -27,6 +27,8 @@ namespace Autodesk.Revit.DB
         public Element GetElement(ElementId id) =>
             id != null && _elements.TryGetValue(id, out Element element) ? element : null;
 
+        public Element GetElement(Reference reference) => GetElement(reference?.ElementId);
+
         public Element GetElement(string uniqueId) =>
             System.Linq.Enumerable.FirstOrDefault(_elements.Values, e => e.UniqueId == uniqueId);
 
