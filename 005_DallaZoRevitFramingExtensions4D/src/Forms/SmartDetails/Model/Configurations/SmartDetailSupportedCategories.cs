@@ -1,3 +1,4 @@
+using Ac.Revit.Framing4D.UI.ViewModels.FrameHostTypes;
 using Autodesk.Revit.DB;
 using DallaZo.ElementUtils;
 using System.Collections.Generic;
@@ -63,11 +64,11 @@ namespace DallaZo.Revit.FramingExtensions4D.Forms.SmartDetails.Model.Configurati
         }
 
         /// <summary>
-        /// Details are laid out along a wall's line: curved walls host none.
+        /// Details go on the walls that are framed: basic walls, not curtain or stacked ones.
         /// </summary>
         public static bool IsWallSupportedForDetails(Wall wall)
         {
-            return (wall?.Location as LocationCurve)?.Curve is Line;
+            return wall != null && FrameHostTypesMegaConfig.IsWallTypeAllowed(wall.WallType);
         }
 
         /// <summary>
