@@ -6,6 +6,7 @@ using Autodesk.Revit.UI;
 using DallaZo.Revit.Extentions.Forms.Moddles;
 using DallaZo.Revit.Extentions.IFC;
 using DallaZo.Revit.Extentions.Licencing;
+using DallaZo.Common.UI;
 using DallaZo.ElementUtils;
 using DallaZo.Revit.Extentions.Utilities;
 using DallaZo.Utilities.AppDomainUtils;
@@ -213,6 +214,23 @@ namespace DallaZo.Tests
             finally
             {
                 browser.Close();
+            }
+        }
+    }
+
+    public class ConfigurableWindowSettingsTests
+    {
+        [Fact]
+        public void AWindowsSettingsAreReadBackAsTheyWereKept()
+        {
+            using (new TempAppData())
+            {
+                Assert.Null(ConfigurableWindowSettings.Get("Window.xml"));
+                new ConfigurableWindowSettings { WindowSize = new System.Windows.Size(800, 600), WindowLocation = new System.Windows.Point(10, 20), IsExpanded = true }.Pesisit("Window.xml");
+
+                var settings = ConfigurableWindowSettings.Get("Window.xml");
+
+                Assert.Equal((800.0, 600.0, 10.0, 20.0, true, false), (settings.WindowSize.Width, settings.WindowSize.Height, settings.WindowLocation.X, settings.WindowLocation.Y, settings.IsExpanded, settings.CheckedComboBox));
             }
         }
     }
