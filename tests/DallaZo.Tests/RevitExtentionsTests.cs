@@ -3,6 +3,8 @@ using Autodesk.Revit.DB;
 using Autodesk.Revit.DB.Mechanical;
 using Autodesk.Revit.DB.Plumbing;
 using Autodesk.Revit.UI;
+using DallaZo.Revit.Extentions.Common.Controls;
+using DallaZo.Revit.Extentions.Common.Controls.Modify2.Controllers.ModifyModlessFormControls;
 using DallaZo.Revit.Extentions.Forms.Moddles;
 using DallaZo.Revit.Extentions.IFC;
 using DallaZo.Revit.Extentions.Licencing;
@@ -232,6 +234,48 @@ namespace DallaZo.Tests
 
                 Assert.Equal((800.0, 600.0, 10.0, 20.0, true, false), (settings.WindowSize.Width, settings.WindowSize.Height, settings.WindowLocation.X, settings.WindowLocation.Y, settings.IsExpanded, settings.CheckedComboBox));
             }
+        }
+    }
+
+    public class ElementBrowserTests
+    {
+        [Fact]
+        public void TheBrowserListsTheElementsOfTheCategoryThatPassAndWritesAnEditBack()
+        {
+            var doc = new Document();
+            Element Wall(string mark)
+            {
+                var wall = new Element(doc) { Category = Category.GetCategory(doc, BuiltInCategory.OST_Walls), Name = "Wall " + mark };
+                wall.AddParameter("Mark", mark);
+                return wall;
+            }
+            var a = Wall("A");
+            Wall("skip");
+            var b = Wall("B");
+            b.AddParameter("Length", 2.5);
+            new Element(doc) { Category = Category.GetCategory(doc, BuiltInCategory.OST_Floors) };
+            var runner = new Runner(new UIApplication(new Application()) { ActiveUIDocument = new UIDocument(doc) }, "Walls")
+            {
+                FilterElementFunction = e => e.LookupParameter("Mark").AsString() != "skip",
+                CollectAdditionalInfoForElement = info => info.AdditionalData = info.Element.Name
+            };
+            string listed = null;
+            runner.BeforeShowModal = form => form.Shown += (s, e) =>
+            {
+                var browser = form.elementBrowser;
+                var grid = browser.bidBrowser.dataGridView;
+                listed = browser.labelNumberOfRowsValue.Text + ": " + string.Join(", ", grid.Rows.Cast<System.Windows.Forms.DataGridViewRow>()
+                    .Select(r => $"{r.Cells["Id"].Value} {r.Cells["Mark"].Value} {r.Cells["Length"].Value} {((ElementInfoCS)r.Cells["AGAElementHid"].Value).AdditionalData}"));
+                grid.Rows[0].Cells["Mark"].Value = "C";
+                grid.Rows[1].Cells["Length"].Value = "not a number";
+                form.Close();
+            };
+
+            Assert.Equal(Result.Succeeded, runner.ModifyElementsModal(new ElementInfoControlerModify2(), "", new System.Collections.Generic.HashSet<int> { (int)BuiltInCategory.OST_Walls }, false));
+
+            Assert.Equal($"2: {a.Id} A  Wall A, {b.Id} B 2.5 Wall B", listed);
+            Assert.Equal("C", a.LookupParameter("Mark").AsString());
+            Assert.Equal(2.5, b.LookupParameter("Length").AsDouble());
         }
     }
 }

@@ -28,6 +28,8 @@ namespace Autodesk.Revit.DB
         public Parameter LookupParameter(string name) =>
             _parameters.TryGetValue(name, out Parameter parameter) ? parameter : null;
 
+        public IEnumerable<Parameter> Parameters => _parameters.Values;
+
         /// <summary>
         /// Stand-in only: gives the element a parameter with a value, as its family, type or a
         /// shared-parameter binding would in Revit.
