@@ -1,3 +1,4 @@
+using Ac.Revit.Extensions.Forms.GravityPointErrorReport;
 using Autodesk.Revit.ApplicationServices;
 using Autodesk.Revit.DB;
 using Autodesk.Revit.DB.Mechanical;
@@ -276,6 +277,23 @@ namespace DallaZo.Tests
             Assert.Equal($"2: {a.Id} A  Wall A, {b.Id} B 2.5 Wall B", listed);
             Assert.Equal("C", a.LookupParameter("Mark").AsString());
             Assert.Equal(2.5, b.LookupParameter("Length").AsDouble());
+        }
+    }
+
+    public class GravityPointErrorLogerTests
+    {
+        [Fact]
+        public void TheReportShowsOnlyWithItemsAndIsNotAcceptedWhenClosed()
+        {
+            GravityPointErrorLoger.LogItems = new System.Collections.Generic.List<AssemblyErrorLogItem>();
+            bool accepted = false;
+
+            Assert.Empty(Dialogs.Close(() => accepted = GravityPointErrorLoger.ShowReportIfHasAnyItems()));
+            Assert.True(accepted);
+
+            GravityPointErrorLoger.LogItems.Add(new AssemblyErrorLogItem { Message = "No face found" });
+            Assert.Single(Dialogs.Close(() => accepted = GravityPointErrorLoger.ShowReportIfHasAnyItems()));
+            Assert.False(accepted);
         }
     }
 }
