@@ -32,7 +32,7 @@ namespace DallaZo.CommonControls.UI.RepositoriesUI.RepositoryPath.ModelView
 
         public ConfigurationPathsViewModel()
         {
-            var settingProvider = new TemplateProject().GetConfigureTemplateProjectRepository();
+            var settingProvider = ConfigPaths.ConstructRepository(ApplicationData.GetFileName("TemplateProjectPathSettingsNew.xml", false));
             _paths = settingProvider.Load();
             ConfigNew = new ConfigurationPathConfigVMNew(_paths);
             _dockSettingsProvider = settingProvider;
