@@ -5,7 +5,7 @@ using System.Collections.Generic;
 
 namespace Autodesk.Revit.DB
 {
-    public class Element
+    public partial class Element
     {
         private readonly Dictionary<string, Parameter> _parameters = new Dictionary<string, Parameter>();
 
@@ -52,7 +52,7 @@ namespace Autodesk.Revit.DB
         public void SetBoundingBox(BoundingBoxXYZ boundingBox) => _boundingBox = boundingBox;
     }
 
-    public class Category
+    public partial class Category
     {
         private Category(BuiltInCategory category)
         {
@@ -166,7 +166,7 @@ namespace Autodesk.Revit.DB
         System.Collections.IEnumerator System.Collections.IEnumerable.GetEnumerator() => GetEnumerator();
     }
 
-    public class FilteredElementCollector : IEnumerable<Element>
+    public partial class FilteredElementCollector : IEnumerable<Element>
     {
         private IEnumerable<Element> _elements;
 

@@ -15,6 +15,7 @@ namespace Autodesk.Revit.DB
         OST_GenericAnnotation = -2000150,
         OST_GenericModel = -2000151,
         OST_Rooms = -2000160,
+        OST_Dimensions = -2000260,
         OST_Assemblies = -2000267,
         OST_Parts = -2000269,
         OST_StructuralFoundation = -2001300,

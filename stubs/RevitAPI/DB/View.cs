@@ -1,7 +1,7 @@
 // Stand-in for the Revit API (Autodesk.Revit.DB.View): a view of the document.
 namespace Autodesk.Revit.DB
 {
-    public class View : Element
+    public partial class View : Element
     {
         public View(Document document) : base(document) { }
     }

@@ -24,7 +24,7 @@ namespace Autodesk.Revit.UI
         public UIDocument ActiveUIDocument { get; set; }
     }
 
-    public class UIDocument
+    public partial class UIDocument
     {
         public UIDocument(DB.Document document)
         {

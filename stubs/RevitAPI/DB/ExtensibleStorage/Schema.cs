@@ -77,7 +77,7 @@ namespace Autodesk.Revit.DB.ExtensibleStorage
         }
     }
 
-    public class SchemaBuilder
+    public partial class SchemaBuilder
     {
         private readonly Guid _guid;
         private readonly List<Field> _fields = new List<Field>();
