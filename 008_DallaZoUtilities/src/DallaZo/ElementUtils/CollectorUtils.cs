@@ -17,5 +17,13 @@ namespace DallaZo.ElementUtils
         {
             return new FilteredElementCollector(doc).OfClass(type).ToElements().ToList();
         }
+
+        /// <summary>
+        /// Gets the elements of the document that are of the category.
+        /// </summary>
+        public static List<Element> GetElementsOfCategory(Document doc, BuiltInCategory category)
+        {
+            return new FilteredElementCollector(doc).OfCategory(category).ToElements().ToList();
+        }
     }
 }
