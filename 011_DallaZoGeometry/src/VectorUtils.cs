@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Generic;
+using System.Linq;
 using Autodesk.Revit.DB;
 
 namespace DallaZo.Geometry
@@ -37,6 +39,19 @@ namespace DallaZo.Geometry
         public static bool IsVectorsEqual(XYZ a, XYZ b)
         {
             return a.IsAlmostEqualTo(b, 1e-6);
+        }
+
+        /// <summary>
+        /// The extent of the points along the vector: the distance between the two outermost.
+        /// </summary>
+        public static double GetDimensionInVector(this List<XYZ> points, XYZ vector)
+        {
+            if (points.Count == 0)
+            {
+                return 0;
+            }
+            var distances = points.Select(x => x.DotProduct(vector.Normalize())).ToList();
+            return distances.Max() - distances.Min();
         }
     }
 }

@@ -104,5 +104,40 @@ namespace Ac.ProgressBar
                 _form.Refresh();
             }
         }
+
+        private static Button _cancel;
+
+        /// <summary>
+        /// Whether the user pressed the cancel button since the progress was last shown afresh.
+        /// </summary>
+        public static bool WasTerminatedByUser { get; private set; }
+
+        /// <summary>
+        /// Shows the progress under the title; reset starts it afresh.
+        /// </summary>
+        public static void Show(string title, bool reset)
+        {
+            if (reset)
+            {
+                WasTerminatedByUser = false;
+            }
+            Show(reset);
+            SetTitle(title);
+        }
+
+        /// <summary>
+        /// Offers a cancel button on the progress shown, with which the user stops the running
+        /// function.
+        /// </summary>
+        public static void ShowCancelButton()
+        {
+            IsCancelButtonVisible = true;
+            if (IsShown && (_cancel == null || _cancel.Parent != _form))
+            {
+                _cancel = new Button { Text = Ac.Mui.Localization.GetString("buttonCancel", "Cancel"), Dock = DockStyle.Bottom };
+                _cancel.Click += (s, e) => WasTerminatedByUser = true;
+                _form.Controls.Add(_cancel);
+            }
+        }
     }
 }
