@@ -50,5 +50,19 @@ namespace DallaZo.Revit.FramingExtensions4D
         {
             return FRAME_HOST_TYPE.ToString();
         }
+
+        public static bool IsFloorRoof()
+        {
+            return FRAME_HOST_TYPE == FrameHostTypes.Floor || FRAME_HOST_TYPE == FrameHostTypes.Roof;
+        }
+
+        /// <summary>
+        /// The running tool as assemblies name it in their "Framing" parameter: its material and
+        /// host, for example "Wood Wall".
+        /// </summary>
+        public static string GetToolFrameHostString()
+        {
+            return CurrentStructuralMaterialType + " " + GetFrameHostString();
+        }
     }
 }

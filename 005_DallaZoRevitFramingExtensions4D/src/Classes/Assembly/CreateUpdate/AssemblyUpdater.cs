@@ -4,7 +4,6 @@ using Autodesk.Revit.DB;
 using System.Collections.Generic;
 using System.Linq;
 using DallaZo.Revit.Extentions.Utilities;
-using DallaZo.Revit.Extentions.Services.Logging.EventLogger;
 using DallaZo.ElementUtils;
 using DallaZo.Revit.FramingExtensions4D.Forms.AssemblyErrorReport;
 using DallaZo.Revit.FramingExtensions4D.Classes.Framing.FramingServices;
@@ -13,8 +12,6 @@ using DallaZo.Revit.FramingExtensions4D.Classes.StartUp;
 using DallaZo.Revit.FramingDimensioning.DataAccess.Repositories;
 using DallaZo.Revit.FramingExtensions4D.Classes.Selection;
 using DallaZo.Revit.FramingExtensions4D.Classes.Assembly.CreateUpdate.GenericModelStackAssembly;
-using DallaZo.Revit.FramingExtensions4D.Forms.Concrete;
-using DallaZo.Revit.FramingExtensions4D.Classes.Framing.Update;
 using DallaZo.Revit.FramingExtensions4D.Classes.Assembly.CreateUpdate.MultiHostAssembly.Persistance;
 using DallaZo.Revit.FramingExtensions4D.Classes.Utils;
 
@@ -128,7 +125,7 @@ namespace DallaZo.Revit.FramingExtensions4D.Classes.Assembly.CreateUpdate
             try
             {
                 assemblyInfo = FramedHostObjectSelectionManager.GetAssembliesFromHosts(
-                    _uiApp.ActiveUIDocument.Document, _uiApp.ActiveUIDocument, FrameAssemblyType.Frame,
+                    _uiApp.ActiveUIDocument.Document, _uiApp.ActiveUIDocument, _frameAssemblyType,
                     null, new GenericStackAssembly());
 
                 assemblyInfo = FramingExtensions4D.Classes.Selection.SortUtilities.SortByLevelAndId(assemblyInfo);

@@ -1,6 +1,4 @@
 using Autodesk.Revit.DB;
-using DallaZo.Common.Persistance.ExtendedData.Interfaces;
-using DallaZo.Common.Persistance.TypeFactory;
 using DallaZo.Common.ValueProviders.Interfaces;
 using DallaZo.ElementUtils;
 using DallaZo.ElementUtils.PersistanceUtils;

@@ -1,5 +1,4 @@
 using Autodesk.Revit.DB;
-using DallaZo.CollectionExtensions;
 using DallaZo.ElementUtils;
 using DallaZo.Geometry;
 using DallaZo.Revit.FramingExtensions4D.Classes.Framing.FramingServices;

@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using System.Text;
 using Ac.ProgressBar;
-using DallaZo.Revit.Extentions.Services.Logging;
 using DallaZo.Revit.FramingExtensions4D.Classes.Analysis.Area;
 using DallaZo.Revit.FramingExtensions4D.Classes.Selection;
 using DallaZo.Revit.FramingExtensions4D.Classes.Selection.Filters.Assembly;

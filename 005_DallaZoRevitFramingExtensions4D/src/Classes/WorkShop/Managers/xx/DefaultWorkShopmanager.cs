@@ -1,0 +1,9 @@
+namespace DallaZo.Revit.FramingExtensions4D.Classes.WorkShop.Managers.xx
+{
+    /// <summary>
+    /// The workshop-drawing settings the views of assemblies are made by.
+    /// </summary>
+    public class DefaultWorkShopmanager
+    {
+    }
+}
