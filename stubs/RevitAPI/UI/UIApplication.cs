@@ -1,5 +1,5 @@
 // Stand-in for the Revit API (UIApplication, UIDocument, Result): the running Revit session with the
-// document open in its user interface and its selection.
+// document open in its user interface.
 namespace Autodesk.Revit.UI
 {
     public enum Result
@@ -24,7 +24,7 @@ namespace Autodesk.Revit.UI
         public UIDocument ActiveUIDocument { get; set; }
     }
 
-    public class UIDocument
+    public partial class UIDocument
     {
         public UIDocument(DB.Document document)
         {
@@ -32,8 +32,6 @@ namespace Autodesk.Revit.UI
         }
 
         public DB.Document Document { get; }
-
-        public Autodesk.Revit.UI.Selection.Selection Selection { get; } = new Autodesk.Revit.UI.Selection.Selection();
 
         /// <summary>
         /// Stand-in: the type whose placement was last requested; Revit starts placing it once the

@@ -32,7 +32,7 @@ namespace DallaZo.ElementUtils
             }
             return categories;
         }
-    
+
         /// <summary>
         /// The document's category of the built-in category, or null.
         /// </summary>

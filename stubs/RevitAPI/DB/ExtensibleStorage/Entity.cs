@@ -1,7 +1,9 @@
-// Stand-in for the Revit API (Autodesk.Revit.DB.ExtensibleStorage.Entity): the values of a schema's
-// fields, kept on an element by Element.SetEntity.
+// Stand-in for the Revit API (Autodesk.Revit.DB.ExtensibleStorage.Entity, the entity members of
+// Element, SchemaBuilder.AddSimpleField): an element keeps one entity per schema, in memory.
 using System;
 using System.Collections.Generic;
+using System.Linq;
+using Autodesk.Revit.DB.ExtensibleStorage;
 
 namespace Autodesk.Revit.DB.ExtensibleStorage
 {
@@ -10,38 +12,66 @@ namespace Autodesk.Revit.DB.ExtensibleStorage
         private readonly Dictionary<string, object> _values = new Dictionary<string, object>();
 
         /// <summary>
-        /// An invalid entity, as Element.GetEntity gives for an element without one.
+        /// An invalid entity: what an element gives for a schema it holds no entity of.
         /// </summary>
-        public Entity()
-        {
-        }
+        public Entity() { }
 
         public Entity(Schema schema)
         {
             Schema = schema;
         }
 
-        public Entity(Entity other)
+        internal Entity(Entity entity) : this(entity.Schema)
         {
-            Schema = other.Schema;
-            _values = new Dictionary<string, object>(other._values);
+            _values = new Dictionary<string, object>(entity._values);
         }
 
         public Schema Schema { get; }
 
         public bool IsValid() => Schema != null;
 
-        public T Get<T>(string fieldName) => _values.TryGetValue(CheckField(fieldName), out object value) ? (T)value : default(T);
+        public FieldType Get<FieldType>(string fieldName) =>
+            _values.TryGetValue(Field(fieldName).FieldName, out object value) ? (FieldType)value : default(FieldType);
 
-        public void Set<T>(string fieldName, T value) => _values[CheckField(fieldName)] = value;
+        public void Set<FieldType>(string fieldName, FieldType value) => _values[Field(fieldName).FieldName] = value;
 
-        private string CheckField(string fieldName)
+        private Field Field(string fieldName) =>
+            Schema?.GetField(fieldName) ?? throw new ArgumentException("The schema has no field " + fieldName + ".");
+    }
+
+    public partial class SchemaBuilder
+    {
+        public FieldBuilder AddSimpleField(string name, Type type)
         {
-            if (Schema?.GetField(fieldName) == null)
-            {
-                throw new ArgumentException("The schema has no field " + fieldName + ".");
-            }
-            return fieldName;
+            var field = new Field(name, ContainerType.Simple, null, type);
+            _fields.Add(field);
+            return new FieldBuilder(field);
         }
+
+        public SchemaBuilder SetDocumentation(string documentation) => this;
+    }
+}
+
+namespace Autodesk.Revit.DB
+{
+    public partial class Element
+    {
+        private readonly Dictionary<Guid, Entity> _entities = new Dictionary<Guid, Entity>();
+
+        public Entity GetEntity(Schema schema) =>
+            _entities.TryGetValue(schema.GUID, out Entity entity) ? new Entity(entity) : new Entity();
+
+        public void SetEntity(Entity entity)
+        {
+            if (!entity.IsValid())
+            {
+                throw new ArgumentException("The entity is not valid.");
+            }
+            _entities[entity.Schema.GUID] = new Entity(entity);
+        }
+
+        public bool DeleteEntity(Schema schema) => _entities.Remove(schema.GUID);
+
+        public IList<Guid> GetEntitySchemaGuids() => _entities.Keys.ToList();
     }
 }

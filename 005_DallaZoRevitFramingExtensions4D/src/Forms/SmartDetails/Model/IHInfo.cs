@@ -44,7 +44,7 @@ namespace DallaZo.Revit.FramingExtensions4D.Forms.SmartDetails.Model
         /// </summary>
         public static IHInfo GetPersisted(Element element)
         {
-            return element == null ? null : Persistance.GetInfo(element);
+            return element != null && Persistance.HasInfo(element) ? Persistance.Info : null;
         }
 
         /// <summary>
