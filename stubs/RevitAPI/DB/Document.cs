@@ -27,13 +27,11 @@ namespace Autodesk.Revit.DB
         public Element GetElement(ElementId id) =>
             id != null && _elements.TryGetValue(id, out Element element) ? element : null;
 
-        public Element GetElement(Reference reference) => GetElement(reference?.ElementId);
-
         public Element GetElement(string uniqueId) =>
             System.Linq.Enumerable.FirstOrDefault(_elements.Values, e => e.UniqueId == uniqueId);
 
         /// <summary>
-        /// Stand-in: nothing is computed lazily here, so there is nothing to bring up to date.
+        /// Nothing waits to be worked out here: elements keep their geometry as they are given it.
         /// </summary>
         public void Regenerate()
         {
@@ -72,5 +70,7 @@ namespace Autodesk.Revit.DB
             }
             PostedFailures.Add(failure);
         }
+
+        public Element GetElement(Reference reference) => GetElement(reference?.ElementId);
     }
 }

@@ -3,13 +3,10 @@ using System.Collections.Generic;
 
 namespace DallaZo.CollectionExtensions
 {
-    /// <summary>
-    /// Sequence helpers.
-    /// </summary>
-    public static class EnumerableExtensions
+    public static class CollectionExtensions
     {
         /// <summary>
-        /// Runs the action on each item; unlike List.ForEach it takes any sequence.
+        /// Runs the action on each item, in order.
         /// </summary>
         public static void ForEachExt<T>(this IEnumerable<T> items, Action<T> action)
         {

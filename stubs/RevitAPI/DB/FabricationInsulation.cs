@@ -1,16 +1,8 @@
-// Stand-in for the Revit API (RoofBase, FabricationPart, InsulationLiningBase, DuctInsulation,
-// PipeInsulation): the other element kinds that carry or hang on details, kept in the document
-// like any element.
+// Stand-in for the Revit API (FabricationPart, InsulationLiningBase, DuctInsulation,
+// PipeInsulation): fabrication parts that carry hangers and the insulation on ducts and pipes, kept
+// in the document like any element.
 namespace Autodesk.Revit.DB
 {
-    public class RoofBase : HostObject
-    {
-        public RoofBase(Document document) : base(document)
-        {
-            Category = Category.GetCategory(document, BuiltInCategory.OST_Roofs);
-        }
-    }
-
     public class FabricationPart : Element
     {
         private readonly bool _isAStraight;
