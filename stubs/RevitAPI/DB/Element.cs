@@ -5,7 +5,7 @@ using System.Collections.Generic;
 
 namespace Autodesk.Revit.DB
 {
-    public class Element
+    public partial class Element
     {
         private readonly Dictionary<string, Parameter> _parameters = new Dictionary<string, Parameter>();
 
@@ -17,9 +17,11 @@ namespace Autodesk.Revit.DB
         {
             Document = document;
             Id = document.Register(this);
+            UniqueId = Guid.NewGuid().ToString() + "-" + Id.IntegerValue.ToString("x8");
         }
 
         public ElementId Id { get; }
+        public string UniqueId { get; }
         public Document Document { get; }
         public virtual string Name { get; set; } = "";
         public Category Category { get; set; }
@@ -43,7 +45,7 @@ namespace Autodesk.Revit.DB
 
         public virtual ElementId GetTypeId() => ElementId.InvalidElementId;
 
-        public virtual BoundingBoxXYZ get_BoundingBox(View view) => _boundingBox;
+        public virtual BoundingBoxXYZ get_BoundingBox(View view) => _boundingBox ?? GetGeometryBox();
 
         /// <summary>
         /// Stand-in only: gives an element that has no geometry of its own here the box Revit
@@ -110,12 +112,19 @@ namespace Autodesk.Revit.DB
 
     public abstract class Location
     {
+        public abstract bool Move(XYZ translation);
     }
 
     public class LocationPoint : Location
     {
         public LocationPoint(XYZ point) { Point = point; }
         public XYZ Point { get; set; }
+
+        public override bool Move(XYZ translation)
+        {
+            Point += translation;
+            return true;
+        }
     }
 
     public class LocationCurve : Location
@@ -124,6 +133,12 @@ namespace Autodesk.Revit.DB
         public Curve Curve { get; set; }
 
         internal Wall Wall { get; set; }
+
+        public override bool Move(XYZ translation)
+        {
+            Curve = Curve.CreateTransformed(Transform.CreateTranslation(translation));
+            return true;
+        }
 
         /// <summary>
         /// The walls joined at the end (0 start, 1 end); only walls join here.
@@ -143,6 +158,8 @@ namespace Autodesk.Revit.DB
         public FamilySymbol Symbol { get; set; }
         public Element Host { get; set; }
         public XYZ FacingOrientation { get; set; } = XYZ.BasisY;
+        public ElementId LevelId { get; set; } = ElementId.InvalidElementId;
+        public Structure.StructuralType StructuralType { get; set; }
 
         public override ElementId GetTypeId() => Symbol?.Id ?? ElementId.InvalidElementId;
     }

@@ -1,8 +1,35 @@
-// Stand-in for the Revit API (Autodesk.Revit.DB.View): a view of the document.
+// Stand-in for the Revit API (Autodesk.Revit.DB.View): a view of the document, looking along its
+// view direction, with a name no other view has.
+using System;
+using System.Linq;
+
 namespace Autodesk.Revit.DB
 {
     public class View : Element
     {
         public View(Document document) : base(document) { }
+
+        /// <summary>
+        /// Stand-in: a test or the example sets the view's orientation; a plan looks down.
+        /// </summary>
+        public XYZ RightDirection { get; set; } = XYZ.BasisX;
+        public XYZ UpDirection { get; set; } = XYZ.BasisY;
+        public XYZ ViewDirection { get; set; } = XYZ.BasisZ;
+
+        /// <summary>
+        /// Revit refuses a name another view already has.
+        /// </summary>
+        public override string Name
+        {
+            get => base.Name;
+            set
+            {
+                if (Document.Elements.OfType<View>().Any(v => v != this && v.Name == value))
+                {
+                    throw new ArgumentException("Name must be unique. The name is already in use by another view.");
+                }
+                base.Name = value;
+            }
+        }
     }
 }

@@ -33,6 +33,8 @@ namespace Autodesk.Revit.UI
 
         public DB.Document Document { get; }
 
+        public Selection.Selection Selection { get; } = new Selection.Selection();
+
         /// <summary>
         /// Stand-in: the type whose placement was last requested; Revit starts placing it once the
         /// command or window that asked has handed control back.

@@ -39,6 +39,8 @@ namespace Autodesk.Revit.DB.ExtensibleStorage
     {
         internal FieldBuilder(Field field) { Field = field; }
         internal Field Field { get; }
+
+        public FieldBuilder SetDocumentation(string documentation) => this;
     }
 
     public class Schema
@@ -90,6 +92,8 @@ namespace Autodesk.Revit.DB.ExtensibleStorage
         public SchemaBuilder SetReadAccessLevel(AccessLevel level) { _read = level; return this; }
         public SchemaBuilder SetWriteAccessLevel(AccessLevel level) { _write = level; return this; }
         public SchemaBuilder SetSchemaName(string name) { _name = name; return this; }
+        public SchemaBuilder SetVendorId(string vendorId) => this;
+        public SchemaBuilder SetDocumentation(string documentation) => this;
 
         public FieldBuilder AddMapField(string name, Type keyType, Type valueType)
         {

@@ -1,0 +1,171 @@
+// Stand-in for the Revit API (Options, GeometryElement, Solid, Face, PlanarFace, Edge and their
+// arrays): an element's geometry as planar faces meeting at shared edges.
+using System.Collections;
+using System.Collections.Generic;
+using System.Linq;
+
+namespace Autodesk.Revit.DB
+{
+    public partial class Element
+    {
+        private List<GeometryObject> _geometry;
+
+        /// <summary>
+        /// The element's geometry, or null when it has none.
+        /// </summary>
+        public GeometryElement get_Geometry(Options options) =>
+            _geometry == null ? null : new GeometryElement(_geometry);
+
+        /// <summary>
+        /// Stand-in only: gives the element the geometry Revit would make from its family or
+        /// sketch; its box is then the box around that geometry unless one is set.
+        /// </summary>
+        public void SetGeometry(params GeometryObject[] geometry) => _geometry = geometry.ToList();
+
+        private BoundingBoxXYZ GetGeometryBox()
+        {
+            List<XYZ> points = _geometry?.OfType<Solid>().SelectMany(s => s.Edges.Cast<Edge>())
+                .SelectMany(e => new[] { e.AsCurve().GetEndPoint(0), e.AsCurve().GetEndPoint(1) }).ToList();
+            if (points == null || points.Count == 0)
+            {
+                return null;
+            }
+            return new BoundingBoxXYZ
+            {
+                Min = new XYZ(points.Min(p => p.X), points.Min(p => p.Y), points.Min(p => p.Z)),
+                Max = new XYZ(points.Max(p => p.X), points.Max(p => p.Y), points.Max(p => p.Z)),
+            };
+        }
+    }
+
+    public class Options
+    {
+        public bool ComputeReferences { get; set; }
+        public bool IncludeNonVisibleObjects { get; set; }
+        public View View { get; set; }
+    }
+
+    public class GeometryElement : GeometryObject, IEnumerable<GeometryObject>
+    {
+        private readonly List<GeometryObject> _objects;
+
+        internal GeometryElement(IEnumerable<GeometryObject> objects) { _objects = objects.ToList(); }
+
+        public IEnumerator<GeometryObject> GetEnumerator() => _objects.GetEnumerator();
+        IEnumerator IEnumerable.GetEnumerator() => GetEnumerator();
+    }
+
+    public class Edge : GeometryObject
+    {
+        private readonly Curve _curve;
+        internal readonly List<Face> Faces = new List<Face>();
+
+        internal Edge(Curve curve) { _curve = curve; }
+
+        public Curve AsCurve() => _curve;
+
+        /// <summary>
+        /// One of the (at most two) faces the edge bounds.
+        /// </summary>
+        public Face GetFace(int index) => index < Faces.Count ? Faces[index] : null;
+    }
+
+    public class EdgeArray : IEnumerable
+    {
+        internal readonly List<Edge> Items = new List<Edge>();
+
+        public int Size => Items.Count;
+        public Edge get_Item(int index) => Items[index];
+        public IEnumerator GetEnumerator() => Items.GetEnumerator();
+    }
+
+    public class EdgeArrayArray : IEnumerable
+    {
+        internal readonly List<EdgeArray> Items = new List<EdgeArray>();
+
+        public int Size => Items.Count;
+        public EdgeArray get_Item(int index) => Items[index];
+        public IEnumerator GetEnumerator() => Items.GetEnumerator();
+    }
+
+    public class FaceArray : IEnumerable
+    {
+        internal readonly List<Face> Items = new List<Face>();
+
+        public int Size => Items.Count;
+        public Face get_Item(int index) => Items[index];
+        public IEnumerator GetEnumerator() => Items.GetEnumerator();
+    }
+
+    public abstract class Face : GeometryObject
+    {
+        public EdgeArrayArray EdgeLoops { get; } = new EdgeArrayArray();
+    }
+
+    public class PlanarFace : Face
+    {
+        /// <summary>
+        /// Stand-in only: a planar face bounded by the closed loop of points; seen from the side
+        /// its normal points to, the loop runs anticlockwise.
+        /// </summary>
+        public PlanarFace(IList<XYZ> loop)
+        {
+            XYZ normal = XYZ.Zero;
+            var edges = new EdgeArray();
+            for (int i = 0; i < loop.Count; i++)
+            {
+                XYZ a = loop[i];
+                XYZ b = loop[(i + 1) % loop.Count];
+                normal += a.CrossProduct(b);
+                var edge = new Edge(Line.CreateBound(a, b));
+                edge.Faces.Add(this);
+                edges.Items.Add(edge);
+            }
+            EdgeLoops.Items.Add(edges);
+            FaceNormal = normal.Normalize();
+            Origin = loop[0];
+        }
+
+        public XYZ FaceNormal { get; }
+        public XYZ Origin { get; }
+    }
+
+    public class Solid : GeometryObject
+    {
+        /// <summary>
+        /// Stand-in only: the solid bounded by the faces; an edge two faces share is one edge of
+        /// both.
+        /// </summary>
+        public Solid(IEnumerable<Face> faces)
+        {
+            foreach (Face face in faces)
+            {
+                Faces.Items.Add(face);
+                foreach (EdgeArray loop in face.EdgeLoops)
+                {
+                    for (int i = 0; i < loop.Items.Count; i++)
+                    {
+                        Edge edge = loop.Items[i];
+                        Edge shared = Edges.Items.FirstOrDefault(e => IsSameSegment(e.AsCurve(), edge.AsCurve()));
+                        if (shared == null)
+                        {
+                            Edges.Items.Add(edge);
+                        }
+                        else
+                        {
+                            shared.Faces.Add(face);
+                            loop.Items[i] = shared;
+                        }
+                    }
+                }
+            }
+        }
+
+        public FaceArray Faces { get; } = new FaceArray();
+        public EdgeArray Edges { get; } = new EdgeArray();
+
+        private static bool IsSameSegment(Curve a, Curve b) =>
+            (a.GetEndPoint(0).IsAlmostEqualTo(b.GetEndPoint(0)) && a.GetEndPoint(1).IsAlmostEqualTo(b.GetEndPoint(1)))
+            || (a.GetEndPoint(0).IsAlmostEqualTo(b.GetEndPoint(1)) && a.GetEndPoint(1).IsAlmostEqualTo(b.GetEndPoint(0)));
+    }
+}
