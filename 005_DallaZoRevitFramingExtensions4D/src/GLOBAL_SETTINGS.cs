@@ -1,3 +1,5 @@
+using Autodesk.Revit.DB;
+
 namespace DallaZo.Revit.FramingExtensions4D
 {
     /// <summary>
@@ -15,5 +17,10 @@ namespace DallaZo.Revit.FramingExtensions4D
         /// Shows every node and tab of the configuration trees, whatever the host and the tool.
         /// </summary>
         public static bool OPEN_ALL_TREE = false;
+
+        /// <summary>
+        /// The document the running tool works on; the tool sets it when it starts.
+        /// </summary>
+        public static Document DocumentStatic;
     }
 }

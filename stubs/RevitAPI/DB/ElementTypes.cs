@@ -21,6 +21,12 @@ namespace Autodesk.Revit.DB
 
         public Family Family { get; set; }
         public string FamilyName => Family?.Name ?? "";
+
+        /// <summary>
+        /// Revit places instances of active types only.
+        /// </summary>
+        public bool IsActive { get; set; } = true;
+        public void Activate() => IsActive = true;
     }
 
     /// <summary>

@@ -8,6 +8,8 @@ namespace Autodesk.Revit.DB
         {
             Category = Category.GetCategory(document, BuiltInCategory.OST_Roofs);
         }
+
+        public ElementId LevelId { get; set; } = ElementId.InvalidElementId;
     }
 
     public class FootPrintRoof : RoofBase

@@ -1,14 +1,9 @@
 using Autodesk.Revit.DB;
-using DallaZo.Revit.FramingExtensions4D.Classes.Config.Attributes;
-using DallaZo.Revit.FramingExtensions4D.Classes.Config.Categories;
-using DallaZo.Revit.FramingExtensions4D.Classes.Config;
 using DallaZo.ElementUtils;
 using DallaZo.Revit.FramingExtensions4D.Resources.ML;
 using System;
 using DallaZo.Revit.FramingExtensions4D.Forms.AssemblyErrorReport;
 using DallaZo.CompoundStructureExtensions;
-using DallaZo.ElementUtils.Annotation.Dimension;
-using DallaZo.ElementUtils.Struct;
 
 namespace DallaZo.Revit.FramingExtensions4D.Classes.WorkShop
 {

@@ -9,7 +9,6 @@ using DallaZo.Revit.FramingExtensions4D.Classes.WorkShop.VM;
 using DallaZo.Revit.Extentions.Common.Enums;
 using DallaZo.Revit.FramingExtensions4D.Classes.WorkShop.SmartTags.Enums;
 using DallaZo.Revit.FramingDimensioning.BusinessLogic.Model.Rule;
-using DallaZo.Revit.FramingDimensioning.BusinessLogic.Model.Rule.Enumerations;
 
 namespace DallaZo.Revit.FramingExtensions4D.Classes.WorkShop.SmartTags
 {
