@@ -3,7 +3,7 @@ using System.Linq;
 using Ac.Mui;
 using Autodesk.Revit.DB;
 using Autodesk.Revit.UI;
-using Autodesk.Revit.UI.Selection;
+using DallaZo.ElementUtils;
 using DallaZo.ElementUtils.SelectionFilter;
 using DallaZo.GeometryAnalyzer.Analyzers;
 using DallaZo.GeometryAnalyzer.HostModel;
@@ -40,20 +40,7 @@ namespace DallaZo.SplitExtentions.Utilities
         /// </summary>
         public static List<Element> GetSelectedRoofsOrPrompt(UIDocument uiDoc, string prompt)
         {
-            var filter = new ElementCategoryFilter(BuiltInCategory.OST_Roofs);
-            List<Element> roofs = uiDoc.Selection.GetElementIds().Select(uiDoc.Document.GetElement).Where(filter.AllowElement).ToList();
-            if (roofs.Count > 0)
-            {
-                return roofs;
-            }
-            try
-            {
-                return uiDoc.Selection.PickObjects(ObjectType.Element, filter, prompt).Select(r => uiDoc.Document.GetElement(r.ElementId)).ToList();
-            }
-            catch (Autodesk.Revit.Exceptions.OperationCanceledException)
-            {
-                return new List<Element>();
-            }
+            return uiDoc.GetSelectedElementsOrPrompt(new ElementCategoryFilter(BuiltInCategory.OST_Roofs), prompt);
         }
     }
 }

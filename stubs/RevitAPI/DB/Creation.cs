@@ -1,12 +1,14 @@
-// Stand-in for the Revit API (Document.Create, Autodesk.Revit.Creation.Document,
-// Structure.StructuralType, Document.Regenerate): placing family instances.
+// Stand-in for the Revit API (Autodesk.Revit.Creation.Document, Dimension, Structure.StructuralType,
+// Document.Regenerate): dimensions are made in a view along a line through the references, as
+// elements the view owns; line-based family instances are placed along their curve.
+using System.Collections.Generic;
+using System.Linq;
+
 namespace Autodesk.Revit.DB
 {
     public partial class Document
     {
-        private Creation.Document _create;
-
-        public Creation.Document Create => _create ?? (_create = new Creation.Document(this));
+        public Creation.Document Create => new Creation.Document(this);
 
         /// <summary>
         /// Stand-in: nothing is derived from the model here, so there is nothing to bring up to date.
@@ -15,8 +17,19 @@ namespace Autodesk.Revit.DB
         {
         }
 
-        public Element GetElement(string uniqueId) =>
-            System.Linq.Enumerable.FirstOrDefault(Elements, e => e.UniqueId == uniqueId);
+        public Element GetElement(string uniqueId) => Elements.FirstOrDefault(e => e.UniqueId == uniqueId);
+    }
+
+    public class Dimension : Element
+    {
+        internal Dimension(Document document) : base(document)
+        {
+            Category = Category.GetCategory(document, BuiltInCategory.OST_Dimensions);
+        }
+
+        public Curve Curve { get; internal set; }
+        public ReferenceArray References { get; internal set; }
+        public View View => (View)Document.GetElement(OwnerViewId);
     }
 }
 
@@ -40,6 +53,20 @@ namespace Autodesk.Revit.Creation
         private readonly DB.Document _document;
 
         internal Document(DB.Document document) { _document = document; }
+
+        public DB.Dimension NewDimension(DB.View view, DB.Line line, DB.ReferenceArray references)
+        {
+            if (references.Size < 2)
+            {
+                throw new System.ArgumentException("A dimension needs two references or more.");
+            }
+            var copy = new DB.ReferenceArray();
+            foreach (DB.Reference reference in references)
+            {
+                copy.Append(reference);
+            }
+            return new DB.Dimension(_document) { OwnerViewId = view.Id, Curve = line, References = copy };
+        }
 
         /// <summary>
         /// A line-based instance of the type along the curve, in the type's category.

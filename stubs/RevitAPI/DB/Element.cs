@@ -17,11 +17,9 @@ namespace Autodesk.Revit.DB
         {
             Document = document;
             Id = document.Register(this);
-            UniqueId = Guid.NewGuid().ToString() + "-" + Id.IntegerValue.ToString("x8");
         }
 
         public ElementId Id { get; }
-        public string UniqueId { get; }
         public Document Document { get; }
         public virtual string Name { get; set; } = "";
         public Category Category { get; set; }
@@ -56,7 +54,7 @@ namespace Autodesk.Revit.DB
         public void SetBoundingBox(BoundingBoxXYZ boundingBox) => _boundingBox = boundingBox;
     }
 
-    public class Category
+    public partial class Category
     {
         private Category(BuiltInCategory category)
         {
@@ -185,7 +183,7 @@ namespace Autodesk.Revit.DB
         System.Collections.IEnumerator System.Collections.IEnumerable.GetEnumerator() => GetEnumerator();
     }
 
-    public class FilteredElementCollector : IEnumerable<Element>
+    public partial class FilteredElementCollector : IEnumerable<Element>
     {
         private IEnumerable<Element> _elements;
 

@@ -1,20 +1,13 @@
-// Stand-in for the Revit API (Autodesk.Revit.DB.View): a view of the document, looking along its
-// view direction, with a name no other view has.
+// Stand-in for the Revit API (Autodesk.Revit.DB.View): a view of the document, with a name no
+// other view has.
 using System;
 using System.Linq;
 
 namespace Autodesk.Revit.DB
 {
-    public class View : Element
+    public partial class View : Element
     {
         public View(Document document) : base(document) { }
-
-        /// <summary>
-        /// Stand-in: a test or the example sets the view's orientation; a plan looks down.
-        /// </summary>
-        public XYZ RightDirection { get; set; } = XYZ.BasisX;
-        public XYZ UpDirection { get; set; } = XYZ.BasisY;
-        public XYZ ViewDirection { get; set; } = XYZ.BasisZ;
 
         /// <summary>
         /// Revit refuses a name another view already has.

@@ -24,7 +24,7 @@ namespace Autodesk.Revit.UI
         public UIDocument ActiveUIDocument { get; set; }
     }
 
-    public class UIDocument
+    public partial class UIDocument
     {
         public UIDocument(DB.Document document)
         {
@@ -32,8 +32,6 @@ namespace Autodesk.Revit.UI
         }
 
         public DB.Document Document { get; }
-
-        public Selection.Selection Selection { get; } = new Selection.Selection();
 
         /// <summary>
         /// Stand-in: the type whose placement was last requested; Revit starts placing it once the

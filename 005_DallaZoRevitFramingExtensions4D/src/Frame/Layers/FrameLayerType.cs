@@ -1,14 +1,11 @@
 namespace DallaZo.Revit.FramingExtensions4D.Frame.Layers
 {
     /// <summary>
-    /// A layer of a host's framing: the frame itself, or a layer fixed on it.
+    /// The layers of a frame host: its framing, and its siding.
     /// </summary>
     public enum FrameLayerType
     {
         Frame,
-        Log,
-        Siding,
-        VerticalSiding,
-        Batten
+        Siding
     }
 }

@@ -1,9 +1,8 @@
-using System.Collections.Generic;
-using System.Globalization;
-using System.Linq;
 using Autodesk.Revit.DB;
 using Autodesk.Revit.UI;
 using Autodesk.Revit.UI.Selection;
+using System.Collections.Generic;
+using System.Linq;
 
 namespace DallaZo.ElementUtils
 {
@@ -19,39 +18,66 @@ namespace DallaZo.ElementUtils
         {
             return element.LookupParameter(name);
         }
-    
+
         public static bool IsElementOfCategory(this Element element, BuiltInCategory category)
         {
             return element.Category != null && element.Category.Id.IntegerValue == (int)category;
         }
 
         /// <summary>
+        /// Sets the element's parameter of the name; false when it has none.
+        /// </summary>
+        public static bool SetParameterValue(this Element element, string name, double value)
+        {
+            Parameter parameter = element.LookupParameter(name);
+            return parameter != null && parameter.Set(value);
+        }
+
+        /// <summary>
+        /// The text of the element's parameter of the name, or null when it has none.
+        /// </summary>
+        public static string GetParameterValueString(this Element element, string name)
+        {
+            return element.LookupParameter(name)?.AsString();
+        }
+
+        /// <summary>
+        /// The text of the parameter of the name of the element's type, or null.
+        /// </summary>
+        public static string GetTypeParameterValueString(this Element element, string name)
+        {
+            return element.Document.GetElement(element.GetTypeId())?.GetParameterValueString(name);
+        }
+
+        public static string GetMark(this Element element)
+        {
+            return element.GetParameterValueString("Mark");
+        }
+
+        /// <summary>
+        /// The family instances the element hosts.
+        /// </summary>
+        public static List<Element> FindElementsHostetByElement(this Element element, Document doc)
+        {
+            return new FilteredElementCollector(doc).OfClass(typeof(FamilyInstance))
+                .Where(x => ((FamilyInstance)x).Host?.Id == element.Id)
+                .ToList();
+        }
+
+        /// <summary>
+        /// The members of the assembly still in the document.
+        /// </summary>
+        public static List<Element> GetAllAssemblyElements(this AssemblyInstance assembly)
+        {
+            return assembly.GetMemberIds().Select(assembly.Document.GetElement).ToList();
+        }
+    
+        /// <summary>
         /// The element as the type, or null when it is not one.
         /// </summary>
         public static T As<T>(this Element element) where T : class
         {
             return element as T;
-        }
-
-        /// <summary>
-        /// The value of the element's parameter of the name as text, or null when the element or
-        /// the parameter is missing.
-        /// </summary>
-        public static string GetParameterValueString(this Element element, string name)
-        {
-            Parameter parameter = element?.LookupParameter(name);
-            if (parameter == null)
-            {
-                return null;
-            }
-            switch (parameter.StorageType)
-            {
-                case StorageType.String: return parameter.AsString();
-                case StorageType.Integer: return parameter.AsInteger().ToString(CultureInfo.InvariantCulture);
-                case StorageType.Double: return parameter.AsDouble().ToString(CultureInfo.InvariantCulture);
-                case StorageType.ElementId: return parameter.AsElementId().IntegerValue.ToString(CultureInfo.InvariantCulture);
-                default: return null;
-            }
         }
 
         /// <summary>
@@ -65,14 +91,6 @@ namespace DallaZo.ElementUtils
         public static string GetViewName(this View view)
         {
             return view.Name;
-        }
-
-        /// <summary>
-        /// The members of the assembly.
-        /// </summary>
-        public static List<Element> GetAllAssemblyElements(this AssemblyInstance assembly)
-        {
-            return assembly.GetMemberIds().Select(id => assembly.Document.GetElement(id)).Where(e => e != null).ToList();
         }
 
         /// <summary>
@@ -102,22 +120,7 @@ namespace DallaZo.ElementUtils
         /// </summary>
         public static List<FamilyInstance> GetSelectedFamilyInsatncesOrPrompt(this UIDocument uiDoc, ISelectionFilter filter, string prompt)
         {
-            Document doc = uiDoc.Document;
-            List<FamilyInstance> selected = uiDoc.Selection.GetElementIds().Select(doc.GetElement)
-                .Where(filter.AllowElement).OfType<FamilyInstance>().ToList();
-            if (selected.Count > 0)
-            {
-                return selected;
-            }
-            try
-            {
-                return uiDoc.Selection.PickObjects(ObjectType.Element, filter, prompt)
-                    .Select(r => doc.GetElement(r.ElementId)).OfType<FamilyInstance>().ToList();
-            }
-            catch (Autodesk.Revit.Exceptions.OperationCanceledException)
-            {
-                return new List<FamilyInstance>();
-            }
+            return uiDoc.GetSelectedElementsOrPrompt(filter, prompt).OfType<FamilyInstance>().ToList();
         }
     }
 }

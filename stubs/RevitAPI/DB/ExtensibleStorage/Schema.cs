@@ -79,7 +79,7 @@ namespace Autodesk.Revit.DB.ExtensibleStorage
         }
     }
 
-    public class SchemaBuilder
+    public partial class SchemaBuilder
     {
         private readonly Guid _guid;
         private readonly List<Field> _fields = new List<Field>();
@@ -93,7 +93,6 @@ namespace Autodesk.Revit.DB.ExtensibleStorage
         public SchemaBuilder SetWriteAccessLevel(AccessLevel level) { _write = level; return this; }
         public SchemaBuilder SetSchemaName(string name) { _name = name; return this; }
         public SchemaBuilder SetVendorId(string vendorId) => this;
-        public SchemaBuilder SetDocumentation(string documentation) => this;
 
         public FieldBuilder AddMapField(string name, Type keyType, Type valueType)
         {

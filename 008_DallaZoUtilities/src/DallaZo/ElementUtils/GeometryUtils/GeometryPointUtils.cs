@@ -1,41 +1,18 @@
+using Autodesk.Revit.DB;
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Autodesk.Revit.DB;
 
 namespace DallaZo.ElementUtils.GeometryUtils
 {
-    /// <summary>
-    /// Points of elements' geometry.
-    /// </summary>
-    public static class GeometryPointsUtils
+    public static class GeometryPointUtils
     {
         /// <summary>
-        /// The end points of the edges of the elements' solids and of their curves.
+        /// The points of the elements' geometry: the ends of their curves and edges.
         /// </summary>
         public static List<XYZ> GetAllPointsInGeometry(this List<Element> elements)
         {
-            var points = new List<XYZ>();
-            foreach (Element element in elements)
-            {
-                GeometryElement geometry = element.get_Geometry(new Options());
-                if (geometry == null)
-                {
-                    continue;
-                }
-                foreach (GeometryObject geometryObject in geometry)
-                {
-                    IEnumerable<Curve> curves = geometryObject is Solid solid
-                        ? solid.Edges.Cast<Edge>().Select(e => e.AsCurve())
-                        : geometryObject is Curve curve ? new[] { curve } : Enumerable.Empty<Curve>();
-                    foreach (Curve c in curves.Where(c => c.IsBound))
-                    {
-                        points.Add(c.GetEndPoint(0));
-                        points.Add(c.GetEndPoint(1));
-                    }
-                }
-            }
-            return points;
+            return elements.SelectMany(x => GetPoints(x.get_Geometry(new Options()))).ToList();
         }
 
         /// <summary>
@@ -70,6 +47,22 @@ namespace DallaZo.ElementUtils.GeometryUtils
             bottomRight = corner(right, bottom);
             topLeft = corner(left, top);
             topRight = corner(right, top);
+        }
+
+        private static IEnumerable<XYZ> GetPoints(IEnumerable<GeometryObject> geometry)
+        {
+            foreach (GeometryObject geometryObject in geometry ?? Enumerable.Empty<GeometryObject>())
+            {
+                IEnumerable<XYZ> points =
+                    geometryObject is Solid solid ? solid.Edges.SelectMany(x => x.Tessellate())
+                    : geometryObject is Curve curve && curve.IsBound ? new[] { curve.GetEndPoint(0), curve.GetEndPoint(1) }
+                    : geometryObject is GeometryInstance instance ? GetPoints(instance.GetInstanceGeometry())
+                    : Enumerable.Empty<XYZ>();
+                foreach (XYZ point in points)
+                {
+                    yield return point;
+                }
+            }
         }
     }
 }

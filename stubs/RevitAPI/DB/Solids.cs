@@ -1,5 +1,5 @@
-// Stand-in for the Revit API (Options, GeometryElement, Solid, Face, PlanarFace, Edge and their
-// arrays): an element's geometry as planar faces meeting at shared edges.
+// Stand-in for the Revit API (Face, PlanarFace, FaceArray, EdgeArrayArray, a solid bounded by planar
+// faces): an element can be given its geometry, planar faces meeting at shared edges.
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
@@ -11,12 +11,6 @@ namespace Autodesk.Revit.DB
         private List<GeometryObject> _geometry;
 
         /// <summary>
-        /// The element's geometry, or null when it has none.
-        /// </summary>
-        public GeometryElement get_Geometry(Options options) =>
-            _geometry == null ? null : new GeometryElement(_geometry);
-
-        /// <summary>
         /// Stand-in only: gives the element the geometry Revit would make from its family or
         /// sketch; its box is then the box around that geometry unless one is set.
         /// </summary>
@@ -24,7 +18,7 @@ namespace Autodesk.Revit.DB
 
         private BoundingBoxXYZ GetGeometryBox()
         {
-            List<XYZ> points = _geometry?.OfType<Solid>().SelectMany(s => s.Edges.Cast<Edge>())
+            List<XYZ> points = _geometry?.OfType<Solid>().SelectMany(s => s.Edges)
                 .SelectMany(e => new[] { e.AsCurve().GetEndPoint(0), e.AsCurve().GetEndPoint(1) }).ToList();
             if (points == null || points.Count == 0)
             {
@@ -36,47 +30,6 @@ namespace Autodesk.Revit.DB
                 Max = new XYZ(points.Max(p => p.X), points.Max(p => p.Y), points.Max(p => p.Z)),
             };
         }
-    }
-
-    public class Options
-    {
-        public bool ComputeReferences { get; set; }
-        public bool IncludeNonVisibleObjects { get; set; }
-        public View View { get; set; }
-    }
-
-    public class GeometryElement : GeometryObject, IEnumerable<GeometryObject>
-    {
-        private readonly List<GeometryObject> _objects;
-
-        internal GeometryElement(IEnumerable<GeometryObject> objects) { _objects = objects.ToList(); }
-
-        public IEnumerator<GeometryObject> GetEnumerator() => _objects.GetEnumerator();
-        IEnumerator IEnumerable.GetEnumerator() => GetEnumerator();
-    }
-
-    public class Edge : GeometryObject
-    {
-        private readonly Curve _curve;
-        internal readonly List<Face> Faces = new List<Face>();
-
-        internal Edge(Curve curve) { _curve = curve; }
-
-        public Curve AsCurve() => _curve;
-
-        /// <summary>
-        /// One of the (at most two) faces the edge bounds.
-        /// </summary>
-        public Face GetFace(int index) => index < Faces.Count ? Faces[index] : null;
-    }
-
-    public class EdgeArray : IEnumerable
-    {
-        internal readonly List<Edge> Items = new List<Edge>();
-
-        public int Size => Items.Count;
-        public Edge get_Item(int index) => Items[index];
-        public IEnumerator GetEnumerator() => Items.GetEnumerator();
     }
 
     public class EdgeArrayArray : IEnumerable
@@ -111,7 +64,7 @@ namespace Autodesk.Revit.DB
         public PlanarFace(IList<XYZ> loop)
         {
             XYZ normal = XYZ.Zero;
-            var edges = new EdgeArray();
+            var edges = new List<Edge>();
             for (int i = 0; i < loop.Count; i++)
             {
                 XYZ a = loop[i];
@@ -119,9 +72,9 @@ namespace Autodesk.Revit.DB
                 normal += a.CrossProduct(b);
                 var edge = new Edge(Line.CreateBound(a, b));
                 edge.Faces.Add(this);
-                edges.Items.Add(edge);
+                edges.Add(edge);
             }
-            EdgeLoops.Items.Add(edges);
+            EdgeLoops.Items.Add(new EdgeArray(edges));
             FaceNormal = normal.Normalize();
             Origin = loop[0];
         }
@@ -130,13 +83,13 @@ namespace Autodesk.Revit.DB
         public XYZ Origin { get; }
     }
 
-    public class Solid : GeometryObject
+    public partial class Solid
     {
         /// <summary>
         /// Stand-in only: the solid bounded by the faces; an edge two faces share is one edge of
         /// both.
         /// </summary>
-        public Solid(IEnumerable<Face> faces)
+        public Solid(IEnumerable<Face> faces) : this(Enumerable.Empty<Edge>())
         {
             foreach (Face face in faces)
             {
@@ -160,9 +113,6 @@ namespace Autodesk.Revit.DB
                 }
             }
         }
-
-        public FaceArray Faces { get; } = new FaceArray();
-        public EdgeArray Edges { get; } = new EdgeArray();
 
         private static bool IsSameSegment(Curve a, Curve b) =>
             (a.GetEndPoint(0).IsAlmostEqualTo(b.GetEndPoint(0)) && a.GetEndPoint(1).IsAlmostEqualTo(b.GetEndPoint(1)))
