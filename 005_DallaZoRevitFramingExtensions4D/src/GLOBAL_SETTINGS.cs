@@ -1,3 +1,6 @@
+using DallaZo.Revit.FramingExtensions4D.Controls.StructuralFramingTypes;
+using Autodesk.Revit.DB;
+
 namespace DallaZo.Revit.FramingExtensions4D
 {
     /// <summary>
@@ -15,5 +18,21 @@ namespace DallaZo.Revit.FramingExtensions4D
         /// Shows every node and tab of the configuration trees, whatever the host and the tool.
         /// </summary>
         public static bool OPEN_ALL_TREE = false;
+
+        /// <summary>
+        /// Lets each end of a member be cut on its own, with the CNC inverse commands that go with
+        /// it.
+        /// </summary>
+        public static bool AllowSeparateCutsOnEnd = false;
+
+        /// <summary>
+        /// The document the framing tools work on; the tool sets it.
+        /// </summary>
+        public static Document DocumentStatic;
+
+        /// <summary>
+        /// The framing types listed for the user in the session; null until they are first listed.
+        /// </summary>
+        public static BeamTypesCahce GlobalBeamsCache;
     }
 }

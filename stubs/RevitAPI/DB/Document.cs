@@ -27,6 +27,16 @@ namespace Autodesk.Revit.DB
         public Element GetElement(ElementId id) =>
             id != null && _elements.TryGetValue(id, out Element element) ? element : null;
 
+        public Element GetElement(string uniqueId) =>
+            System.Linq.Enumerable.FirstOrDefault(_elements.Values, e => e.UniqueId == uniqueId);
+
+        /// <summary>
+        /// Nothing waits to be worked out here: elements keep their geometry as they are given it.
+        /// </summary>
+        public void Regenerate()
+        {
+        }
+
         public ApplicationServices.Application Application { get; } = new ApplicationServices.Application();
 
         public BindingMap ParameterBindings { get; } = new BindingMap();

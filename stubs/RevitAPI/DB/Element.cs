@@ -17,9 +17,15 @@ namespace Autodesk.Revit.DB
         {
             Document = document;
             Id = document.Register(this);
+            UniqueId = Guid.NewGuid() + "-" + Id.IntegerValue.ToString("x8");
         }
 
         public ElementId Id { get; }
+
+        /// <summary>
+        /// As Revit makes it: a GUID and the id in hexadecimal.
+        /// </summary>
+        public string UniqueId { get; }
         public Document Document { get; }
         public virtual string Name { get; set; } = "";
         public Category Category { get; set; }

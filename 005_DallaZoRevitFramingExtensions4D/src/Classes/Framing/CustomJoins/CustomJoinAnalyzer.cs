@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Ac.Revit.FramingIntegration;
 using DallaZo.CompoundStructureExtensions.Utilities;
 using DallaZo.Geometry;
 using DallaZo.Geometry.Comparers;
