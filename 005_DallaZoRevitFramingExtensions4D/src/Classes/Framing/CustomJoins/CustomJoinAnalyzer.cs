@@ -568,7 +568,7 @@ namespace DallaZo.Revit.FramingExtensions4D.Classes.Framing.CustomJoins
                     var fstot =new FamilySymbolAndDimensionData(nextGroupItem.TypeDefinition.GetSymbol(_doc, _currentLayerWidthForSymbolDepth));
                     res.Add(new Tuple<XYZ, FamilySymbolAndDimensionData>(
                         GetLocalZero(previousEnd, nextGroupItem, previousGroupZero, zero, fstot, joinDefinition,
-                            groupIndex, indexInGroup, previouslyAnalysedInfo),fstot)
+                            groupIndexToUse, i, previouslyAnalysedInfo),fstot)
                         );
                 }
 
