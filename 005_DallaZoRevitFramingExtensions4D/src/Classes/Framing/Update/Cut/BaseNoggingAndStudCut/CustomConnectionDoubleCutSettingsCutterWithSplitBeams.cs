@@ -13,9 +13,9 @@ namespace DallaZo.Revit.FramingExtensions4D.Classes.Framing.Update.Cut.BaseNoggi
     /// <summary>
     /// Cuts the members of a custom connection with the members they meet: at each of their two
     /// ends as the connection's setting for that end says, and, where allowed, with their middle
-    /// the members that end on it, which they cut. An end inverted by the separate inverse
-    /// command is left as it is; with separate cuts each end's cut is given to the CNC inverse
-    /// commands.
+    /// the members that end on it and are not cut with them yet, which they cut. An end inverted
+    /// by the separate inverse command is left as it is; with separate cuts each end's cut is
+    /// given to the CNC inverse commands.
     /// </summary>
     public class CustomConnectionDoubleCutSettingsCutterWithSplitBeams
     {
@@ -69,7 +69,7 @@ namespace DallaZo.Revit.FramingExtensions4D.Classes.Framing.Update.Cut.BaseNoggi
                 }
                 if (AllowToCutWithMiddle())
                 {
-                    foreach (var other in _beamsToCut.Where(b => EndsOnMiddle(b, beam, line)))
+                    foreach (var other in _beamsToCut.Where(b => EndsOnMiddle(b, beam, line) && !SolidSolidCutUtils.CutExistsBetweenElements(beam, b, out _)))
                     {
                         CutUtils.CutBeam(beam, other);
                     }
