@@ -1,3 +1,4 @@
+using DallaZo.Revit.FramingExtensions4D.Controls.StructuralFramingTypes;
 using Autodesk.Revit.DB;
 
 namespace DallaZo.Revit.FramingExtensions4D
@@ -19,8 +20,19 @@ namespace DallaZo.Revit.FramingExtensions4D
         public static bool OPEN_ALL_TREE = false;
 
         /// <summary>
-        /// The document the running tool works on; the tool sets it when it starts.
+        /// Lets each end of a member be cut on its own, with the CNC inverse commands that go with
+        /// it.
+        /// </summary>
+        public static bool AllowSeparateCutsOnEnd = false;
+
+        /// <summary>
+        /// The document the framing tools work on; the tool sets it.
         /// </summary>
         public static Document DocumentStatic;
+
+        /// <summary>
+        /// The framing types listed for the user in the session; null until they are first listed.
+        /// </summary>
+        public static BeamTypesCahce GlobalBeamsCache;
     }
 }

@@ -1,5 +1,5 @@
-// Stand-in for the Revit API (Autodesk.Revit.Creation.Document, Dimension, Structure.StructuralType,
-// Document.Regenerate): dimensions are made in a view along a line through the references, as
+// Stand-in for the Revit API (Autodesk.Revit.Creation.Document, Dimension, Structure.StructuralType):
+// dimensions are made in a view along a line through the references, as
 // elements the view owns; line-based family instances are placed along their curve.
 using System.Collections.Generic;
 using System.Linq;
@@ -9,15 +9,6 @@ namespace Autodesk.Revit.DB
     public partial class Document
     {
         public Creation.Document Create => new Creation.Document(this);
-
-        /// <summary>
-        /// Stand-in: nothing is derived from the model here, so there is nothing to bring up to date.
-        /// </summary>
-        public void Regenerate()
-        {
-        }
-
-        public Element GetElement(string uniqueId) => Elements.FirstOrDefault(e => e.UniqueId == uniqueId);
     }
 
     public class Dimension : Element

@@ -10,10 +10,6 @@ namespace Autodesk.Revit.DB
 {
     public partial class Element
     {
-        private string _uniqueId;
-
-        public string UniqueId => _uniqueId ?? (_uniqueId = Guid.NewGuid() + "-" + Id.IntegerValue.ToString("x8"));
-
         /// <summary>
         /// The view owning a view-specific element (an annotation, a dimension), else invalid.
         /// Stand-in: a test sets it, as Revit does when the element is placed in a view.
