@@ -34,5 +34,16 @@ namespace DallaZo.Revit.FramingExtensions4D
         /// The framing types listed for the user in the session; null until they are first listed.
         /// </summary>
         public static BeamTypesCahce GlobalBeamsCache;
+
+        /// <summary>
+        /// The detail types listed for the user in the session; null until they are first listed.
+        /// </summary>
+        public static BeamTypesCahce GlobalDetailsStatic;
+
+        /// <summary>
+        /// Hands view models' handlers to collections weakly, so a collection does not keep a closed
+        /// window's view model alive.
+        /// </summary>
+        public static bool USE_WEAK_EVENTS = false;
     }
 }

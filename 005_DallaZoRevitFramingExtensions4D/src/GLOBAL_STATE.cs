@@ -23,6 +23,11 @@ namespace DallaZo.Revit.FramingExtensions4D
         /// </summary>
         public static FrameHostTypes FRAME_HOST_TYPE = FrameHostTypes.Wall;
 
+        public static StructuralMaterialType GetCurrentStructuralMaterialType()
+        {
+            return CurrentStructuralMaterialType;
+        }
+
         public static bool IsWoodTool()
         {
             return CurrentStructuralMaterialType == StructuralMaterialType.Wood;

@@ -47,6 +47,14 @@ namespace Autodesk.Revit.DB
             return parameter;
         }
 
+        internal void CopyParametersFrom(Element other)
+        {
+            foreach (Parameter parameter in other._parameters.Values)
+            {
+                AddParameter(parameter.Definition.Name, parameter.Value);
+            }
+        }
+
         private BoundingBoxXYZ _boundingBox;
 
         public virtual ElementId GetTypeId() => ElementId.InvalidElementId;
@@ -95,6 +103,7 @@ namespace Autodesk.Revit.DB
         }
 
         public Element Element { get; }
+        internal object Value => _value;
         public Definition Definition { get; }
         public StorageType StorageType { get; }
         public bool HasValue => _value != null;

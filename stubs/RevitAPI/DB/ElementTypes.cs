@@ -8,6 +8,9 @@ namespace Autodesk.Revit.DB
     public class ElementType : Element
     {
         public ElementType(Document document) : base(document) { }
+
+        public virtual ElementType Duplicate(string name) =>
+            throw new System.NotSupportedException("The stand-in duplicates family types only.");
     }
 
     public class Family : Element
@@ -27,6 +30,21 @@ namespace Autodesk.Revit.DB
         /// </summary>
         public bool IsActive { get; set; } = true;
         public void Activate() => IsActive = true;
+
+        /// <summary>
+        /// A new type of the family with the parameters of this one; Revit refuses a name the
+        /// family's types already have.
+        /// </summary>
+        public override ElementType Duplicate(string name)
+        {
+            if (Document.Elements.OfType<FamilySymbol>().Any(s => s.Family == Family && s.Name == name))
+            {
+                throw new System.ArgumentException("The name is already in use by a type of the family.");
+            }
+            var copy = new FamilySymbol(Document) { Family = Family, Category = Category, Name = name };
+            copy.CopyParametersFrom(this);
+            return copy;
+        }
     }
 
     /// <summary>

@@ -1,17 +1,6 @@
-// Stand-in for the Revit API (RoofBase, FootPrintRoof): a roof whose shape is the geometry it is
-// given.
+// Stand-in for the Revit API (FootPrintRoof): a roof whose shape is the geometry it is given.
 namespace Autodesk.Revit.DB
 {
-    public class RoofBase : HostObject
-    {
-        public RoofBase(Document document) : base(document)
-        {
-            Category = Category.GetCategory(document, BuiltInCategory.OST_Roofs);
-        }
-
-        public ElementId LevelId { get; set; } = ElementId.InvalidElementId;
-    }
-
     public class FootPrintRoof : RoofBase
     {
         /// <summary>

@@ -12,6 +12,12 @@ namespace DallaZo.Revit.FramingExtensions4D.Classes.DataClasses
     {
         public List<FrameSegment> Segments { get; set; } = new List<FrameSegment>();
         public List<FrameOpening> FrameOpenings { get; set; } = new List<FrameOpening>();
+        public CommonWallFrameInfo CommonWallFrameInfo { get; set; } = new CommonWallFrameInfo();
+
+        public Config.ConfigurationType GetConfigurationType()
+        {
+            return CommonWallFrameInfo.ConfigurationType;
+        }
 
         /// <summary>
         /// Every segment: the frame's and its openings', leaving out the openings' headers or

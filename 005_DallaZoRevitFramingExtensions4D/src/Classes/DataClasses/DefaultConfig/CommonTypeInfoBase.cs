@@ -1,3 +1,5 @@
+using System.Xml.Serialization;
+
 namespace DallaZo.Revit.FramingExtensions4D.Classes.DataClasses.DefaultConfig
 {
     /// <summary>
@@ -11,5 +13,11 @@ namespace DallaZo.Revit.FramingExtensions4D.Classes.DataClasses.DefaultConfig
         public string TypeUID { get; set; } = "";
         public double Width { get; set; }
         public double Depth { get; set; }
+
+        /// <summary>
+        /// The project's type the user chose instead, when the project lacks this one.
+        /// </summary>
+        [XmlIgnore]
+        public CommonTypeInfoBase FixedByUserSelection { get; set; }
     }
 }

@@ -2,8 +2,7 @@ using System.ComponentModel;
 using System.Windows;
 using System.Windows.Controls;
 using DallaZo.CommonControls.Filtering.Implementations.Persistance;
-using DallaZo.Revit.FramingExtensions4D.Classes.DataClasses.DefaultConfig.Config;
-using DallaZo.Revit.FramingExtensions4D.Classes.DataClasses.DefaultConfig.Config.ConfigurationTypes;
+using DallaZo.Revit.FramingExtensions4D.Config;
 using DallaZo.Revit.FramingExtensions4D.Classes.DataClasses.DefaultConfig.Util;
 using DallaZo.Revit.FramingExtensions4D.Classes.Mark;
 using DallaZo.Revit.FramingExtensions4D.Controls.StructuralFramingTypes;
@@ -11,7 +10,6 @@ using DallaZo.Revit.FramingExtensions4D.Forms.RP;
 using DallaZo.Revit.WPFStyles.EventsHandlers;
 using DallaZo.Revit.WPFStyles.ObservableCollections;
 using Autodesk.Revit.DB;
-using Constants;
 using Xml_Serialization = System.Xml.Serialization;
 
 namespace DallaZo.Revit.FramingExtensions4D.Classes.DataClasses.DefaultConfig;

@@ -60,7 +60,10 @@ namespace DallaZo.Revit.FramingExtensions4D.Classes.Roof.HipValley
                 {
                     symbol.Activate();
                 }
-                var level = _doc.GetElement((beam.Host as RoofBase)?.LevelId) as Level;
+                // The beam is placed on the highest level below it.
+                double bottom = Math.Min(beam.LCTransformed.GetEndPoint(0).Z, beam.LCTransformed.GetEndPoint(1).Z);
+                Level level = new FilteredElementCollector(_doc).OfClass(typeof(Level)).Cast<Level>()
+                    .Where(l => l.Elevation <= bottom).OrderByDescending(l => l.Elevation).FirstOrDefault();
                 inserted.Add(new RoofBeamMInserted(beam, _doc.Create.NewFamilyInstance(beam.LCTransformed, symbol, level, StructuralType.Beam)));
             }
 

@@ -1,28 +1,40 @@
 using Autodesk.Revit.DB;
 using Autodesk.Revit.UI.Selection;
+using System;
+using System.Linq;
 
 namespace DallaZo.ElementUtils.SelectionFilter
 {
     /// <summary>
-    /// Lets the user pick elements of the category only.
+    /// Allows the elements of the categories that meet the condition (none: all of them).
     /// </summary>
     public class ElementCategoryFilter : ISelectionFilter
     {
-        private readonly BuiltInCategory _category;
+        private readonly BuiltInCategory[] _categories;
+        private readonly bool _allowReference;
+        private readonly Predicate<Element> _condition;
 
-        public ElementCategoryFilter(BuiltInCategory category)
+        public ElementCategoryFilter(params BuiltInCategory[] categories) : this(categories, false, null)
         {
-            _category = category;
+        }
+
+        public ElementCategoryFilter(BuiltInCategory[] categories, bool allowReference, Predicate<Element> condition)
+        {
+            _categories = categories;
+            _allowReference = allowReference;
+            _condition = condition;
         }
 
         public bool AllowElement(Element elem)
         {
-            return elem.IsElementOfCategory(_category);
+            return elem?.Category != null
+                && _categories.Any(c => (int)c == elem.Category.Id.IntegerValue)
+                && (_condition == null || _condition(elem));
         }
 
         public bool AllowReference(Reference reference, XYZ position)
         {
-            return false;
+            return _allowReference;
         }
     }
 }

@@ -3,10 +3,13 @@ using System.Collections.Generic;
 
 namespace DallaZo.CollectionExtensions
 {
-    public static class CollectionExtensions
+    /// <summary>
+    /// Sequence helpers.
+    /// </summary>
+    public static class EnumerableExtensions
     {
         /// <summary>
-        /// Runs the action on each item, in order.
+        /// Runs the action on each item; unlike List.ForEach it takes any sequence.
         /// </summary>
         public static void ForEachExt<T>(this IEnumerable<T> items, Action<T> action)
         {

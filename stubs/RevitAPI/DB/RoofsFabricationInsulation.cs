@@ -1,0 +1,61 @@
+// Stand-in for the Revit API (RoofBase, FabricationPart, InsulationLiningBase, DuctInsulation,
+// PipeInsulation): the other element kinds that carry or hang on details, kept in the document
+// like any element.
+namespace Autodesk.Revit.DB
+{
+    public class RoofBase : HostObject
+    {
+        public RoofBase(Document document) : base(document)
+        {
+            Category = Category.GetCategory(document, BuiltInCategory.OST_Roofs);
+        }
+    }
+
+    public class FabricationPart : Element
+    {
+        private readonly bool _isAStraight;
+
+        /// <summary>
+        /// Stand-in only: Revit makes parts from a fabrication service's buttons; here a test says
+        /// whether the part is a straight length.
+        /// </summary>
+        public FabricationPart(Document document, bool isAStraight) : base(document)
+        {
+            _isAStraight = isAStraight;
+        }
+
+        public bool IsAStraight() => _isAStraight;
+    }
+
+    public abstract class InsulationLiningBase : Element
+    {
+        protected InsulationLiningBase(Document document, ElementId hostElementId) : base(document)
+        {
+            HostElementId = hostElementId;
+        }
+
+        public ElementId HostElementId { get; }
+    }
+}
+
+namespace Autodesk.Revit.DB.Mechanical
+{
+    public class DuctInsulation : InsulationLiningBase
+    {
+        private DuctInsulation(Document document, ElementId ductId) : base(document, ductId) { }
+
+        public static DuctInsulation Create(Document document, ElementId ductId, ElementId ductInsulationTypeId, double thickness) =>
+            new DuctInsulation(document, ductId);
+    }
+}
+
+namespace Autodesk.Revit.DB.Plumbing
+{
+    public class PipeInsulation : InsulationLiningBase
+    {
+        private PipeInsulation(Document document, ElementId pipeId) : base(document, pipeId) { }
+
+        public static PipeInsulation Create(Document document, ElementId pipeId, ElementId pipeInsulationTypeId, double thickness) =>
+            new PipeInsulation(document, pipeId);
+    }
+}
