@@ -27,11 +27,13 @@ namespace Autodesk.Revit.DB
         public Element GetElement(ElementId id) =>
             id != null && _elements.TryGetValue(id, out Element element) ? element : null;
 
+        public Element GetElement(Reference reference) => GetElement(reference?.ElementId);
+
         public Element GetElement(string uniqueId) =>
             System.Linq.Enumerable.FirstOrDefault(_elements.Values, e => e.UniqueId == uniqueId);
 
         /// <summary>
-        /// Nothing waits to be worked out here: elements keep their geometry as they are given it.
+        /// Stand-in: nothing is computed lazily here, so there is nothing to bring up to date.
         /// </summary>
         public void Regenerate()
         {
