@@ -46,7 +46,7 @@ namespace DallaZo.Utilities.SerializationUtils
                 serializer.Serialize(writer, value);
             }
         }
-    
+
         /// <summary>
         /// The object as XML text.
         /// </summary>
@@ -57,18 +57,6 @@ namespace DallaZo.Utilities.SerializationUtils
             {
                 serializer.Serialize(writer, value);
                 return writer.ToString();
-            }
-        }
-
-        /// <summary>
-        /// Reads an object of the type from XML text.
-        /// </summary>
-        public static object DeserializeXmlFromString(Type type, string xml)
-        {
-            XmlSerializer serializer = new XmlSerializer(type);
-            using (StringReader reader = new StringReader(xml))
-            {
-                return serializer.Deserialize(reader);
             }
         }
     }

@@ -1,11 +1,11 @@
 // Stand-in for the Revit API (Element, Category, Parameter, Location): an element belongs to the
-// document it is created in and keeps its parameters and extensible-storage entities itself.
+// document it is created in and keeps its parameters itself.
 using System;
 using System.Collections.Generic;
 
 namespace Autodesk.Revit.DB
 {
-    public class Element
+    public partial class Element
     {
         private readonly Dictionary<string, Parameter> _parameters = new Dictionary<string, Parameter>();
 
@@ -41,14 +41,6 @@ namespace Autodesk.Revit.DB
             return parameter;
         }
 
-        private readonly Dictionary<Guid, ExtensibleStorage.Entity> _entities = new Dictionary<Guid, ExtensibleStorage.Entity>();
-        private readonly string _uniqueId = Guid.NewGuid().ToString();
-
-        /// <summary>
-        /// Revit's form: a GUID and the id in hexadecimal.
-        /// </summary>
-        public string UniqueId => _uniqueId + "-" + Id.IntegerValue.ToString("x8");
-
         /// <summary>
         /// False once the element is deleted from its document.
         /// </summary>
@@ -58,16 +50,6 @@ namespace Autodesk.Revit.DB
         /// Stand-in: a built-in parameter is the parameter kept under the member's name.
         /// </summary>
         public Parameter get_Parameter(BuiltInParameter parameter) => LookupParameter(parameter.ToString());
-
-        /// <summary>
-        /// A copy of the element's entity of the schema; an invalid entity when it has none.
-        /// </summary>
-        public ExtensibleStorage.Entity GetEntity(ExtensibleStorage.Schema schema) =>
-            _entities.TryGetValue(schema.GUID, out ExtensibleStorage.Entity entity) ? new ExtensibleStorage.Entity(entity) : new ExtensibleStorage.Entity();
-
-        public void SetEntity(ExtensibleStorage.Entity entity) => _entities[entity.Schema.GUID] = new ExtensibleStorage.Entity(entity);
-
-        public bool DeleteEntity(ExtensibleStorage.Schema schema) => _entities.Remove(schema.GUID);
 
         private BoundingBoxXYZ _boundingBox;
 
@@ -82,7 +64,7 @@ namespace Autodesk.Revit.DB
         public void SetBoundingBox(BoundingBoxXYZ boundingBox) => _boundingBox = boundingBox;
     }
 
-    public class Category
+    public partial class Category
     {
         private Category(BuiltInCategory category)
         {
@@ -205,7 +187,7 @@ namespace Autodesk.Revit.DB
         System.Collections.IEnumerator System.Collections.IEnumerable.GetEnumerator() => GetEnumerator();
     }
 
-    public class FilteredElementCollector : IEnumerable<Element>
+    public partial class FilteredElementCollector : IEnumerable<Element>
     {
         private IEnumerable<Element> _elements;
 

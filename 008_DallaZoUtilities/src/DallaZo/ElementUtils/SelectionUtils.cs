@@ -7,17 +7,41 @@ using System.Linq;
 namespace DallaZo.ElementUtils
 {
     /// <summary>
-    /// The elements selected in a document's window, and prompts to pick them in the model. A
-    /// pick the user cancels gives nothing.
+    /// The user's selection in a document.
     /// </summary>
     public static class SelectionUtils
     {
+        public static void ClearSelection(this UIDocument uiDoc)
+        {
+            uiDoc.Selection.SetElementIds(new List<ElementId>());
+        }
+
         public static List<Element> GetSelectionElements(UIDocument uiDoc)
         {
-            return uiDoc.Selection.GetElementIds()
-                .Select(id => uiDoc.Document.GetElement(id))
-                .Where(e => e != null)
-                .ToList();
+            return uiDoc.Document.GetElements(uiDoc.Selection.GetElementIds());
+        }
+
+        /// <summary>
+        /// The selected elements the filter allows; when none, those the user picks, or none when
+        /// the user cancels.
+        /// </summary>
+        public static List<Element> GetSelectedElementsOrPrompt(this UIDocument uiDoc, ISelectionFilter filter, string message)
+        {
+            var elements = GetSelectionElements(uiDoc).Where(filter.AllowElement).ToList();
+            if (elements.Any())
+            {
+                return elements;
+            }
+            try
+            {
+                return uiDoc.Selection.PickObjects(ObjectType.Element, filter, message)
+                    .Select(x => uiDoc.Document.GetElement(x.ElementId))
+                    .ToList();
+            }
+            catch (Autodesk.Revit.Exceptions.OperationCanceledException)
+            {
+                return new List<Element>();
+            }
         }
 
         public static List<Element> GetElementsFromSelection(this UIDocument uiDoc)
@@ -39,29 +63,6 @@ namespace DallaZo.ElementUtils
         public static List<Element> GetElementsFromSelection(this UIDocument uiDoc, List<int> categoryIds)
         {
             return GetSelectionElements(uiDoc).Where(e => e.Category != null && categoryIds.Contains(e.Category.Id.IntegerValue)).ToList();
-        }
-
-        /// <summary>
-        /// The selected elements the filter allows; when there are none, the user picks elements
-        /// through the filter, the message shown meanwhile.
-        /// </summary>
-        public static List<Element> GetSelectedElementsOrPrompt(this UIDocument uiDoc, ISelectionFilter filter, string message)
-        {
-            List<Element> elements = GetElementsFromSelection(uiDoc, filter);
-            if (elements.Count == 0)
-            {
-                try
-                {
-                    elements = uiDoc.Selection.PickObjects(ObjectType.Element, filter, message)
-                        .Select(r => uiDoc.Document.GetElement(r.ElementId))
-                        .Where(e => e != null)
-                        .ToList();
-                }
-                catch (Autodesk.Revit.Exceptions.OperationCanceledException)
-                {
-                }
-            }
-            return elements;
         }
 
         /// <summary>
@@ -100,11 +101,6 @@ namespace DallaZo.ElementUtils
         public static void SelectElement(this UIDocument uiDoc, Element element)
         {
             uiDoc.Selection.SetElementIds(new List<ElementId> { element.Id });
-        }
-
-        public static void ClearSelection(this UIDocument uiDoc)
-        {
-            uiDoc.Selection.SetElementIds(new List<ElementId>());
         }
     }
 }

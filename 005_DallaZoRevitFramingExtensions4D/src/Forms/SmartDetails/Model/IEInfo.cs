@@ -32,7 +32,7 @@ namespace DallaZo.Revit.FramingExtensions4D.Forms.SmartDetails.Model
         /// </summary>
         public static IEInfo GetPersisted(Element element)
         {
-            return element == null ? null : Persistance.GetInfo(element);
+            return element != null && Persistance.HasInfo(element) ? Persistance.Info : null;
         }
 
         public static bool HasIEINFOElementSchema(Element element)

@@ -1,72 +1,75 @@
 using Autodesk.Revit.DB;
 using Autodesk.Revit.DB.ExtensibleStorage;
-using DallaZo.Utilities.SerializationUtils;
 using System;
+using System.IO;
+using System.Xml.Serialization;
 
 namespace DallaZo.ElementUtils.PersistanceUtils
 {
     /// <summary>
-    /// Keeps an object of T on an element, as XML in one text field of an extensible-storage
-    /// schema. The schema is made the first time an object is saved.
+    /// Keeps an info object on elements: an extensible-storage schema with one text field that
+    /// holds the object as XML.
     /// </summary>
     public class GeneralElementSchema<T> where T : class
     {
-        private readonly Guid _schemaGuid;
-        private readonly string _schemaName;
+        private readonly Guid _guid;
+        private readonly string _name;
         private readonly string _documentation;
         private readonly string _fieldName;
 
-        public GeneralElementSchema(Guid schemaGuid, string schemaName, string documentation, string fieldName)
+        public GeneralElementSchema(Guid guid, string name, string documentation, string fieldName)
         {
-            _schemaGuid = schemaGuid;
-            _schemaName = schemaName;
+            _guid = guid;
+            _name = name;
             _documentation = documentation;
             _fieldName = fieldName;
         }
 
+        /// <summary>
+        /// The info last saved on or read from an element.
+        /// </summary>
+        public T Info { get; private set; }
+
         public void SaveInfo(Element element, T info)
         {
-            Schema schema = Schema.Lookup(_schemaGuid) ?? CreateSchema();
-            var entity = new Entity(schema);
-            entity.Set(_fieldName, Serializer.SerializeXmlToString(info));
+            var entity = new Entity(GetSchema());
+            using (var writer = new StringWriter())
+            {
+                new XmlSerializer(typeof(T)).Serialize(writer, info);
+                entity.Set(_fieldName, writer.ToString());
+            }
             element.SetEntity(entity);
+            Info = info;
         }
 
         /// <summary>
-        /// The object kept on the element, or null.
+        /// Reads the element's info into Info; false when it holds none.
         /// </summary>
-        public T GetInfo(Element element)
-        {
-            Schema schema = Schema.Lookup(_schemaGuid);
-            Entity entity = schema == null ? null : element.GetEntity(schema);
-            if (entity == null || !entity.IsValid())
-            {
-                return null;
-            }
-            return (T)Serializer.DeserializeXmlFromString(typeof(T), entity.Get<string>(_fieldName));
-        }
-
         public bool HasInfo(Element element)
         {
-            Schema schema = Schema.Lookup(_schemaGuid);
-            return schema != null && element.GetEntity(schema).IsValid();
+            Entity entity = element.GetEntity(GetSchema());
+            Info = entity.IsValid()
+                ? (T)new XmlSerializer(typeof(T)).Deserialize(new StringReader(entity.Get<string>(_fieldName)))
+                : null;
+            return Info != null;
         }
 
         public void DeleteAllFrom(Element element)
         {
-            Schema schema = Schema.Lookup(_schemaGuid);
-            if (schema != null)
-            {
-                element.DeleteEntity(schema);
-            }
+            element.DeleteEntity(GetSchema());
         }
 
-        private Schema CreateSchema()
+        private Schema GetSchema()
         {
-            var builder = new SchemaBuilder(_schemaGuid);
+            Schema schema = Schema.Lookup(_guid);
+            if (schema != null)
+            {
+                return schema;
+            }
+            var builder = new SchemaBuilder(_guid);
             builder.SetReadAccessLevel(AccessLevel.Public);
             builder.SetWriteAccessLevel(AccessLevel.Public);
-            builder.SetSchemaName(_schemaName);
+            builder.SetSchemaName(_name);
             builder.SetDocumentation(_documentation);
             builder.AddSimpleField(_fieldName, typeof(string));
             return builder.Finish();
