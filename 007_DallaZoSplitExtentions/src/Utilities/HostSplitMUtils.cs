@@ -4,7 +4,7 @@ using Ac.Mui;
 using Autodesk.Revit.DB;
 using Autodesk.Revit.UI;
 using DallaZo.ElementUtils;
-using DallaZo.ElementUtils.SelectionFilter;
+using ElementCategoryFilter = DallaZo.ElementUtils.SelectionFilter.ElementCategoryFilter;
 using DallaZo.GeometryAnalyzer.Analyzers;
 using DallaZo.GeometryAnalyzer.HostModel;
 using DallaZo.SplitExtentions.Models;

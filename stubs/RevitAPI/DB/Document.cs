@@ -70,5 +70,7 @@ namespace Autodesk.Revit.DB
             }
             PostedFailures.Add(failure);
         }
+
+        public Element GetElement(Reference reference) => GetElement(reference?.ElementId);
     }
 }

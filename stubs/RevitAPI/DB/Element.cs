@@ -17,15 +17,9 @@ namespace Autodesk.Revit.DB
         {
             Document = document;
             Id = document.Register(this);
-            UniqueId = Guid.NewGuid() + "-" + Id.IntegerValue.ToString("x8");
         }
 
         public ElementId Id { get; }
-
-        /// <summary>
-        /// As Revit makes it: a GUID and the id in hexadecimal.
-        /// </summary>
-        public string UniqueId { get; }
         public Document Document { get; }
         public virtual string Name { get; set; } = "";
         public Category Category { get; set; }
@@ -54,6 +48,16 @@ namespace Autodesk.Revit.DB
                 AddParameter(parameter.Definition.Name, parameter.Value);
             }
         }
+
+        /// <summary>
+        /// False once the element is deleted from its document.
+        /// </summary>
+        public bool IsValidObject => Document.GetElement(Id) == this;
+
+        /// <summary>
+        /// Stand-in: a built-in parameter is the parameter kept under the member's name.
+        /// </summary>
+        public Parameter get_Parameter(BuiltInParameter parameter) => LookupParameter(parameter.ToString());
 
         private BoundingBoxXYZ _boundingBox;
 
@@ -172,6 +176,15 @@ namespace Autodesk.Revit.DB
 
         public FamilySymbol Symbol { get; set; }
         public Element Host { get; set; }
+
+        /// <summary>
+        /// The instance this one is nested in (a test sets it, as loading a family does in Revit).
+        /// </summary>
+        public Element SuperComponent { get; set; }
+
+        public ICollection<ElementId> GetSubComponentIds() =>
+            System.Linq.Enumerable.ToList(System.Linq.Enumerable.Select(System.Linq.Enumerable.Where(
+                Document.Elements, e => (e as FamilyInstance)?.SuperComponent == this), e => e.Id));
         public XYZ FacingOrientation { get; set; } = XYZ.BasisY;
         public ElementId LevelId { get; set; } = ElementId.InvalidElementId;
         public Structure.StructuralType StructuralType { get; set; }
