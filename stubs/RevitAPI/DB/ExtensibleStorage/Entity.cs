@@ -1,5 +1,5 @@
 // Stand-in for the Revit API (Autodesk.Revit.DB.ExtensibleStorage.Entity, the entity members of
-// Element, SchemaBuilder.AddSimpleField): an element keeps one entity per schema, in memory.
+// Element, SchemaBuilder.AddSimpleField, DataStorage): an element keeps one entity per schema, in memory.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -73,5 +73,18 @@ namespace Autodesk.Revit.DB
         public bool DeleteEntity(Schema schema) => _entities.Remove(schema.GUID);
 
         public IList<Guid> GetEntitySchemaGuids() => _entities.Keys.ToList();
+    }
+}
+
+namespace Autodesk.Revit.DB.ExtensibleStorage
+{
+    /// <summary>
+    /// An element that only keeps entities (Revit's DataStorage).
+    /// </summary>
+    public class DataStorage : Element
+    {
+        private DataStorage(Document document) : base(document) { }
+
+        public static DataStorage Create(Document document) => new DataStorage(document);
     }
 }

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Ac.Revit.FramingIntegration;
 using DallaZo.CompoundStructureExtensions.Utilities;
 using DallaZo.Geometry;
 using DallaZo.Geometry.Comparers;
@@ -569,7 +568,7 @@ namespace DallaZo.Revit.FramingExtensions4D.Classes.Framing.CustomJoins
                     var fstot =new FamilySymbolAndDimensionData(nextGroupItem.TypeDefinition.GetSymbol(_doc, _currentLayerWidthForSymbolDepth));
                     res.Add(new Tuple<XYZ, FamilySymbolAndDimensionData>(
                         GetLocalZero(previousEnd, nextGroupItem, previousGroupZero, zero, fstot, joinDefinition,
-                            groupIndex, indexInGroup, previouslyAnalysedInfo),fstot)
+                            groupIndexToUse, i, previouslyAnalysedInfo),fstot)
                         );
                 }
 
