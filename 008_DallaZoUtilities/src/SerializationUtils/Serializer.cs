@@ -46,5 +46,18 @@ namespace DallaZo.Utilities.SerializationUtils
                 serializer.Serialize(writer, value);
             }
         }
+
+        /// <summary>
+        /// The object as XML text.
+        /// </summary>
+        public static string SerializeXmlToString(object value)
+        {
+            XmlSerializer serializer = new XmlSerializer(value.GetType());
+            using (StringWriter writer = new StringWriter())
+            {
+                serializer.Serialize(writer, value);
+                return writer.ToString();
+            }
+        }
     }
 }

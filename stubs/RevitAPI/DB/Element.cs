@@ -28,6 +28,8 @@ namespace Autodesk.Revit.DB
         public Parameter LookupParameter(string name) =>
             _parameters.TryGetValue(name, out Parameter parameter) ? parameter : null;
 
+        public IEnumerable<Parameter> Parameters => _parameters.Values;
+
         /// <summary>
         /// Stand-in only: gives the element a parameter with a value, as its family, type or a
         /// shared-parameter binding would in Revit.
@@ -38,6 +40,16 @@ namespace Autodesk.Revit.DB
             _parameters[name] = parameter;
             return parameter;
         }
+
+        /// <summary>
+        /// False once the element is deleted from its document.
+        /// </summary>
+        public bool IsValidObject => Document.GetElement(Id) == this;
+
+        /// <summary>
+        /// Stand-in: a built-in parameter is the parameter kept under the member's name.
+        /// </summary>
+        public Parameter get_Parameter(BuiltInParameter parameter) => LookupParameter(parameter.ToString());
 
         private BoundingBoxXYZ _boundingBox;
 
@@ -142,6 +154,15 @@ namespace Autodesk.Revit.DB
 
         public FamilySymbol Symbol { get; set; }
         public Element Host { get; set; }
+
+        /// <summary>
+        /// The instance this one is nested in (a test sets it, as loading a family does in Revit).
+        /// </summary>
+        public Element SuperComponent { get; set; }
+
+        public ICollection<ElementId> GetSubComponentIds() =>
+            System.Linq.Enumerable.ToList(System.Linq.Enumerable.Select(System.Linq.Enumerable.Where(
+                Document.Elements, e => (e as FamilyInstance)?.SuperComponent == this), e => e.Id));
         public XYZ FacingOrientation { get; set; } = XYZ.BasisY;
 
         public override ElementId GetTypeId() => Symbol?.Id ?? ElementId.InvalidElementId;

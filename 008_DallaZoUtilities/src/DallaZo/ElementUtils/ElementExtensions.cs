@@ -53,12 +53,29 @@ namespace DallaZo.ElementUtils
         }
 
         /// <summary>
-        /// The family instances the element hosts.
+        /// The element that hosts the element: a family instance's host, an insulation's duct or
+        /// pipe; null for others.
+        /// </summary>
+        public static Element GetHost(this Element element)
+        {
+            if (element is FamilyInstance familyInstance)
+            {
+                return familyInstance.Host;
+            }
+            if (element is InsulationLiningBase insulation)
+            {
+                return element.Document.GetElement(insulation.HostElementId);
+            }
+            return null;
+        }
+
+        /// <summary>
+        /// The elements the element hosts: family instances, and a duct's or pipe's insulation.
         /// </summary>
         public static List<Element> FindElementsHostetByElement(this Element element, Document doc)
         {
-            return new FilteredElementCollector(doc).OfClass(typeof(FamilyInstance))
-                .Where(x => ((FamilyInstance)x).Host?.Id == element.Id)
+            return new FilteredElementCollector(doc).ToElements()
+                .Where(e => e.GetHost()?.Id == element.Id)
                 .ToList();
         }
 
@@ -68,6 +85,36 @@ namespace DallaZo.ElementUtils
         public static List<Element> GetAllAssemblyElements(this AssemblyInstance assembly)
         {
             return assembly.GetMemberIds().Select(assembly.Document.GetElement).ToList();
+        }
+
+        /// <summary>
+        /// For each element the one it is part of in the model: a family instance's outermost
+        /// super component (itself when it is not nested), a host object or a part itself. Other
+        /// elements (rebar, fabrication parts...) give none.
+        /// </summary>
+        public static List<T> GetSuperComponents<T>(this List<Element> elements) where T : Element
+        {
+            var superComponents = new List<T>();
+            foreach (Element element in elements)
+            {
+                Element superComponent = element;
+                if (element is FamilyInstance)
+                {
+                    while ((superComponent as FamilyInstance)?.SuperComponent != null)
+                    {
+                        superComponent = ((FamilyInstance)superComponent).SuperComponent;
+                    }
+                }
+                else if (!(element is HostObject) && !(element is Part))
+                {
+                    continue;
+                }
+                if (superComponent is T t)
+                {
+                    superComponents.Add(t);
+                }
+            }
+            return superComponents;
         }
     }
 }

@@ -11,7 +11,7 @@ namespace DallaZo.ElementUtils
     /// </summary>
     public static class SelectionUtils
     {
-        public static void ClearSelection(UIDocument uiDoc)
+        public static void ClearSelection(this UIDocument uiDoc)
         {
             uiDoc.Selection.SetElementIds(new List<ElementId>());
         }
@@ -42,6 +42,65 @@ namespace DallaZo.ElementUtils
             {
                 return new List<Element>();
             }
+        }
+
+        public static List<Element> GetElementsFromSelection(this UIDocument uiDoc)
+        {
+            return GetSelectionElements(uiDoc);
+        }
+
+        /// <summary>
+        /// The selected elements the filter allows.
+        /// </summary>
+        public static List<Element> GetElementsFromSelection(this UIDocument uiDoc, ISelectionFilter filter)
+        {
+            return GetSelectionElements(uiDoc).Where(filter.AllowElement).ToList();
+        }
+
+        /// <summary>
+        /// The selected elements of the categories, given by their integer ids.
+        /// </summary>
+        public static List<Element> GetElementsFromSelection(this UIDocument uiDoc, List<int> categoryIds)
+        {
+            return GetSelectionElements(uiDoc).Where(e => e.Category != null && categoryIds.Contains(e.Category.Id.IntegerValue)).ToList();
+        }
+
+        /// <summary>
+        /// The element the user picks through the filter, or null.
+        /// </summary>
+        public static Element PromptUserToSelectInModel(this UIDocument uiDoc, ObjectType objectType, ISelectionFilter filter, string message)
+        {
+            try
+            {
+                return uiDoc.Document.GetElement(uiDoc.Selection.PickObject(objectType, filter, message).ElementId);
+            }
+            catch (Autodesk.Revit.Exceptions.OperationCanceledException)
+            {
+                return null;
+            }
+        }
+
+        /// <summary>
+        /// The element the user picks, or null.
+        /// </summary>
+        public static Element PromptUserToSelectInModel(this UIDocument uiDoc, ObjectType objectType, string message)
+        {
+            try
+            {
+                return uiDoc.Document.GetElement(uiDoc.Selection.PickObject(objectType, message).ElementId);
+            }
+            catch (Autodesk.Revit.Exceptions.OperationCanceledException)
+            {
+                return null;
+            }
+        }
+
+        /// <summary>
+        /// Makes the element the whole selection.
+        /// </summary>
+        public static void SelectElement(this UIDocument uiDoc, Element element)
+        {
+            uiDoc.Selection.SetElementIds(new List<ElementId> { element.Id });
         }
     }
 }

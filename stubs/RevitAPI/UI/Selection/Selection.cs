@@ -32,6 +32,21 @@ namespace Autodesk.Revit.UI.Selection
 
         public IList<Reference> PickObjects(ObjectType objectType, ISelectionFilter selectionFilter, string statusPrompt) =>
             throw new Exceptions.OperationCanceledException("The pick was cancelled.");
+
+        public IList<Reference> PickObjects(ObjectType objectType) =>
+            throw new Exceptions.OperationCanceledException("The pick was cancelled.");
+
+        public Reference PickObject(ObjectType objectType) =>
+            throw new Exceptions.OperationCanceledException("The pick was cancelled.");
+
+        public Reference PickObject(ObjectType objectType, string statusPrompt) =>
+            throw new Exceptions.OperationCanceledException("The pick was cancelled.");
+
+        public Reference PickObject(ObjectType objectType, ISelectionFilter selectionFilter, string statusPrompt) =>
+            throw new Exceptions.OperationCanceledException("The pick was cancelled.");
+
+        public IList<Element> PickElementsByRectangle() =>
+            throw new Exceptions.OperationCanceledException("The pick was cancelled.");
     }
 }
 
