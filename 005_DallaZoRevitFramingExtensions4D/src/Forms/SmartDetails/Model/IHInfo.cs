@@ -19,6 +19,12 @@ namespace DallaZo.Revit.FramingExtensions4D.Forms.SmartDetails.Model
             new Guid("5B0E3F5A-8C1D-4E6B-9A2F-3D7C1E9B4A60"), "SmartDetails_InsertedHostInfo",
             "Smart details inserted on a host", nameof(IHInfo));
 
+        /// <summary>
+        /// Configurations read from hosts during one command, by host unique id; the commands
+        /// drop it when they start, so each reads the configurations fresh.
+        /// </summary>
+        public static Dictionary<string, SmartDetailsConfiguration> SmartDetailsConfigurationXmlCache;
+
         public IHInfo()
         {
         }
@@ -82,6 +88,30 @@ namespace DallaZo.Revit.FramingExtensions4D.Forms.SmartDetails.Model
         public bool HasAnyConfigurationsInserted()
         {
             return InsertedSmartDetails.Count > 0;
+        }
+
+        /// <summary>
+        /// The record of the configuration inserted first, or null when none was.
+        /// </summary>
+        public InsertedSmartDetailsByConfig GetDefaulInsertedConfig()
+        {
+            return InsertedSmartDetails.FirstOrDefault();
+        }
+
+        /// <summary>
+        /// The configuration inserted first, or null when none was.
+        /// </summary>
+        public SmartDetailsConfiguration GetDefaultSmartDetailsConfigutationFromHost()
+        {
+            return GetDefaulInsertedConfig()?.SmartDetailsConfiguration;
+        }
+
+        /// <summary>
+        /// Whether details of the configuration (by its GUID) were inserted on the host.
+        /// </summary>
+        public bool HasDetailsWithConfiguration(SmartDetailsConfiguration configuration)
+        {
+            return GetInsertedSmartDetailsByConfig(configuration) != null;
         }
 
         public InsertedSmartDetailsByConfig GetInsertedSmartDetailsByConfig(ConfigurationNameAndGuid configurationId)

@@ -36,6 +36,27 @@ namespace DallaZo.Revit.FramingExtensions4D.Forms.SmartDetails.Model.Configurati
         };
 
         /// <summary>
+        /// The display names of the host categories, as Revit names them.
+        /// </summary>
+        private static readonly Dictionary<BuiltInCategory, string> HostCategoryNames = new Dictionary<BuiltInCategory, string>
+        {
+            { BuiltInCategory.OST_Walls, "Walls" }, { BuiltInCategory.OST_Floors, "Floors" }, { BuiltInCategory.OST_Roofs, "Roofs" },
+            { BuiltInCategory.OST_StructuralFraming, "Structural Framing" }, { BuiltInCategory.OST_StructuralColumns, "Structural Columns" },
+            { BuiltInCategory.OST_Columns, "Columns" }, { BuiltInCategory.OST_StructuralFoundation, "Structural Foundations" },
+            { BuiltInCategory.OST_GenericModel, "Generic Model" }, { BuiltInCategory.OST_Parts, "Parts" },
+            { BuiltInCategory.OST_DuctCurves, "Ducts" }, { BuiltInCategory.OST_PipeCurves, "Pipes" },
+            { BuiltInCategory.OST_Conduit, "Conduits" }, { BuiltInCategory.OST_CableTray, "Cable Trays" }
+        };
+
+        /// <summary>
+        /// The display name of a host category; other categories give their enum name.
+        /// </summary>
+        public static string GetCategoryNameFromBuiltInCategory(BuiltInCategory category)
+        {
+            return HostCategoryNames.TryGetValue(category, out var name) ? name : category.ToString();
+        }
+
+        /// <summary>
         /// The host categories of the edition running.
         /// </summary>
         public static List<BuiltInCategory> GetSmartDetailBasedToolSupportedHostCategories()

@@ -1,4 +1,5 @@
 using System.Xml.Serialization;
+using Autodesk.Revit.DB;
 
 namespace DallaZo.Revit.FramingExtensions4D.Forms.SmartDetails.VM.Rules
 {
@@ -7,6 +8,16 @@ namespace DallaZo.Revit.FramingExtensions4D.Forms.SmartDetails.VM.Rules
     /// </summary>
     public class DetailSettings
     {
+        /// <summary>
+        /// The document the running command works on; the commands set it before they read rules.
+        /// </summary>
+        public static Document doc;
+
+        /// <summary>
+        /// The running command's transaction, in which details are inserted.
+        /// </summary>
+        public static Transaction SmartDetailsTransaction;
+
         public bool InsertDetails { get; set; } = true;
 
         /// <summary>
@@ -20,5 +31,13 @@ namespace DallaZo.Revit.FramingExtensions4D.Forms.SmartDetails.VM.Rules
         /// </summary>
         [XmlIgnore]
         public int FamilySymbolID { get; set; } = -1;
+
+        /// <summary>
+        /// The family and type names, by which the type is found in a document that lacks its
+        /// unique id.
+        /// </summary>
+        public string FamilyName { get; set; } = string.Empty;
+
+        public string FamilyTypeName { get; set; } = string.Empty;
     }
 }

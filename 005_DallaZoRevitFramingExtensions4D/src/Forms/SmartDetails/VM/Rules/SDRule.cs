@@ -1,3 +1,6 @@
+using Autodesk.Revit.DB;
+using DallaZo.ElementUtils;
+
 namespace DallaZo.Revit.FramingExtensions4D.Forms.SmartDetails.VM.Rules
 {
     /// <summary>
@@ -11,5 +14,23 @@ namespace DallaZo.Revit.FramingExtensions4D.Forms.SmartDetails.VM.Rules
         /// The rule splits the host, so its details span hosts of the same type.
         /// </summary>
         public bool IsSplitRule { get; set; }
+
+        public XAxis XAxis { get; set; } = new XAxis();
+
+        public YAxis YAxis { get; set; } = new YAxis();
+
+        public ConnTypeSettings ConnTypeSettings { get; set; } = new ConnTypeSettings();
+
+        /// <summary>
+        /// Works out the detail type's id in this document from its unique id; a type the document
+        /// lacks leaves the id as it was.
+        /// </summary>
+        public void SetFamilySymbolIdByUID(Document doc)
+        {
+            if (CollectorUtils.GetElement(doc, DetailSettings.FamilySymboUID) is FamilySymbol symbol)
+            {
+                DetailSettings.FamilySymbolID = symbol.Id.IntegerValue;
+            }
+        }
     }
 }
