@@ -72,7 +72,9 @@ namespace DallaZo.GeometryAnalyzer.Analyzers
                 if (other.EdgeCurves.All(b => GetConnectionType(a, b, out _) == CurvesConnectionType.None)
                     && other.Contains(a.GetEndPoint(0)) && other.Contains(a.GetEndPoint(1)))
                 {
-                    AddBeam(host, face, other, Line.CreateBound(a.GetEndPoint(1), a.GetEndPoint(0)), CurvesConnectionType.FullJacObliqueP2_P1);
+                    // The valley is framed from its upper end (P2) down to its lower end (P1).
+                    bool startIsLower = a.GetEndPoint(0).Z < a.GetEndPoint(1).Z;
+                    AddBeam(host, face, other, startIsLower ? Line.CreateBound(a.GetEndPoint(1), a.GetEndPoint(0)) : a, CurvesConnectionType.FullJacObliqueP2_P1);
                 }
             }
         }
