@@ -3,11 +3,9 @@ using Autodesk.Revit.DB;
 using Autodesk.Revit.UI;
 using Ac.AppApi.Controllers.Interfaces;
 using System;
-using DallaZo.Repository.Constants;
 using DallaZo.Utilities;
 using DallaZo.Revit.UnitUtilities;
 using DallaZo.Revit.SmartDetails.Core;
-using DallaZo.Revit.SmartDetails.SmartDetailsFactory;
 
 using DallaZo.Revit.SmartDetails.HelperClasses;
 using Ac.Mui;

@@ -3,16 +3,11 @@ using Autodesk.Revit.DB;
 using Autodesk.Revit.UI;
 using Ac.AppApi.Controllers.Interfaces;
 using System;
-using DallaZo.Repository.Constants;
 using DallaZo.Utilities;
-using DallaZo.Repository.Helpers;
 using DallaZo.Revit.UnitUtilities;
 using DallaZo.Revit.SmartDetails.Core;
-using DallaZo.Revit.SmartDetails.SmartDetailsFactory;
-using DallaZo.ElementUtils.Elements;
 using DallaZo.Revit.SmartDetails.HelperClasses;
 using Ac.Mui;
-using Ac.AppApi.Controllers;
 
 namespace DallaZo.Revit.SmartDetails.Commands
 {

@@ -4,12 +4,10 @@ using System;
 using System.Text;
 using Ac.AppApi.Controllers.Interfaces;
 using Ac.AppApi.Models.Menu;
-using DallaZo.AppRegisteyExtantion;
 using System.Windows;
 using System.Reflection;
 using Autodesk.Revit.UI;
 using Autodesk.Revit.DB;
-using DallaZo.Revit.SmartDetails.Common.Models;
 using DallaZo.Revit.FramingExtensions4D.Forms.SmartDetails.Model;
 
 namespace DallaZo.Revit.SmartDetails.Menu
@@ -36,7 +34,7 @@ namespace DallaZo.Revit.SmartDetails.Menu
             #region Configuration
             // Each item uses the command type's full name both as its identifier and as the class
             // to run, so renaming or moving a command class changes both at once.
-            var cPartConfigurationForm = new DockableMenuItem(typeof(Commands.cPartConfigurationForm).FullName, Localization.GetString(nameof(cPartConfigurationForm)), fileLocation, typeof(Commands.cPartConfigurationForm).FullName, Properties.Resources.ChangeConfiguration_16x16)
+            var cPartConfigurationForm = new DockableMenuItem(typeof(Commands.cPartConfigurationForm).FullName, Localization.GetString(nameof(Commands.cPartConfigurationForm)), fileLocation, typeof(Commands.cPartConfigurationForm).FullName, Properties.Resources.ChangeConfiguration_16x16)
             {
                 // The same localized text serves as the long description and the tooltip.
                 LongDescription = Localization.GetString("cPartConfigurationFormTooltip"),
@@ -79,13 +77,13 @@ namespace DallaZo.Revit.SmartDetails.Menu
                 LargeImage = Properties.Resources.Update_32x32,
                 ToolTip = Localization.GetString("cUpdateElementsTooltip")
             };
-            var cUpdateDetailsParametersFromHost = new DockableMenuItem(typeof(Commands.cUpdateDetailsParametersFromHost).FullName, Localization.GetString(nameof(cUpdateDetailsParametersFromHost)), fileLocation, typeof(Commands.cUpdateDetailsParametersFromHost).FullName, Properties.Resources.Update_16x16)
+            var cUpdateDetailsParametersFromHost = new DockableMenuItem(typeof(Commands.cUpdateDetailsParametersFromHost).FullName, Localization.GetString(nameof(Commands.cUpdateDetailsParametersFromHost)), fileLocation, typeof(Commands.cUpdateDetailsParametersFromHost).FullName, Properties.Resources.Update_16x16)
             {
                 LongDescription = Localization.GetString("cUpdateDetailsParametersFromHostTooltipLong"),
                 LargeImage = Properties.Resources.Update_32x32,
                 ToolTip = Localization.GetString("cUpdateDetailsParametersFromHostTooltip")
             };
-            var cModifyUpdateDeletePrompt = new DockableMenuItem(typeof(Commands.cModifyUpdateDeletePrompt).FullName, Localization.GetString(nameof(cModifyUpdateDeletePrompt)), fileLocation, typeof(Commands.cModifyUpdateDeletePrompt).FullName, Properties.Resources.Update_16x16)
+            var cModifyUpdateDeletePrompt = new DockableMenuItem(typeof(Commands.cModifyUpdateDeletePrompt).FullName, Localization.GetString(nameof(Commands.cModifyUpdateDeletePrompt)), fileLocation, typeof(Commands.cModifyUpdateDeletePrompt).FullName, Properties.Resources.Update_16x16)
             {
                 LargeImage = Properties.Resources.Update_32x32
             };
@@ -95,7 +93,7 @@ namespace DallaZo.Revit.SmartDetails.Menu
                 ToolTip = Localization.GetString("cModifyUpdateTooltip")
             };
             // Only a tooltip is set here; there is no long description or large image.
-            var cUpdateByConfiguration = new DockableMenuItem(typeof(Commands.cUpdateByConfiguration).FullName, Localization.GetString(nameof(cUpdateByConfiguration)), fileLocation, typeof(Commands.cUpdateByConfiguration).FullName, Properties.Resources.Update_16x16)
+            var cUpdateByConfiguration = new DockableMenuItem(typeof(Commands.cUpdateByConfiguration).FullName, Localization.GetString(nameof(Commands.cUpdateByConfiguration)), fileLocation, typeof(Commands.cUpdateByConfiguration).FullName, Properties.Resources.Update_16x16)
             {
                 ToolTip = Localization.GetString("cUpdateByConfigurationTooltip")
             };
@@ -125,7 +123,7 @@ namespace DallaZo.Revit.SmartDetails.Menu
             {
                 ToolTip = Localization.GetString("cDeleteAllInsertedTooltip")
             };
-            var cDeleteAllDetailsWithoutHost = new DockableMenuItem(typeof(Commands.cDeleteAllDetailsWithoutHost).FullName, Localization.GetString(nameof(cDeleteAllDetailsWithoutHost)), fileLocation, typeof(Commands.cDeleteAllDetailsWithoutHost).FullName, Properties.Resources.DeleteGravityPoint_16x16);
+            var cDeleteAllDetailsWithoutHost = new DockableMenuItem(typeof(Commands.cDeleteAllDetailsWithoutHost).FullName, Localization.GetString(nameof(Commands.cDeleteAllDetailsWithoutHost)), fileLocation, typeof(Commands.cDeleteAllDetailsWithoutHost).FullName, Properties.Resources.DeleteGravityPoint_16x16);
             var DeleteRange = new DocableMenuGroup();
             DeleteRange.Definition.Text = Localization.GetString("labelDelete", "Delete");
             DeleteRange.MenuItems.Add(deleteDetailsById);
@@ -140,9 +138,9 @@ namespace DallaZo.Revit.SmartDetails.Menu
             if (SmartDetailsGlobalSettings.SmartDetailsToolType.IsMepHanges())
             {
                 #region ReplaceIFCGravityPoints
-                var cReplaceIfcConfiguration = new DockableMenuItem(typeof(Commands.cReplaceIfcConfiguration).FullName, Localization.GetString(nameof(cReplaceIfcConfiguration)), fileLocation, typeof(Commands.cReplaceIfcConfiguration).FullName);
-                var cReplaceIfcDucts = new DockableMenuItem(typeof(Commands.cReplaceIfcDucts).FullName, Localization.GetString(nameof(cReplaceIfcDucts)), fileLocation, typeof(Commands.cReplaceIfcDucts).FullName);
-                var cReplaceIfcPipes = new DockableMenuItem(typeof(Commands.cReplaceIfcPipes).FullName, Localization.GetString(nameof(cReplaceIfcPipes)), fileLocation, typeof(Commands.cReplaceIfcPipes).FullName);
+                var cReplaceIfcConfiguration = new DockableMenuItem(typeof(Commands.cReplaceIfcConfiguration).FullName, Localization.GetString(nameof(Commands.cReplaceIfcConfiguration)), fileLocation, typeof(Commands.cReplaceIfcConfiguration).FullName);
+                var cReplaceIfcDucts = new DockableMenuItem(typeof(Commands.cReplaceIfcDucts).FullName, Localization.GetString(nameof(Commands.cReplaceIfcDucts)), fileLocation, typeof(Commands.cReplaceIfcDucts).FullName);
+                var cReplaceIfcPipes = new DockableMenuItem(typeof(Commands.cReplaceIfcPipes).FullName, Localization.GetString(nameof(Commands.cReplaceIfcPipes)), fileLocation, typeof(Commands.cReplaceIfcPipes).FullName);
                 var ReplaceIFCGravityPoints = new DocableMenuGroup();
                 // This caption is a fixed literal and is not localized like the other group
                 // captions.
