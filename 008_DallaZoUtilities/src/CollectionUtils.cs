@@ -10,7 +10,7 @@ namespace DallaZo.Utilities
         /// <summary>
         /// True when the list is null or holds no item.
         /// </summary>
-        public static bool IsNullOrEmptyIList<T>(IList<T> list)
+        public static bool IsNullOrEmptyIList<T>(this IList<T> list)
         {
             return list == null || list.Count == 0;
         }

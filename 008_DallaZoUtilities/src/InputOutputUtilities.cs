@@ -21,6 +21,23 @@ namespace DallaZo.Utilities
         }
 
         /// <summary>
+        /// Copies the files of the pattern from the folder and its subfolders into the same
+        /// folders under the destination; existing files are replaced only with overwrite.
+        /// </summary>
+        public static void CopyDirectoryAndSubDirectories(string source, string destination, bool overwrite, string searchPattern)
+        {
+            foreach (string file in Directory.GetFiles(source, searchPattern, SearchOption.AllDirectories))
+            {
+                string target = Path.Combine(destination, file.Substring(source.Length).TrimStart(Path.DirectorySeparatorChar, Path.AltDirectorySeparatorChar));
+                Directory.CreateDirectory(Path.GetDirectoryName(target));
+                if (overwrite || !File.Exists(target))
+                {
+                    File.Copy(file, target, overwrite);
+                }
+            }
+        }
+
+        /// <summary>
         /// Deletes the file when it exists.
         /// </summary>
         public static void DeleteFile(string path)

@@ -16,6 +16,14 @@ namespace DallaZo.Geometry
         }
 
         /// <summary>
+        /// The point of the curve nearest the point.
+        /// </summary>
+        public static XYZ GetPointProjected(this Curve curve, XYZ point)
+        {
+            return curve.Project(point).XYZPoint;
+        }
+
+        /// <summary>
         /// True when the point lies on the curve, between its ends.
         /// </summary>
         public static bool IsPointOnCurve(Curve curve, XYZ point)

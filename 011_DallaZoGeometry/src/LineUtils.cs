@@ -21,6 +21,25 @@ namespace DallaZo.Geometry
             return Line.CreateUnbound(origin, direction);
         }
 
+        public static Line NewLineBound(XYZ start, XYZ end)
+        {
+            return Line.CreateBound(start, end);
+        }
+
+        /// <summary>
+        /// The foot of the perpendicular from the point on the line; null when it falls beyond the
+        /// ends of a bound line.
+        /// </summary>
+        public static XYZ GetPointProjectedPerpendicular(this Line line, XYZ point)
+        {
+            double parameter = (point - line.Origin).DotProduct(line.Direction);
+            if (line.IsBound && (parameter < -1e-9 || parameter > line.Length + 1e-9))
+            {
+                return null;
+            }
+            return line.Origin + line.Direction * parameter;
+        }
+
         /// <summary>
         /// The point of the line nearest the point.
         /// </summary>

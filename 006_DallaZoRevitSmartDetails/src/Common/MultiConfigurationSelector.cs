@@ -7,6 +7,7 @@ using DallaZo.Revit.FramingExtensions4D.Classes.Library.View;
 using DallaZo.Revit.FramingExtensions4D.Forms.SmartDetails.Model;
 using DallaZo.Revit.WPFStyles.Base;
 using Ac.Mui;
+using Localization = Ac.Mui.Localization;
 using Autodesk.Revit.DB;
 using Prism.Events;
 
@@ -157,7 +158,7 @@ namespace DallaZo.Revit.SmartDetails.Common
     /// <summary>
     /// One row of the dialog. Update, Modify and Delete are mutually exclusive on a single row.
     /// </summary>
-    public class ConfigurationModificationTypeV : BindableBase
+    public class ConfigurationModificationTypeV : ViewModelBase
     {
         public string DisplayName { get; set; }
         public List<ConfigurationModificationTypeV> Nested { get; set; } = new List<ConfigurationModificationTypeV>();

@@ -6,6 +6,7 @@ using DallaZo.Revit.SmartDetails.HelperClasses;
 using Autodesk.Revit.DB;
 using Autodesk.Revit.UI;
 using Ac.Mui;
+using Localization = Ac.Mui.Localization;
 using System.Windows.Forms;
 using System.Windows;
 

@@ -113,7 +113,7 @@ namespace DallaZo.Revit.SmartDetails.HelperClasses
                         {
                             // The type is first looked up by its stored id in the active document,
                             // and only then through the cache controller.
-                            var es = CollectorUtils.GetElement(Core.Core.UIApp.ActiveUIDocument.Document, rule.DetailSettings.FamilySymbolId);
+                            var es = CollectorUtils.GetElement(Core.Core.UIApp.ActiveUIDocument.Document, rule.DetailSettings.FamilySymboUID);
                             if (es == null)
                             {
                                 es = SmartDetailsCacheController.CheckElementInDocument(rule.DetailSettings);

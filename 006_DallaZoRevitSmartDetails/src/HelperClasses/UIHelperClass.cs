@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Windows;
 using DallaZo.Revit.FramingExtensions4D.Forms.SmartDetails.Model;
-using DallaZo.Revit.SmartDetails.Model.Enums;
 using DallaZo.Revit.FramingExtensions4D.Forms.SmartDetails.VM.Tabs;
 using Autodesk.Revit.DB;
 using Autodesk.Revit.UI;
@@ -10,7 +9,6 @@ using DallaZo.Revit.FramingExtensions4D.Classes.Utils;
 using DallaZo.Revit.SmartDetails.Resources;
 using Window = System.Windows.Window;
 using System.Windows.Threading;
-using DallaZo.Revit.SmartDetails.Model;
 using DallaZo.Common.UI;
 
 namespace DallaZo.Revit.SmartDetails.HelperClasses

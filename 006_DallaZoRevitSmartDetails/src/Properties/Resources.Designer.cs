@@ -56,18 +56,18 @@ namespace DallaZo.Revit.SmartDetails.Properties {
         /// <summary>
         ///   Looks up a localized string similar to Framing Elements 4D.
         /// </summary>
-        internal static string ApplicationData_ProductNORLAVIK {
+        internal static string ApplicationData_ProductC47 {
             get {
-                return ResourceManager.GetString("ApplicationData_ProductNORLAVIK", resourceCulture);
+                return ResourceManager.GetString("ApplicationData_ProductC47", resourceCulture);
             }
         }
         
         /// <summary>
         ///   Looks up a localized string similar to Smart Details.
         /// </summary>
-        internal static string ApplicationData_SubProductNORLAVIK {
+        internal static string ApplicationData_SubProductC47 {
             get {
-                return ResourceManager.GetString("ApplicationData_SubProductNORLAVIK", resourceCulture);
+                return ResourceManager.GetString("ApplicationData_SubProductC47", resourceCulture);
             }
         }
         

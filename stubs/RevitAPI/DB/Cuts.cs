@@ -24,6 +24,21 @@ namespace Autodesk.Revit.DB
             Of(document).Add(new KeyValuePair<ElementId, ElementId>(cuttingSolid.Id, solidToBeCut.Id));
         }
 
+        /// <summary>
+        /// Stand-in: elements of one document cut each other unless they are the same element or
+        /// already cut.
+        /// </summary>
+        public static bool CanElementCutElement(Element cuttingElement, Element cutElement, out CutFailureReason reason)
+        {
+            reason = cuttingElement.Id == cutElement.Id || cuttingElement.Document != cutElement.Document
+                ? CutFailureReason.CutFailureReason_CannotCutElement
+                : CutExistsBetweenElements(cuttingElement, cutElement, out _) ? CutFailureReason.CutFailureReason_CutExists : CutFailureReason.CutAllowed;
+            return reason == CutFailureReason.CutAllowed;
+        }
+
+        public static void AddCutBetweenSolids(Document document, Element solidToBeCut, Element cuttingSolid, bool splitFacesOfCuttingSolid) =>
+            AddCutBetweenSolids(document, solidToBeCut, cuttingSolid);
+
         public static void RemoveCutBetweenSolids(Document document, Element first, Element second) =>
             Of(document).RemoveAll(c => (c.Key == first.Id && c.Value == second.Id) || (c.Key == second.Id && c.Value == first.Id));
 

@@ -113,6 +113,7 @@ namespace Autodesk.Revit.DB
         public bool HasValue => _value != null;
 
         public string AsString() => _value as string;
+        public string AsValueString() => _value is ElementId id ? id.IntegerValue.ToString() : _value?.ToString();
         public double AsDouble() => Convert.ToDouble(_value ?? 0.0);
         public int AsInteger() => _value is bool b ? (b ? 1 : 0) : Convert.ToInt32(_value ?? 0);
         public ElementId AsElementId() => _value as ElementId ?? ElementId.InvalidElementId;
@@ -165,7 +166,7 @@ namespace Autodesk.Revit.DB
         public ElementArray get_ElementsAtJoin(int end) => Wall != null ? Wall.GetElementsAtJoin(end) : new ElementArray();
     }
 
-    public class FamilyInstance : Element
+    public partial class FamilyInstance : Element
     {
         public FamilyInstance(Document document) : base(document) { }
 

@@ -121,6 +121,30 @@ namespace Autodesk.Revit.DB
     public static class ElementTransformUtils
     {
         /// <summary>
+        /// Turns the element's location, and a family instance's orientations, about the axis (the
+        /// angle in radians, anticlockwise looking against the axis' direction).
+        /// </summary>
+        public static void RotateElement(Document document, ElementId elementId, Line axis, double angle)
+        {
+            Element element = document.GetElement(elementId);
+            XYZ Turn(XYZ v) => v * Math.Cos(angle) + axis.Direction.CrossProduct(v) * Math.Sin(angle) + axis.Direction * (axis.Direction.DotProduct(v) * (1 - Math.Cos(angle)));
+            XYZ TurnPoint(XYZ p) => axis.Origin + Turn(p - axis.Origin);
+            if (element.Location is LocationPoint point)
+            {
+                point.Point = TurnPoint(point.Point);
+            }
+            else if (element.Location is LocationCurve curve && curve.Curve.IsBound)
+            {
+                curve.Curve = Line.CreateBound(TurnPoint(curve.Curve.GetEndPoint(0)), TurnPoint(curve.Curve.GetEndPoint(1)));
+            }
+            if (element is FamilyInstance instance)
+            {
+                instance.FacingOrientation = Turn(instance.FacingOrientation);
+                instance.HandOrientation = Turn(instance.HandOrientation);
+            }
+        }
+
+        /// <summary>
         /// Each copy is a new element of the same kind, category, name and location (moved by the
         /// transform), owned by the destination view.
         /// </summary>

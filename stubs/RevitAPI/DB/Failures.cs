@@ -267,6 +267,11 @@ namespace Autodesk.Revit.DB
             public static FailureDefinitionId AtomViolationWhenMultiPlacedInstances => Id();
         }
 
+        public static class OverlapFailures
+        {
+            public static FailureDefinitionId DuplicateInstances => Id();
+        }
+
         public static class FamilyFailures
         {
             public static FailureDefinitionId CannotMakeTypeCB => Id();

@@ -8,7 +8,7 @@ using System.Linq;
 
 namespace Autodesk.Revit.ApplicationServices
 {
-    public class Application
+    public partial class Application
     {
         public string SharedParametersFilename { get; set; } = "";
 

@@ -35,6 +35,22 @@ namespace DallaZo.ElementUtils
         }
 
         /// <summary>
+        /// The element of the integer id, or null.
+        /// </summary>
+        public static Element GetElement(Document doc, int elementId)
+        {
+            return doc.GetElement(new ElementId(elementId));
+        }
+
+        /// <summary>
+        /// The first element of the class with the name, or null.
+        /// </summary>
+        public static T GetElementByName<T>(Document doc, string name) where T : Element
+        {
+            return new FilteredElementCollector(doc).OfClass(typeof(T)).OfType<T>().FirstOrDefault(x => x.Name == name);
+        }
+
+        /// <summary>
         /// The document's category of the id, or null.
         /// </summary>
         public static Category GetCategory(Document doc, int categoryId)

@@ -36,6 +36,14 @@ namespace DallaZo.ElementUtils
         }
 
         /// <summary>
+        /// Deletes the elements of the ids that are still in the document.
+        /// </summary>
+        public static void DeleteElement(Document doc, List<ElementId> elementIds)
+        {
+            doc.GetElements(elementIds).ForEach(DeleteElement);
+        }
+
+        /// <summary>
         /// Deletes the elements of the unique ids that are still in the document.
         /// </summary>
         public static void DeleteElements(Document doc, List<string> uniqueIds)

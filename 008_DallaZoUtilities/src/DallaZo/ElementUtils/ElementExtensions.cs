@@ -169,5 +169,55 @@ namespace DallaZo.ElementUtils
             }
             return superComponents;
         }
+    
+
+        /// <summary>
+        /// Gets the element's built-in parameter, or null.
+        /// </summary>
+        public static Parameter GetParameter(this Element element, BuiltInParameter parameter)
+        {
+            return element.get_Parameter(parameter);
+        }
+
+        /// <summary>
+        /// The curve of the element's location, or null when it has none.
+        /// </summary>
+        public static Curve GetLocationCurveCurveRecalculated(this Element element)
+        {
+            return (element.Location as LocationCurve)?.Curve;
+        }
+
+        /// <summary>
+        /// A curtain panel's base line: along the bottom of its box, from one corner to the other.
+        /// </summary>
+        public static Curve GetPanelLocationCurve(this Element panel)
+        {
+            BoundingBoxXYZ box = panel.get_BoundingBox(null);
+            return box == null ? null : Line.CreateBound(box.Min, new XYZ(box.Max.X, box.Max.Y, box.Min.Z));
+        }
+
+        /// <summary>
+        /// The point of the element's location, or null when it has none.
+        /// </summary>
+        public static XYZ GetLocationPointPoint(this Element element)
+        {
+            return (element.Location as LocationPoint)?.Point;
+        }
+
+        /// <summary>
+        /// The instance's up direction: its hand direction crossed with its facing direction.
+        /// </summary>
+        public static XYZ GetFamilyInstanceCrossProduct(this FamilyInstance instance)
+        {
+            return instance.HandOrientation.CrossProduct(instance.FacingOrientation);
+        }
+
+        /// <summary>
+        /// Turns the element about the axis by the angle in radians.
+        /// </summary>
+        public static void RotateElement(this Element element, Line axis, double angle)
+        {
+            ElementTransformUtils.RotateElement(element.Document, element.Id, axis, angle);
+        }
     }
 }

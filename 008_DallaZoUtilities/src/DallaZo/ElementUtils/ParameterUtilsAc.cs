@@ -24,6 +24,32 @@ namespace DallaZo.ElementUtils
         }
 
         /// <summary>
+        /// The element's parameter of the name, else its type's, or null; foundInInstance tells
+        /// which it was.
+        /// </summary>
+        public static Parameter GetParameter_InstanceOrType(Element element, string name, ref bool foundInInstance)
+        {
+            Parameter parameter = GetParameter(element, name);
+            foundInInstance = parameter != null;
+            return parameter ?? GetParameter(element.Document.GetElement(element.GetTypeId()), name);
+        }
+
+        /// <summary>
+        /// The parameter's value as it is stored (text, number, integer or id), or null.
+        /// </summary>
+        public static object GetParameterValue(Parameter parameter)
+        {
+            switch (parameter?.StorageType)
+            {
+                case StorageType.String: return parameter.AsString();
+                case StorageType.Double: return parameter.AsDouble();
+                case StorageType.Integer: return parameter.AsInteger();
+                case StorageType.ElementId: return parameter.AsElementId();
+                default: return null;
+            }
+        }
+
+        /// <summary>
         /// The parameter's number, 0 when it has none.
         /// </summary>
         public static double GetParameterValueAsDoubleNotNullable(Parameter parameter)

@@ -96,6 +96,17 @@ namespace DallaZo.ElementUtils
         }
 
         /// <summary>
+        /// Makes the elements the selection; with clearSelection, the whole selection, else added
+        /// to it.
+        /// </summary>
+        public static void SelectElements(this UIDocument uiDoc, List<Element> elements, bool clearSelection)
+        {
+            var ids = clearSelection ? new List<ElementId>() : uiDoc.Selection.GetElementIds().ToList();
+            ids.AddRange(elements.Select(x => x.Id).Where(x => !ids.Contains(x)));
+            uiDoc.Selection.SetElementIds(ids);
+        }
+
+        /// <summary>
         /// Makes the element the whole selection.
         /// </summary>
         public static void SelectElement(this UIDocument uiDoc, Element element)

@@ -8,6 +8,15 @@ namespace DallaZo.ElementUtils.GeometryUtils
     public static class GeometryPointUtils
     {
         /// <summary>
+        /// The middle of the face: the mean of the corners of its outer loop.
+        /// </summary>
+        public static XYZ GetMiddlePointOfFace(this PlanarFace face)
+        {
+            List<XYZ> corners = face.EdgeLoops.get_Item(0).Cast<Edge>().Select(x => x.AsCurve().GetEndPoint(0)).ToList();
+            return corners.Aggregate(XYZ.Zero, (sum, x) => sum + x) / corners.Count;
+        }
+
+        /// <summary>
         /// The points of the elements' geometry: the ends of their curves and edges.
         /// </summary>
         public static List<XYZ> GetAllPointsInGeometry(this List<Element> elements)

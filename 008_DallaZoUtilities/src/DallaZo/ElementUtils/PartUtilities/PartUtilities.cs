@@ -7,6 +7,16 @@ namespace DallaZo.ElementUtils.PartUtilities
     public static class PartUtilities
     {
         /// <summary>
+        /// The element the part was made from (through the parts a merged part was made from);
+        /// null when it is gone.
+        /// </summary>
+        public static Element GetPartsHost(Part part)
+        {
+            Element source = part.GetSourceElementIds().Select(x => part.Document.GetElement(x.HostElementId)).FirstOrDefault(x => x != null);
+            return source is Part sourcePart ? GetPartsHost(sourcePart) : source;
+        }
+
+        /// <summary>
         /// The parts made from the element.
         /// </summary>
         public static List<Element> GetAllParts(Element element)

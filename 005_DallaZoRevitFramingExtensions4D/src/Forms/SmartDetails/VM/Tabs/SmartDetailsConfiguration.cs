@@ -40,6 +40,11 @@ namespace DallaZo.Revit.FramingExtensions4D.Forms.SmartDetails.VM.Tabs
         public string ElementCategory { get; set; } = "";
 
         /// <summary>
+        /// The group the configuration is offered in; empty when it is in none.
+        /// </summary>
+        public string ConfigurationGroupName { get; set; } = "";
+
+        /// <summary>
         /// The hosts are updated by the configuration as saved in its folder.
         /// </summary>
         [XmlIgnore]

@@ -1,0 +1,35 @@
+using System.Windows;
+using DallaZo.Revit.FramingExtensions4D.Forms.SmartDetails.VM.InserdDetailsDialog;
+
+namespace DallaZo.Revit.FramingExtensions4D.Forms.SmartDetails
+{
+    /// <summary>
+    /// The insert dialog: the configuration to insert details by, or to edit first.
+    /// </summary>
+    public partial class StartCreateWindow : Window
+    {
+        /// <summary>
+        /// The dialog was left to edit the configuration, not to insert.
+        /// </summary>
+        public static bool Edit;
+
+        public StartCreateWindow(StartInsertingVm startInfo)
+        {
+            InitializeComponent();
+            Edit = false;
+            DataContext = startInfo;
+        }
+
+        private void ButtonCreate_Click(object sender, RoutedEventArgs e)
+        {
+            Edit = false;
+            DialogResult = true;
+        }
+
+        private void ButtonEdit_Click(object sender, RoutedEventArgs e)
+        {
+            Edit = true;
+            DialogResult = true;
+        }
+    }
+}

@@ -1,0 +1,48 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using Autodesk.Revit.UI;
+using DallaZo.Revit.FramingExtensions4D.Forms.SmartDetails.Model;
+using DallaZo.Revit.FramingExtensions4D.Forms.SmartDetails.VM;
+using DallaZo.Revit.FramingExtensions4D.Forms.SmartDetails.VM.Rules;
+using DallaZo.Revit.FramingExtensions4D.Forms.SmartDetails.VM.Tabs;
+using DallaZo.Utilities.SerializationUtils;
+
+namespace DallaZo.Revit.FramingExtensions4D.Forms.SmartDetails
+{
+    public static class TMainWindow2PartConfigurationShower
+    {
+        /// <summary>
+        /// Shows the configuration for editing. On OK it is saved in its category's folder and,
+        /// when hosts are given, their details are inserted (or updated) by it through
+        /// ConfigManagerSettings.DetailsInsertUpdateDelegate. With a rule given, only that rule is
+        /// shown. Returns the window's result.
+        /// </summary>
+        public static bool? ShowForm(string title, ConfigurationTreeWindowVM viewModel, UIApplication uiApp, string helpUrl, bool isUpdate,
+            List<SmartDetailHost> hosts, SmartDetailsConfiguration configuration, bool isMainElementSelected = false, SDRule mainSelectedRule = null)
+        {
+            if (isMainElementSelected && mainSelectedRule != null)
+            {
+                viewModel.ShowOnlyRule(mainSelectedRule);
+            }
+
+            var window = new ConfigurationTreeWindow(helpUrl) { DataContext = viewModel, Title = title };
+            bool? result = window.ShowDialog();
+            if (result == true)
+            {
+                SmartDetailsConfiguration edited = viewModel.Configuration;
+                edited.Date = DateTime.Now;
+                string folder = Path.Combine(ConfigManagerSettings.GetConfigurationPath(),
+                    SmartDetailsGlobalSettings.ConvertFromCategoryDisplayNameToRepositoryFolderName(edited.ElementCategory));
+                Directory.CreateDirectory(folder);
+                Serializer.SerializeXml(edited, Path.Combine(folder, edited.ConfigurationName + ".xml"));
+
+                if (hosts != null && hosts.Count > 0)
+                {
+                    ConfigManagerSettings.DetailsInsertUpdateDelegate?.Invoke(uiApp, hosts, edited, isUpdate, true, false);
+                }
+            }
+            return result;
+        }
+    }
+}
