@@ -95,7 +95,7 @@ namespace DallaZo.Revit.SmartDetails.Core
 
         private void ShowSetTemplateProjectLocation()
         {
-            var viewModel = new ConfigurePathsViewModel(new TemplateProject().GetConfigureTemplateProjectRepository(), new BrowseForRvtFile());
+            var viewModel = new ConfigurationPathsViewModel(new TemplateProject().GetConfigureTemplateProjectRepository(), new BrowseForRvtFile());
 
             var caption = Ac.Mui.Localization.GetString("globalCaptionTemplateProject");
 

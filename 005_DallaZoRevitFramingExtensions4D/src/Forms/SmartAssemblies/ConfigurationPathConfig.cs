@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using DallaZo.Utilities.AppDomainUtils;
 
 namespace DallaZo.Revit.FramingExtensions4D.Forms.SmartAssemblies
 {
@@ -16,6 +17,16 @@ namespace DallaZo.Revit.FramingExtensions4D.Forms.SmartAssemblies
         /// The index of the chosen folder in Paths; -1 when none is chosen.
         /// </summary>
         public int SelectedIndex { get; set; } = -1;
+
+        /// <summary>
+        /// The tool's settings, kept as PathConfiguration.xml in its data folder; none chosen when
+        /// the file is missing or cannot be read.
+        /// </summary>
+        public static ConfigurationPathConfig GetSettings()
+        {
+            return ApplicationData.DeserializeXml(typeof(ConfigurationPathConfig), "PathConfiguration.xml", true) as ConfigurationPathConfig
+                ?? new ConfigurationPathConfig();
+        }
 
         /// <summary>
         /// The chosen folder, or null when none is chosen or it is blank.

@@ -26,6 +26,8 @@ namespace DallaZo.CommonControls.UI.RepositoriesUI.RepositoryPath.ModelView
         public RelayCommandWithRS AddNewLine { get; private set; }
         public RelayCommandWithRS RemoveLine { get; private set; }
         public ICommand SaveCommandNew { get; private set; }
+        public RelayCommandWithRS BrowseLine { get; private set; }
+        private BrowseForRvtFile _browseForRvtFile;
 
 
         #endregion
@@ -48,11 +50,21 @@ namespace DallaZo.CommonControls.UI.RepositoriesUI.RepositoryPath.ModelView
             Init();
         }
 
+        /// <summary>
+        /// The rows' folders are browsed for by the Revit project kept there.
+        /// </summary>
+        public ConfigurationPathsViewModel(IRepository<ConfigPaths> dockSettingsProvider, BrowseForRvtFile browseForRvtFile)
+            : this(dockSettingsProvider)
+        {
+            _browseForRvtFile = browseForRvtFile;
+        }
+
         void Init()
         {
             AddNewLine = new RelayCommandWithRS(ExecuteAddCommand, CanExecuteAddCommand);
             RemoveLine = new RelayCommandWithRS(ExecuteRemoveCommand, CanExecuteRemoveCommand);
             SaveCommandNew = new RelayCommandWithRS(ExecuteSaveCommand, CanExecuteSaveCommand);
+            BrowseLine = new RelayCommandWithRS(ExecuteBrowseCommand, CanExecuteBrowseCommand);
 
         }
 
@@ -90,6 +102,23 @@ namespace DallaZo.CommonControls.UI.RepositoriesUI.RepositoryPath.ModelView
                 return;
 
             ConfigNew.PathViewModels.Remove(path);
+        }
+
+        private bool CanExecuteBrowseCommand(object obj)
+        {
+            return _browseForRvtFile != null;
+        }
+
+        private void ExecuteBrowseCommand(object obj)
+        {
+            // The parameter is the row's Uid, as for the remove button; a cancelled browse leaves
+            // the row as it was.
+            var path = ConfigNew.PathViewModels.FirstOrDefault(x => x.Uid == Guid.Parse(obj.ToString()));
+            string folder = path == null ? null : _browseForRvtFile.Browse(path.PathText);
+            if (folder != null)
+            {
+                path.PathText = folder;
+            }
         }
 
         /// <summary>

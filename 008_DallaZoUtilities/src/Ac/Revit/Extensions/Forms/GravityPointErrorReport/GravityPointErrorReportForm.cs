@@ -11,15 +11,23 @@ namespace Ac.Revit.Extensions.Forms.GravityPointErrorReport
     public class GravityPointErrorReportForm : Form
     {
         private GravityPointErrorReportForm(List<AssemblyErrorLogItem> logItems)
+            : this(Localization.GetString("titleGravityPointReport", "Gravity points"), logItems.Count == 0
+                ? new[] { Localization.GetString("labelNoGravityPointErrors", "No problems were found.") }
+                : logItems.Select(i => i.Message))
         {
-            Text = Localization.GetString("titleGravityPointReport", "Gravity points");
+        }
+
+        /// <summary>
+        /// A report of the lines given, to accept or not.
+        /// </summary>
+        protected GravityPointErrorReportForm(string title, IEnumerable<string> lines)
+        {
+            Text = title;
             Width = 500;
             Height = 350;
             StartPosition = FormStartPosition.CenterScreen;
-            var list = new ListBox { Dock = DockStyle.Fill };
-            list.Items.AddRange(logItems.Count == 0
-                ? new object[] { Localization.GetString("labelNoGravityPointErrors", "No problems were found.") }
-                : logItems.Select(i => (object)i.Message).ToArray());
+            var list = new ListBox { Dock = DockStyle.Fill, HorizontalScrollbar = true };
+            list.Items.AddRange(lines.Cast<object>().ToArray());
             var ok = new Button { Text = "OK", DialogResult = DialogResult.OK, AutoSize = true };
             var cancel = new Button { Text = Localization.GetString("buttonCancel", "Cancel"), DialogResult = DialogResult.Cancel, AutoSize = true };
             var buttons = new FlowLayoutPanel { Dock = DockStyle.Bottom, AutoSize = true, FlowDirection = FlowDirection.RightToLeft };
