@@ -1,5 +1,6 @@
-// Stand-in for the Revit API (Autodesk.Revit.Creation.Document, Dimension): dimensions are made in a
-// view along a line through the references, as elements the view owns.
+// Stand-in for the Revit API (Autodesk.Revit.Creation.Document, Dimension, Structure.StructuralType):
+// dimensions are made in a view along a line through the references, as
+// elements the view owns; line-based family instances are placed along their curve.
 using System.Collections.Generic;
 using System.Linq;
 
@@ -23,6 +24,19 @@ namespace Autodesk.Revit.DB
     }
 }
 
+namespace Autodesk.Revit.DB.Structure
+{
+    public enum StructuralType
+    {
+        NonStructural = 0,
+        Beam = 1,
+        Brace = 2,
+        Column = 3,
+        Footing = 4,
+        UnknownFraming = 5
+    }
+}
+
 namespace Autodesk.Revit.Creation
 {
     public class Document
@@ -43,6 +57,25 @@ namespace Autodesk.Revit.Creation
                 copy.Append(reference);
             }
             return new DB.Dimension(_document) { OwnerViewId = view.Id, Curve = line, References = copy };
+        }
+
+        /// <summary>
+        /// A line-based instance of the type along the curve, in the type's category.
+        /// </summary>
+        public DB.FamilyInstance NewFamilyInstance(DB.Curve curve, DB.FamilySymbol symbol, DB.Level level, DB.Structure.StructuralType structuralType)
+        {
+            if (!_document.IsModifiable)
+            {
+                throw new Exceptions.ModificationOutsideTransactionException("The document is not in a transaction.");
+            }
+            return new DB.FamilyInstance(_document)
+            {
+                Symbol = symbol,
+                Category = symbol.Category,
+                Location = new DB.LocationCurve(curve),
+                LevelId = level?.Id ?? DB.ElementId.InvalidElementId,
+                StructuralType = structuralType,
+            };
         }
     }
 }

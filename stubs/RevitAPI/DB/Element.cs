@@ -41,6 +41,14 @@ namespace Autodesk.Revit.DB
             return parameter;
         }
 
+        internal void CopyParametersFrom(Element other)
+        {
+            foreach (Parameter parameter in other._parameters.Values)
+            {
+                AddParameter(parameter.Definition.Name, parameter.Value);
+            }
+        }
+
         /// <summary>
         /// False once the element is deleted from its document.
         /// </summary>
@@ -55,7 +63,7 @@ namespace Autodesk.Revit.DB
 
         public virtual ElementId GetTypeId() => ElementId.InvalidElementId;
 
-        public virtual BoundingBoxXYZ get_BoundingBox(View view) => _boundingBox;
+        public virtual BoundingBoxXYZ get_BoundingBox(View view) => _boundingBox ?? GetGeometryBox();
 
         /// <summary>
         /// Stand-in only: gives an element that has no geometry of its own here the box Revit
@@ -99,6 +107,7 @@ namespace Autodesk.Revit.DB
         }
 
         public Element Element { get; }
+        internal object Value => _value;
         public Definition Definition { get; }
         public StorageType StorageType { get; }
         public bool HasValue => _value != null;
@@ -122,12 +131,19 @@ namespace Autodesk.Revit.DB
 
     public abstract class Location
     {
+        public abstract bool Move(XYZ translation);
     }
 
     public class LocationPoint : Location
     {
         public LocationPoint(XYZ point) { Point = point; }
         public XYZ Point { get; set; }
+
+        public override bool Move(XYZ translation)
+        {
+            Point += translation;
+            return true;
+        }
     }
 
     public class LocationCurve : Location
@@ -136,6 +152,12 @@ namespace Autodesk.Revit.DB
         public Curve Curve { get; set; }
 
         internal Wall Wall { get; set; }
+
+        public override bool Move(XYZ translation)
+        {
+            Curve = Curve.CreateTransformed(Transform.CreateTranslation(translation));
+            return true;
+        }
 
         /// <summary>
         /// The walls joined at the end (0 start, 1 end); only walls join here.
@@ -164,6 +186,8 @@ namespace Autodesk.Revit.DB
             System.Linq.Enumerable.ToList(System.Linq.Enumerable.Select(System.Linq.Enumerable.Where(
                 Document.Elements, e => (e as FamilyInstance)?.SuperComponent == this), e => e.Id));
         public XYZ FacingOrientation { get; set; } = XYZ.BasisY;
+        public ElementId LevelId { get; set; } = ElementId.InvalidElementId;
+        public Structure.StructuralType StructuralType { get; set; }
 
         public override ElementId GetTypeId() => Symbol?.Id ?? ElementId.InvalidElementId;
     }

@@ -1,6 +1,6 @@
 // Stand-in for the Revit API (Options, GeometryElement, GeometryInstance, Solid, Edge, EdgeArray,
-// Element.get_Geometry): an element's geometry is the solid box it fills (its bounding box, under
-// the box's transform), with its twelve edges.
+// Element.get_Geometry): an element's geometry is the one it was given (Solids.cs), else the solid
+// box it fills (its bounding box, under the box's transform), with its twelve edges.
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
@@ -36,7 +36,14 @@ namespace Autodesk.Revit.DB
 
         internal Edge(Curve curve) { _curve = curve; }
 
+        internal List<Face> Faces { get; } = new List<Face>();
+
         public Curve AsCurve() => _curve;
+
+        /// <summary>
+        /// One of the (at most two) faces the edge bounds.
+        /// </summary>
+        public Face GetFace(int index) => index < Faces.Count ? Faces[index] : null;
         public IList<XYZ> Tessellate() => new List<XYZ> { _curve.GetEndPoint(0), _curve.GetEndPoint(1) };
     }
 
@@ -46,22 +53,30 @@ namespace Autodesk.Revit.DB
 
         internal EdgeArray(IEnumerable<Edge> edges) { _edges = edges.ToList(); }
 
+        internal List<Edge> Items => _edges;
+
         public int Size => _edges.Count;
+        public Edge get_Item(int index) => _edges[index];
         public IEnumerator<Edge> GetEnumerator() => _edges.GetEnumerator();
         IEnumerator IEnumerable.GetEnumerator() => GetEnumerator();
     }
 
-    public class Solid : GeometryObject
+    public partial class Solid : GeometryObject
     {
         internal Solid(IEnumerable<Edge> edges) { Edges = new EdgeArray(edges); }
 
         public EdgeArray Edges { get; }
+        public FaceArray Faces { get; } = new FaceArray();
     }
 
     public partial class Element
     {
         public virtual GeometryElement get_Geometry(Options options)
         {
+            if (_geometry != null)
+            {
+                return new GeometryElement(_geometry);
+            }
             BoundingBoxXYZ box = get_BoundingBox(null);
             if (box == null)
             {

@@ -1,4 +1,6 @@
 using Autodesk.Revit.DB;
+using Autodesk.Revit.UI;
+using Autodesk.Revit.UI.Selection;
 using System.Collections.Generic;
 using System.Linq;
 
@@ -85,6 +87,57 @@ namespace DallaZo.ElementUtils
         public static List<Element> GetAllAssemblyElements(this AssemblyInstance assembly)
         {
             return assembly.GetMemberIds().Select(assembly.Document.GetElement).ToList();
+        }
+
+        /// <summary>
+        /// The element as the type, or null when it is not one.
+        /// </summary>
+        public static T As<T>(this Element element) where T : class
+        {
+            return element as T;
+        }
+
+        /// <summary>
+        /// Names the view; throws when another view has the name.
+        /// </summary>
+        public static void SetViewName(this View view, string name)
+        {
+            view.Name = name;
+        }
+
+        public static string GetViewName(this View view)
+        {
+            return view.Name;
+        }
+
+        /// <summary>
+        /// The members of the assembly that no other member hosts: a wall, not the doors in it.
+        /// </summary>
+        public static List<Element> GetMainElementsOfAssembly(this AssemblyInstance assembly)
+        {
+            List<Element> members = assembly.GetAllAssemblyElements();
+            return members.Where(e => !(e is FamilyInstance fi && fi.Host != null && members.Any(m => m.Id == fi.Host.Id))).ToList();
+        }
+
+        /// <summary>
+        /// Deletes the element of the unique id, if the document has it.
+        /// </summary>
+        public static void DeleteElement(this Document doc, string uniqueId)
+        {
+            Element element = doc.GetElement(uniqueId);
+            if (element != null)
+            {
+                doc.Delete(element.Id);
+            }
+        }
+
+        /// <summary>
+        /// The family instances selected that the filter allows; when there are none, those the
+        /// user picks with the prompt (none when the user cancels).
+        /// </summary>
+        public static List<FamilyInstance> GetSelectedFamilyInsatncesOrPrompt(this UIDocument uiDoc, ISelectionFilter filter, string prompt)
+        {
+            return uiDoc.GetSelectedElementsOrPrompt(filter, prompt).OfType<FamilyInstance>().ToList();
         }
 
         /// <summary>
