@@ -16,6 +16,7 @@ using DallaZo.Revit.Extentions;
 using DallaZo.Revit.Extentions.Common.Controls;
 using DallaZo.Revit.Extentions.Common.Controls.Modify2.Controllers.ModifyModlessFormControls;
 using DallaZo.Revit.FramingExtensions4D;
+using DallaZo.Revit.FramingExtensions4D.Forms;
 using DallaZo.Revit.FramingExtensions4D.Forms.SmartDetails.Controllers;
 using DallaZo.Revit.FramingExtensions4D.Forms.SmartDetails.Model;
 using DallaZo.Revit.FramingExtensions4D.Forms.SmartDetails.Model.Configurations;
@@ -137,11 +138,11 @@ namespace DallaZo.Revit.SmartDetails.UserControls
                 o.modifyFormBimTreeModless.ShowIcon = true;
                 if(isUpdate)
                 {
-                    o.modifyFormBimTreeModless.Icon = System.Drawing.Icon.FromHandle(Resources.Update_16x16.GetHicon());
+                    o.modifyFormBimTreeModless.Icon = System.Drawing.Icon.FromHandle(Properties.Resources.Update_16x16.GetHicon());
                 }
                 else
                 {
-                    o.modifyFormBimTreeModless.Icon = System.Drawing.Icon.FromHandle(Resources.Insert_16x16.GetHicon());
+                    o.modifyFormBimTreeModless.Icon = System.Drawing.Icon.FromHandle(Properties.Resources.Insert_16x16.GetHicon());
                 }
                 o.modifyFormBimTreeModless.Name = ModelessFormName;
                 o.modifyFormBimTreeModless.Text += title;
@@ -267,12 +268,12 @@ namespace DallaZo.Revit.SmartDetails.UserControls
                     modifyFormBimTreeModless.ShowIcon = true;
                     if (IsUpdate)
                     {
-                        modifyFormBimTreeModless.Icon = System.Drawing.Icon.FromHandle(Resources.Update_16x16.GetHicon());
+                        modifyFormBimTreeModless.Icon = System.Drawing.Icon.FromHandle(Properties.Resources.Update_16x16.GetHicon());
 
                     }
                     else
                     {
-                        modifyFormBimTreeModless.Icon = System.Drawing.Icon.FromHandle(Resources.Insert_16x16.GetHicon());
+                        modifyFormBimTreeModless.Icon = System.Drawing.Icon.FromHandle(Properties.Resources.Insert_16x16.GetHicon());
                     }
                     modifyFormBimTreeModless.Name = ModelessFormName;
                     modifyFormBimTreeModless.Text += Title;

@@ -39,6 +39,25 @@ namespace Autodesk.Revit.DB
 
         public XYZ OfVector(XYZ v) => BasisX * v.X + BasisY * v.Y + BasisZ * v.Z;
         public XYZ OfPoint(XYZ p) => Origin + OfVector(p);
+
+        /// <summary>
+        /// The transform back (the bases are taken as orthonormal, as Revit's placements are).
+        /// </summary>
+        public Transform Inverse
+        {
+            get
+            {
+                var inverse = new Transform
+                {
+                    Origin = XYZ.Zero,
+                    BasisX = new XYZ(BasisX.X, BasisY.X, BasisZ.X),
+                    BasisY = new XYZ(BasisX.Y, BasisY.Y, BasisZ.Y),
+                    BasisZ = new XYZ(BasisX.Z, BasisY.Z, BasisZ.Z),
+                };
+                inverse.Origin = inverse.OfVector(Origin).Negate();
+                return inverse;
+            }
+        }
     }
 
     public class BoundingBoxXYZ

@@ -50,12 +50,12 @@ namespace Autodesk.Revit.DB
         public IEnumerator GetEnumerator() => Items.GetEnumerator();
     }
 
-    public abstract class Face : GeometryObject
+    public abstract partial class Face : GeometryObject
     {
         public EdgeArrayArray EdgeLoops { get; } = new EdgeArrayArray();
     }
 
-    public class PlanarFace : Face
+    public partial class PlanarFace : Face
     {
         /// <summary>
         /// Stand-in only: a planar face bounded by the closed loop of points; seen from the side
