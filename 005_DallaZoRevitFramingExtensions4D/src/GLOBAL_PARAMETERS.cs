@@ -16,5 +16,13 @@ namespace DallaZo.Revit.FramingExtensions4D
         /// shared configuration folders.
         /// </summary>
         public static string CONF_PREFIX = "";
+
+        /// <summary>
+        /// The folder of this tool's workshop (shop) drawing configurations.
+        /// </summary>
+        public static string GetWorkshopDrawingConfigurationPath()
+        {
+            return Classes.Utils.ConfigurationRepositoryPathUtils.GetPathToShopDrawingConfigurationsMainFolder();
+        }
     }
 }

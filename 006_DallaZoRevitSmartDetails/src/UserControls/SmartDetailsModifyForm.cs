@@ -32,6 +32,7 @@ using DallaZo.Revit.SmartDetails.Properties;
 using DallaZo.Revit.SmartDetails.Resources;
 using DallaZo.Utilities;
 using Sp.Agent;
+using AppDomainUtils = DallaZo.Utilities.AppDomainUtils;
 
 namespace DallaZo.Revit.SmartDetails.UserControls
 {
@@ -459,7 +460,7 @@ namespace DallaZo.Revit.SmartDetails.UserControls
                     {
                         // The cache is checked only when the symbol id does not resolve in the
                         // active document.
-                        var element = CollectorUtils.GetElement(UiApp.ActiveUIDocument.Document, rule.DetailSettings.FamilySymbolId);
+                        var element = CollectorUtils.GetElement(UiApp.ActiveUIDocument.Document, rule.DetailSettings.FamilySymboUID);
                         if (element == null)
                         {
                             element = SmartDetailsCacheController.CheckElementInDocument(rule.DetailSettings);

@@ -19,6 +19,24 @@ namespace DallaZo.ElementUtils
             return element.LookupParameter(name);
         }
 
+        /// <summary>
+        /// The element's yes/no built-in parameter; false when it has none or no value.
+        /// </summary>
+        public static bool GetParameterValueAsBooleanNotNullable(this Element element, BuiltInParameter parameter)
+        {
+            Parameter p = element.get_Parameter(parameter);
+            return p != null && p.HasValue && p.AsInteger() == 1;
+        }
+
+        /// <summary>
+        /// The instance the family instance is nested in, the outermost; itself when it is not
+        /// nested.
+        /// </summary>
+        public static Element GetSuperComponentFromElement(this FamilyInstance instance)
+        {
+            return new List<Element> { instance }.GetSuperComponents<Element>().FirstOrDefault();
+        }
+
         public static bool IsElementOfCategory(this Element element, BuiltInCategory category)
         {
             return element.Category != null && element.Category.Id.IntegerValue == (int)category;

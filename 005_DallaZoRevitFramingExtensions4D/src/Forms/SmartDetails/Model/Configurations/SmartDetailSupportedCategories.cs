@@ -107,7 +107,7 @@ namespace DallaZo.Revit.FramingExtensions4D.Forms.SmartDetails.Model.Configurati
         /// <summary>
         /// With checkCategory, only when the edition running hosts details on roofs.
         /// </summary>
-        public static bool IsRoofSupportedForDetailsHost(RoofBase roof, bool checkCategory)
+        public static bool IsRoofSupportedForDetailsHost(RoofBase roof, bool checkCategory = true)
         {
             return roof != null && (!checkCategory || IsCategorySupported(roof));
         }
