@@ -39,7 +39,7 @@ namespace Autodesk.Revit.DB.Structure
 
 namespace Autodesk.Revit.Creation
 {
-    public class Document
+    public partial class Document
     {
         private readonly DB.Document _document;
 
