@@ -3,12 +3,11 @@ using System.Collections.Generic;
 using System.IO;
 using Autodesk.Revit.UI;
 using DallaZo.Revit.FramingExtensions4D.Forms.SmartDetails.Model;
-using DallaZo.Revit.FramingExtensions4D.Forms.SmartDetails.VM;
 using DallaZo.Revit.FramingExtensions4D.Forms.SmartDetails.VM.Rules;
 using DallaZo.Revit.FramingExtensions4D.Forms.SmartDetails.VM.Tabs;
 using DallaZo.Utilities.SerializationUtils;
 
-namespace DallaZo.Revit.FramingExtensions4D.Forms.SmartDetails
+namespace DallaZo.Revit.FramingExtensions4D.Forms.SmartDetails.VM
 {
     public static class TMainWindow2PartConfigurationShower
     {
