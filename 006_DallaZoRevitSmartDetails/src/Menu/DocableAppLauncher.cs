@@ -1,5 +1,6 @@
 using DallaZo.Revit.SmartDetails.Commands;
 using Ac.Mui;
+using Localization = Ac.Mui.Localization;
 using System;
 using System.Text;
 using Ac.AppApi.Controllers.Interfaces;
