@@ -5,8 +5,8 @@ namespace Autodesk.Revit.Creation
     public partial class Document
     {
         /// <summary>
-        /// An instance of the type at the point, hosted by the host, its X direction along the
-        /// reference direction (so it faces across it, as Revit turns a level-based instance); as
+        /// An instance of the type at the point, hosted by the host, its hand along the reference
+        /// direction (so it faces across it, as Revit turns a level-based instance); as
         /// Revit, only in a transaction and of an active type.
         /// </summary>
         public DB.FamilyInstance NewFamilyInstance(DB.XYZ location, DB.FamilySymbol symbol, DB.XYZ referenceDirection, DB.Element host, DB.Structure.StructuralType structuralType)
@@ -25,6 +25,7 @@ namespace Autodesk.Revit.Creation
                 Symbol = symbol,
                 Category = symbol.Category,
                 Location = new DB.LocationPoint(location),
+                HandOrientation = referenceDirection.Normalize(),
                 FacingOrientation = facing.IsZeroLength() ? DB.XYZ.BasisY : facing.Normalize(),
                 Host = host,
                 StructuralType = structuralType,

@@ -1,0 +1,236 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using Ac.Revit.Extensions.Forms.GravityPointErrorReport;
+using Autodesk.Revit.DB;
+using Autodesk.Revit.UI;
+using DallaZo.Revit.Extentions.GravityPoint;
+using DallaZo.Revit.FramingExtensions4D.Forms.SmartDetails.Model;
+using DallaZo.Revit.FramingExtensions4D.Forms.SmartDetails.View.SmartDetailsErrorLogItem;
+using DallaZo.Revit.FramingExtensions4D.Forms.SmartDetails.VM.Rules;
+using DallaZo.Revit.FramingExtensions4D.Forms.SmartDetails.VM.Tabs;
+using DallaZo.Revit.FramingExtensions4D.Forms.SmartDetails.WorkShop;
+using DallaZo.Revit.SmartDetails.HelperClasses;
+using Xunit;
+using Location = DallaZo.Revit.FramingExtensions4D.Forms.SmartDetails.WorkShop.Location;
+
+namespace DallaZo.Tests
+{
+    /// <summary>
+    /// A wall (0,0)-(10,0), 0.5 thick and 10 high, detail types and a configuration of three rules,
+    /// in a document with the command's transaction open.
+    /// </summary>
+    public class EnginesModel : SmartDetailsModel
+    {
+        public readonly Wall Host;
+        public readonly FamilySymbol Plate;
+        public readonly SmartDetailsConfiguration Config;
+
+        public EnginesModel()
+        {
+            Host = Wall();
+            Plate = Symbol("Plate");
+            Config = new SmartDetailsConfiguration
+            {
+                ConfigurationName = "A",
+                GUID = Guid.NewGuid().ToString(),
+                Rules =
+                {
+                    // Every 4 from 1 past the start (toward the end: the end offset goes), on the
+                    // first face, 2 above the bottom.
+                    new SDRule { DetailSettings = { FamilySymboUID = Plate.UniqueId }, XAxis = { LayoutRule = LayoutRule.FixedSpacingOfElements, FixedMaximalDistance = 4, LayoutDirection = LayoutDirection.End, StartOffset = 1, EndOffset = 5, Location = Location.FirstOwnFace }, YAxis = { YLayoutDirection = LayoutDirection.Bottom, YStartOffset = 2 } },
+                    // At most 3 apart from 2 before the end back to the start (the start offset
+                    // goes), half way up.
+                    new SDRule { DetailSettings = { FamilySymboUID = Symbol("Angle").UniqueId }, XAxis = { FixedMaximalDistance = 3, LayoutDirection = LayoutDirection.Start, StartOffset = 1, EndOffset = 2 }, YAxis = { YLayoutDirection = LayoutDirection.Center } },
+                    new SDRule { DetailSettings = { FamilySymboUID = Plate.UniqueId, InsertDetails = false } },
+                }
+            };
+            new Transaction(Doc, "insert").Start();
+        }
+
+        public FamilySymbol Symbol(string name) => new FamilySymbol(Doc)
+        {
+            Name = name,
+            Family = new Family(Doc) { Name = name },
+            Category = Category.GetCategory(Doc, BuiltInCategory.OST_GenericModel),
+        };
+
+        /// <summary>
+        /// Inserts the configuration on the selected hosts as an update, as Core's auto insert
+        /// does (through UIHelperClass).
+        /// </summary>
+        public void Insert(UIApplication app) =>
+            InsertHelperClass.InsertUpdateDetails(app, DetailsSelectionUtils.GetValidElementsForInserting(app), Config, true, false, false);
+
+        public List<Element> Details(Element host) => IHInfo.GetPersisted(host).GetInsertedSmartDetailsByConfig(Config).GetInsertedDetails(Doc);
+
+        /// <summary>
+        /// The details of each rule the host records for the configuration, as their points.
+        /// </summary>
+        public List<XYZ[]> Recorded(Element host) => IHInfo.GetPersisted(host).GetInsertedSmartDetailsByConfig(Config).InsertedElementsToHost
+            .Select(r => r.GetInsertedDetails(Doc).Select(d => ((LocationPoint)d.Location).Point).ToArray()).ToList();
+
+        public static void AssertPoints(IEnumerable<XYZ> expected, IEnumerable<XYZ> actual) =>
+            Assert.Equal(expected.Select(Text), actual.Select(Text));
+
+        private static string Text(XYZ p) => $"{p.X:F3} {p.Y:F3} {p.Z:F3}";
+    }
+
+    public class SmartDetailsEnginesTests
+    {
+        [Fact]
+        public void DetailsAreInsertedOnTheHostByTheRulesAndRecordedOnBoth()
+        {
+            var m = new EnginesModel();
+            m.Host.AddParameter("DC", "");
+            UIApplication app = m.Open(m.Host);
+
+            m.Insert(app);
+
+            var recorded = m.Recorded(m.Host);
+            Assert.Equal(2, recorded.Count);
+            EnginesModel.AssertPoints(new[] { new XYZ(1, 0.25, 2), new XYZ(5, 0.25, 2), new XYZ(9, 0.25, 2) }, recorded[0]);
+            EnginesModel.AssertPoints(new[] { 8, 16 / 3.0, 8 / 3.0, 0 }.Select(x => new XYZ(x, 0, 5)), recorded[1]);
+            Assert.Equal("A", m.Host.LookupParameter("DC").AsString());
+            Element detail = m.Details(m.Host)[0];
+            Assert.Equal(m.Host.Id, ((FamilyInstance)detail).Host.Id);
+            IEInfo info = IEInfo.GetPersisted(detail);
+            Assert.Equal(m.Host.UniqueId, info.HostGuid);
+            Assert.Equal(m.Config.GUID, info.DetailsConfigurationId.GUID);
+
+            // Inserted again as an update, the details are replaced in the same record.
+            m.Insert(app);
+            Assert.False(detail.IsValidObject);
+            Assert.Single(IHInfo.GetPersisted(m.Host).GetAllInsertedConfigurations());
+            Assert.Equal(new[] { 3, 4 }, m.Recorded(m.Host).Select(x => x.Length));
+        }
+
+        [Fact]
+        public void DetailsAreInsertedAgainWhereTheirHostMovedOrTakeItsParameters()
+        {
+            var m = new EnginesModel();
+            UIApplication app = m.Open(m.Host);
+            m.Insert(app);
+            List<Element> before = m.Details(m.Host);
+
+            ((LocationCurve)m.Host.Location).Curve = Line.CreateBound(new XYZ(0, 5, 0), new XYZ(10, 5, 0));
+            Assert.True(IHInfo.GetPersisted(m.Host).HostInfo.IsReinsertNeeded(m.Host, app));
+
+            // As Core.UpdateElements does.
+            var hosts = DetailsSelectionUtils.GetValidElementsForInserting(app);
+            var copied = DetailsSelectionUtils.ExtractInvalidElementsWithConfigsDeleteAllHostedDetails(app, hosts, true);
+            Assert.Equal(Result.Succeeded, UpdateHelperClass.UpdateBySelectedInModel(app, false, DetailsSelectionUtils.FilterOutElementsWithNoInsertInformation(hosts), copied, UpdateHelperClass.UpdateMode.Full));
+
+            Assert.True(before.All(x => !x.IsValidObject));
+            EnginesModel.AssertPoints(new[] { new XYZ(1, 5.25, 2), new XYZ(5, 5.25, 2), new XYZ(9, 5.25, 2) }, m.Recorded(m.Host)[0]);
+            Assert.False(IHInfo.GetPersisted(m.Host).HostInfo.IsReinsertNeeded(m.Host, app));
+
+            // Only the parameters: the details bound to a shared parameter take the host's value.
+            string file = Path.GetTempFileName();
+            File.WriteAllText(file, "*GROUP\tID\tNAME\nGROUP\t1\tG\n*PARAM\tGUID\tNAME\tDATATYPE\tDATACATEGORY\tGROUP\n" +
+                "PARAM\t0f0c7e1a-0000-4000-8000-000000000001\tFM\tTEXT\t\t1\nPARAM\t0f0c7e1a-0000-4000-8000-000000000002\tDC\tTEXT\t\t1\n");
+            m.Doc.Application.SharedParametersFilename = file;
+            var categories = new CategorySet();
+            categories.Insert(Category.GetCategory(m.Doc, BuiltInCategory.OST_GenericModel));
+            foreach (Definition definition in m.Doc.Application.OpenSharedParameterFile().Groups.get_Item("G").Definitions)
+            {
+                m.Doc.ParameterBindings.Insert(definition, new InstanceBinding(categories), BuiltInParameterGroup.PG_DATA);
+            }
+            m.Host.AddParameter("FM", "W1");
+            m.Host.AddParameter("DC", "A");
+            List<Element> details = m.Details(m.Host);
+            details.ForEach(x => { x.AddParameter("FM", ""); x.AddParameter("DC", ""); });
+
+            Assert.True(UpdateHelperClass.UpdateSuccess(app, DetailsSelectionUtils.GetValidElementsForInserting(app), m.Config, true, UpdateHelperClass.UpdateMode.OnlyParameters));
+
+            Assert.All(details, x => Assert.True(x.IsValidObject && x.LookupParameter("FM").AsString() == "W1" && x.LookupParameter("DC").AsString() == ""));
+            File.Delete(file);
+        }
+
+        [Fact]
+        public void AGravityPointIsInsertedMovedWithItsHostAndDeleted()
+        {
+            var m = new EnginesModel();
+            m.Symbol(GravityPointManager.GravityPointFamilyName);
+            UIApplication app = m.Open(m.Host);
+            bool isSuccess = true;
+            GravityPointErrorLoger.LogItems = new List<AssemblyErrorLogItem>();
+
+            // As Core.InsertGravityPoint does for the insert and the update.
+            Assert.Equal(Result.Succeeded, GravityHelperClass.InsertGravityPoint(app, ref isSuccess, new List<Element> { m.Host }, true, false, false, false));
+            var host = IHInfo.GetPersisteDetailHost(m.Host);
+            Element point = Assert.IsType<FamilyInstance>(DallaZo.ElementUtils.CollectorUtils.GetElement(m.Doc, host.HostInfo.ElementGravityPoint.InsertedGravityPointGuid));
+            EnginesModel.AssertPoints(new[] { new XYZ(5, 0, 5) }, new[] { ((LocationPoint)point.Location).Point });
+
+            // The details inserted on the host and the host's move carry the point with them.
+            m.Insert(app);
+            ((LocationCurve)m.Host.Location).Curve = Line.CreateBound(new XYZ(0, 5, 0), new XYZ(10, 5, 0));
+            Assert.Equal(Result.Succeeded, GravityHelperClass.InsertGravityPoint(app, ref isSuccess, new List<Element> { m.Host }, false, true, false, false));
+            EnginesModel.AssertPoints(new[] { new XYZ(5, 5, 5) }, new[] { ((LocationPoint)point.Location).Point });
+            Assert.True(isSuccess);
+            Assert.Empty(GravityPointErrorLoger.LogItems);
+
+            // As Core.DeleteGravityPoint does: the point goes, the details' record stays.
+            host = IHInfo.GetPersisteDetailHost(m.Host);
+            Assert.True(DeleteHelperClass.DeleteGravityPoint(host, m.Doc));
+            host.Persist();
+            Assert.False(point.IsValidObject);
+            Assert.Null(IHInfo.GetPersisted(m.Host).ElementGravityPoint);
+            Assert.True(IHInfo.GetPersisted(m.Host).HasAnyConfigurationsInserted());
+        }
+
+        [Fact]
+        public void WhatCannotBePlacedIsReportedAndTheRestInserted()
+        {
+            var m = new EnginesModel();
+            // A door hosts no details; a floor here has no location to lay them out on.
+            var door = new FamilyInstance(m.Doc) { Category = Category.GetCategory(m.Doc, BuiltInCategory.OST_Doors), Location = new LocationPoint(XYZ.Zero) };
+            var floor = new Element(m.Doc) { Category = Category.GetCategory(m.Doc, BuiltInCategory.OST_Floors) };
+            m.Config.Rules[1].DetailSettings.FamilySymboUID = "missing";
+            SmartDetailsErrorLoger.LogItems = new List<SmartDetailsErrorLogItem>();
+            UIApplication app = m.Open();
+
+            InsertHelperClass.InsertUpdateDetails(app, new[] { m.Host, door, floor }.Select(IHInfo.GetPersisteDetailHost).ToList(), m.Config, false, false, false);
+
+            Assert.Equal(new[] { m.Host.Id, door.Id, floor.Id }, SmartDetailsErrorLoger.LogItems.Select(x => x.HostId));
+            Assert.Equal(new[] { 3 }, m.Recorded(m.Host).Select(x => x.Length));
+            Assert.Null(IHInfo.GetPersisted(door));
+            Assert.Null(IHInfo.GetPersisted(floor));
+
+            // Cancelling the report rolls the insert back.
+            var transaction = new Transaction(new Document(), "insert");
+            transaction.Start();
+            InsertHelperClass.SmartDetailsReportCanceledInserting(app, transaction, SmartDetailsErrorLoger.LogItems, DialogResult.Cancel);
+            Assert.Equal(TransactionStatus.RolledBack, transaction.GetStatus());
+            Assert.Empty(SmartDetailsErrorLoger.LogItems);
+
+            // Without the gravity point family nothing is placed.
+            bool isSuccess = true;
+            GravityPointErrorLoger.LogItems = new List<AssemblyErrorLogItem>();
+            Assert.Equal(Result.Failed, GravityHelperClass.InsertGravityPoint(app, ref isSuccess, new List<Element> { m.Host }, true, false, false, true));
+            Assert.False(isSuccess);
+            Assert.Single(GravityPointErrorLoger.LogItems);
+        }
+
+        [Fact]
+        public void ACopiedHostGetsDetailsOfItsOwnAndTheOriginalKeepsItsOwn()
+        {
+            var m = new EnginesModel();
+            UIApplication app = m.Open(m.Host);
+            m.Insert(app);
+            List<Element> originals = m.Details(m.Host);
+            // A copy carries the record of the host it was copied from.
+            Wall copy = m.Wall(0, 5, 10, 5);
+            IHInfo.GetPersisted(m.Host).PersistOn(copy);
+
+            UpdateHelperClass.UpdateCopiedElements(app, new List<SmartDetailHost> { IHInfo.GetPersisteDetailHost(copy), IHInfo.GetPersisteDetailHost(m.Host) });
+
+            Assert.True(originals.All(x => x.IsValidObject));
+            Assert.Equal(copy.UniqueId, IHInfo.GetPersisted(copy).HostInfo.UId);
+            EnginesModel.AssertPoints(new[] { new XYZ(1, 5.25, 2), new XYZ(5, 5.25, 2), new XYZ(9, 5.25, 2) }, m.Recorded(copy)[0]);
+            Assert.Equal(m.Recorded(m.Host).Select(x => x.Length), m.Recorded(copy).Select(x => x.Length));
+        }
+    }
+}
