@@ -27,6 +27,7 @@ namespace DallaZo.Tests
         public readonly Wall Host;
         public readonly FamilySymbol Plate;
         public readonly SmartDetailsConfiguration Config;
+        public readonly Transaction Transaction;
 
         public EnginesModel()
         {
@@ -47,7 +48,8 @@ namespace DallaZo.Tests
                     new SDRule { DetailSettings = { FamilySymboUID = Plate.UniqueId, InsertDetails = false } },
                 }
             };
-            new Transaction(Doc, "insert").Start();
+            Transaction = new Transaction(Doc, "insert");
+            Transaction.Start();
         }
 
         public FamilySymbol Symbol(string name) => new FamilySymbol(Doc)
@@ -150,6 +152,37 @@ namespace DallaZo.Tests
         }
 
         [Fact]
+        public void DetailsAreUpdatedByTheSavedConfigurationTheHostsDCNames()
+        {
+            using (new TempAppData())
+            {
+                var m = new EnginesModel();
+                UIApplication app = m.Open(m.Host);
+                m.Insert(app);
+                List<Element> before = m.Details(m.Host);
+                string folder = Path.Combine(ConfigManagerSettings.GetConfigurationPath(), SmartDetailsGlobalSettings.ConvertFromCategoryDisplayNameToRepositoryFolderName("Walls"));
+                var saved = new SmartDetailsConfiguration { Rules = { new SDRule { DetailSettings = { FamilySymboUID = m.Plate.UniqueId }, XAxis = { LayoutRule = LayoutRule.NumberOfElements, FixedNumberInteger = 1, LayoutDirection = LayoutDirection.Center } } } };
+                new SettingsConfigurationRepository(folder, m.Doc).CreateDefaultConfiguration(folder, "B", saved, "Walls");
+                m.Host.AddParameter("DC", "B");
+                var hosts = DetailsSelectionUtils.GetInsertedSmartDetailHostsFromElements(new List<Element> { m.Host });
+
+                // As Core.UpdateElements does for the update by configuration.
+                Assert.Equal(Result.Succeeded, UpdateHelperClass.UpdateBySelectedInModelByDC(app, true, hosts, new List<SmartDetailHost>()));
+
+                Assert.True(before.All(x => !x.IsValidObject));
+                InsertedSmartDetailsByConfig inserted = Assert.Single(IHInfo.GetPersisted(m.Host).GetAllInsertedConfigurations());
+                Assert.Equal("B", inserted.SmartDetailsConfiguration.ConfigurationName);
+                EnginesModel.AssertPoints(new[] { new XYZ(5, 0, 10) }, inserted.GetInsertedDetails(m.Doc).Select(x => ((LocationPoint)x.Location).Point));
+
+                // A name no configuration is saved under is reported, and the details stay.
+                m.Host.LookupParameter("DC").Set("C");
+                var shown = Dialogs.Close(() => UpdateHelperClass.UpdateBySelectedInModelByDC(app, true, DetailsSelectionUtils.GetInsertedSmartDetailHostsFromElements(new List<Element> { m.Host }), new List<SmartDetailHost>()));
+                Assert.Equal(new[] { "Smart details report" }, shown);
+                Assert.True(inserted.GetInsertedDetails(m.Doc).Single().IsValidObject);
+            }
+        }
+
+        [Fact]
         public void AGravityPointIsInsertedMovedWithItsHostAndDeleted()
         {
             var m = new EnginesModel();
@@ -199,12 +232,13 @@ namespace DallaZo.Tests
             Assert.Null(IHInfo.GetPersisted(door));
             Assert.Null(IHInfo.GetPersisted(floor));
 
-            // Cancelling the report rolls the insert back.
-            var transaction = new Transaction(new Document(), "insert");
-            transaction.Start();
-            InsertHelperClass.SmartDetailsReportCanceledInserting(app, transaction, SmartDetailsErrorLoger.LogItems, DialogResult.Cancel);
-            Assert.Equal(TransactionStatus.RolledBack, transaction.GetStatus());
+            // As the insert dialog does: shown with its report, whose cancel rolls the insert back.
+            DetailSettings.SmartDetailsTransaction = m.Transaction;
+            var shown = Dialogs.Close(() => InsertHelperClass.InsertUpdateDetails(app, new List<SmartDetailHost> { IHInfo.GetPersisteDetailHost(door) }, m.Config, false, true, false));
+            Assert.Equal(new[] { "Smart details report" }, shown);
+            Assert.Equal(TransactionStatus.RolledBack, m.Transaction.GetStatus());
             Assert.Empty(SmartDetailsErrorLoger.LogItems);
+            DetailSettings.SmartDetailsTransaction = null;
 
             // Without the gravity point family nothing is placed.
             bool isSuccess = true;
