@@ -1,8 +1,10 @@
 using System.Linq;
 using DallaZo.CommonControls.UI.TreeConfiguration.Classes;
 using DallaZo.CommonControls.UI.TreeConfiguration.Classes.Interfaces;
+using DallaZo.Revit.FramingExtensions4D.Forms.SmartDetails.VM.Rules;
 using DallaZo.Revit.FramingExtensions4D.Forms.SmartDetails.VM.Tabs;
 using DallaZo.Revit.WPFStyles.ObservableCollections;
+using DallaZo.Utilities.SerializationUtils;
 
 namespace DallaZo.Revit.FramingExtensions4D.Forms.SmartDetails.VM
 {
@@ -32,11 +34,13 @@ namespace DallaZo.Revit.FramingExtensions4D.Forms.SmartDetails.VM
         public SmartDetailsConfiguration Configuration { get; }
 
         /// <summary>
-        /// Shows only the node of the rule given (the rule of the detail the user picked).
+        /// Shows only the node of the rule with the settings of the rule given (the rule the
+        /// picked detail was inserted by, as its host recorded it).
         /// </summary>
-        public void ShowOnlyRule(object rule)
+        public void ShowOnlyRule(SDRule rule)
         {
-            TreeNodes.Where(x => x.Data != rule).ToList().ForEach(x => x.IsVisible = false);
+            string shown = Serializer.SerializeXmlToString(rule);
+            TreeNodes.Where(x => Serializer.SerializeXmlToString(x.Data) != shown).ToList().ForEach(x => x.IsVisible = false);
         }
     }
 }

@@ -12,10 +12,11 @@ namespace DallaZo.Revit.FramingExtensions4D.Forms.SmartDetails.VM
     public static class TMainWindow2PartConfigurationShower
     {
         /// <summary>
-        /// Shows the configuration for editing. On OK it is saved in its category's folder and,
-        /// when hosts are given, their details are inserted (or updated) by it through
-        /// ConfigManagerSettings.DetailsInsertUpdateDelegate. With a rule given, only that rule is
-        /// shown. Returns the window's result.
+        /// Shows the configuration for editing. On OK a configuration edited to insert by (not to
+        /// update hosts with) is saved in its category's folder, and, when hosts are given, their
+        /// details are inserted (or updated) by it through
+        /// ConfigManagerSettings.DetailsInsertUpdateDelegate. With the picked detail's rule given,
+        /// only that rule is shown. Returns the window's result.
         /// </summary>
         public static bool? ShowForm(string title, ConfigurationTreeWindowVM viewModel, UIApplication uiApp, string helpUrl, bool isUpdate,
             List<SmartDetailHost> hosts, SmartDetailsConfiguration configuration, bool isMainElementSelected = false, SDRule mainSelectedRule = null)
@@ -31,10 +32,13 @@ namespace DallaZo.Revit.FramingExtensions4D.Forms.SmartDetails.VM
             {
                 SmartDetailsConfiguration edited = viewModel.Configuration;
                 edited.Date = DateTime.Now;
-                string folder = Path.Combine(ConfigManagerSettings.GetConfigurationPath(),
-                    SmartDetailsGlobalSettings.ConvertFromCategoryDisplayNameToRepositoryFolderName(edited.ElementCategory));
-                Directory.CreateDirectory(folder);
-                Serializer.SerializeXml(edited, Path.Combine(folder, edited.ConfigurationName + ".xml"));
+                if (!isUpdate)
+                {
+                    string folder = Path.Combine(ConfigManagerSettings.GetConfigurationPath(),
+                        SmartDetailsGlobalSettings.ConvertFromCategoryDisplayNameToRepositoryFolderName(edited.ElementCategory));
+                    Directory.CreateDirectory(folder);
+                    Serializer.SerializeXml(edited, Path.Combine(folder, edited.ConfigurationName + ".xml"));
+                }
 
                 if (hosts != null && hosts.Count > 0)
                 {
