@@ -36,13 +36,13 @@ namespace RevitHost
                     Console.WriteLine("  Panel " + panel.Title);
                     foreach (var slot in panel.Slots)
                     {
-                        if (slot.Count == 0)
+                        if (slot.Count != 1)
                         {
-                            Console.WriteLine("    ----");
+                            Console.WriteLine(slot.Count == 0 ? "    ----" : "    stack:");
                         }
                         foreach (RibbonItem item in slot)
                         {
-                            PrintItem(item, slot.Count > 1 ? "    | " : "    ");
+                            PrintItem(item, slot.Count > 1 ? "      " : "    ");
                         }
                     }
                 }

@@ -1,9 +1,13 @@
 using Autodesk.Revit.DB;
 using Autodesk.Revit.UI;
+using DallaZo.Revit.FramingExtensions4D.Forms.SmartDetails.Model;
 using DallaZo.Revit.MenuBuilder.Ribbon;
+using DallaZo.Revit.SmartDetails.Commands;
+using DallaZo.Revit.SmartDetails.Menu;
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
 using Xunit;
 
 namespace DallaZo.Tests
@@ -66,6 +70,54 @@ namespace DallaZo.Tests
             Assert.Throws<ArgumentException>(() => builder.CreatePanel("One", new List<IMenuItem> { Stack(menu.CreatePushItem<Plain>()) }));
             Assert.Throws<ArgumentException>(() => builder.CreatePanel("Four", new List<IMenuItem> { Stack(menu.CreatePushItem<Plain>("a"), menu.CreatePushItem<Plain>("b"), menu.CreatePushItem<Plain>("c"), menu.CreatePushItem<Plain>("d")) }));
             Assert.Throws<ArgumentException>(() => builder.CreatePanel("Separated", new List<IMenuItem> { Stack(menu.CreatePushItem<Plain>(), menu.CreateSeparator()) }));
+        }
+    }
+
+    public class StartTests
+    {
+        /// <summary>
+        /// Every command of the add-in is a button of the ribbon OnStartup makes and an item of the
+        /// dockable menus (help but on the ribbon), the IFC ones only in the MEP edition, whose
+        /// buttons take its own texts.
+        /// </summary>
+        [Theory]
+        [InlineData(SmartDetailsToolType.SmartDetails)]
+        [InlineData(SmartDetailsToolType.MepHangers)]
+        public void TheRibbonAndTheDockableMenusRunEveryCommand(SmartDetailsToolType edition)
+        {
+            SmartDetailsGlobalSettings.SmartDetailsToolType = edition;
+            try
+            {
+                var app = new UIControlledApplication();
+                Assert.Equal(Result.Succeeded, new SmartDetailsApplication().OnStartup(app));
+                var buttons = app.GetRibbonPanels(app.TabNames.Single()).Single().GetItems()
+                    .SelectMany(i => i is PulldownButton pulldown ? pulldown.GetItems() : new[] { (PushButton)i }).ToList();
+                var docked = new DocableAppLauncher().CreateDocableAplicationMenus(null).MenuGroups.SelectMany(g => g.MenuItems);
+
+                bool mep = edition == SmartDetailsToolType.MepHangers;
+                Type[] types;
+                try
+                {
+                    types = typeof(SmartDetailsApplication).Assembly.GetTypes();
+                }
+                catch (ReflectionTypeLoadException ex)
+                {
+                    // Under Mono the add-in's WPF types do not load; its commands do.
+                    types = ex.Types;
+                }
+                var commands = types.Where(t => t?.Namespace == typeof(commandEHelp).Namespace && typeof(IExternalCommand).IsAssignableFrom(t))
+                    .Where(t => !t.IsAbstract && (mep || !t.Name.StartsWith("cReplaceIfc")))
+                    .Select(t => t.FullName).OrderBy(n => n).ToList();
+                Assert.Equal(mep ? 22 : 19, commands.Count);
+                Assert.Equal(commands, buttons.Select(b => b.ClassName).OrderBy(n => n));
+                Assert.Equal(commands.Where(n => n != typeof(commandEHelp).FullName), docked.Select(i => i.ClassName).OrderBy(n => n));
+                Assert.All(buttons, b => Assert.Equal(typeof(SmartDetailsApplication).Assembly.Location, b.AssemblyName));
+                Assert.Equal(mep, buttons.Any(b => b.Name == "cInsertDetailsMep"));
+            }
+            finally
+            {
+                SmartDetailsGlobalSettings.SmartDetailsToolType = SmartDetailsToolType.SmartDetails;
+            }
         }
     }
 }
