@@ -39,13 +39,5 @@ namespace DallaZo.Geometry
             }
             return line.Origin + line.Direction * parameter;
         }
-
-        /// <summary>
-        /// The point of the line nearest the point.
-        /// </summary>
-        public static XYZ GetPointProjected(this Line line, XYZ point)
-        {
-            return line.Project(point).XYZPoint;
-        }
     }
 }

@@ -15,7 +15,7 @@ namespace DallaZo.Geometry
         {
             return (to - from).DotProduct(direction.Normalize());
         }
-    
+
         /// <summary>
         /// How far the other point lies from this one along the direction: negative when it lies
         /// behind.

@@ -1,10 +1,9 @@
 namespace DallaZo.ElementExtentions.StorageClasses.CNC.DataClasses
 {
     /// <summary>
-    /// The CNC command given to a machine for a member; None is the default.
+    /// The CNC command given to a machine for a member.
     /// </summary>
     public enum CncCommand
     {
-        None
     }
 }

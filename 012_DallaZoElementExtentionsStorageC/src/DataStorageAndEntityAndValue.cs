@@ -3,18 +3,16 @@ using Autodesk.Revit.DB.ExtensibleStorage;
 namespace DallaZo.ElementExtentions
 {
     /// <summary>
-    /// A data storage element and its entity of a schema.
+    /// The data storage element whose entity of a schema a value was read from.
     /// </summary>
     public class StorageAndEntity
     {
-        public StorageAndEntity(DataStorage dataStorage, Entity entity)
+        public StorageAndEntity(DataStorage dataStorage)
         {
             DataStorage = dataStorage;
-            Entity = entity;
         }
 
         public DataStorage DataStorage { get; }
-        public Entity Entity { get; }
     }
 
     /// <summary>

@@ -17,25 +17,22 @@ namespace DallaZo.Revit.Extentions.Utilities
 
         /// <summary>
         /// What to bind: a parameter of the file, to which categories, in which group, as a type
-        /// or an instance parameter.
+        /// or an instance parameter. The file's definition already has its kind of value and
+        /// visibility, so those are not used here.
         /// </summary>
         public class Definition
         {
             public Definition(string name, ParameterType parameterType, CategorySet categories, BuiltInParameterGroup parameterGroup, bool visible, bool isType = false)
             {
                 Name = name;
-                ParameterType = parameterType;
                 Categories = categories;
                 ParameterGroup = parameterGroup;
-                Visible = visible;
                 IsType = isType;
             }
 
             public string Name { get; }
-            public ParameterType ParameterType { get; }
             public CategorySet Categories { get; }
             public BuiltInParameterGroup ParameterGroup { get; }
-            public bool Visible { get; }
             public bool IsType { get; }
         }
 

@@ -98,7 +98,7 @@ namespace DallaZo.GeometryAnalyzer.Analyzers
                 RoofbeamType = !outer ? RoofBeamType.JacCHip : level ? RoofBeamType.RidgeJoist : RoofBeamType.JacAHip,
                 ConnectionType = connection,
                 LC = line,
-                LCTransformed = line.CreateTransformed(host.Transform),
+                LCTransformed = line,
                 Host = host.Host,
             });
         }
@@ -106,7 +106,7 @@ namespace DallaZo.GeometryAnalyzer.Analyzers
         /// <summary>
         /// Two lines on one straight line relate by the part they share: all of both, or part.
         /// </summary>
-        public static CurvesConnectionType GetConnectionType(Curve a, Curve b, out Curve common)
+        private static CurvesConnectionType GetConnectionType(Curve a, Curve b, out Curve common)
         {
             common = null;
             XYZ start = a.GetEndPoint(0);

@@ -9,10 +9,9 @@ namespace DallaZo.GeometryAnalyzer.HostModel
     /// </summary>
     public class HostM
     {
-        public HostM(Element host, Transform transform = null)
+        public HostM(Element host)
         {
             Host = host;
-            Transform = transform ?? Transform.Identity;
             GeometryElement geometry = host.get_Geometry(new Options());
             HostAllFaces = geometry == null
                 ? new List<HostFace>()
@@ -21,11 +20,6 @@ namespace DallaZo.GeometryAnalyzer.HostModel
         }
 
         public Element Host { get; }
-
-        /// <summary>
-        /// Where the host's document lies in the project (identity unless the host is linked).
-        /// </summary>
-        public Transform Transform { get; }
 
         public List<HostFace> HostAllFaces { get; }
         public HostFace SelectedFace { get; set; }
@@ -50,7 +44,6 @@ namespace DallaZo.GeometryAnalyzer.HostModel
 
         public FaceInfo(PlanarFace face)
         {
-            Face = face;
             Normal = face.FaceNormal;
             EdgeCurves = ((EdgeArray)face.EdgeLoops.get_Item(0)).Cast<Edge>().Select(e => e.AsCurve()).ToList();
             // The edges a face shares with another run its way or the other's: the corners are
@@ -63,7 +56,6 @@ namespace DallaZo.GeometryAnalyzer.HostModel
             }
         }
 
-        public PlanarFace Face { get; }
         public XYZ Normal { get; }
         public List<Curve> EdgeCurves { get; }
         public List<XYZ> Points { get; } = new List<XYZ>();

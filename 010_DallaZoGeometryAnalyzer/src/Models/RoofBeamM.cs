@@ -16,7 +16,8 @@ namespace DallaZo.GeometryAnalyzer.Models
         public Curve LC { get; set; }
 
         /// <summary>
-        /// The beam's line in the project's coordinates (as LC unless the roof is linked).
+        /// The beam's line in the project's coordinates: the roofs analyzed are the project's own,
+        /// so it is LC.
         /// </summary>
         public Curve LCTransformed { get; set; }
 

@@ -1,5 +1,3 @@
-using Autodesk.Revit.DB;
-
 namespace DallaZo.GeometryAnalyzer.ValueObjects
 {
     /// <summary>
@@ -7,9 +5,5 @@ namespace DallaZo.GeometryAnalyzer.ValueObjects
     /// </summary>
     public class BoundaryPointsByFrame
     {
-        public XYZ BottomLeft { get; set; }
-        public XYZ BottomRight { get; set; }
-        public XYZ TopLeft { get; set; }
-        public XYZ TopRight { get; set; }
     }
 }

@@ -1,6 +1,3 @@
-using Autodesk.Revit.DB;
-using System.Collections.Generic;
-
 namespace DallaZo.GeometryAnalyzer.ValueObjects
 {
     /// <summary>
@@ -8,6 +5,5 @@ namespace DallaZo.GeometryAnalyzer.ValueObjects
     /// </summary>
     public class ProfileByVectors
     {
-        public List<XYZ> Points { get; set; } = new List<XYZ>();
     }
 }

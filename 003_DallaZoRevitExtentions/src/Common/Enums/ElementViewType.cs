@@ -6,8 +6,6 @@ namespace DallaZo.Revit.Extentions.Common.Enums
     public enum ElementViewType
     {
         Front,
-        Side,
-        Back,
-        Top
+        Side
     }
 }

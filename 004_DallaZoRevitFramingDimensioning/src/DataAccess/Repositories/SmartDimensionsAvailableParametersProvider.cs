@@ -11,16 +11,13 @@ namespace DallaZo.Revit.FramingDimensioning.DataAccess.Repositories
 
     public class SmartDimensionsAvailableParametersProvider : ISmartDimensionsAvailableParameterFilters
     {
-        private SmartDimensionsAvailableParametersProvider(Document document)
+        private SmartDimensionsAvailableParametersProvider()
         {
-            Document = document;
         }
-
-        public Document Document { get; }
 
         public static ISmartDimensionsAvailableParameterFilters Create(Document document)
         {
-            return new SmartDimensionsAvailableParametersProvider(document);
+            return new SmartDimensionsAvailableParametersProvider();
         }
     }
 }

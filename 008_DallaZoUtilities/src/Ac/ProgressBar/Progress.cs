@@ -9,13 +9,14 @@ namespace Ac.ProgressBar
     {
         private static Form _form;
         private static Label _status;
+        private static Button _cancel;
         private static string _titleText = "";
         private static string _statusText = "";
 
         /// <summary>
         /// Whether the progress offers a cancel button.
         /// </summary>
-        public static bool IsCancelButtonVisible { get; private set; } = true;
+        public static bool IsCancelButtonVisible => _cancel != null && !_cancel.IsDisposed;
 
         /// <summary>
         /// Whether the progress window (a title and a status) is on screen.
@@ -27,7 +28,8 @@ namespace Ac.ProgressBar
         /// </summary>
         public static void HideCancelButton()
         {
-            IsCancelButtonVisible = false;
+            _cancel?.Dispose();
+            _cancel = null;
         }
 
         /// <summary>
@@ -105,8 +107,6 @@ namespace Ac.ProgressBar
             }
         }
 
-        private static Button _cancel;
-
         /// <summary>
         /// Whether the user pressed the cancel button since the progress was last shown afresh.
         /// </summary>
@@ -131,8 +131,7 @@ namespace Ac.ProgressBar
         /// </summary>
         public static void ShowCancelButton()
         {
-            IsCancelButtonVisible = true;
-            if (IsShown && (_cancel == null || _cancel.Parent != _form))
+            if (IsShown && !IsCancelButtonVisible)
             {
                 _cancel = new Button { Text = Ac.Mui.Localization.GetString("buttonCancel", "Cancel"), Dock = DockStyle.Bottom };
                 _cancel.Click += (s, e) => WasTerminatedByUser = true;

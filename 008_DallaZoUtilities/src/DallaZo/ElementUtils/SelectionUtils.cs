@@ -27,7 +27,7 @@ namespace DallaZo.ElementUtils
         /// </summary>
         public static List<Element> GetSelectedElementsOrPrompt(this UIDocument uiDoc, ISelectionFilter filter, string message)
         {
-            var elements = GetSelectionElements(uiDoc).Where(filter.AllowElement).ToList();
+            var elements = uiDoc.GetElementsFromSelection(filter);
             if (elements.Any())
             {
                 return elements;

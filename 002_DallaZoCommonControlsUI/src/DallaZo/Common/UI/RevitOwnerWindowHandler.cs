@@ -13,7 +13,6 @@ namespace DallaZo.Common.UI
     {
         public IntPtr Handle => Process.GetCurrentProcess().MainWindowHandle;
 
-
         public static void SetOwner(Window window)
         {
             new WindowInteropHelper(window).Owner = Process.GetCurrentProcess().MainWindowHandle;

@@ -1,17 +1,15 @@
 namespace DallaZo.Repository.Common
 {
     /// <summary>
-    /// A configuration read from a repository's folder, with the file it was read from.
+    /// A configuration read from a file of a repository's folder.
     /// </summary>
     public class DeserializedObjectFromFile<T>
     {
-        public DeserializedObjectFromFile(string filePath, T item)
+        public DeserializedObjectFromFile(T item)
         {
-            FilePath = filePath;
             Item = item;
         }
 
-        public string FilePath { get; }
         public T Item { get; }
     }
 }

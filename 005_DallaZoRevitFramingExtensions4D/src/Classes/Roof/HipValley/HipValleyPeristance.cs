@@ -31,7 +31,7 @@ namespace DallaZo.Revit.FramingExtensions4D.Classes.Roof.HipValley
                     using (var reader = new StringReader(xml))
                     {
                         var value = (T)new XmlSerializer(typeof(T)).Deserialize(reader);
-                        result.Add(new DataStorageAndEntityAndValue<T>(new StorageAndEntity(storage, entity), value));
+                        result.Add(new DataStorageAndEntityAndValue<T>(new StorageAndEntity(storage), value));
                     }
                 }
             }

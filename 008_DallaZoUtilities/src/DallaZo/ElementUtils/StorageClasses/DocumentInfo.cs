@@ -3,23 +3,15 @@ using Autodesk.Revit.DB;
 namespace DallaZo.ElementUtils.StorageClasses
 {
     /// <summary>
-    /// The document elements are read from: the open one, or one linked into it and placed by a
-    /// transform; points go between the two.
+    /// How the document elements are read from is placed in the open one (it is the open one
+    /// itself, or one linked into it); points go between the two.
     /// </summary>
     public class DocumentInfo
     {
-        public DocumentInfo(Document document, Transform transform = null)
-        {
-            Document = document;
-            Transform = transform ?? Transform.Identity;
-        }
-
-        public Document Document { get; }
-
         /// <summary>
         /// Where the document is placed in the open one; the identity for the open one itself.
         /// </summary>
-        public Transform Transform { get; }
+        public Transform Transform { get; set; } = Transform.Identity;
 
         /// <summary>
         /// A point of the open document in this document's coordinates.

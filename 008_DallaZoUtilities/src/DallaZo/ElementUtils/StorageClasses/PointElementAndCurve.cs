@@ -8,16 +8,7 @@ namespace DallaZo.ElementUtils.StorageClasses
     /// </summary>
     public class PointElementAndCurve
     {
-        public PointElementAndCurve(XYZ point, Element element, Curve curve)
-        {
-            Point = point;
-            Element = element;
-            Curve = curve;
-        }
-
-        public XYZ Point { get; }
-        public Element Element { get; }
-        public Curve Curve { get; }
+        public XYZ Point { get; set; }
         public XYZ RecalulatedPoint { get; set; }
     }
 }

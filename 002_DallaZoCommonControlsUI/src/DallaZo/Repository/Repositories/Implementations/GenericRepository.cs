@@ -34,7 +34,7 @@ namespace DallaZo.Repository.Repositories.Implementations
             string path = GetPath();
             var read = Directory.Exists(path)
                 ? Directory.GetFiles(path, "*.xml")
-                    .Select(file => new DeserializedObjectFromFile<T>(file, Serializer.DeserializeXml(typeof(T), file, true, true) as T))
+                    .Select(file => new DeserializedObjectFromFile<T>(Serializer.DeserializeXml(typeof(T), file, true, true) as T))
                     .Where(config => config.Item != null)
                     .ToList()
                 : new List<DeserializedObjectFromFile<T>>();
