@@ -1,4 +1,3 @@
-using Autodesk.Revit.ApplicationServices;
 using Autodesk.Revit.DB;
 using Autodesk.Revit.UI;
 using DallaZo.ElementUtils;
@@ -36,7 +35,7 @@ namespace DallaZo.Tests
 
         public FramedWallModel()
         {
-            UiApp = new UIApplication(new Application()) { ActiveUIDocument = new UIDocument(Doc) };
+            UiApp = RevitModel.Open(Doc);
         }
 
         public Wall FramedWall(double y = 0)
@@ -213,7 +212,7 @@ namespace DallaZo.Tests
         }
     }
 
-    public class AssemblyDimensionParametersTests
+    public class AssemblyDimensionParametersTests : FramingToolStateTest
     {
         private class FixedArea : IAssemblyAreaCalculator
         {
@@ -243,15 +242,9 @@ namespace DallaZo.Tests
             var m = new FramedWallModel();
             Wall wall = m.FramedWall();
             AssemblyInstance assembly = m.Assembly(wall.FindElementsHostetByElement(m.Doc).ToArray());
-            try
-            {
-                GLOBAL_STATE.FRAME_HOST_TYPE = FrameHostTypes.Floor;
-                new AssemblyDimensionParametersCalculator().CalculateAssemblyDimensionParameters(assembly, null, x => true);
-            }
-            finally
-            {
-                GLOBAL_STATE.FRAME_HOST_TYPE = FrameHostTypes.Wall;
-            }
+            Tool(FrameHostTypes.Floor);
+
+            new AssemblyDimensionParametersCalculator().CalculateAssemblyDimensionParameters(assembly, null, x => true);
 
             Assert.Equal(new[] { 20, 20, 0.4, 10, 80, 8 }, m.Dimensions(assembly).Select(x => System.Math.Round(x, 6)));
         }

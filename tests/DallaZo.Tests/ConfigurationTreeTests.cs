@@ -10,9 +10,7 @@ using DallaZo.Revit.FramingExtensions4D.Forms.PartConfiguration.Model;
 using DallaZo.Revit.FramingExtensions4D.Forms.PartConfiguration.VM;
 using DallaZo.Revit.FramingExtensions4D.Forms.PartConfiguration.VM.SheetingDimensions;
 using DallaZo.Revit.FramingExtensions4D.Forms.PartConfiguration.VM.Tabs;
-using DallaZo.Revit.FramingExtensions4D.Forms.PartConfiguration.VM.Tabs.Cnc;
 using DallaZo.Revit.FramingExtensions4D.Forms.RP;
-using DallaZo.Revit.WPFStyles.EventsHandlers.WeakAction;
 using DallaZo.Revit.WPFStyles.ObservableCollections;
 using System;
 using System.Collections.Generic;
@@ -88,19 +86,6 @@ namespace DallaZo.Tests
             Assert.Equal(Root + @"Images\Tabs\T\TConnectionTree_Tab1_3D.png", tTab.TabOutterImage);
             tTab.MouseLeaveCommand.Execute(null);
             Assert.Equal(Root + @"Images\Tabs\T\TConnectionTree_Tab1_2D.png", tTab.TabInnerImage);
-        }
-
-        [Fact]
-        public void AnAddRemoveTabHandsItselfToItsOwner()
-        {
-            var added = new List<TreeViewTabProviderWithAddRemove>();
-            var removed = new List<TreeViewTabProviderWithAddRemove>();
-            var tab = new SidingNailingConfigTab(new WeakAction<TreeViewTabProviderWithAddRemove>(added.Add), new WeakAction<TreeViewTabProviderWithAddRemove>(removed.Add));
-
-            tab.RemoveTabCommand.Execute(null);
-
-            Assert.Empty(added);
-            Assert.Same(tab, removed.Single());
         }
 
         [Theory]

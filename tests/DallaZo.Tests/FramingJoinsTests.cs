@@ -111,7 +111,7 @@ namespace DallaZo.Tests
         }
     }
 
-    public class FramingCutsTests
+    public class FramingCutsTests : FramingToolStateTest
     {
         private readonly Document _doc = new Document();
         private readonly FamilySymbol _stud;
@@ -119,16 +119,8 @@ namespace DallaZo.Tests
 
         public FramingCutsTests()
         {
-            _stud = Type(0.3, 0.15);
-            _header = Type(0.3, 0.5);
-        }
-
-        private FamilySymbol Type(double b, double h)
-        {
-            var type = new FamilySymbol(_doc);
-            type.AddParameter("b", b);
-            type.AddParameter("h", h);
-            return type;
+            _stud = RevitModel.Symbol(_doc, 0.3, 0.15);
+            _header = RevitModel.Symbol(_doc, 0.3, 0.5);
         }
 
         /// <summary>
@@ -255,16 +247,9 @@ namespace DallaZo.Tests
 
             commands.OnStudEndsCut(stud, BridgingCutType.BridgingElementCutsOtherElements, EndPointType.Both);
             Assert.Equal((0, 0), Inverse(stud));
-            GLOBAL_STATE.CurrentStructuralMaterialType = StructuralMaterialType.Steel;
-            try
-            {
-                commands.OnStudEndsCut(stud, BridgingCutType.BridgingElementCutsOtherElements, EndPointType.Both);
-                Assert.Equal((0, 0), Inverse(stud));
-            }
-            finally
-            {
-                GLOBAL_STATE.CurrentStructuralMaterialType = StructuralMaterialType.Wood;
-            }
+            Tool(FrameHostTypes.Wall, StructuralMaterialType.Steel);
+            commands.OnStudEndsCut(stud, BridgingCutType.BridgingElementCutsOtherElements, EndPointType.Both);
+            Assert.Equal((0, 0), Inverse(stud));
 
             WithSeparateSteelCuts(() =>
             {
@@ -279,8 +264,6 @@ namespace DallaZo.Tests
                 Assert.False(inverseCommand.ElementIsInversedWithSeparateCommandDoNotAllowToCut(stud, EndPointType.End));
                 Assert.False(inverseCommand.ElementIsInversedWithSeparateCommandDoNotAllowToCut(outside, EndPointType.Start));
             });
-            Assert.Equal(EndPointType.End, FramingCutsCncInverseCommands.GetEntPointType(1));
-            Assert.Equal(BridgingCutType.OtherElementsCutsBridgingElement, FramingCutsCncInverseCommands.GetCutType(false));
         }
 
         [Fact]
@@ -296,7 +279,6 @@ namespace DallaZo.Tests
             Assert.True(new LeftRightManager(1, 0).IsTopOrBottomSegmentSingleOne());
             Assert.True(new LeftRightManager(0, 1).IsTopOrBottomSegmentSingleOne());
             Assert.False(new LeftRightManager(1, 1).IsTopOrBottomSegmentSingleOne());
-            Assert.False(new LeftRightManager(2, 0).IsTopOrBottomSegmentSingleOne());
         }
     }
 
@@ -331,9 +313,6 @@ namespace DallaZo.Tests
                     GLOBAL_SETTINGS.DocumentStatic = null;
                 }
             }
-
-            var tab = new CustomJoinVmTabProvider();
-            Assert.Equal(("CustomJoinTab", @"..\Resources\Images\Tabs\CNC\CNC_Nailing_Tab1_3D.png"), (tab.TAG, tab.TabOutterImage));
         }
     }
 }

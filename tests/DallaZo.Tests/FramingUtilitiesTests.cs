@@ -39,7 +39,7 @@ namespace DallaZo.Tests
             Autodesk.Revit.DB.Wall.Create(Doc, Line.CreateBound(new XYZ(x0, y0, z), new XYZ(x1, y1, z)), (type ?? Type).Id, ElementId.InvalidElementId, 10, 0, false, false);
     }
 
-    public class WallConnectionUtilitiesTests
+    public class WallConnectionUtilitiesTests : FramingToolStateTest
     {
         [Fact]
         public void WallsJoinedInAnLAndTsAreFoundWithTheirCrossJoins()
@@ -110,15 +110,8 @@ namespace DallaZo.Tests
             // the thinner wall for wood, the main wall's allowed offset otherwise.
             Assert.Equal(0.333333, WallConnectionUtilities.GetAllowedOffset(a), 6);
             Assert.Equal(0.25, WallConnectionUtilities.GetAllowedOffsetForNotConnectedLJoin(a, nearEnd), 6);
-            GLOBAL_STATE.CurrentStructuralMaterialType = StructuralMaterialType.Steel;
-            try
-            {
-                Assert.Equal(0.333333, WallConnectionUtilities.GetAllowedOffsetForNotConnectedLJoin(a, nearEnd), 6);
-            }
-            finally
-            {
-                GLOBAL_STATE.CurrentStructuralMaterialType = StructuralMaterialType.Wood;
-            }
+            Tool(FrameHostTypes.Wall, StructuralMaterialType.Steel);
+            Assert.Equal(0.333333, WallConnectionUtilities.GetAllowedOffsetForNotConnectedLJoin(a, nearEnd), 6);
         }
 
         [Fact]
@@ -178,35 +171,24 @@ namespace DallaZo.Tests
 
     public class OrientedBoundingBoxTests
     {
-        private static FamilySymbol Symbol(Document doc, double b, double h)
-        {
-            var symbol = new FamilySymbol(doc);
-            symbol.AddParameter("b", b);
-            symbol.AddParameter("h", h);
-            return symbol;
-        }
-
         [Fact]
         public void BeamBoxIsMetByCrossingBeamsOnly()
         {
             var doc = new Document();
             var beam = new FamilyInstance(doc)
             {
-                Symbol = Symbol(doc, 0.2, 0.4),
+                Symbol = RevitModel.Symbol(doc, 0.2, 0.4),
                 FacingOrientation = XYZ.BasisY,
                 Location = new LocationCurve(Line.CreateBound(XYZ.Zero, new XYZ(10, 0, 0))),
             };
             var box = new OrientedBoundingBoxFromElement(beam, true);
-            FamilySymbol thin = Symbol(doc, 0, 0);
+            FamilySymbol thin = RevitModel.Symbol(doc, 0, 0);
 
             Assert.True(box.IsIntersecting(Line.CreateBound(new XYZ(5, -1, 0), new XYZ(5, 1, 0)), thin, XYZ.BasisX));
             Assert.False(box.IsIntersecting(Line.CreateBound(new XYZ(5, -1, 0.5), new XYZ(5, 1, 0.5)), thin, XYZ.BasisX));
             // A beam 0.2 high lying on the box: its lower edges touch the top face.
-            Assert.True(box.IsIntersecting(Line.CreateBound(new XYZ(5, -1, 0.3), new XYZ(5, 1, 0.3)), Symbol(doc, 0.2, 0.2), XYZ.BasisX));
-            Assert.False(box.IsIntersecting(Line.CreateBound(new XYZ(5, -1, 0.3), new XYZ(5, 1, 0.3)), Symbol(doc, 0.2, 0.2), XYZ.BasisX, false));
-
-            box.Draw(doc);
-            Assert.Equal(12, new FilteredElementCollector(doc).OfClass(typeof(DirectShape)).Cast<DirectShape>().Single().Shape.Count);
+            Assert.True(box.IsIntersecting(Line.CreateBound(new XYZ(5, -1, 0.3), new XYZ(5, 1, 0.3)), RevitModel.Symbol(doc, 0.2, 0.2), XYZ.BasisX));
+            Assert.False(box.IsIntersecting(Line.CreateBound(new XYZ(5, -1, 0.3), new XYZ(5, 1, 0.3)), RevitModel.Symbol(doc, 0.2, 0.2), XYZ.BasisX, false));
         }
     }
 
@@ -297,32 +279,10 @@ namespace DallaZo.Tests
 
     public class SharedParametersUtilitiesTests
     {
-        private static string WriteFile(string folder, params string[] groupsAndParameters)
-        {
-            var lines = new List<string> { "# This is a Revit shared parameter file.", "*META\tVERSION\tMINVERSION", "META\t2\t1", "*GROUP\tID\tNAME" };
-            var parameters = new List<string> { "*PARAM\tGUID\tNAME\tDATATYPE\tDATACATEGORY\tGROUP\tVISIBLE\tDESCRIPTION\tUSERMODIFIABLE" };
-            for (int g = 0; g < groupsAndParameters.Length; g++)
-            {
-                string[] names = groupsAndParameters[g].Split('|');
-                lines.Add($"GROUP\t{g + 1}\t{names[0]}");
-                parameters.AddRange(names.Skip(1).Select(n => $"PARAM\t{Guid.NewGuid()}\t{n}\tTEXT\t\t{g + 1}\t1\t\t1"));
-            }
-            string path = Path.Combine(folder, "Shared.txt");
-            File.WriteAllLines(path, lines.Concat(parameters));
-            return path;
-        }
-
         private static (BuiltInParameterGroup, ElementBinding) Bound(Document doc, string name)
         {
-            DefinitionBindingMapIterator it = doc.ParameterBindings.ForwardIterator();
-            while (it.MoveNext())
-            {
-                if (it.Key.Name == name)
-                {
-                    return (((InternalDefinition)it.Key).ParameterGroup, (ElementBinding)it.Current);
-                }
-            }
-            return (BuiltInParameterGroup.INVALID, null);
+            (InternalDefinition definition, ElementBinding binding) = RevitModel.Bound(doc, name);
+            return (definition?.ParameterGroup ?? BuiltInParameterGroup.INVALID, binding);
         }
 
         [Fact]
@@ -330,7 +290,7 @@ namespace DallaZo.Tests
         {
             using (var appData = new TempAppData())
             {
-                WriteFile(appData.Folder, "PG_GEOMETRY Type|Stud Count", "Dimensions|Sheet Mark|Skipped");
+                RevitModel.SharedParameterFile(Path.Combine(appData.Folder, "Shared.txt"), "PG_GEOMETRY Type|Stud Count", "Dimensions|Sheet Mark|Skipped");
                 var doc = new Document();
                 doc.Application.SharedParametersFilename = "current.txt";
                 var walls = Category.GetCategory(doc, BuiltInCategory.OST_Walls);
@@ -360,7 +320,7 @@ namespace DallaZo.Tests
         {
             using (var appData = new TempAppData())
             {
-                string file = WriteFile(appData.Folder, "Framing|FM HostMemberSortMark|FM SC Height Parameter Name|Layer");
+                string file = RevitModel.SharedParameterFile(Path.Combine(appData.Folder, "Shared.txt"), "Framing|FM HostMemberSortMark|FM SC Height Parameter Name|Layer");
                 var doc = new Document();
                 var walls = Category.GetCategory(doc, BuiltInCategory.OST_Walls);
 

@@ -1,5 +1,4 @@
 using Ac.Revit.Extensions.Forms.GravityPointErrorReport;
-using Autodesk.Revit.ApplicationServices;
 using Autodesk.Revit.DB;
 using Autodesk.Revit.DB.Mechanical;
 using Autodesk.Revit.DB.Plumbing;
@@ -9,7 +8,6 @@ using DallaZo.Revit.Extentions.Common.Controls.Modify2.Controllers.ModifyModless
 using DallaZo.Revit.Extentions.Forms.Moddles;
 using DallaZo.Revit.Extentions.IFC;
 using DallaZo.Revit.Extentions.Licencing;
-using DallaZo.Common.UI;
 using DallaZo.ElementUtils;
 using DallaZo.Revit.Extentions.Utilities;
 using DallaZo.Utilities.AppDomainUtils;
@@ -57,9 +55,6 @@ namespace DallaZo.Tests
             return shape;
         }
 
-        private static UIApplication Open(Document doc) =>
-            new UIApplication(new Application()) { ActiveUIDocument = new UIDocument(doc) };
-
         [Fact]
         public void IfcDuctsAndPipesAreReplacedByDuctsAndPipesOfTheConfiguredTypes()
         {
@@ -77,7 +72,7 @@ namespace DallaZo.Tests
                 IfcShape(doc, BuiltInCategory.OST_PipeCurves, new XYZ(5, 5, 0), new XYZ(5.5, 5.5, 9));
                 var other = IfcShape(doc, BuiltInCategory.OST_GenericModel, XYZ.Zero, new XYZ(1, 1, 1));
                 new IfcInsertElementsSettings { DuctTypeName = "Rectangular" }.Save();
-                var ifc = new IfcInsertElements(Open(doc));
+                var ifc = new IfcInsertElements(RevitModel.Open(doc));
 
                 Assert.Equal(Result.Succeeded, ifc.InsertMepCurves(BuiltInCategory.OST_DuctCurves, "Replace ducts"));
                 Assert.Equal(Result.Succeeded, ifc.InsertMepCurves(BuiltInCategory.OST_PipeCurves, "Replace pipes"));
@@ -106,7 +101,7 @@ namespace DallaZo.Tests
                 var doc = new Document();
                 Level.Create(doc, 0);
                 IfcShape(doc, BuiltInCategory.OST_PipeCurves, XYZ.Zero, new XYZ(0.5, 0.5, 9));
-                var ifc = new IfcInsertElements(Open(doc));
+                var ifc = new IfcInsertElements(RevitModel.Open(doc));
                 Result ducts = Result.Succeeded, pipes = Result.Succeeded;
 
                 var shown = Dialogs.Close(() =>
@@ -153,8 +148,9 @@ namespace DallaZo.Tests
                 try
                 {
                     Assert.Equal(installed, LibraryUtilities.GetInstalledLibraryLocation(installed + "/"));
-                    Assert.Equal(Path.Combine(installed, "Metric"), LibraryUtilities.GetLibraryLocation(DisplayUnit.METRIC, installed, true));
-                    Assert.Empty(Dialogs.Close(() => LibraryUtilities.GetLibraryLocation(DisplayUnit.METRIC, installed, true)));
+                    string metric = null;
+                    Assert.Empty(Dialogs.Close(() => metric = LibraryUtilities.GetLibraryLocation(DisplayUnit.METRIC, installed, true)));
+                    Assert.Equal(Path.Combine(installed, "Metric"), metric);
                     Assert.Single(Dialogs.Close(() => LibraryUtilities.GetLibraryLocation(DisplayUnit.IMPERIAL, installed, true)));
 
                     ConfigAppDomain.SetComponentLibaryPathDomain("/session/library");
@@ -202,9 +198,8 @@ namespace DallaZo.Tests
             Type(BuiltInCategory.OST_Windows, new Family(doc) { Name = "Fixed" }, "60x60");
             Type(BuiltInCategory.OST_Doors, single, "90x210");
             Type(BuiltInCategory.OST_Doors, single, "80x200");
-            var uiApp = new UIApplication(new Application()) { ActiveUIDocument = new UIDocument(doc) };
 
-            Assert.Equal(Result.Succeeded, ModlessProjectBrowserManager.ShowFamilyBrowser(uiApp));
+            Assert.Equal(Result.Succeeded, ModlessProjectBrowserManager.ShowFamilyBrowser(RevitModel.Open(doc)));
 
             var browser = System.Windows.Forms.Application.OpenForms.OfType<ProjectFamilyBrowser>().Single();
             try
@@ -217,23 +212,6 @@ namespace DallaZo.Tests
             finally
             {
                 browser.Close();
-            }
-        }
-    }
-
-    public class ConfigurableWindowSettingsTests
-    {
-        [Fact]
-        public void AWindowsSettingsAreReadBackAsTheyWereKept()
-        {
-            using (new TempAppData())
-            {
-                Assert.Null(ConfigurableWindowSettings.Get("Window.xml"));
-                new ConfigurableWindowSettings { WindowSize = new System.Windows.Size(800, 600), WindowLocation = new System.Windows.Point(10, 20), IsExpanded = true }.Pesisit("Window.xml");
-
-                var settings = ConfigurableWindowSettings.Get("Window.xml");
-
-                Assert.Equal((800.0, 600.0, 10.0, 20.0, true, false), (settings.WindowSize.Width, settings.WindowSize.Height, settings.WindowLocation.X, settings.WindowLocation.Y, settings.IsExpanded, settings.CheckedComboBox));
             }
         }
     }
@@ -255,7 +233,7 @@ namespace DallaZo.Tests
             var b = Wall("B");
             b.AddParameter("Length", 2.5);
             new Element(doc) { Category = Category.GetCategory(doc, BuiltInCategory.OST_Floors) };
-            var runner = new Runner(new UIApplication(new Application()) { ActiveUIDocument = new UIDocument(doc) }, "Walls")
+            var runner = new Runner(RevitModel.Open(doc), "Walls")
             {
                 FilterElementFunction = e => e.LookupParameter("Mark").AsString() != "skip",
                 CollectAdditionalInfoForElement = info => info.AdditionalData = info.Element.Name

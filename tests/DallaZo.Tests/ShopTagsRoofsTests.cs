@@ -1,4 +1,3 @@
-using Autodesk.Revit.ApplicationServices;
 using Autodesk.Revit.DB;
 using Autodesk.Revit.UI;
 using DallaZo.Geometry;
@@ -145,12 +144,7 @@ namespace DallaZo.Tests
             return type;
         }
 
-        private UIApplication Open(params Element[] selected)
-        {
-            var uiDoc = new UIDocument(_doc);
-            uiDoc.Selection.SetElementIds(selected.Select(e => e.Id).ToList());
-            return new UIApplication(new Application()) { ActiveUIDocument = uiDoc };
-        }
+        private UIApplication Open(params Element[] selected) => RevitModel.Open(_doc, selected);
 
         [Fact]
         public void HipsAndValleysAreFramedWithTheConfiguredTypesAndDeletedPerRoof()

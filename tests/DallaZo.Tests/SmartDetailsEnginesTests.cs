@@ -130,9 +130,7 @@ namespace DallaZo.Tests
             Assert.False(IHInfo.GetPersisted(m.Host).HostInfo.IsReinsertNeeded(m.Host, app));
 
             // Only the parameters: the details bound to a shared parameter take the host's value.
-            string file = Path.GetTempFileName();
-            File.WriteAllText(file, "*GROUP\tID\tNAME\nGROUP\t1\tG\n*PARAM\tGUID\tNAME\tDATATYPE\tDATACATEGORY\tGROUP\n" +
-                "PARAM\t0f0c7e1a-0000-4000-8000-000000000001\tFM\tTEXT\t\t1\nPARAM\t0f0c7e1a-0000-4000-8000-000000000002\tDC\tTEXT\t\t1\n");
+            string file = RevitModel.SharedParameterFile(Path.GetTempFileName(), "G|FM|DC");
             m.Doc.Application.SharedParametersFilename = file;
             var categories = new CategorySet();
             categories.Insert(Category.GetCategory(m.Doc, BuiltInCategory.OST_GenericModel));

@@ -1,4 +1,3 @@
-using Autodesk.Revit.ApplicationServices;
 using Autodesk.Revit.DB;
 using Autodesk.Revit.UI;
 using DallaZo.ElementUtils;
@@ -74,12 +73,7 @@ namespace DallaZo.Tests
             return point;
         }
 
-        public UIApplication Open(params Element[] selected)
-        {
-            var uiDoc = new UIDocument(Doc);
-            uiDoc.Selection.SetElementIds(selected.Select(e => e.Id).ToList());
-            return new UIApplication(new Application()) { ActiveUIDocument = uiDoc };
-        }
+        public UIApplication Open(params Element[] selected) => RevitModel.Open(Doc, selected);
     }
 
     public class SmartDetailsDeleteTests
@@ -342,26 +336,11 @@ namespace DallaZo.Tests
 
     public class SmartDetailsSharedParametersTests
     {
-        private const string Parameters =
-            "*GROUP\tID\tNAME\nGROUP\t1\tSmart Details\n*PARAM\tGUID\tNAME\tDATATYPE\tDATACATEGORY\tGROUP\n" +
-            "PARAM\t0f0c7e1a-0000-4000-8000-000000000001\tFM\tTEXT\t\t1\n" +
-            "PARAM\t0f0c7e1a-0000-4000-8000-000000000002\tDC\tTEXT\t\t1\n" +
-            "PARAM\t0f0c7e1a-0000-4000-8000-000000000003\tSD Configuration\tTEXT\t\t1\n" +
-            "PARAM\t0f0c7e1a-0000-4000-8000-000000000004\tPD Configuration\tTEXT\t\t1\n";
-
         private static HashSet<BuiltInCategory> Bound(Document doc, string name, out Binding binding)
         {
-            DefinitionBindingMapIterator it = doc.ParameterBindings.ForwardIterator();
-            while (it.MoveNext())
-            {
-                if (it.Key.Name == name)
-                {
-                    binding = (Binding)it.Current;
-                    return new HashSet<BuiltInCategory>(((ElementBinding)binding).Categories.Select(c => c.BuiltInCategory));
-                }
-            }
-            binding = null;
-            return new HashSet<BuiltInCategory>();
+            ElementBinding bound = RevitModel.Bound(doc, name).binding;
+            binding = bound;
+            return new HashSet<BuiltInCategory>(bound?.Categories.Select(c => c.BuiltInCategory) ?? new BuiltInCategory[0]);
         }
 
         [Fact]
@@ -372,15 +351,14 @@ namespace DallaZo.Tests
                 string library = Path.Combine(appData.Folder, "Library");
                 Directory.CreateDirectory(library);
                 Directory.CreateDirectory(ApplicationData.GetApplicationDataAndToolFolder());
-                File.WriteAllText(Path.Combine(library, "DetailsSharedParameters.txt"), Parameters);
-                File.WriteAllText(Path.Combine(library, "T4R_MEP_Hangers_FAB_SharedParameters.txt"), Parameters.Replace("\tFM\t", "\tHanger\t"));
+                RevitModel.SharedParameterFile(Path.Combine(library, "DetailsSharedParameters.txt"), "Smart Details|FM|DC|SD Configuration|PD Configuration");
+                RevitModel.SharedParameterFile(Path.Combine(library, "T4R_MEP_Hangers_FAB_SharedParameters.txt"), "Smart Details|Hanger|DC|SD Configuration|PD Configuration");
                 ConfigAppDomain.SetValue("PelreLiaRevitBidExtentionsC47.LibraryPathFull", library);
                 try
                 {
                     var doc = new Document();
                     doc.Application.SharedParametersFilename = "mine.txt";
-                    var app = new SmartDetailsModel().Open();
-                    app.ActiveUIDocument = new UIDocument(doc);
+                    var app = RevitModel.Open(doc);
 
                     SharedParametersHelperClass.CreateSharedparameters(app);
 

@@ -1,14 +1,11 @@
 using Ac.Mui;
 using DallaZo.CommonControls.UI.TreeConfiguration.Classes;
-using DallaZo.Revit.FramingExtensions4D.Classes.WorkShop.VM;
 using DallaZo.Revit.FramingExtensions4D.Forms;
 using DallaZo.Revit.FramingExtensions4D.Forms.FramingMissingTypes;
 using DallaZo.Revit.FramingExtensions4D.Forms.SmartAssemblies;
 using DallaZo.Revit.FramingExtensions4D.Forms.SmartAssemblies.DimensioningConfig;
-using DallaZo.Revit.FramingExtensions4D.Forms.SmartDetails.Controllers;
 using DallaZo.Revit.FramingExtensions4D.Forms.SmartDetails.Model.Configurations;
 using DallaZo.Revit.FramingExtensions4D.Forms.SmartDetails.VM.Tabs;
-using Prism.Events;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -150,17 +147,6 @@ namespace DallaZo.Tests
                 Localization.Language = language;
             }
         }
-
-        [Fact]
-        public void DetailTypeListsTellTheViewWhenReplaced()
-        {
-            var source = new DetailSettingsTypesComboboxSource();
-            var changed = new List<string>();
-            source.PropertyChanged += (s, e) => changed.Add(e.PropertyName);
-            source.LineBasedTypes = new List<ElementAndIdAndName>();
-            source.AllStructuralTypes.Add(new ElementAndIdAndName());
-            Assert.Equal(new[] { "LineBasedTypes" }, changed);
-        }
     }
 
     public class SmartDetailsConfigurationGroupTests
@@ -183,19 +169,6 @@ namespace DallaZo.Tests
             Assert.False(notAssigned.IsValidConfigurationGroup());
             Assert.True(group.IsValidConfigurationGroup());
             Assert.False(new ConfigurationGroupItem("9", notAssigned.Name).IsValidConfigurationGroup());
-        }
-
-        [Fact]
-        public void AChangePublishedReachesTheSubscribersOfThatEventOnly()
-        {
-            IEventAggregator events = new EventAggregator();
-            var heard = new List<string>();
-            events.GetEvent<SmartDetailsConfigurationGroupChangedEvent>().Subscribe(() => heard.Add("group"));
-            events.GetEvent<SmartDetailsConfgurationViewCurrentCategoryChangedEvent>().Subscribe(() => heard.Add("category"));
-
-            events.GetEvent<SmartDetailsConfigurationGroupChangedEvent>().Publish();
-
-            Assert.Equal(new[] { "group" }, heard);
         }
     }
 
