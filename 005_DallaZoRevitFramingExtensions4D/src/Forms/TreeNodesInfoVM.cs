@@ -4,6 +4,7 @@ using Autodesk.Revit.DB.Structure;
 using DallaZo.Revit.FramingExtensions4D.Classes;
 using DallaZo.Revit.FramingExtensions4D.Classes.DataClasses;
 using DallaZo.Revit.FramingExtensions4D.Classes.DataClasses.DefaultConfig;
+using DallaZo.Revit.FramingExtensions4D.Classes.DataClasses.DefaultConfig.Config;
 using DallaZo.Revit.FramingExtensions4D.Classes.DataClasses.DefaultConfig.ViewModel;
 using DallaZo.Revit.FramingExtensions4D.Classes.DataClasses.DefaultConfig.ViewModel.Noggings;
 using DallaZo.Revit.FramingExtensions4D.Classes.DataClasses.DefaultConfig.ViewModel.Openings;

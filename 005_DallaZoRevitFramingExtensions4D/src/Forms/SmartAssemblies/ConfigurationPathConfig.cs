@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using DallaZo.Utilities.AppDomainUtils;
+using DallaZo.Revit.FramingExtensions4D.Classes.Utils;
 
 namespace DallaZo.Revit.FramingExtensions4D.Forms.SmartAssemblies
 {
@@ -19,13 +19,11 @@ namespace DallaZo.Revit.FramingExtensions4D.Forms.SmartAssemblies
         public int SelectedIndex { get; set; } = -1;
 
         /// <summary>
-        /// The tool's settings, kept as PathConfiguration.xml in its data folder; none chosen when
-        /// the file is missing or cannot be read.
+        /// The tool's settings, as the framing tools read them.
         /// </summary>
         public static ConfigurationPathConfig GetSettings()
         {
-            return ApplicationData.DeserializeXml(typeof(ConfigurationPathConfig), "PathConfiguration.xml", true) as ConfigurationPathConfig
-                ?? new ConfigurationPathConfig();
+            return FramingConfigurationPathConfigUtils.GetPathSettingsOld();
         }
 
         /// <summary>

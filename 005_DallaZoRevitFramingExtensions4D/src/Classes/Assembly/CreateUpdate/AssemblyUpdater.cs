@@ -12,6 +12,7 @@ using DallaZo.Revit.FramingExtensions4D.Classes.StartUp;
 using DallaZo.Revit.FramingDimensioning.DataAccess.Repositories;
 using DallaZo.Revit.FramingExtensions4D.Classes.Selection;
 using DallaZo.Revit.FramingExtensions4D.Classes.Assembly.CreateUpdate.GenericModelStackAssembly;
+using DallaZo.Revit.FramingExtensions4D.Classes.Framing.Update;
 using DallaZo.Revit.FramingExtensions4D.Classes.Assembly.CreateUpdate.MultiHostAssembly.Persistance;
 using DallaZo.Revit.FramingExtensions4D.Classes.Utils;
 

@@ -10,10 +10,7 @@ namespace DallaZo.Revit.FramingExtensions4D.Classes.Assembly.CreateUpdate
     {
         public FrameAssemblyConfigurationSystem(Document document)
         {
-            Document = document;
         }
-
-        public Document Document { get; }
 
         /// <summary>
         /// The workshop-drawing settings the assemblies' views are dimensioned and tagged by.

@@ -2,6 +2,7 @@ using System.ComponentModel;
 using System.Windows;
 using System.Windows.Controls;
 using DallaZo.CommonControls.Filtering.Implementations.Persistance;
+using DallaZo.Revit.FramingExtensions4D.Classes.DataClasses.DefaultConfig.Config;
 using DallaZo.Revit.FramingExtensions4D.Config;
 using DallaZo.Revit.FramingExtensions4D.Classes.DataClasses.DefaultConfig.Util;
 using DallaZo.Revit.FramingExtensions4D.Classes.Mark;

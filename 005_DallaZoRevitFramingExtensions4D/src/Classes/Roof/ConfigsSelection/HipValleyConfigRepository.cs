@@ -10,22 +10,20 @@ namespace DallaZo.Revit.FramingExtensions4D.Classes.Roof.ConfigsSelection
 {
     /// <summary>
     /// The hip and valley configurations of a frame layer, one XML file each in the framing
-    /// configurations folder, for a document whose types they name.
+    /// configurations folder.
     /// </summary>
     public class HipValleyConfigRepository
     {
-        private HipValleyConfigRepository(Document document, FrameLayerType layerType)
+        private HipValleyConfigRepository(FrameLayerType layerType)
         {
-            Document = document;
             LayerType = layerType;
         }
 
-        public Document Document { get; }
         public FrameLayerType LayerType { get; }
 
         public static HipValleyConfigRepository GetRepository(Document doc, FrameLayerType layerType)
         {
-            return new HipValleyConfigRepository(doc, layerType);
+            return new HipValleyConfigRepository(layerType);
         }
 
         public string GetPath()

@@ -6,19 +6,15 @@ using DallaZo.Revit.FramingExtensions4D.FramingJoins.JoinTypes;
 namespace DallaZo.Revit.FramingExtensions4D.Classes.Utils.WallJoinAnalysis
 {
     /// <summary>
-    /// A wall (_wall0) meeting another (_wall1): how they meet, their join types and the end of
-    /// each at the join (-1 when none).
+    /// A wall (_wall0) meeting another (_wall1): how they meet and the end of _wall0 at the join
+    /// (-1 when none).
     /// </summary>
     public class WallAndInteger
     {
         public Wall _wall0;
         public Wall _wall1;
         public WallConnectionType _connectionType;
-        public WallJoinType _wall0JoinType;
-        public WallJoinType _wall1JoinType;
-        public WallJoinType _joinType;
         public int _wall0End;
-        public int _wall1End;
 
         public WallAndInteger(Wall wall0, Wall wall1, WallConnectionType connectionType,
             WallJoinType wall0JoinType, WallJoinType wall1JoinType, WallJoinType joinType, int wall0End, int wall1End)
@@ -26,11 +22,7 @@ namespace DallaZo.Revit.FramingExtensions4D.Classes.Utils.WallJoinAnalysis
             _wall0 = wall0;
             _wall1 = wall1;
             _connectionType = connectionType;
-            _wall0JoinType = wall0JoinType;
-            _wall1JoinType = wall1JoinType;
-            _joinType = joinType;
             _wall0End = wall0End;
-            _wall1End = wall1End;
         }
 
         /// <summary>

@@ -1,4 +1,5 @@
 using Autodesk.Revit.DB;
+using DallaZo.CollectionExtensions;
 using DallaZo.ElementUtils;
 using DallaZo.Geometry;
 using DallaZo.Revit.FramingExtensions4D.Classes.Framing.FramingServices;

@@ -1,4 +1,5 @@
 using Autodesk.Revit.DB;
+using DallaZo.CollectionExtensions;
 using DallaZo.ElementUtils;
 using DallaZo.Revit.FramingExtensions4D.Classes.WorkShop;
 using System.Collections.Generic;

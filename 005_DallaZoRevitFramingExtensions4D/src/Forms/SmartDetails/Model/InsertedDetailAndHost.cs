@@ -13,7 +13,6 @@ namespace DallaZo.Revit.FramingExtensions4D.Forms.SmartDetails.Model
             DetailHostInfo = detailHostInfo;
             DetailsInsertionGroupInHost = detailsInsertionGroupInHost;
             Detail = detail;
-            DetailAsHost = detailAsHost;
         }
 
         /// <summary>
@@ -26,11 +25,6 @@ namespace DallaZo.Revit.FramingExtensions4D.Forms.SmartDetails.Model
         public InsertedSmartDetailsByConfig DetailsInsertionGroupInHost { get; }
 
         public Element Detail { get; }
-
-        /// <summary>
-        /// The detail as a host of details itself.
-        /// </summary>
-        public SmartDetailHost DetailAsHost { get; }
 
         /// <summary>
         /// The host's record of the rule insertion that placed the detail, or null.

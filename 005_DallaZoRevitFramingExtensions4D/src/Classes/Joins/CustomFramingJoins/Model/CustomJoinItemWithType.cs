@@ -2,6 +2,7 @@ using System;
 using System.Linq;
 using DallaZo.Revit.FramingExtensions4D.Classes.DataClasses.DefaultConfig;
 using DallaZo.Revit.FramingExtensions4D.Classes.Framing.Symbols;
+using DallaZo.Revit.FramingExtensions4D.Controls.StructuralFramingTypes;
 using Autodesk.Revit.DB;
 
 namespace DallaZo.Revit.FramingExtensions4D.Classes.Joins.CustomFramingJoins.Model
@@ -41,14 +42,12 @@ namespace DallaZo.Revit.FramingExtensions4D.Classes.Joins.CustomFramingJoins.Mod
         /// </summary>
         public FamilySymbol GetSymbol(Document doc, double layerWidth)
         {
-            var symbols = new FilteredElementCollector(doc).OfClass(typeof(FamilySymbol)).Cast<FamilySymbol>().ToList();
             if (Depth == 0)
             {
-                return symbols.FirstOrDefault(s => s.FamilyName == TypeFamilyName
-                    && Math.Abs(new FamilySymbolAndDimensionData(s).H - layerWidth) < 1e-9);
+                return new FilteredElementCollector(doc).OfClass(typeof(FamilySymbol)).Cast<FamilySymbol>()
+                    .FirstOrDefault(s => s.FamilyName == TypeFamilyName && Math.Abs(new FamilySymbolAndDimensionData(s).H - layerWidth) < 1e-9);
             }
-            return symbols.FirstOrDefault(s => s.UniqueId == TypeUID)
-                ?? symbols.FirstOrDefault(s => s.FamilyName == TypeFamilyName && s.Name == TypeName);
+            return new BeamTypesCahce().Find(this, doc);
         }
 
         public CommonTypeInfoBase ToCommonTypeInfoBase()

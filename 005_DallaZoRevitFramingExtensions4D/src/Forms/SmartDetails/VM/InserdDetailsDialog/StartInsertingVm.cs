@@ -93,17 +93,8 @@ namespace DallaZo.Revit.FramingExtensions4D.Forms.SmartDetails.VM.InserdDetailsD
 
         public StartInsertingVm(bool isInsert, Document doc, string configurationsPath, string configurationsRootPath, ConfigurationGroupItem currentGroup, string usageGroup)
         {
-            IsInsert = isInsert;
-            ConfigurationsRootPath = configurationsRootPath;
             GroupsAndConfigurations = new GroupsAndConfigurationsVm(new SettingsConfigurationRepository(configurationsPath, doc), currentGroup, usageGroup);
         }
-
-        /// <summary>
-        /// Details are inserted, not updated.
-        /// </summary>
-        public bool IsInsert { get; }
-
-        public string ConfigurationsRootPath { get; }
 
         public SelectedElementsInfo SelectedInfo { get; } = new SelectedElementsInfo();
 

@@ -15,23 +15,14 @@ namespace DallaZo.Revit.FramingExtensions4D.Classes.DataClasses.DefaultConfig.Vi
         public HorAdditionalElementVM(AdditionalElementCreateData configurationData, TypesFilter typesFilter, bool formulaFromWoodEnable,
             ConfigurationType configurationType, TotalFrame frame)
         {
-            ConfigurationData = configurationData;
-            TypesFilter = typesFilter;
             FormulaFromWoodEnable = formulaFromWoodEnable;
-            ConfigurationType = configurationType;
-            Frame = frame;
         }
 
-        public AdditionalElementCreateData ConfigurationData { get; }
-        public TypesFilter TypesFilter { get; }
         public bool FormulaFromWoodEnable { get; }
-        public ConfigurationType ConfigurationType { get; }
-        public TotalFrame Frame { get; }
     }
 
     public enum TypeOfNogging
     {
-        Standard,
-        Oblique
+        Standard
     }
 }

@@ -9,12 +9,6 @@ namespace DallaZo.Revit.FramingExtensions4D.Forms.FramingDimensioning.UI.ModelWr
     {
         public TextNoteGeneralSettingsWrapper(TextNoteGeneralSettings model, bool displayFullTextNoteSetting)
         {
-            Model = model;
-            DisplayFullTextNoteSetting = displayFullTextNoteSetting;
         }
-
-        public TextNoteGeneralSettings Model { get; }
-
-        public bool DisplayFullTextNoteSetting { get; }
     }
 }
