@@ -1,24 +1,19 @@
-// Stand-in for WindowsInput (InputSimulator, IKeyboardSimulator): simulated key presses go to the
+// Stand-in for WindowsInput (InputSimulator, KeyboardSimulator): simulated key presses go to the
 // operating system's input queue there; here there is no keyboard device, so a press goes nowhere.
 using WindowsInput.Native;
 
 namespace WindowsInput
 {
-    public interface IKeyboardSimulator
-    {
-        IKeyboardSimulator KeyPress(VirtualKeyCode keyCode);
-    }
-
     public class InputSimulator
     {
-        public IKeyboardSimulator Keyboard { get; } = new KeyboardSimulator();
+        public KeyboardSimulator Keyboard { get; } = new KeyboardSimulator();
+    }
 
-        private class KeyboardSimulator : IKeyboardSimulator
+    public class KeyboardSimulator
+    {
+        public KeyboardSimulator KeyPress(VirtualKeyCode keyCode)
         {
-            public IKeyboardSimulator KeyPress(VirtualKeyCode keyCode)
-            {
-                return this;
-            }
+            return this;
         }
     }
 }

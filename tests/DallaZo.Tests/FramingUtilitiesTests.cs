@@ -206,7 +206,7 @@ namespace DallaZo.Tests
             Assert.False(box.IsIntersecting(Line.CreateBound(new XYZ(5, -1, 0.3), new XYZ(5, 1, 0.3)), Symbol(doc, 0.2, 0.2), XYZ.BasisX, false));
 
             box.Draw(doc);
-            Assert.Equal(12, new FilteredElementCollector(doc).OfClass(typeof(DirectShape)).Cast<DirectShape>().Single().Shape.Count);
+            Assert.Equal(12, new FilteredElementCollector(doc).OfClass(typeof(DirectShape)).Single().get_Geometry(new Options()).Count());
         }
     }
 

@@ -59,13 +59,13 @@ namespace DallaZo.Tests
             var view = new View(_doc);
             var beam = new FamilyInstance(_doc) { Category = Category.GetCategory(_doc, BuiltInCategory.OST_StructuralFraming) };
             beam.SetBoundingBox(new BoundingBoxXYZ { Min = new XYZ(0, 0, 0), Max = new XYZ(4, 0.5, 2) });
-            var stored = new IndependentTag(_doc, view, beam, new XYZ(2, 0, 2.5), new XYZ(1, 0, 0.5));
+            var stored = new IndependentTag(_doc, view, new XYZ(2, 0, 2.5), new XYZ(1, 0, 0.5));
             ViewTags.GetViewTags(view, "SmartViewTags").Add(stored);
 
             var details = new TaggingDetails();
             Assert.True(new XYZ(2, 0.25, 2).IsAlmostEqualTo(new PlacePointInPrefferedElementEdgePosition(beam, view).GetPoint(details)));
 
-            var tag = new IndependentTag(_doc, view, beam, new XYZ(2.2, 0, 2.5), new XYZ(1, 0, 0.5));
+            var tag = new IndependentTag(_doc, view, new XYZ(2.2, 0, 2.5), new XYZ(1, 0, 0.5));
             var outlines = new List<Outline>();
             Outline tagOutline = tag.get_BoundingBox(view).GetOutline();
             XYZ move = TagOverlapFixer.AvoidOverlapForTags(_doc, view, outlines, beam, details, new SmartTag(tag), tagOutline);
@@ -77,7 +77,7 @@ namespace DallaZo.Tests
             Assert.True(tagOutline.MinimumPoint.IsAlmostEqualTo(tag.get_BoundingBox(view).Min));
 
             // A tag placed apart is left where it is; so is every tag when overlaps are allowed.
-            var apart = new IndependentTag(_doc, view, beam, new XYZ(8, 0, 2.5), new XYZ(1, 0, 0.5));
+            var apart = new IndependentTag(_doc, view, new XYZ(8, 0, 2.5), new XYZ(1, 0, 0.5));
             Assert.Equal(XYZ.Zero, TagOverlapFixer.AvoidOverlapForTags(_doc, view, outlines, beam, details, new SmartTag(apart), apart.get_BoundingBox(view).GetOutline()));
             details.PreferredPosition.AvoidTagOverlap = false;
             Assert.Equal(XYZ.Zero, TagOverlapFixer.AvoidOverlapForTags(_doc, view, outlines, beam, details, new SmartTag(tag), stored.get_BoundingBox(view).GetOutline()));
@@ -126,15 +126,15 @@ namespace DallaZo.Tests
         private static PlanarFace Face(params double[] c) =>
             new PlanarFace(Enumerable.Range(0, c.Length / 3).Select(i => new XYZ(c[3 * i], c[3 * i + 1], c[3 * i + 2])).ToList());
 
-        private FootPrintRoof Roof(params PlanarFace[] faces)
+        private RoofBase Roof(params PlanarFace[] faces)
         {
-            var roof = new FootPrintRoof(_doc);
+            var roof = new RoofBase(_doc);
             roof.SetGeometry(new Solid(faces));
             return roof;
         }
 
         // A hip roof on a 10 x 6 footprint: four hips and a ridge.
-        private FootPrintRoof HipRoof() => Roof(
+        private RoofBase HipRoof() => Roof(
             Face(0, 0, 0, 10, 0, 0, 7, 3, 3, 3, 3, 3), Face(10, 6, 0, 0, 6, 0, 3, 3, 3, 7, 3, 3),
             Face(0, 6, 0, 0, 0, 0, 3, 3, 3), Face(10, 0, 0, 10, 6, 0, 7, 3, 3));
 
@@ -155,9 +155,9 @@ namespace DallaZo.Tests
         [Fact]
         public void HipsAndValleysAreFramedWithTheConfiguredTypesAndDeletedPerRoof()
         {
-            FootPrintRoof hipRoof = HipRoof();
+            RoofBase hipRoof = HipRoof();
             // A butterfly roof beside it: its two faces fall to a valley.
-            FootPrintRoof butterfly = Roof(Face(20, 0, 3, 25, 0, 0, 25, 6, 0, 20, 6, 3), Face(25, 0, 0, 30, 0, 3, 30, 6, 3, 25, 6, 0));
+            RoofBase butterfly = Roof(Face(20, 0, 3, 25, 0, 0, 25, 6, 0, 20, 6, 3), Face(25, 0, 0, 30, 0, 3, 30, 6, 3, 25, 6, 0));
             Type("Hip", "Hip Rafter");
             Type("Valley", "Valley Rafter");
             Level.Create(_doc, -1);
@@ -201,8 +201,8 @@ namespace DallaZo.Tests
         public void ValleyWhereARoofMeetsAnothersSlopeRunsDownFromIt()
         {
             // A roof rising north, and a gable whose faces end on its slope.
-            FootPrintRoof slope = Roof(Face(0, 0, 0, 10, 0, 0, 10, 5, 5, 0, 5, 5));
-            FootPrintRoof gable = Roof(Face(5, -5, 2, 5, 2, 2, 3, 0, 0, 3, -5, 0), Face(7, -5, 0, 7, 0, 0, 5, 2, 2, 5, -5, 2));
+            RoofBase slope = Roof(Face(0, 0, 0, 10, 0, 0, 10, 5, 5, 0, 5, 5));
+            RoofBase gable = Roof(Face(5, -5, 2, 5, 2, 2, 3, 0, 0, 3, -5, 0), Face(7, -5, 0, 7, 0, 0, 5, 2, 2, 5, -5, 2));
 
             List<ConnectedHostSplitModels> pairs = new ConnectedRoofsFacesProvider(new DocumentContainer(Open(slope, gable)), "Valleys").Provide();
             List<RoofBeamM> beams = pairs.Select(new ConnectedRoofsAnalyzerProvider(null).Provide).SelectMany(a => a.RoofBeams).ToList();
@@ -220,7 +220,7 @@ namespace DallaZo.Tests
         [Fact]
         public void SingleRidgeIsAllowedOnlyOnTheFacePicked()
         {
-            FootPrintRoof roof = HipRoof();
+            RoofBase roof = HipRoof();
             RoofAnalyzer analyzer = HostSplitMUtils.GetRoofAnalyzerOrPromptToSelectIncludindLinked(Open(roof), false).Single();
             analyzer.AnalyzeLayerFacesForBeamTypes();
             RoofBeamM ridge = analyzer.RoofBeams.Single(b => b.RoofbeamType == RoofBeamType.RidgeJoist);

@@ -1,13 +1,13 @@
 // Stand-in for the Revit API (Autodesk.Revit.Attributes: TransactionAttribute, RegenerationAttribute):
-// how an external command tells Revit the transaction and regeneration modes it runs in.
+// how an external command tells Revit the transaction and regeneration modes it runs in. The
+// stand-in runs every command the same way, so it reads neither.
 using System;
 
 namespace Autodesk.Revit.Attributes
 {
     public enum TransactionMode
     {
-        Manual = 1,
-        ReadOnly = 2
+        Manual = 1
     }
 
     public enum RegenerationOption
@@ -20,10 +20,7 @@ namespace Autodesk.Revit.Attributes
     {
         public TransactionAttribute(TransactionMode mode)
         {
-            Mode = mode;
         }
-
-        public TransactionMode Mode { get; }
     }
 
     [AttributeUsage(AttributeTargets.Class)]
@@ -31,9 +28,6 @@ namespace Autodesk.Revit.Attributes
     {
         public RegenerationAttribute(RegenerationOption option)
         {
-            Option = option;
         }
-
-        public RegenerationOption Option { get; }
     }
 }

@@ -17,7 +17,6 @@ namespace Autodesk.Revit.DB
     public class AssemblyInstance : Element
     {
         private readonly HashSet<ElementId> _memberIds = new HashSet<ElementId>();
-        private Transform _transform = Transform.Identity;
 
         private AssemblyInstance(Document document, ElementId namingCategoryId) : base(document)
         {
@@ -57,7 +56,9 @@ namespace Autodesk.Revit.DB
             }
         }
 
-        public Transform GetTransform() => _transform;
-        public void SetTransform(Transform transform) => _transform = transform;
+        /// <summary>
+        /// The assembly's own coordinate system: here it stays the project's.
+        /// </summary>
+        public Transform GetTransform() => Transform.Identity;
     }
 }

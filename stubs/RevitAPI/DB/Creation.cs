@@ -1,9 +1,6 @@
 // Stand-in for the Revit API (Autodesk.Revit.Creation.Document, Dimension, Structure.StructuralType):
-// dimensions are made in a view along a line through the references, as
-// elements the view owns; line-based family instances are placed along their curve.
-using System.Collections.Generic;
-using System.Linq;
-
+// dimensions are made in a view through the references, as elements the view owns; line-based
+// family instances are placed along their curve.
 namespace Autodesk.Revit.DB
 {
     public partial class Document
@@ -18,9 +15,7 @@ namespace Autodesk.Revit.DB
             Category = Category.GetCategory(document, BuiltInCategory.OST_Dimensions);
         }
 
-        public Curve Curve { get; internal set; }
         public ReferenceArray References { get; internal set; }
-        public View View => (View)Document.GetElement(OwnerViewId);
     }
 }
 
@@ -29,11 +24,7 @@ namespace Autodesk.Revit.DB.Structure
     public enum StructuralType
     {
         NonStructural = 0,
-        Beam = 1,
-        Brace = 2,
-        Column = 3,
-        Footing = 4,
-        UnknownFraming = 5
+        Beam = 1
     }
 }
 
@@ -56,7 +47,7 @@ namespace Autodesk.Revit.Creation
             {
                 copy.Append(reference);
             }
-            return new DB.Dimension(_document) { OwnerViewId = view.Id, Curve = line, References = copy };
+            return new DB.Dimension(_document) { OwnerViewId = view.Id, References = copy };
         }
 
         /// <summary>
@@ -66,15 +57,13 @@ namespace Autodesk.Revit.Creation
         {
             if (!_document.IsModifiable)
             {
-                throw new Exceptions.ModificationOutsideTransactionException("The document is not in a transaction.");
+                throw new System.InvalidOperationException("The document is not in a transaction.");
             }
             return new DB.FamilyInstance(_document)
             {
                 Symbol = symbol,
                 Category = symbol.Category,
                 Location = new DB.LocationCurve(curve),
-                LevelId = level?.Id ?? DB.ElementId.InvalidElementId,
-                StructuralType = structuralType,
             };
         }
     }

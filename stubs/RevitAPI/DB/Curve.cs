@@ -40,7 +40,7 @@ namespace Autodesk.Revit.DB
         {
             if (start.IsAlmostEqualTo(end))
             {
-                throw new ArgumentsInconsistentException("The points are too close.");
+                throw new ArgumentException("The points are too close.");
             }
             return new Line(start, end.Subtract(start).Normalize(), end, true);
         }
@@ -57,7 +57,7 @@ namespace Autodesk.Revit.DB
         {
             if (!IsBound)
             {
-                throw new Exceptions.InvalidOperationException("The curve is unbound.");
+                throw new InvalidOperationException("The curve is unbound.");
             }
             if (index != 0 && index != 1)
             {
@@ -77,24 +77,11 @@ namespace Autodesk.Revit.DB
                 parameter = Math.Max(0, Math.Min(Length, parameter));
             }
             XYZ nearest = Origin + Direction * parameter;
-            return new IntersectionResult { XYZPoint = nearest, Parameter = parameter, Distance = nearest.DistanceTo(point) };
+            return new IntersectionResult { XYZPoint = nearest, Distance = nearest.DistanceTo(point) };
         }
 
         public override Curve CreateTransformed(Transform transform) => IsBound
             ? CreateBound(transform.OfPoint(_start), transform.OfPoint(_end))
             : CreateUnbound(transform.OfPoint(Origin), transform.OfVector(Direction));
-    }
-
-    public class ArgumentsInconsistentException : ArgumentException
-    {
-        public ArgumentsInconsistentException(string message) : base(message) { }
-    }
-}
-
-namespace Autodesk.Revit.Exceptions
-{
-    public class InvalidOperationException : System.InvalidOperationException
-    {
-        public InvalidOperationException(string message) : base(message) { }
     }
 }

@@ -8,10 +8,8 @@ namespace Autodesk.Revit.DB
         private readonly Dictionary<ElementId, Element> _elements = new Dictionary<ElementId, Element>();
         private int _nextId = 1000;
 
-        public string Title { get; set; } = "Project1";
-
         /// <summary>
-        /// The unit system the project is set up in (a test or the example sets it).
+        /// The unit system the project is set up in.
         /// </summary>
         public DisplayUnit DisplayUnitSystem { get; set; } = DisplayUnit.METRIC;
 

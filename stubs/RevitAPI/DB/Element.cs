@@ -36,7 +36,7 @@ namespace Autodesk.Revit.DB
         /// </summary>
         public Parameter AddParameter(string name, object value)
         {
-            var parameter = new Parameter(this, name, value);
+            var parameter = new Parameter(name, value);
             _parameters[name] = parameter;
             return parameter;
         }
@@ -94,9 +94,8 @@ namespace Autodesk.Revit.DB
     {
         private object _value;
 
-        internal Parameter(Element element, string name, object value)
+        internal Parameter(string name, object value)
         {
-            Element = element;
             Definition = new Definition(name);
             _value = value;
             StorageType = value is string ? StorageType.String
@@ -106,7 +105,6 @@ namespace Autodesk.Revit.DB
                 : StorageType.None;
         }
 
-        public Element Element { get; }
         internal object Value => _value;
         public Definition Definition { get; }
         public StorageType StorageType { get; }
@@ -187,8 +185,6 @@ namespace Autodesk.Revit.DB
             System.Linq.Enumerable.ToList(System.Linq.Enumerable.Select(System.Linq.Enumerable.Where(
                 Document.Elements, e => (e as FamilyInstance)?.SuperComponent == this), e => e.Id));
         public XYZ FacingOrientation { get; set; } = XYZ.BasisY;
-        public ElementId LevelId { get; set; } = ElementId.InvalidElementId;
-        public Structure.StructuralType StructuralType { get; set; }
 
         public override ElementId GetTypeId() => Symbol?.Id ?? ElementId.InvalidElementId;
     }
@@ -204,8 +200,6 @@ namespace Autodesk.Revit.DB
         private readonly List<Reference> _items = new List<Reference>();
 
         public int Size => _items.Count;
-        public bool IsEmpty => _items.Count == 0;
-        public Reference get_Item(int index) => _items[index];
         public void Append(Reference reference) => _items.Add(reference);
 
         public IEnumerator<Reference> GetEnumerator() => _items.GetEnumerator();

@@ -6,12 +6,9 @@ namespace Autodesk.Revit.DB
         public static ElementId InvalidElementId { get; } = new ElementId(-1);
 
         public ElementId(int id) { IntegerValue = id; }
-        public ElementId(long id) { IntegerValue = (int)id; }
         public ElementId(BuiltInCategory category) { IntegerValue = (int)category; }
-        public ElementId(BuiltInParameter parameter) { IntegerValue = (int)parameter; }
 
         public int IntegerValue { get; }
-        public long Value => IntegerValue;
 
         public bool Equals(ElementId other) => !(other is null) && other.IntegerValue == IntegerValue;
         public override bool Equals(object obj) => Equals(obj as ElementId);

@@ -16,15 +16,9 @@ namespace Autodesk.Revit.DB
     public enum FamilyPlacementType
     {
         OneLevelBased,
-        OneLevelBasedHosted,
-        TwoLevelsBased,
-        ViewBased,
         WorkPlaneBased,
         CurveBased,
-        CurveBasedDetail,
-        CurveDrivenStructural,
-        Adaptive,
-        Invalid
+        CurveDrivenStructural
     }
 
     public class Family : Element
@@ -115,10 +109,8 @@ namespace Autodesk.Revit.DB
         public static DirectShape CreateElement(Document document, ElementId categoryId) => new DirectShape(document, categoryId);
 
         /// <summary>
-        /// Stand-in only: the geometry the shape was given.
+        /// The shape is the element's geometry.
         /// </summary>
-        public IList<GeometryObject> Shape { get; private set; } = new List<GeometryObject>();
-
-        public void SetShape(IList<GeometryObject> shape) => Shape = shape.ToList();
+        public void SetShape(IList<GeometryObject> shape) => SetGeometry(shape.ToArray());
     }
 }

@@ -25,7 +25,6 @@ namespace Autodesk.Revit.DB
 
     public enum CategoryType
     {
-        Invalid,
         Model,
         Annotation
     }

@@ -35,9 +35,6 @@ namespace Autodesk.Revit.DB.Mechanical
     public class DuctInsulation : InsulationLiningBase
     {
         private DuctInsulation(Document document, ElementId ductId) : base(document, ductId) { }
-
-        public static DuctInsulation Create(Document document, ElementId ductId, ElementId ductInsulationTypeId, double thickness) =>
-            new DuctInsulation(document, ductId);
     }
 }
 
@@ -46,8 +43,5 @@ namespace Autodesk.Revit.DB.Plumbing
     public class PipeInsulation : InsulationLiningBase
     {
         private PipeInsulation(Document document, ElementId pipeId) : base(document, pipeId) { }
-
-        public static PipeInsulation Create(Document document, ElementId pipeId, ElementId pipeInsulationTypeId, double thickness) =>
-            new PipeInsulation(document, pipeId);
     }
 }

@@ -17,8 +17,6 @@ namespace Autodesk.Revit.DB
     {
         internal readonly List<IntersectionResult> Items = new List<IntersectionResult>();
 
-        public int Size => Items.Count;
-        public IntersectionResult get_Item(int index) => Items[index];
         public IEnumerator GetEnumerator() => Items.GetEnumerator();
     }
 
@@ -56,7 +54,7 @@ namespace Autodesk.Revit.DB
                 return SetComparisonResult.Disjoint;
             }
             results = new IntersectionResultArray();
-            results.Items.Add(new IntersectionResult { XYZPoint = point, Parameter = parameter });
+            results.Items.Add(new IntersectionResult { XYZPoint = point });
             return SetComparisonResult.Overlap;
         }
 

@@ -25,36 +25,20 @@ namespace Autodesk.Revit.DB
 
     public enum FailureSeverity
     {
-        None = 0,
         Warning = 1,
-        Error = 2,
-        DocumentCorruption = 3
+        Error = 2
     }
 
     public enum FailureResolutionType
     {
-        Invalid = -1,
-        Default = 0,
-        CreateElements,
-        DeleteElements,
-        SkipElements,
-        MoveElements,
-        FixElements,
-        DetachElements,
-        QuitEditMode,
-        UnlockConstraints,
-        SetValue,
-        SaveDocument,
-        ShowElements,
-        Others
+        DeleteElements = 2,
+        FixElements = 5
     }
 
     public enum FailureProcessingResult
     {
         Continue = 0,
-        ProceedWithRollBack = 1,
-        ProceedWithCommit = 2,
-        WaitForUserInput = 3
+        ProceedWithCommit = 2
     }
 
     public interface IFailuresPreprocessor
@@ -134,7 +118,6 @@ namespace Autodesk.Revit.DB
             _transactionName = transactionName;
         }
 
-        public Document GetDocument() => _document;
         public string GetTransactionName() => _transactionName;
 
         public IList<FailureMessageAccessor> GetFailureMessages() =>
@@ -156,7 +139,7 @@ namespace Autodesk.Revit.DB
         {
             if (failure.GetNumberOfResolutions() == 0)
             {
-                throw new Exceptions.InvalidOperationException("The failure has no resolution.");
+                throw new System.InvalidOperationException("The failure has no resolution.");
             }
             if (failure.DefaultResolution == FailureResolutionType.DeleteElements)
             {

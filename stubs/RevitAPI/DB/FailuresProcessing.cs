@@ -18,7 +18,6 @@ namespace Autodesk.Revit.DB.Events
     public class FailuresProcessingEventArgs : EventArgs
     {
         private readonly FailuresAccessor _failuresAccessor;
-        private FailureProcessingResult _result = FailureProcessingResult.Continue;
 
         public FailuresProcessingEventArgs(FailuresAccessor failuresAccessor)
         {
@@ -26,7 +25,13 @@ namespace Autodesk.Revit.DB.Events
         }
 
         public FailuresAccessor GetFailuresAccessor() => _failuresAccessor;
-        public FailureProcessingResult GetProcessingResult() => _result;
-        public void SetProcessingResult(FailureProcessingResult result) => _result = result;
+
+        /// <summary>
+        /// How Revit goes on with the failures after the handlers; the stand-in does not raise the
+        /// event, so nothing goes on by it.
+        /// </summary>
+        public void SetProcessingResult(FailureProcessingResult result)
+        {
+        }
     }
 }

@@ -15,7 +15,7 @@ namespace Autodesk.Revit.DB
         {
             if (!IsModifiable)
             {
-                throw new Exceptions.ModificationOutsideTransactionException("The document is not in a transaction.");
+                throw new System.InvalidOperationException("The document is not in a transaction.");
             }
             if (!File.Exists(filename))
             {

@@ -36,14 +36,7 @@ namespace Autodesk.Revit.DB
 
         internal Edge(Curve curve) { _curve = curve; }
 
-        internal List<Face> Faces { get; } = new List<Face>();
-
         public Curve AsCurve() => _curve;
-
-        /// <summary>
-        /// One of the (at most two) faces the edge bounds.
-        /// </summary>
-        public Face GetFace(int index) => index < Faces.Count ? Faces[index] : null;
         public IList<XYZ> Tessellate() => new List<XYZ> { _curve.GetEndPoint(0), _curve.GetEndPoint(1) };
     }
 
@@ -55,8 +48,6 @@ namespace Autodesk.Revit.DB
 
         internal List<Edge> Items => _edges;
 
-        public int Size => _edges.Count;
-        public Edge get_Item(int index) => _edges[index];
         public IEnumerator<Edge> GetEnumerator() => _edges.GetEnumerator();
         IEnumerator IEnumerable.GetEnumerator() => GetEnumerator();
     }

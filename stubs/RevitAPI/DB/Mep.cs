@@ -5,10 +5,8 @@ namespace Autodesk.Revit.DB
 {
     public enum ConnectorProfileType
     {
-        Invalid = -1,
         Round = 0,
-        Rectangular = 1,
-        Oval = 2
+        Rectangular = 1
     }
 
     public class MEPCurveType : ElementType
@@ -32,7 +30,7 @@ namespace Autodesk.Revit.DB
         {
             if (!document.IsModifiable)
             {
-                throw new Exceptions.ModificationOutsideTransactionException("The document is not in a transaction.");
+                throw new System.InvalidOperationException("The document is not in a transaction.");
             }
             Category = Category.GetCategory(document, category);
             Location = new LocationCurve(Line.CreateBound(start, end));
@@ -91,13 +89,5 @@ namespace Autodesk.Revit.DB.Plumbing
 
         public static Pipe Create(Document document, ElementId systemTypeId, ElementId pipeTypeId, ElementId levelId, XYZ startPoint, XYZ endPoint) =>
             new Pipe(document, systemTypeId, pipeTypeId, levelId, startPoint, endPoint);
-    }
-}
-
-namespace Autodesk.Revit.Exceptions
-{
-    public class ModificationOutsideTransactionException : InvalidOperationException
-    {
-        public ModificationOutsideTransactionException(string message) : base(message) { }
     }
 }

@@ -13,7 +13,7 @@ namespace Autodesk.Revit.Creation
         {
             if (!_document.IsModifiable)
             {
-                throw new Exceptions.ModificationOutsideTransactionException("The document is not in a transaction.");
+                throw new System.InvalidOperationException("The document is not in a transaction.");
             }
             if (!symbol.IsActive)
             {
@@ -28,7 +28,6 @@ namespace Autodesk.Revit.Creation
                 HandOrientation = referenceDirection.Normalize(),
                 FacingOrientation = facing.IsZeroLength() ? DB.XYZ.BasisY : facing.Normalize(),
                 Host = host,
-                StructuralType = structuralType,
             };
         }
 

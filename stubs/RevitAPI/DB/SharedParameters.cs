@@ -14,7 +14,7 @@ namespace Autodesk.Revit.ApplicationServices
 
         /// <summary>
         /// Whether the product offers the MEP (systems) disciplines. Stand-in: true, as in full
-        /// Revit; a test or the example sets false for a product without them.
+        /// Revit.
         /// </summary>
         public bool IsSystemsEnabled { get; set; } = true;
 
@@ -63,7 +63,6 @@ namespace Autodesk.Revit.DB
     {
         internal DefinitionFile(string fileName)
         {
-            Filename = fileName;
             var groups = new Dictionary<string, DefinitionGroup>();
             foreach (string[] fields in File.ReadAllLines(fileName).Select(l => l.Split('\t')))
             {
@@ -74,14 +73,12 @@ namespace Autodesk.Revit.DB
                 else if (fields[0] == "PARAM")
                 {
                     Enum.TryParse(fields[3], true, out ParameterType type);
-                    DefinitionGroup group = groups[fields[5]];
-                    group.Definitions.Add(new ExternalDefinition(fields[2], Guid.Parse(fields[1]), type, group));
+                    groups[fields[5]].Definitions.Add(new ExternalDefinition(fields[2], Guid.Parse(fields[1]), type));
                 }
             }
             Groups = new DefinitionGroups(groups.Values);
         }
 
-        public string Filename { get; }
         public DefinitionGroups Groups { get; }
     }
 
@@ -119,16 +116,14 @@ namespace Autodesk.Revit.DB
 
     public class ExternalDefinition : Definition
     {
-        internal ExternalDefinition(string name, Guid guid, ParameterType parameterType, DefinitionGroup ownerGroup) : base(name)
+        internal ExternalDefinition(string name, Guid guid, ParameterType parameterType) : base(name)
         {
             GUID = guid;
             ParameterType = parameterType;
-            OwnerGroup = ownerGroup;
         }
 
         public Guid GUID { get; }
         public ParameterType ParameterType { get; }
-        public DefinitionGroup OwnerGroup { get; }
     }
 
     /// <summary>
@@ -149,7 +144,6 @@ namespace Autodesk.Revit.DB
         private readonly List<Category> _categories = new List<Category>();
 
         public int Size => _categories.Count;
-        public bool IsEmpty => _categories.Count == 0;
         public bool Contains(Category category) => _categories.Contains(category);
 
         public bool Insert(Category category)
@@ -195,7 +189,6 @@ namespace Autodesk.Revit.DB
         private readonly Dictionary<string, KeyValuePair<InternalDefinition, Binding>> _bindings =
             new Dictionary<string, KeyValuePair<InternalDefinition, Binding>>();
 
-        public int Size => _bindings.Count;
         public bool Contains(Definition key) => _bindings.ContainsKey(key.Name);
         public Binding get_Item(Definition key) => Contains(key) ? _bindings[key.Name].Value : null;
 

@@ -36,7 +36,6 @@ namespace Autodesk.Revit.DB
     {
         internal readonly List<EdgeArray> Items = new List<EdgeArray>();
 
-        public int Size => Items.Count;
         public EdgeArray get_Item(int index) => Items[index];
         public IEnumerator GetEnumerator() => Items.GetEnumerator();
     }
@@ -45,8 +44,6 @@ namespace Autodesk.Revit.DB
     {
         internal readonly List<Face> Items = new List<Face>();
 
-        public int Size => Items.Count;
-        public Face get_Item(int index) => Items[index];
         public IEnumerator GetEnumerator() => Items.GetEnumerator();
     }
 
@@ -70,9 +67,7 @@ namespace Autodesk.Revit.DB
                 XYZ a = loop[i];
                 XYZ b = loop[(i + 1) % loop.Count];
                 normal += a.CrossProduct(b);
-                var edge = new Edge(Line.CreateBound(a, b));
-                edge.Faces.Add(this);
-                edges.Add(edge);
+                edges.Add(new Edge(Line.CreateBound(a, b)));
             }
             EdgeLoops.Items.Add(new EdgeArray(edges));
             FaceNormal = normal.Normalize();
@@ -106,7 +101,6 @@ namespace Autodesk.Revit.DB
                         }
                         else
                         {
-                            shared.Faces.Add(face);
                             loop.Items[i] = shared;
                         }
                     }

@@ -11,10 +11,7 @@ namespace Autodesk.Revit.DB
         Uninitialized = 0,
         Started = 1,
         RolledBack = 2,
-        Committed = 3,
-        Pending = 4,
-        Error = 5,
-        Proceed = 6
+        Committed = 3
     }
 
     public class Transaction : IDisposable
@@ -30,7 +27,6 @@ namespace Autodesk.Revit.DB
             _name = name;
         }
 
-        public string GetName() => _name;
         public TransactionStatus GetStatus() => _status;
         public FailureHandlingOptions GetFailureHandlingOptions() => _failureHandlingOptions;
         public void SetFailureHandlingOptions(FailureHandlingOptions options) => _failureHandlingOptions = options;
@@ -39,7 +35,7 @@ namespace Autodesk.Revit.DB
         {
             if (_document.IsModifiable)
             {
-                throw new Exceptions.InvalidOperationException("A transaction is already open in the document.");
+                throw new System.InvalidOperationException("A transaction is already open in the document.");
             }
             _document.OpenTransaction = this;
             return _status = TransactionStatus.Started;
@@ -47,8 +43,8 @@ namespace Autodesk.Revit.DB
 
         /// <summary>
         /// The preprocessor runs again after each pass that resolved failures and asked to
-        /// proceed. Errors left at the end, or a request to roll back, roll the transaction back;
-        /// warnings left stay in the document.
+        /// proceed. Errors left at the end roll the transaction back; warnings left stay in the
+        /// document.
         /// </summary>
         public TransactionStatus Commit()
         {
@@ -66,9 +62,7 @@ namespace Autodesk.Revit.DB
             }
             while (result == FailureProcessingResult.ProceedWithCommit && _document.PostedFailures.Count < count);
 
-            bool rollBack = result == FailureProcessingResult.ProceedWithRollBack
-                || _document.PostedFailures.Any(f => FailureDefinition.Find(f.GetFailureDefinitionId()).GetSeverity() != FailureSeverity.Warning);
-            if (rollBack)
+            if (_document.PostedFailures.Any(f => FailureDefinition.Find(f.GetFailureDefinitionId()).GetSeverity() != FailureSeverity.Warning))
             {
                 return RollBack();
             }

@@ -30,7 +30,6 @@ namespace Autodesk.Revit.DB
             var wall = new Wall(document)
             {
                 WallType = (WallType)document.GetElement(wallTypeId),
-                LevelId = levelId,
                 Flipped = flip,
                 _height = height,
                 _baseElevation = curve.GetEndPoint(0).Z + offset,
@@ -40,11 +39,8 @@ namespace Autodesk.Revit.DB
         }
 
         public WallType WallType { get; set; }
-        public ElementId LevelId { get; private set; }
         public bool Flipped { get; private set; }
         public double Width => WallType.Width;
-
-        public void Flip() => Flipped = !Flipped;
 
         /// <summary>
         /// The exterior side: left of the location line seen from above, right when flipped.
@@ -117,10 +113,8 @@ namespace Autodesk.Revit.DB
 
     public enum WallKind
     {
-        Unknown = -1,
         Basic = 0,
-        Curtain = 1,
-        Stacked = 2
+        Curtain = 1
     }
 
     public class WallType : ElementType
@@ -144,56 +138,39 @@ namespace Autodesk.Revit.DB
 
     public enum MaterialFunctionAssignment
     {
-        None = 0,
-        Structure = 1,
-        Substrate = 2,
-        Insulation = 3,
-        Finish1 = 4,
-        Finish2 = 5
+        Structure = 1
     }
 
-    public enum ShellLayerType
-    {
-        Exterior = 0,
-        Interior = 1
-    }
-
+    /// <summary>
+    /// A layer of a compound structure; its function and material play no part here.
+    /// </summary>
     public class CompoundStructureLayer
     {
         public CompoundStructureLayer(double width, MaterialFunctionAssignment function, ElementId materialId)
         {
             Width = width;
-            Function = function;
-            MaterialId = materialId;
         }
 
-        public double Width { get; set; }
-        public MaterialFunctionAssignment Function { get; set; }
-        public ElementId MaterialId { get; set; }
+        public double Width { get; }
     }
 
     /// <summary>
-    /// The layers run from the exterior to the interior; they are all core until shell layers are
-    /// set.
+    /// The layers run from the exterior to the interior; a simple structure has no shell layers,
+    /// so all its layers are core.
     /// </summary>
     public class CompoundStructure
     {
         private readonly List<CompoundStructureLayer> _layers;
-        private readonly int[] _shellLayers = new int[2];
 
         private CompoundStructure(IList<CompoundStructureLayer> layers) { _layers = layers.ToList(); }
 
         public static CompoundStructure CreateSimpleCompoundStructure(IList<CompoundStructureLayer> layers) =>
             new CompoundStructure(layers);
 
-        public int LayerCount => _layers.Count;
         public double GetLayerWidth(int layerIdx) => _layers[layerIdx].Width;
         public double GetWidth() => _layers.Sum(l => l.Width);
-        public int GetFirstCoreLayerIndex() => _shellLayers[(int)ShellLayerType.Exterior];
-        public int GetLastCoreLayerIndex() => _layers.Count - _shellLayers[(int)ShellLayerType.Interior] - 1;
-
-        public void SetNumberOfShellLayers(ShellLayerType shellLayerType, int numLayers) =>
-            _shellLayers[(int)shellLayerType] = numLayers;
+        public int GetFirstCoreLayerIndex() => 0;
+        public int GetLastCoreLayerIndex() => _layers.Count - 1;
     }
 
     public static class WallUtils
@@ -206,8 +183,6 @@ namespace Autodesk.Revit.DB
     {
         private readonly List<Element> _items = new List<Element>();
 
-        public int Size => _items.Count;
-        public bool IsEmpty => _items.Count == 0;
         public void Append(Element element) => _items.Add(element);
 
         public IEnumerator<Element> GetEnumerator() => _items.GetEnumerator();

@@ -32,16 +32,10 @@ namespace Autodesk.Revit.DB
         public double GetLength() => Math.Sqrt(DotProduct(this));
         public double DistanceTo(XYZ p) => Subtract(p).GetLength();
         public bool IsZeroLength() => GetLength() < Tolerance;
-        public bool IsUnitLength() => Math.Abs(GetLength() - 1) < Tolerance;
         public XYZ Normalize()
         {
             double length = GetLength();
             return length < Tolerance ? Zero : Divide(length);
-        }
-        public double AngleTo(XYZ v)
-        {
-            double cos = Normalize().DotProduct(v.Normalize());
-            return Math.Acos(Math.Max(-1, Math.Min(1, cos)));
         }
         public bool IsAlmostEqualTo(XYZ v) => IsAlmostEqualTo(v, Tolerance);
         public bool IsAlmostEqualTo(XYZ v, double tolerance) => DistanceTo(v) <= tolerance;

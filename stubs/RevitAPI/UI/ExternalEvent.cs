@@ -1,7 +1,6 @@
 // Stand-in for the Revit API (ExternalEvent, IExternalEventHandler, ExternalEventRequest): how a
-// modeless window has Revit run work in the API context once Revit is idle.
-using System.Collections.Generic;
-
+// modeless window has Revit run work in the API context once Revit is idle. No Revit runs here to
+// be idle, so a raised event stays pending and its handler does not run.
 namespace Autodesk.Revit.UI
 {
     public interface IExternalEventHandler
@@ -13,44 +12,27 @@ namespace Autodesk.Revit.UI
     public enum ExternalEventRequest
     {
         Accepted,
-        Pending,
-        Denied,
-        TimedOut
+        Pending
     }
 
     public class ExternalEvent
     {
-        private static readonly List<ExternalEvent> Raised = new List<ExternalEvent>();
-        private readonly IExternalEventHandler _handler;
+        private bool _pending;
 
-        private ExternalEvent(IExternalEventHandler handler)
+        private ExternalEvent()
         {
-            _handler = handler;
         }
 
-        public static ExternalEvent Create(IExternalEventHandler handler) => new ExternalEvent(handler);
-
-        public bool IsPending => Raised.Contains(this);
+        public static ExternalEvent Create(IExternalEventHandler handler) => new ExternalEvent();
 
         public ExternalEventRequest Raise()
         {
-            if (IsPending)
+            if (_pending)
             {
                 return ExternalEventRequest.Pending;
             }
-            Raised.Add(this);
+            _pending = true;
             return ExternalEventRequest.Accepted;
-        }
-
-        /// <summary>
-        /// Stand-in only: Revit's part once it is idle, which a test or the example plays: the
-        /// handlers of the raised events run.
-        /// </summary>
-        public static void ExecutePending(UIApplication app)
-        {
-            var raised = new List<ExternalEvent>(Raised);
-            Raised.Clear();
-            raised.ForEach(e => e._handler.Execute(app));
         }
     }
 }

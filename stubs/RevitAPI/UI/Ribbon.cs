@@ -18,19 +18,11 @@ namespace Autodesk.Revit.UI
         public string Name { get; }
         public string Text { get; set; }
         public string ToolTip { get; set; }
-        public string LongDescription { get; set; }
 
         internal abstract RibbonItem CreateItem();
     }
 
-    public abstract class ButtonData : RibbonItemData
-    {
-        protected ButtonData(string name, string text) : base(name, text)
-        {
-        }
-    }
-
-    public class PushButtonData : ButtonData
+    public class PushButtonData : RibbonItemData
     {
         public PushButtonData(string name, string text, string assemblyName, string className) : base(name, text)
         {
@@ -45,7 +37,7 @@ namespace Autodesk.Revit.UI
         internal override RibbonItem CreateItem() => new PushButton(this);
     }
 
-    public class PulldownButtonData : ButtonData
+    public class PulldownButtonData : RibbonItemData
     {
         public PulldownButtonData(string name, string text) : base(name, text)
         {
@@ -61,14 +53,11 @@ namespace Autodesk.Revit.UI
             Name = data.Name;
             ItemText = data.Text;
             ToolTip = data.ToolTip;
-            LongDescription = data.LongDescription;
         }
 
         public string Name { get; }
         public string ItemText { get; set; }
         public string ToolTip { get; set; }
-        public string LongDescription { get; set; }
-        public bool Enabled { get; set; } = true;
 
         /// <summary>
         /// Revit refuses a second item of the same name in one panel or pull-down.
@@ -82,14 +71,7 @@ namespace Autodesk.Revit.UI
         }
     }
 
-    public abstract class RibbonButton : RibbonItem
-    {
-        internal RibbonButton(RibbonItemData data) : base(data)
-        {
-        }
-    }
-
-    public class PushButton : RibbonButton
+    public class PushButton : RibbonItem
     {
         internal PushButton(PushButtonData data) : base(data)
         {
@@ -103,7 +85,7 @@ namespace Autodesk.Revit.UI
         public string AvailabilityClassName { get; set; }
     }
 
-    public class PulldownButton : RibbonButton
+    public class PulldownButton : RibbonItem
     {
         private readonly List<PushButton> _buttons = new List<PushButton>();
 

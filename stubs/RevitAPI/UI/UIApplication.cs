@@ -34,11 +34,11 @@ namespace Autodesk.Revit.UI
         public DB.Document Document { get; }
 
         /// <summary>
-        /// Stand-in: the type whose placement was last requested; Revit starts placing it once the
-        /// command or window that asked has handed control back.
+        /// Revit has the user place an instance of the type once the command or window that asked
+        /// has handed control back; no user is here to place it.
         /// </summary>
-        public DB.ElementType RequestedPlacement { get; private set; }
-
-        public void PostRequestForElementTypePlacement(DB.ElementType elementType) => RequestedPlacement = elementType;
+        public void PostRequestForElementTypePlacement(DB.ElementType elementType)
+        {
+        }
     }
 }

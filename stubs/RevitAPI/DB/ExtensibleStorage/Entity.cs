@@ -2,7 +2,6 @@
 // Element, SchemaBuilder.AddSimpleField, DataStorage): an element keeps one entity per schema, in memory.
 using System;
 using System.Collections.Generic;
-using System.Linq;
 using Autodesk.Revit.DB.ExtensibleStorage;
 
 namespace Autodesk.Revit.DB.ExtensibleStorage
@@ -71,8 +70,6 @@ namespace Autodesk.Revit.DB
         }
 
         public bool DeleteEntity(Schema schema) => _entities.Remove(schema.GUID);
-
-        public IList<Guid> GetEntitySchemaGuids() => _entities.Keys.ToList();
     }
 }
 

@@ -7,15 +7,12 @@ namespace Autodesk.Revit.DB.ExtensibleStorage
 {
     public enum AccessLevel
     {
-        Public,
-        Vendor,
-        Application
+        Public
     }
 
     public enum ContainerType
     {
         Simple,
-        Array,
         Map
     }
 
@@ -48,23 +45,20 @@ namespace Autodesk.Revit.DB.ExtensibleStorage
         private static readonly Dictionary<Guid, Schema> _schemas = new Dictionary<Guid, Schema>();
         private readonly List<Field> _fields;
 
-        internal Schema(Guid guid, string name, AccessLevel read, AccessLevel write, List<Field> fields)
+        internal Schema(Guid guid, string name, AccessLevel write, List<Field> fields)
         {
             GUID = guid;
             SchemaName = name;
-            ReadAccessLevel = read;
             WriteAccessLevel = write;
             _fields = fields;
         }
 
         public Guid GUID { get; }
         public string SchemaName { get; }
-        public AccessLevel ReadAccessLevel { get; }
         public AccessLevel WriteAccessLevel { get; }
 
         public static Schema Lookup(Guid guid) => _schemas.TryGetValue(guid, out Schema schema) ? schema : null;
 
-        public IList<Field> ListFields() => _fields.AsReadOnly();
         public Field GetField(string name) => _fields.Find(f => f.FieldName == name);
 
         internal static Schema Register(Schema schema)
@@ -84,12 +78,14 @@ namespace Autodesk.Revit.DB.ExtensibleStorage
         private readonly Guid _guid;
         private readonly List<Field> _fields = new List<Field>();
         private string _name = "";
-        private AccessLevel _read = AccessLevel.Public;
         private AccessLevel _write = AccessLevel.Public;
 
         public SchemaBuilder(Guid guid) { _guid = guid; }
 
-        public SchemaBuilder SetReadAccessLevel(AccessLevel level) { _read = level; return this; }
+        /// <summary>
+        /// Who may read the entities: every add-in reads them here.
+        /// </summary>
+        public SchemaBuilder SetReadAccessLevel(AccessLevel level) => this;
         public SchemaBuilder SetWriteAccessLevel(AccessLevel level) { _write = level; return this; }
         public SchemaBuilder SetSchemaName(string name) { _name = name; return this; }
         public SchemaBuilder SetVendorId(string vendorId) => this;
@@ -101,6 +97,6 @@ namespace Autodesk.Revit.DB.ExtensibleStorage
             return new FieldBuilder(field);
         }
 
-        public Schema Finish() => Schema.Register(new Schema(_guid, _name, _read, _write, _fields));
+        public Schema Finish() => Schema.Register(new Schema(_guid, _name, _write, _fields));
     }
 }

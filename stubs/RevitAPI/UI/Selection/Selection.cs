@@ -8,12 +8,7 @@ namespace Autodesk.Revit.UI.Selection
 {
     public enum ObjectType
     {
-        Nothing,
-        Element,
-        PointOnElement,
-        Edge,
-        Face,
-        LinkedElement
+        Element = 1
     }
 
     public interface ISelectionFilter
