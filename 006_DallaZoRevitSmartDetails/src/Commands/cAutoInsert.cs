@@ -10,6 +10,7 @@ using DallaZo.Revit.SmartDetails.Core;
 using DallaZo.Revit.SmartDetails.HelperClasses;
 using static DallaZo.Revit.FramingExtensions4D.Forms.SmartDetails.Model.IHInfo;
 using Ac.Mui;
+using Ac.AppApi.Controllers;
 
 namespace DallaZo.Revit.SmartDetails.Commands
 {

@@ -9,6 +9,7 @@ using DallaZo.Revit.SmartDetails.Core;
 
 using DallaZo.Revit.SmartDetails.HelperClasses;
 using Ac.Mui;
+using Ac.AppApi.Controllers;
 
 namespace DallaZo.Revit.SmartDetails.Commands
 {

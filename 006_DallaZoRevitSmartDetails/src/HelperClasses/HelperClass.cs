@@ -33,7 +33,7 @@ namespace DallaZo.Revit.SmartDetails.HelperClasses
     /// Static helpers shared by the detail-insert workflow; the public static flag below is
     /// process-wide state, so every caller sees and changes the same value.
     /// </summary>
-    public static partial class HelperClass
+    public static class HelperClass
     {
         public static bool LocationByGravityPoint = false;
         #region Info For Create Details Finder
@@ -183,6 +183,40 @@ namespace DallaZo.Revit.SmartDetails.HelperClasses
 
             }
             return catageories;
+        }
+        /// <summary>
+        /// For every rule, resolves the stored unique id to a family symbol in this document and
+        /// writes its integer id back onto the rule. Rules whose symbol cannot be resolved keep
+        /// their previous id. A null list does nothing.
+        /// </summary>
+        public static void SetSymbolIdInteger(Document doc, List<SDRule> emptyRule)
+        {
+            if (emptyRule != null)
+            {
+                foreach (var rule in emptyRule)
+                {
+                    FamilySymbol famsym = null;
+                    var newElement = CollectorUtils.GetElement(doc, rule.DetailSettings.FamilySymboUID);
+
+                    if (newElement != null)
+                    {
+                        try
+                        {
+                            // An "as" cast never throws; a non-symbol element simply gives null
+                            // and is skipped below.
+                            famsym = newElement as FamilySymbol;
+                        }
+                        catch
+                        {
+                        }
+                    }
+
+                    if (famsym != null)
+                    {
+                        rule.DetailSettings.FamilySymbolID = famsym.Id.IntegerValue;
+                    }
+                }
+            }
         }
         /// <summary>
         /// Decides whether a host that already carries details from this configuration is inserted,

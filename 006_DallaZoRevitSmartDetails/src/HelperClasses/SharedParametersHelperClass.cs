@@ -10,6 +10,7 @@ using DallaZo.Revit.FramingExtensions4D.Forms.SmartDetails.Model;
 using DallaZo.Revit.SmartDetails.Resources;
 using DallaZo.Utilities.AppDomainUtils;
 using SmartDetails = DallaZo.Revit.FramingExtensions4D.Forms.SmartDetails;
+using Dimension = Autodesk.Revit.DB.Dimension;
 using Definition = DallaZo.Revit.Extentions.Utilities.SharedParameters.Definition;
 using System;
 using System.Collections.Generic;

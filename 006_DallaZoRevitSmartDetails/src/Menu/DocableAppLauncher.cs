@@ -9,6 +9,7 @@ using System.Windows;
 using System.Reflection;
 using Autodesk.Revit.UI;
 using Autodesk.Revit.DB;
+using DallaZo.Revit.SmartDetails.Common.Models;
 using DallaZo.Revit.FramingExtensions4D.Forms.SmartDetails.Model;
 
 namespace DallaZo.Revit.SmartDetails.Menu
