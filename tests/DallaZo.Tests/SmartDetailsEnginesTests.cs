@@ -215,6 +215,26 @@ namespace DallaZo.Tests
         }
 
         [Fact]
+        public void ARuleAskingForANeighbourPlacesDetailsOnlyWhereTheHostMeetsOne()
+        {
+            var m = new EnginesModel();
+            // A wall 0.5 thick against the host's first face from 4 to 6.
+            m.Wall(4, 0.5, 6, 0.5);
+            // From the bottom own face (a wall's first face) toward the top of a neighbour that
+            // touches it and reaches at least 0.5 beyond.
+            m.Config.Rules[1].XAxis.Location = Location.BottomOwnFace;
+            m.Config.Rules[1].ConnTypeSettings.MaximalSearchingDistance = 0.5;
+            UIApplication app = m.Open(m.Host);
+
+            m.Insert(app);
+
+            var recorded = m.Recorded(m.Host);
+            EnginesModel.AssertPoints(new[] { new XYZ(16 / 3.0, 0.25, 5) }, recorded[1]);
+            // The first own face with the default connection asks for none: all its details stay.
+            Assert.Equal(3, recorded[0].Length);
+        }
+
+        [Fact]
         public void WhatCannotBePlacedIsReportedAndTheRestInserted()
         {
             var m = new EnginesModel();

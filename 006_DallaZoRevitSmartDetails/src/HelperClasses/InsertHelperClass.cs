@@ -7,6 +7,9 @@ using Autodesk.Revit.DB;
 using Autodesk.Revit.DB.Structure;
 using Autodesk.Revit.UI;
 using DallaZo.ElementUtils.PartUtilities;
+using DallaZo.ElementUtils.StorageClasses;
+using DallaZo.Geometry;
+using DallaZo.GeometryAnalyzer.HostModel;
 using DallaZo.Revit.FramingExtensions4D.Forms.SmartDetails.Model;
 using DallaZo.Revit.FramingExtensions4D.Forms.SmartDetails.Model.Configurations;
 using DallaZo.Revit.FramingExtensions4D.Forms.SmartDetails.View.SmartDetailsErrorLogItem;
@@ -119,7 +122,8 @@ namespace DallaZo.Revit.SmartDetails.HelperClasses
         /// <summary>
         /// Places the details of every rule that inserts details, records them in the
         /// configuration's record on the host (made when the host has none) and stamps the host
-        /// with the configuration. A host with neither a straight location line nor a location
+        /// with the configuration. A rule whose connection asks for a neighbour keeps only the
+        /// details that meet one. A host with neither a straight location line nor a location
         /// point is only logged.
         /// </summary>
         private static void InsertOnHost(SmartDetailHost host, SmartDetailsConfiguration configuration)
@@ -158,6 +162,10 @@ namespace DallaZo.Revit.SmartDetails.HelperClasses
                 var ruleInstance = new InsertedRulesList { Rule = rule, RuleInsatnceGUID = Guid.NewGuid().ToString() };
                 foreach (XYZ point in GetDetailPoints(host.Host, located, rule, out XYZ direction))
                 {
+                    if (AsksForNeighbour(rule) && !MeetsNeighbour(host.Host, located, rule, point))
+                    {
+                        continue;
+                    }
                     FamilyInstance detail = doc.Create.NewFamilyInstance(point, symbol, direction, host.Host, StructuralType.NonStructural);
                     HelperClass.CutConnected(host.Host, detail);
                     HelperClass.AddRule(detail, host.Host, rule, new Guid(ruleInstance.RuleInsatnceGUID), configuration, host.HostInfo.HostInfo, host.Host as Part);
@@ -276,6 +284,46 @@ namespace DallaZo.Revit.SmartDetails.HelperClasses
             }
             return Enumerable.Range(0, Math.Max(count, 0)).Select(i => first + sign * step * i)
                 .Where(x => x >= from - tolerance && x <= to + tolerance).ToList();
+        }
+
+        /// <summary>
+        /// Whether the rule's details go only where the host meets a neighbour:
+        /// HasIntersectionBetweenFaces searches for one from the bottom own face toward any
+        /// connection but TopTop and TopBottom, and from the first own face toward TopTop,
+        /// TopBottom, BottomTop and the opposite face. Any other face and connection, the defaults
+        /// among them (the first own face, Top), names no search (the helper answers false for
+        /// it), so the layout's details all stay.
+        /// </summary>
+        private static bool AsksForNeighbour(SDRule rule)
+        {
+            ConnectionDirection connection = rule.ConnTypeSettings.ConnectionDirection;
+            return rule.XAxis.Location == Location.BottomOwnFace
+                ? connection != ConnectionDirection.TopTop && connection != ConnectionDirection.TopBottom
+                : rule.XAxis.Location == Location.FirstOwnFace && connection != ConnectionDirection.Top && connection != ConnectionDirection.Bottom;
+        }
+
+        /// <summary>
+        /// Whether the detail at the point meets the neighbour the rule's connection asks for. The
+        /// search runs along the host's offset vector (down, for hosts other than walls, parts and
+        /// generic models) from the host's face it starts on (the bottom own face looks along the
+        /// vector, the first own face against it), among the elements whose boxes meet the host's
+        /// box grown both ways along the vector by the maximal searching distance.
+        /// </summary>
+        private static bool MeetsNeighbour(Element host, Element located, SDRule rule, XYZ point)
+        {
+            XYZ vector = XYZ.BasisZ.Negate();
+            HelperClass.GetTopBottomOffsetVector(host, ref vector, rule);
+            BoundingBoxXYZ hostBox = host.get_BoundingBox(null);
+            var box = new BoundingBoxXYZ { Min = hostBox.Min, Max = hostBox.Max };
+            box.Expand(vector, rule.ConnTypeSettings.MaximalSearchingDistance);
+            box.Expand(vector.Negate(), rule.ConnTypeSettings.MaximalSearchingDistance);
+            List<Element> elements = new FilteredElementCollector(host.Document).WhereElementIsNotElementType()
+                .WherePasses(new BoundingBoxIntersectsFilter(BoundingBoxUtils.GetOutline(host.Document, box.Min, box.Max))).ToList();
+            XYZ faceNormal = rule.XAxis.Location == Location.BottomOwnFace ? vector : vector.Negate();
+            PlanarFace face = new HostM(host).HostAllFaces.Select(x => x.FaceI.Face).FirstOrDefault(x => x.FaceNormal.IsAlmostEqualTo(faceNormal));
+            Curve curve = (located.Location as LocationCurve)?.Curve;
+            return HelperClass.HasIntersectionBetweenFaces(rule, new PointElementAndCurve(point, host, curve), curve, host, vector,
+                elements, box, vector, new DocumentInfo(host.Document), face, null);
         }
 
         #endregion

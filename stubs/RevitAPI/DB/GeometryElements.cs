@@ -1,6 +1,6 @@
 // Stand-in for the Revit API (Options, GeometryElement, GeometryInstance, Solid, Edge, EdgeArray,
 // Element.get_Geometry): an element's geometry is the one it was given (Solids.cs), else the solid
-// box it fills (its bounding box, under the box's transform), with its twelve edges.
+// box it fills (its bounding box, under the box's transform), with its twelve edges and six faces.
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
@@ -88,7 +88,13 @@ namespace Autodesk.Revit.DB
                         from bit in new[] { 1, 2, 4 }
                         where (i & bit) == 0
                         select new Edge(Line.CreateBound(Corner(i), Corner(i | bit)));
-            return new GeometryElement(new GeometryObject[] { new Solid(edges) });
+            var solid = new Solid(edges);
+            // Its six faces, each loop anticlockwise seen from outside.
+            foreach (int[] loop in new[] { new[] { 0, 2, 3, 1 }, new[] { 4, 5, 7, 6 }, new[] { 0, 1, 5, 4 }, new[] { 2, 6, 7, 3 }, new[] { 0, 4, 6, 2 }, new[] { 1, 3, 7, 5 } })
+            {
+                solid.Faces.Items.Add(new PlanarFace(loop.Select(Corner).ToList()));
+            }
+            return new GeometryElement(new GeometryObject[] { solid });
         }
     }
 }
