@@ -322,8 +322,8 @@ namespace DallaZo.Revit.SmartDetails.HelperClasses
             XYZ faceNormal = rule.XAxis.Location == Location.BottomOwnFace ? vector : vector.Negate();
             PlanarFace face = new HostM(host).HostAllFaces.Select(x => x.FaceI.Face).FirstOrDefault(x => x.FaceNormal.IsAlmostEqualTo(faceNormal));
             Curve curve = (located.Location as LocationCurve)?.Curve;
-            return HelperClass.HasIntersectionBetweenFaces(rule, new PointElementAndCurve(point, host, curve), curve, host, vector,
-                elements, box, vector, new DocumentInfo(host.Document), face, null);
+            return HelperClass.HasIntersectionBetweenFaces(rule, new PointElementAndCurve { Point = point }, curve, host, vector,
+                elements, box, vector, new DocumentInfo(), face, null);
         }
 
         #endregion

@@ -44,6 +44,7 @@ namespace DallaZo.GeometryAnalyzer.HostModel
 
         public FaceInfo(PlanarFace face)
         {
+            Face = face;
             Normal = face.FaceNormal;
             EdgeCurves = ((EdgeArray)face.EdgeLoops.get_Item(0)).Cast<Edge>().Select(e => e.AsCurve()).ToList();
             // The edges a face shares with another run its way or the other's: the corners are
@@ -56,6 +57,7 @@ namespace DallaZo.GeometryAnalyzer.HostModel
             }
         }
 
+        public PlanarFace Face { get; }
         public XYZ Normal { get; }
         public List<Curve> EdgeCurves { get; }
         public List<XYZ> Points { get; } = new List<XYZ>();
