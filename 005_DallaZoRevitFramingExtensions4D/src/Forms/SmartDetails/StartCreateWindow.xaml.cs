@@ -13,11 +13,14 @@ namespace DallaZo.Revit.FramingExtensions4D.Forms.SmartDetails
         /// </summary>
         public static bool Edit;
 
+        /// <summary>
+        /// The caller sets the data context after attaching its handlers, so that they see the
+        /// configuration chosen first.
+        /// </summary>
         public StartCreateWindow(StartInsertingVm startInfo)
         {
             InitializeComponent();
             Edit = false;
-            DataContext = startInfo;
         }
 
         private void ButtonCreate_Click(object sender, RoutedEventArgs e)
