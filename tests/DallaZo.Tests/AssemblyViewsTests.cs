@@ -162,6 +162,8 @@ namespace DallaZo.Tests
             Assert.Equal("Broken: cannot tag", Assert.Single(shown));
             Assert.Equal(new[] { "Side:3" }, m.Tagged);
             Assert.Single(m.DimensionsIn(side));
+            // A run with nothing selected shows no report of the run before.
+            Assert.Empty(Dialogs.Close(() => new AssemblyUpdater(m.UiApp, FrameAssemblyType.Frame, m.Tags).UpdateAssembly()));
         }
 
         private static ReferenceArray Refs(params Element[] elements)
@@ -234,6 +236,25 @@ namespace DallaZo.Tests
 
             Assert.Equal(new[] { 0.4, 0.4, 20, 10, 80, 7 }, m.Dimensions(assembly).Select(x => System.Math.Round(x, 6)));
             Assert.Equal(m.Dimensions(assembly), m.Dimensions(wall));
+        }
+
+        [Fact]
+        public void AWallAlongYMeasuresAsTheSameWallAlongX()
+        {
+            var m = new FramedWallModel();
+            Wall alongX = m.FramedWall();
+            Wall alongY = m.WithParameters(m.Wall(50, 0, 50, 20));
+            FamilyInstance[] studs = new[] { 0, 19.875 }.Select(y => m.Member(BuiltInCategory.OST_StructuralFraming, alongY, 0, 0)).ToArray();
+            studs[0].SetBoundingBox(new BoundingBoxXYZ { Min = new XYZ(49.8, 0, 0), Max = new XYZ(50.2, 0.125, 10) });
+            studs[1].SetBoundingBox(new BoundingBoxXYZ { Min = new XYZ(49.8, 19.875, 0), Max = new XYZ(50.2, 20, 10) });
+            AssemblyInstance x = m.Assembly(new Element[] { alongX }.Concat(alongX.FindElementsHostetByElement(m.Doc)).ToArray());
+            AssemblyInstance y = m.Assembly(new Element[] { alongY }.Concat(studs).ToArray());
+
+            new AssemblyDimensionParametersCalculator().CalculateAssemblyDimensionParameters(x, null, e => true);
+            new AssemblyDimensionParametersCalculator().CalculateAssemblyDimensionParameters(y, null, e => true);
+
+            Assert.Equal(new[] { 0.4, 0.4, 20, 10, 80, 200 }, m.Dimensions(y).Select(v => System.Math.Round(v, 6)));
+            Assert.Equal(m.Dimensions(x).Select(v => System.Math.Round(v, 6)), m.Dimensions(y).Select(v => System.Math.Round(v, 6)));
         }
 
         [Fact]

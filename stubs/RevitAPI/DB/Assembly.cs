@@ -57,8 +57,23 @@ namespace Autodesk.Revit.DB
         }
 
         /// <summary>
-        /// The assembly's own coordinate system: here it stays the project's.
+        /// The assembly's own coordinate system, as Revit gives it: X along the location line of
+        /// its main member (one of its naming category first), Z up, its origin at the line's
+        /// start; the project's where no member has a location line.
         /// </summary>
-        public Transform GetTransform() => Transform.Identity;
+        public Transform GetTransform()
+        {
+            Curve line = GetMemberIds().Select(Document.GetElement).OrderBy(x => x.Category?.Id == NamingCategoryId ? 0 : 1)
+                .Select(x => (x.Location as LocationCurve)?.Curve).FirstOrDefault(x => x != null);
+            if (line == null)
+            {
+                return Transform.Identity;
+            }
+            XYZ basisX = (line.GetEndPoint(1) - line.GetEndPoint(0)).Normalize();
+            Transform transform = Transform.CreateTranslation(line.GetEndPoint(0));
+            transform.BasisX = basisX;
+            transform.BasisY = XYZ.BasisZ.CrossProduct(basisX);
+            return transform;
+        }
     }
 }

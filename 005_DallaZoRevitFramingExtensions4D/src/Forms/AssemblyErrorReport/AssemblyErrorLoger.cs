@@ -42,12 +42,16 @@ namespace DallaZo.Revit.FramingExtensions4D.Forms.AssemblyErrorReport
             LogItems.Add(new AssemblyErrorLogItem { Type = type, ViewName = view?.Name, Message = message });
         }
 
+        /// <summary>
+        /// Shows what was logged since the last report, then starts a new one.
+        /// </summary>
         public static void ShowReportIfHasAnyItems()
         {
             if (LogItems.Any())
             {
                 MessageBoxUtilities.ShowMessage1(string.Join("\n", LogItems.Select(x => x.ViewName + ": " + x.Message)), System.Windows.Forms.MessageBoxIcon.Warning);
             }
+            Init();
         }
     }
 }
