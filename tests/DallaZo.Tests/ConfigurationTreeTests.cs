@@ -1,3 +1,4 @@
+using Autodesk.Revit.DB;
 using Autodesk.Revit.DB.Structure;
 using DallaZo.CommonControls.UI.TreeConfiguration.Classes;
 using DallaZo.Revit.FramingExtensions4D;
@@ -11,9 +12,16 @@ using DallaZo.Revit.FramingExtensions4D.Forms.PartConfiguration.VM;
 using DallaZo.Revit.FramingExtensions4D.Forms.PartConfiguration.VM.SheetingDimensions;
 using DallaZo.Revit.FramingExtensions4D.Forms.PartConfiguration.VM.Tabs;
 using DallaZo.Revit.FramingExtensions4D.Forms.RP;
+using DallaZo.Revit.FramingExtensions4D.Forms.SmartDetails.Model;
+using DallaZo.Revit.FramingExtensions4D.Forms.SmartDetails.VM;
+using DallaZo.Revit.FramingExtensions4D.Forms.SmartDetails.VM.Rules;
+using DallaZo.Revit.FramingExtensions4D.Forms.SmartDetails.VM.Tabs;
+using DetailTab = DallaZo.Revit.FramingExtensions4D.Forms.SmartDetails.VM.Tabs.MouseMoveChangeImageTabBase;
+using DallaZo.Utilities.SerializationUtils;
 using DallaZo.Revit.WPFStyles.ObservableCollections;
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using Xunit;
 
@@ -266,6 +274,97 @@ namespace DallaZo.Tests
             var marks = new SheathingQualityMarks { VisualInternalQuality = "NVI", GrainDirection = "L" };
 
             Assert.Equal(new[] { "NVI", "", "L" }, new[] { "FM_CLT_Visual Q_Int", "FM_CLT_Visual Q_Ext", "FM_CLT_Grain Dir" }.Select(k => marks.GetParameterNameAndValues()[k]));
+        }
+    }
+
+    public class SmartDetailsConfigurationTreeTests
+    {
+        private static DetailTab Tab(ConfigurationTreeWindowVM vm, int node, int priority) =>
+            (DetailTab)vm.TreeNodes[node].TabsProvider[priority - 1];
+
+        [Fact]
+        public void EachRuleOpensInTheTabItWasMadeIn()
+        {
+            var point = new SDRule { TabTag = "PointBasedTab3" };
+            var line = new SDRule { TabTag = "LineTopBottomBasedTab" };
+            var older = new SDRule();
+            var configuration = new SmartDetailsConfiguration { Rules = { older, line, point } };
+
+            var vm = new ConfigurationTreeWindowVM(configuration);
+
+            Assert.Equal(new[] { "PointBased", "LineEndFaces", "LineSideFaces", "LineVerticalSideFaces", "LineTopBottomFaces" }, vm.TreeNodes.Select(x => x.TAG));
+            Assert.All(vm.TreeNodes, x => Assert.Equal(new[] { 1, 2, 3, 4 }.Select(n => "Detail Priority " + n), x.TabsProvider.Select(t => t.DisplayName)));
+            Assert.Same(point, Tab(vm, 0, 3).Data);
+            Assert.Same(line, Tab(vm, 4, 1).Data);
+            // A rule that names no tab takes the first free one.
+            Assert.Same(older, Tab(vm, 0, 1).Data);
+            Assert.Equal("LineEndFacesTab2", ((SDRule)Tab(vm, 1, 2).Data).TabTag);
+            Assert.Equal(3, configuration.Rules.Count);
+        }
+
+        [Fact]
+        public void ATypeGivenToAnEmptyTabMakesARuleThatIsSavedAndReadBackInThatTab()
+        {
+            using (var temp = new TempAppData())
+            {
+                var doc = new Document();
+                var pointType = new FamilySymbol(doc) { Name = "P1", Family = new Family(doc) { Name = "Anchors" } };
+                var lineType = new FamilySymbol(doc) { Name = "L1", Family = new Family(doc) { Name = "Straps", FamilyPlacementType = FamilyPlacementType.CurveBased } };
+                var configuration = new SmartDetailsConfiguration { ConfigurationName = "C" };
+                var vm = new ConfigurationTreeWindowVM(configuration) { RDOC = new WPF_DOC_HACk(doc) };
+                Assert.Equal(new[] { "Anchors : P1", "Straps : L1" }, Tab(vm, 0, 1).DetailTypes.Select(x => x.Name));
+                DetailTab tab = Tab(vm, 1, 2);
+
+                tab.DetailType = tab.DetailTypes.Single();
+
+                DetailSettings settings = configuration.Rules.Single().DetailSettings;
+                Assert.Same(tab.Data, configuration.Rules[0]);
+                Assert.Equal((lineType.UniqueId, lineType.Id.IntegerValue, "Straps", "L1"), (settings.FamilySymboUID, settings.FamilySymbolID, settings.FamilyName, settings.FamilyTypeName));
+                Serializer.SerializeXml(configuration, Path.Combine(temp.Folder, "C.xml"));
+                var read = new ConfigurationTreeWindowVM(SettingsConfigurationRepository.GetConfigByName(doc, "C", temp.Folder)) { RDOC = new WPF_DOC_HACk(doc) };
+                Assert.Same(lineType, Tab(read, 1, 2).DetailType.Element);
+                Assert.Equal(lineType.Id.IntegerValue, ((SDRule)Tab(read, 1, 2).Data).DetailSettings.FamilySymbolID);
+            }
+        }
+
+        [Fact]
+        public void TheWindowOpensTheDefaultKeptLast()
+        {
+            using (new TempAppData())
+            {
+                try
+                {
+                    Assert.Equal("Default", SmartDetailsConfiguration.GetDefaultConfiguration().ConfigurationName);
+                    string folder = Path.Combine(ConfigManagerSettings.GetConfigurationPath(), "labelWalls");
+                    var repository = new SettingsConfigurationRepository(folder, null);
+                    repository.CreateDefaultConfiguration(folder, "A", new SmartDetailsConfiguration(), "Walls");
+                    repository.CreateDefaultConfiguration(folder, "B", new SmartDetailsConfiguration { Rules = { new SDRule { TabTag = "LineEndFacesTab" } } }, "Walls");
+
+                    ConfigManagerSettings.PersistDefault(repository, "B", "Walls", "");
+
+                    var vm = new ConfigurationTreeWindowVM(SmartDetailsConfiguration.GetDefaultConfiguration());
+                    Assert.Equal(("B", "Walls"), (vm.Configuration.ConfigurationName, vm.Configuration.ElementCategory));
+                    Assert.Same(vm.Configuration.Rules.Single(), Tab(vm, 1, 1).Data);
+                }
+                finally
+                {
+                    ConfigManagerSettings.DefaultConfigurationFolder = null;
+                }
+            }
+        }
+
+        [Fact]
+        public void ThePickedDetailsRuleIsTheOnlyTabShown()
+        {
+            var configuration = new SmartDetailsConfiguration { Rules = { new SDRule { TabTag = "PointBased" }, new SDRule { TabTag = "LineSideFacesTab2" } } };
+            var vm = new ConfigurationTreeWindowVM(configuration);
+
+            // The host records the rule apart from its configuration: the same settings, not the
+            // same object.
+            vm.ShowOnlyRule(new SDRule { TabTag = "LineSideFacesTab2" });
+
+            Assert.Equal(new[] { false, false, true, false, false }, vm.TreeNodes.Select(x => x.IsVisible));
+            Assert.Equal(new[] { false, true, false, false }, vm.TreeNodes[2].TabsProvider.Select(x => x.IsVisible));
         }
     }
 }

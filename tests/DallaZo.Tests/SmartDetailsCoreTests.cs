@@ -233,19 +233,6 @@ namespace DallaZo.Tests
         }
 
         [Fact]
-        public void TheConfigurationWindowHasANodePerRuleAndShowsOnlyThePickedDetailsRule()
-        {
-            var configuration = new SmartDetailsConfiguration { Rules = { new SDRule { DetailSettings = { FamilyTypeName = "T1" } }, new SDRule { DetailSettings = { FamilyTypeName = "T2" } } } };
-            var window = new DallaZo.Revit.FramingExtensions4D.Forms.SmartDetails.VM.ConfigurationTreeWindowVM(configuration);
-            Assert.Equal(configuration.Rules, window.TreeNodes.Select(x => x.Data));
-
-            // The host records the rule apart from its configuration: the same settings, not the
-            // same object.
-            window.ShowOnlyRule(new SDRule { DetailSettings = { FamilyTypeName = "T2" } });
-            Assert.Equal(new[] { false, true }, window.TreeNodes.Select(x => x.IsVisible).ToArray());
-        }
-
-        [Fact]
         public void OnlyOneOfUpdateModifyAndDeleteStaysTickedAndModifyIsOneRowsOnly()
         {
             var events = new EventAggregator();

@@ -1,3 +1,5 @@
+using Autodesk.Revit.DB;
+
 namespace DallaZo.Revit.FramingExtensions4D.Classes.WorkShop.VM
 {
     /// <summary>
@@ -5,5 +7,20 @@ namespace DallaZo.Revit.FramingExtensions4D.Classes.WorkShop.VM
     /// </summary>
     public class ElementAndIdAndName
     {
+        public ElementAndIdAndName(FamilySymbol element)
+        {
+            Element = element;
+            Id = element.Id.IntegerValue;
+            Name = element.FamilyName + " : " + element.Name;
+        }
+
+        public FamilySymbol Element { get; }
+
+        public int Id { get; }
+
+        /// <summary>
+        /// The family and type names, as the list shows them.
+        /// </summary>
+        public string Name { get; }
     }
 }

@@ -37,11 +37,18 @@ namespace DallaZo.Revit.FramingExtensions4D.Forms.SmartDetails.Model
         }
 
         /// <summary>
+        /// The folder whose default configuration was kept last; the configuration window opens
+        /// that default.
+        /// </summary>
+        public static string DefaultConfigurationFolder;
+
+        /// <summary>
         /// Keeps the configuration as the default of the repository's folder, for the category and
         /// group it was chosen for.
         /// </summary>
         public static void PersistDefault(SettingsConfigurationRepository repository, string configurationName, string elementCategory, string groupName)
         {
+            DefaultConfigurationFolder = repository.GetPath();
             repository.DefaultConfigInfo = new DefaultConfigurationInfo { ConfigurationName = configurationName, ElementCategory = elementCategory, GroupName = groupName };
             Directory.CreateDirectory(repository.GetPath());
             Serializer.SerializeXml(repository.DefaultConfigInfo, Path.Combine(repository.GetPath(), SettingsConfigurationRepository.DefaultConfigurationFileName));

@@ -68,7 +68,7 @@ namespace DallaZo.Revit.FramingExtensions4D.Forms.SmartDetails.Model
             SmartDetailsConfiguration baseConfiguration = fromDefaultConfiguration
                 ? Configurations.FirstOrDefault(x => x.Item.ConfigurationName == DefaultConfigInfo.ConfigurationName)?.Item
                 : null;
-            return baseConfiguration ?? SmartDetailsConfiguration.GetDefaultConfiguration();
+            return baseConfiguration ?? SmartDetailsConfiguration.GetNewConfiguration();
         }
 
         /// <summary>

@@ -22,6 +22,12 @@ namespace DallaZo.Revit.FramingExtensions4D.Forms.SmartDetails.VM.Rules
         public ConnTypeSettings ConnTypeSettings { get; set; } = new ConnTypeSettings();
 
         /// <summary>
+        /// The TAG of the configuration window's tab the rule was made in (its kind of detail and
+        /// priority), where the window shows it again.
+        /// </summary>
+        public string TabTag { get; set; }
+
+        /// <summary>
         /// Works out the detail type's id in this document from its unique id; a type the document
         /// lacks leaves the id as it was.
         /// </summary>

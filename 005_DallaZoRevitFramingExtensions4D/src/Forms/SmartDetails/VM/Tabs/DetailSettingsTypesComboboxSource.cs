@@ -1,6 +1,9 @@
+using Autodesk.Revit.DB;
+using DallaZo.ElementUtils;
 using DallaZo.Revit.FramingExtensions4D.Classes.WorkShop.VM;
 using System.Collections.Generic;
 using System.ComponentModel;
+using System.Linq;
 namespace DallaZo.Revit.FramingExtensions4D.Forms.SmartDetails.VM.Tabs
 {
     public class DetailSettingsTypesComboboxSource : INotifyPropertyChanged
@@ -28,6 +31,15 @@ namespace DallaZo.Revit.FramingExtensions4D.Forms.SmartDetails.VM.Tabs
                 _lineBasedTypes = value;
                 OnPropertyChanged(nameof(LineBasedTypes));
             }
+        }
+
+        /// <summary>
+        /// Offers the document's family types: all of them for point based details, those of
+        /// curve based families for line based ones.
+        /// </summary>
+        public void Fill(Document doc) {
+            AllStructuralTypes = CollectorUtils.GetElementsOfCategoryClass(doc, typeof(FamilySymbol)).Cast<FamilySymbol>().Select(x => new ElementAndIdAndName(x)).ToList();
+            LineBasedTypes = AllStructuralTypes.FindAll(x => x.Element.Family.FamilyPlacementType == FamilyPlacementType.CurveBased || x.Element.Family.FamilyPlacementType == FamilyPlacementType.CurveDrivenStructural);
         }
 
         public event PropertyChangedEventHandler PropertyChanged;
