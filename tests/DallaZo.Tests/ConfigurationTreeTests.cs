@@ -312,6 +312,7 @@ namespace DallaZo.Tests
                 var lineType = new FamilySymbol(doc) { Name = "L1", Family = new Family(doc) { Name = "Straps", FamilyPlacementType = FamilyPlacementType.CurveBased } };
                 var configuration = new SmartDetailsConfiguration { ConfigurationName = "C" };
                 var vm = new ConfigurationTreeWindowVM(configuration) { RDOC = new WPF_DOC_HACk(doc) };
+                vm.FillDetailTypes();
                 Assert.Equal(new[] { "Anchors : P1", "Straps : L1" }, Tab(vm, 0, 1).DetailTypes.Select(x => x.Name));
                 DetailTab tab = Tab(vm, 1, 2);
 
@@ -322,6 +323,7 @@ namespace DallaZo.Tests
                 Assert.Equal((lineType.UniqueId, lineType.Id.IntegerValue, "Straps", "L1"), (settings.FamilySymboUID, settings.FamilySymbolID, settings.FamilyName, settings.FamilyTypeName));
                 Serializer.SerializeXml(configuration, Path.Combine(temp.Folder, "C.xml"));
                 var read = new ConfigurationTreeWindowVM(SettingsConfigurationRepository.GetConfigByName(doc, "C", temp.Folder)) { RDOC = new WPF_DOC_HACk(doc) };
+                read.FillDetailTypes();
                 Assert.Same(lineType, Tab(read, 1, 2).DetailType.Element);
                 Assert.Equal(lineType.Id.IntegerValue, ((SDRule)Tab(read, 1, 2).Data).DetailSettings.FamilySymbolID);
             }

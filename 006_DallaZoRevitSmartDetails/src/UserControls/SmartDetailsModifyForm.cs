@@ -713,7 +713,8 @@ namespace DallaZo.Revit.SmartDetails.UserControls
                     var wtc = hosts.FirstOrDefault()?.HostInfo.GetDefaultSmartDetailsConfigutationFromHost();
                     wtc.SetDefaultLocationValue();
                     var conguration = new ConfigurationTreeWindowVM(wtc);
-                    conguration.RDOC = new WPF_DOC_HACk(hosts[0].Host.Document);
+                    conguration.RDOC = new WPF_DOC_HACk();
+                    conguration.RDOC.ProjectDocument = hosts[0].Host.Document;
                     ConfigManagerSettings.DetailsInsertUpdateDelegate = new Func<UIApplication, List<SmartDetailHost>, SmartDetailsConfiguration, bool, bool, bool, FamilyInstance>(UIHelperClass.InvokeDetailInsertion);
                     var result = TMainWindow2PartConfigurationShower.ShowForm(Localization.GetString("tConfiguration"), conguration, UiApp, commandEHelp.GetHelpURL(), false, hosts, wtc);
 

@@ -15,8 +15,6 @@ namespace DallaZo.Revit.FramingExtensions4D.Forms.SmartDetails.VM
     /// </summary>
     public class ConfigurationTreeWindowVM : TreeWindowVM
     {
-        private WPF_DOC_HACk _rdoc;
-
         /// <summary>
         /// A rule comes back in the tab it was made in when that tab is free; a rule of no tab
         /// takes the first free one. The other tabs get a new rule, which the configuration keeps
@@ -43,21 +41,18 @@ namespace DallaZo.Revit.FramingExtensions4D.Forms.SmartDetails.VM
             tabs.Where(x => x.Data == null).ToList().ForEach(x => x.Data = new SDRule { TabTag = x.TAG });
         }
 
+        public WPF_DOC_HACk RDOC { get; set; }
+
         /// <summary>
-        /// The open document; setting it offers its detail types in the tabs, point based types in
-        /// the point based node and line based types in the others.
+        /// Offers the open document's detail types in the tabs, point based types in the point
+        /// based node and line based types in the others.
         /// </summary>
-        public WPF_DOC_HACk RDOC
+        public void FillDetailTypes()
         {
-            get { return _rdoc; }
-            set
+            DetailTypes.Fill(RDOC.ProjectDocument);
+            foreach (var node in TreeNodes)
             {
-                _rdoc = value;
-                DetailTypes.Fill(value.ProjectDocument);
-                foreach (var node in TreeNodes)
-                {
-                    node.TabsProvider.Cast<MouseMoveChangeImageTabBase>().ToList().ForEach(x => x.DetailTypes = node.TAG == "PointBased" ? DetailTypes.AllStructuralTypes : DetailTypes.LineBasedTypes);
-                }
+                node.TabsProvider.Cast<MouseMoveChangeImageTabBase>().ToList().ForEach(x => x.DetailTypes = node.TAG == "PointBased" ? DetailTypes.AllStructuralTypes : DetailTypes.LineBasedTypes);
             }
         }
 

@@ -14,7 +14,7 @@ namespace DallaZo.Revit.FramingExtensions4D.Forms.SmartDetails.VM
     public static class TMainWindow2PartConfigurationShower
     {
         /// <summary>
-        /// Shows the configuration for editing; one without a category takes the first host's. On
+        /// Shows the configuration for editing, with the open document's detail types; one without a category takes the first host's. On
         /// OK a configuration edited to insert by (not to update hosts with) is saved in its
         /// category's folder, and, when hosts are given, their
         /// details are inserted (or updated) by it through
@@ -34,6 +34,7 @@ namespace DallaZo.Revit.FramingExtensions4D.Forms.SmartDetails.VM
                 viewModel.ShowOnlyRule(mainSelectedRule);
             }
 
+            viewModel.FillDetailTypes();
             var window = new ConfigurationTreeWindow(helpUrl) { DataContext = viewModel, Title = title };
             bool? result = window.ShowDialog();
             if (result == true)
