@@ -1,9 +1,15 @@
+using Ac.Products;
 using Autodesk.Revit.DB;
 using Autodesk.Revit.UI;
+using DallaZo.Revit.Extentions.Utilities;
 using DallaZo.Revit.FramingExtensions4D.Forms.SmartDetails.Model;
 using DallaZo.Revit.SmartDetails.Commands;
+using DallaZo.Revit.SmartDetails.HelperClasses;
 using DallaZo.Revit.SmartDetails.Menu;
+using DallaZo.Utilities;
+using DallaZo.Utilities.AppDomainUtils;
 using System;
+using System.IO;
 using System.Linq;
 using System.Reflection;
 using Xunit;
@@ -13,25 +19,67 @@ namespace DallaZo.Tests
     public class StartTests
     {
         /// <summary>
+        /// Started as Revit starts it, the add-in registers its name and the library installed
+        /// beside it; a command then finds the library of the project's units and binds the
+        /// details parameters of its file to walls.
+        /// </summary>
+        [Fact]
+        public void TheStartRegistersTheToolAndItsLibraryWhoseParametersACommandBinds()
+        {
+            using (new TempAppData())
+            {
+                try
+                {
+                    var app = new UIControlledApplication();
+                    new SmartDetailsApplication().OnStartup(app);
+
+                    string library = Path.Combine(Path.GetDirectoryName(typeof(SmartDetailsApplication).Assembly.Location), "Library");
+                    Assert.Equal("Smart Details", CurrentComponent.Component.DisplayName);
+                    Assert.Equal(library, app.ControlledApplication.GetLibraryPaths()["T4B Smart Details"]);
+
+                    // As Core starts a command: the library of the project's units (the gravity
+                    // point tells when it is missing), then the shared parameters step.
+                    var doc = new Document();
+                    string metric = null;
+                    Assert.Empty(Dialogs.Close(() => metric = LibraryUtilities.GetLibraryLocation(doc.DisplayUnitSystem,
+                        LibraryUtilities.GetInstalledLibraryLocation(CurrentComponent.InstalledComponent?.LibraryLocation), true)));
+                    ConfigAppDomain.SetValue("PelreLiaRevitBidExtentionsC47.LibraryPathFull", metric + "\\");
+                    Directory.CreateDirectory(ApplicationData.GetApplicationDataAndToolFolder());
+                    SharedParametersHelperClass.CreateSharedparameters(RevitModel.Open(doc));
+
+                    foreach (string name in new[] { "DC", "SD Configuration" })
+                    {
+                        Assert.Contains(RevitModel.Bound(doc, name).binding.Categories, c => c.BuiltInCategory == BuiltInCategory.OST_Walls);
+                    }
+                }
+                finally
+                {
+                    CurrentComponent.Component = new Component();
+                    CurrentComponent.InstalledComponent = null;
+                    ConfigAppDomain.SetValue("PelreLiaRevitBidExtentionsC47.LibraryPathFull", null);
+                }
+            }
+        }
+
+        /// <summary>
         /// Every command of the add-in is a button of the ribbon OnStartup makes and an item of the
-        /// dockable menus (help but on the ribbon), the IFC ones only in the MEP edition, whose
-        /// buttons take its own texts.
+        /// dockable menus (help but on the ribbon), the IFC ones only in the MEP edition (started
+        /// by its own application class), whose buttons take its own texts.
         /// </summary>
         [Theory]
         [InlineData(SmartDetailsToolType.SmartDetails)]
         [InlineData(SmartDetailsToolType.MepHangers)]
         public void TheRibbonAndTheDockableMenusRunEveryCommand(SmartDetailsToolType edition)
         {
-            SmartDetailsGlobalSettings.SmartDetailsToolType = edition;
             try
             {
+                bool mep = edition == SmartDetailsToolType.MepHangers;
                 var app = new UIControlledApplication();
-                Assert.Equal(Result.Succeeded, new SmartDetailsApplication().OnStartup(app));
+                Assert.Equal(Result.Succeeded, (mep ? new SmartDetailsMepApplication() : new SmartDetailsApplication()).OnStartup(app));
                 RibbonPanel panel = app.GetRibbonPanels(app.TabNames.Single()).Single();
                 var buttons = panel.GetItems().SelectMany(i => i is PulldownButton pulldown ? pulldown.GetItems() : new[] { (PushButton)i }).ToList();
                 var docked = new DocableAppLauncher().CreateDocableAplicationMenus(null).MenuGroups.SelectMany(g => g.MenuItems);
 
-                bool mep = edition == SmartDetailsToolType.MepHangers;
                 Type[] types;
                 try
                 {
@@ -61,6 +109,8 @@ namespace DallaZo.Tests
             finally
             {
                 SmartDetailsGlobalSettings.SmartDetailsToolType = SmartDetailsToolType.SmartDetails;
+                CurrentComponent.Component = new Component();
+                CurrentComponent.InstalledComponent = null;
             }
         }
     }

@@ -1,18 +1,29 @@
+using Ac.Products;
 using Autodesk.Revit.UI;
 using DallaZo.Revit.FramingExtensions4D.Forms.SmartDetails.Model;
 using DallaZo.Revit.MenuBuilder.Ribbon;
+using DallaZo.Utilities;
+using DallaZo.Utilities.AppDomainUtils;
 using System.Collections.Generic;
+using System.IO;
 
 namespace DallaZo.Revit.SmartDetails.Menu
 {
     /// <summary>
-    /// The add-in as Revit starts it (its .addin manifest names this class): puts the tool's
-    /// buttons on its ribbon tab; the edition running chooses the mechanical hanger items.
+    /// The add-in as Revit starts it (its .addin manifest names this class): registers the tool
+    /// and the library installed beside its assembly, and puts the tool's buttons on its ribbon
+    /// tab; the edition running chooses the mechanical hanger items.
     /// </summary>
     public class SmartDetailsApplication : IExternalApplication
     {
-        public Result OnStartup(UIControlledApplication application)
+        public virtual Result OnStartup(UIControlledApplication application)
         {
+            string displayName = Properties.Resources.ApplicationData_SubProductC47;
+            string library = Path.Combine(Path.GetDirectoryName(typeof(SmartDetailsApplication).Assembly.Location), "Library");
+            CurrentComponent.Component = new Component() { DisplayName = displayName };
+            CurrentComponent.InstalledComponent = new InstalledComponent() { LibraryLocation = library };
+            ApplicationData.SetLibraryPaths(application, displayName, library);
+
             bool isMepHanges = SmartDetailsGlobalSettings.SmartDetailsToolType.IsMepHanges();
             var menuBuilder = new DallaZo.Revit.MenuBuilder.Ribbon.MenuBuilder(application, Properties.Resources.ApplicationData_ProductC47);
             var ribbon = new CreateRibbon(menuBuilder);
