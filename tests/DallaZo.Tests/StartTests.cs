@@ -44,7 +44,6 @@ namespace DallaZo.Tests
                     Assert.Empty(Dialogs.Close(() => metric = LibraryUtilities.GetLibraryLocation(doc.DisplayUnitSystem,
                         LibraryUtilities.GetInstalledLibraryLocation(CurrentComponent.InstalledComponent?.LibraryLocation), true)));
                     ConfigAppDomain.SetValue("PelreLiaRevitBidExtentionsC47.LibraryPathFull", metric + "\\");
-                    Directory.CreateDirectory(ApplicationData.GetApplicationDataAndToolFolder());
                     SharedParametersHelperClass.CreateSharedparameters(RevitModel.Open(doc));
 
                     foreach (string name in new[] { "DC", "SD Configuration" })
@@ -56,6 +55,7 @@ namespace DallaZo.Tests
                 {
                     CurrentComponent.Component = new Component();
                     CurrentComponent.InstalledComponent = null;
+                    ConfigAppDomain.SetComponentLibaryPathDomain(null);
                     ConfigAppDomain.SetValue("PelreLiaRevitBidExtentionsC47.LibraryPathFull", null);
                 }
             }
@@ -111,6 +111,7 @@ namespace DallaZo.Tests
                 SmartDetailsGlobalSettings.SmartDetailsToolType = SmartDetailsToolType.SmartDetails;
                 CurrentComponent.Component = new Component();
                 CurrentComponent.InstalledComponent = null;
+                ConfigAppDomain.SetComponentLibaryPathDomain(null);
             }
         }
     }

@@ -22,6 +22,9 @@ namespace DallaZo.Revit.SmartDetails.Menu
             string library = Path.Combine(Path.GetDirectoryName(typeof(SmartDetailsApplication).Assembly.Location), "Library");
             CurrentComponent.Component = new Component() { DisplayName = displayName };
             CurrentComponent.InstalledComponent = new InstalledComponent() { LibraryLocation = library };
+            ConfigAppDomain.SetComponentLibaryPathDomain(library);
+            // The user's folder, where commands keep their copies of the library's files.
+            Directory.CreateDirectory(ApplicationData.GetApplicationDataAndToolFolder());
             ApplicationData.SetLibraryPaths(application, displayName, library);
 
             bool isMepHanges = SmartDetailsGlobalSettings.SmartDetailsToolType.IsMepHanges();
