@@ -229,8 +229,10 @@ namespace DallaZo.Revit.SmartDetails.HelperClasses
 
                 try
                 {
-                    InsertedDetailAndHost el = elements[i];
-                    if (el.DetailHostInfo.HostInfo != null)
+                    // Looked up again for each detail, so the picked details of one host share
+                    // its record as the removals before left it.
+                    InsertedDetailAndHost el = DetailsSelectionUtils.GetInsertedDetailInfo(elements[i].Detail);
+                    if (el?.DetailHostInfo.HostInfo != null)
                     {
                         InsertedSmartDetailsByConfig configuration =
                             el.DetailsInsertionGroupInHost;

@@ -358,10 +358,13 @@ namespace DallaZo.Revit.SmartDetails.HelperClasses {
                     // hosted details deleted too. A null item in the list throws here when
                     // element.Host is read.
                     if (element?.HostInfo?.HostInfo.UId != element.Host.UniqueId) {
-                        copiedElements.Add(element);
+                        IHInfo carried = element.HostInfo;
                         // Deletion runs one host at a time, so each call only sees the host that
                         // was just found to be mismatched.
                         DeleteHelperClass.DeleteAllHostedDetails(uiApp, deleteSchema, new List<SmartDetailHost> { element }, false);
+                        // A copy whose record was dropped is handed on with the configurations it
+                        // carried, so that its details are inserted again by them.
+                        copiedElements.Add(element.HostInfo == null ? new SmartDetailHost(element.Host, carried) : element);
                     }
                 }
             }

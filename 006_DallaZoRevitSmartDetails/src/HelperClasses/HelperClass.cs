@@ -738,10 +738,10 @@ namespace DallaZo.Revit.SmartDetails.HelperClasses
         {
 
             XYZ point1 = null;
-            // Removes the first element whose id differs from e. The caller's list is changed,
-            // because lists are passed by reference.
+            // Takes e out of the caller's list (lists are passed by reference), so the hits are
+            // the neighbours'.
             if (elements.Count > 1)
-                elements.RemoveAt(elements.IndexOf(elements.Find(x => x.Id != e.Id)));
+                elements.RemoveAt(elements.IndexOf(elements.Find(x => x.Id == e.Id)));
             if (pFace != null)
             {
                 var poit2 = pFace.GetMiddlePointOfFace();
@@ -813,7 +813,7 @@ namespace DallaZo.Revit.SmartDetails.HelperClasses
         public static void SearchingDirectionBottomTop(SDRule rule, ref XYZ point, Curve oCurve, ref bool foundedIntersection, ref List<PointAndElement> foundPoints, double max, DocumentInfo di, XYZ vector1, ref Line lineUnbound, List<Element> elements, ref Line lineBound, Element e, PlanarFace pFace, Tuple<bool, double> topBottomFace)
         {
             // Same as the top-bottom search, except the probe is cast along vector1 instead of
-            // against it, and it is e that is taken out of the caller's list.
+            // against it.
             XYZ point1 = null;
             if (elements.Count > 1)
                 elements.RemoveAt(elements.IndexOf(elements.Find(x => x.Id == e.Id)));
