@@ -115,6 +115,35 @@ namespace DallaZo.Tests
         }
 
         [Fact]
+        public void DeletingOneHostsDetailsFromTheListKeepsTheOtherRows()
+        {
+            using (new TempAppData())
+            {
+                var m = new SmartDetailsModel();
+                Wall[] walls = { m.Wall(), m.Wall(0, 5, 10, 5), m.Wall(0, 9, 10, 9) };
+                foreach (Wall wall in walls)
+                {
+                    m.Insert(wall, SmartDetailsModel.Configuration("A"), new[] { m.Detail(wall) });
+                }
+
+                // As Core hands it to the form.
+                SmartDetailsModifyForm.DeleteDetails = DeleteHelperClass.DeleteInstances;
+                string listed = null;
+                WithForm(true, m.Open(), form =>
+                {
+                    var grid = form.elementBrowser.bidBrowser.dataGridView;
+                    grid.ClearSelection();
+                    form.elementBrowser.GetRow(walls[0]).Cells["Id"].Selected = true;
+                    SmartDetailsModifyForm.sDManager.buttonDeletaDetails.PerformClick();
+                    listed = string.Join(", ", grid.Rows.Cast<DataGridViewRow>().Select(r => r.Cells["Id"].Value)) + "; " + form.elementBrowser.labelNumberOfRowsValue.Text;
+                });
+
+                Assert.Equal($"{walls[1].Id}, {walls[2].Id}; 2", listed);
+                Assert.Null(IHInfo.GetPersisted(walls[0]));
+            }
+        }
+
+        [Fact]
         public void AConfigurationWhoseDetailTypeIsNotInTheProjectCannotBeInserted()
         {
             using (new TempAppData())

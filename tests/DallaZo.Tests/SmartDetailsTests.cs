@@ -8,6 +8,7 @@ using DallaZo.Revit.FramingExtensions4D.Forms.SmartDetails.VM.Tabs;
 using DallaZo.Revit.SmartDetails.Common.Picking;
 using DallaZo.Revit.SmartDetails.HelperClasses;
 using DallaZo.Revit.SmartDetails.MessageManager;
+using DallaZo.Revit.SmartDetails.UserControls;
 using DallaZo.Utilities.AppDomainUtils;
 using System;
 using System.Collections.Generic;
@@ -319,6 +320,26 @@ namespace DallaZo.Tests
             Assert.Null(hosts[1].HostInfo);
             Assert.Null(IHInfo.GetPersisted(copy));
             Assert.NotNull(IHInfo.GetPersisted(wall));
+        }
+
+        [Fact]
+        public void AutoInsertFindsTheConfigurationSavedForAFramingOrGenericModelHostsCategory()
+        {
+            using (new TempAppData())
+            {
+                var doc = new Document();
+                foreach (BuiltInCategory category in new[] { BuiltInCategory.OST_StructuralFraming, BuiltInCategory.OST_GenericModel })
+                {
+                    var host = new FamilyInstance(doc) { Category = Category.GetCategory(doc, category) };
+                    string folder = ConfigManagerSettings.GetConfigurationPath() + SmartDetailsModifyForm.GetCategoryName(host.Category);
+                    var saved = SmartDetailsModel.Configuration("A");
+                    new SettingsConfigurationRepository(folder, doc).CreateDefaultConfiguration(folder, "A", saved, host.Category.Name);
+
+                    // As Core's auto insert looks a host's configuration up by its category's name.
+                    string categoryName = host.Category.Name == "Generic Models" ? "Generic Model" : host.Category.Name;
+                    Assert.Equal(saved.GUID, new CachedSmartDetailsConfigurationSingleRepository(doc).Get("A", categoryName)?.GUID);
+                }
+            }
         }
 
         [Fact]

@@ -74,10 +74,23 @@ namespace Autodesk.Revit.DB
 
     public partial class Category
     {
+        /// <summary>
+        /// Revit's names of the categories not named as their member is.
+        /// </summary>
+        private static readonly Dictionary<BuiltInCategory, string> Names = new Dictionary<BuiltInCategory, string>
+        {
+            { BuiltInCategory.OST_GenericAnnotation, "Generic Annotations" }, { BuiltInCategory.OST_GenericModel, "Generic Models" },
+            { BuiltInCategory.OST_StructuralFoundation, "Structural Foundations" }, { BuiltInCategory.OST_StructuralFraming, "Structural Framing" },
+            { BuiltInCategory.OST_StructuralColumns, "Structural Columns" }, { BuiltInCategory.OST_MEPSpaces, "Spaces" },
+            { BuiltInCategory.OST_DuctCurves, "Ducts" }, { BuiltInCategory.OST_PipeCurves, "Pipes" },
+            { BuiltInCategory.OST_CableTray, "Cable Trays" }, { BuiltInCategory.OST_Conduit, "Conduits" },
+            { BuiltInCategory.OST_FabricationHangers, "MEP Fabrication Hangers" }
+        };
+
         private Category(BuiltInCategory category)
         {
             Id = new ElementId(category);
-            Name = category.ToString().Replace("OST_", "");
+            Name = Names.TryGetValue(category, out string name) ? name : category.ToString().Replace("OST_", "");
         }
 
         public static Category GetCategory(Document document, BuiltInCategory category) => new Category(category);

@@ -28,6 +28,7 @@ namespace DallaZo.Revit.Extentions.Common.Controls
         private ElementInfoControlerModify2 _controller;
         private Func<List<ElementInfoCS>> _collectElements;
         private Action<ElementInfoCS> _collectAdditionalInfo;
+        private DataTable _table;
         private bool _filling;
 
         public ElementBrowserModify2()
@@ -57,8 +58,9 @@ namespace DallaZo.Revit.Extentions.Common.Controls
         public void ReloadSelectedParameterAndRefreshBidBrowser()
         {
             _filling = true;
-            DataGridView grid = bidBrowser.dataGridView;
-            grid.DataSource = _controller.CreateTable(_collectElements());
+            BrowserGridView grid = bidBrowser.dataGridView;
+            _table = _controller.CreateTable(_collectElements());
+            grid.Fill(_table);
             grid.Columns[ElementInfoControlerModify2.ElementColumn].Visible = false;
             grid.Columns[ElementInfoControlerModify2.ParametersColumn].Visible = false;
             grid.Columns["Id"].ReadOnly = true;
@@ -97,7 +99,9 @@ namespace DallaZo.Revit.Extentions.Common.Controls
             {
                 var info = new ElementInfoCS(element);
                 _collectAdditionalInfo?.Invoke(info);
-                _controller.FillRow(((DataRowView)row.DataBoundItem).Row, info);
+                DataRow values = _table.NewRow();
+                _controller.FillRow(values, info);
+                row.SetValues(BrowserGridView.GetValues(values));
             }
             labelNumberOfRowsValue.Text = bidBrowser.dataGridView.Rows.Count.ToString();
             _filling = false;
@@ -145,7 +149,7 @@ namespace DallaZo.Revit.Extentions.Common.Controls
     public class BidBrowser : UserControl
     {
         public TableLayoutPanel tableLayoutPanelLeftSide = new TableLayoutPanel { Dock = DockStyle.Fill, ColumnCount = 2, RowCount = 1 };
-        public DataGridView dataGridView = new DataGridView { Dock = DockStyle.Fill, AllowUserToAddRows = false, AllowUserToDeleteRows = false };
+        public BrowserGridView dataGridView = new BrowserGridView { Dock = DockStyle.Fill, AllowUserToAddRows = false, AllowUserToDeleteRows = false };
         public ContextMenuStrip GridContextMenu = new ContextMenuStrip();
         public Button GenericButton = new Button { AutoSize = true, Visible = false };
         public Button buttonDrawTable = new Button { AutoSize = true, Visible = false };
@@ -174,6 +178,37 @@ namespace DallaZo.Revit.Extentions.Common.Controls
                     }
                 }) { Name = "menuItemDeleteRows" });
             dataGridView.ContextMenuStrip = GridContextMenu;
+        }
+    }
+
+    /// <summary>
+    /// The browser's grid. Its rows are added from the table, not bound to it, so that Rows.Remove
+    /// takes out the row it is given (under Mono a grid bound to a table drops its last row
+    /// instead); each fill raises DataSourceChanged, as binding a new table does.
+    /// </summary>
+    public class BrowserGridView : DataGridView
+    {
+        public void Fill(DataTable table)
+        {
+            Rows.Clear();
+            Columns.Clear();
+            foreach (DataColumn column in table.Columns)
+            {
+                Columns[Columns.Add(column.ColumnName, column.ColumnName)].ValueType = column.DataType;
+            }
+            foreach (DataRow row in table.Rows)
+            {
+                Rows.Add(GetValues(row));
+            }
+            OnDataSourceChanged(EventArgs.Empty);
+        }
+
+        /// <summary>
+        /// The values of a table row for the grid's cells, an empty one as null.
+        /// </summary>
+        public static object[] GetValues(DataRow row)
+        {
+            return row.ItemArray.Select(v => v is DBNull ? null : v).ToArray();
         }
     }
 
