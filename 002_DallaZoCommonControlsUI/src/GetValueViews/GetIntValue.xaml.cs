@@ -24,6 +24,7 @@ namespace DallaZo.CommonControls.UI.GetValueViews
             }
             catch (Exception)
             {
+                throw;
             }
         }
 

@@ -1,3 +1,4 @@
+using System;
 using System.Windows;
 using System.Windows.Controls;
 namespace DallaZo.CommonControls.UI.ToolTipModlessWindow
@@ -19,9 +20,15 @@ namespace DallaZo.CommonControls.UI.ToolTipModlessWindow
             dependencyObject.SetValue(BodyProperty, body);
 
         /// <summary>
-        /// Cast means Body may only be attached to a WebBrowser.
+        /// Cast means Body may only be attached to a WebBrowser. A cleared Body (null or empty,
+        /// which NavigateToString refuses) shows a blank page.
         /// </summary>
-        private static void OnBodyChanged(DependencyObject d, DependencyPropertyChangedEventArgs e) =>
-            ((WebBrowser)d).NavigateToString((string)e.NewValue);
+        private static void OnBodyChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
+        {
+            if (string.IsNullOrEmpty((string)e.NewValue))
+                ((WebBrowser)d).Navigate((Uri)null);
+            else
+                ((WebBrowser)d).NavigateToString((string)e.NewValue);
+        }
     }
 }
