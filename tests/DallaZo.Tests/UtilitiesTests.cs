@@ -76,6 +76,12 @@ namespace DallaZo.Tests
 
                 Assert.Equal(path, ApplicationData.GetFileName("Report.xml", ApplicationData.FileExistsAction.Delete));
                 Assert.False(File.Exists(path));
+
+                // A rename replaces the file at the new name, and keeps it when the old one is missing.
+                File.WriteAllText(ApplicationData.GetFileName("Other.xml", false), "new");
+                ApplicationData.RenameFile("Other.xml", "Report.xml");
+                ApplicationData.RenameFile("Missing.xml", "Report.xml");
+                Assert.Equal("new", File.ReadAllText(path));
             }
         }
 

@@ -305,7 +305,7 @@ namespace DallaZo.Utilities.AppDomainUtils
                             do
                             {
                                 string sFileName2 = System.IO.Path.GetFileNameWithoutExtension(FileName) + i.ToString() + System.IO.Path.GetExtension(FileName);
-                                sPath = System.IO.Path.Combine(InputFilePath, sFileName2);
+                                sPath = System.IO.Path.Combine(InputFilePath, System.IO.Path.GetDirectoryName(FileName), sFileName2);
                                 i += 1;
                             } while (System.IO.File.Exists(sPath));
                         }
@@ -315,7 +315,7 @@ namespace DallaZo.Utilities.AppDomainUtils
                         do
                         {
                             string sFileName2 = System.IO.Path.GetFileNameWithoutExtension(FileName) + i1.ToString() + System.IO.Path.GetExtension(FileName);
-                            sPath = System.IO.Path.Combine(InputFilePath, sFileName2);
+                            sPath = System.IO.Path.Combine(InputFilePath, System.IO.Path.GetDirectoryName(FileName), sFileName2);
                             i1 += 1;
                         } while (System.IO.File.Exists(sPath));
                         break;
@@ -400,7 +400,7 @@ namespace DallaZo.Utilities.AppDomainUtils
                             do
                             {
                                 string sFileName2 = System.IO.Path.GetFileNameWithoutExtension(FileName) + i.ToString() + System.IO.Path.GetExtension(FileName);
-                                sPath = System.IO.Path.Combine(inputFilePath, sFileName2);
+                                sPath = System.IO.Path.Combine(inputFilePath, System.IO.Path.GetDirectoryName(FileName), sFileName2);
                                 i += 1;
                             } while (System.IO.File.Exists(sPath));
                         }
@@ -410,7 +410,7 @@ namespace DallaZo.Utilities.AppDomainUtils
                         do
                         {
                             string sFileName2 = System.IO.Path.GetFileNameWithoutExtension(FileName) + i1.ToString() + System.IO.Path.GetExtension(FileName);
-                            sPath = System.IO.Path.Combine(inputFilePath, sFileName2);
+                            sPath = System.IO.Path.Combine(inputFilePath, System.IO.Path.GetDirectoryName(FileName), sFileName2);
                             i1 += 1;
                         } while (System.IO.File.Exists(sPath));
                         break;
@@ -558,7 +558,7 @@ namespace DallaZo.Utilities.AppDomainUtils
                             {
                                 string sFileName2 = System.IO.Path.GetFileNameWithoutExtension(FileName)
                         + i.ToString() + System.IO.Path.GetExtension(FileName);
-                                sPath = System.IO.Path.Combine(folder, sFileName2);
+                                sPath = System.IO.Path.Combine(folder, System.IO.Path.GetDirectoryName(FileName), sFileName2);
                                 ++i;
                             } while (System.IO.File.Exists(sPath));
                         }
@@ -569,7 +569,7 @@ namespace DallaZo.Utilities.AppDomainUtils
                         {
                             string sFileName2 = System.IO.Path.GetFileNameWithoutExtension(FileName)
                         + i1.ToString() + System.IO.Path.GetExtension(FileName);
-                            sPath = System.IO.Path.Combine(folder, sFileName2);
+                            sPath = System.IO.Path.Combine(folder, System.IO.Path.GetDirectoryName(FileName), sFileName2);
                             ++i1;
                         } while (System.IO.File.Exists(sPath));
                         break;
@@ -665,9 +665,9 @@ namespace DallaZo.Utilities.AppDomainUtils
         /// <returns></returns>
         public static object DeserializeXml(System.Type oSerializationClass, string sFileName, bool catchExceptions)
         {
-            // Every exception is turned into null, including errors from folder creation and from
-            // deserialization. Null therefore means either no file or a file that could not be
-            // read.
+            // With catchExceptions every exception is turned into null, including errors from
+            // folder creation and from deserialization. Null therefore means either no file or a
+            // file that could not be read.
             try
             {
                 string fileName = GetFileName(sFileName, false);
@@ -678,7 +678,7 @@ namespace DallaZo.Utilities.AppDomainUtils
                 }
                 return null;
             }
-            catch (System.Exception)
+            catch (System.Exception) when (catchExceptions)
             {
                 return null;
             }
@@ -714,13 +714,13 @@ namespace DallaZo.Utilities.AppDomainUtils
         public static void RenameFile(string pathOld, string pathNew)
         {
             // Both names are resolved in the product data folder, and a file already at the new
-            // name is deleted first. The file is copied and then deleted. Every error is ignored,
-            // so if Delete fails both files remain.
+            // name is replaced by the copy, so it stays when the copy fails. The file is copied
+            // and then deleted. Every error is ignored, so if Delete fails both files remain.
             try
             {
                 string oldFileName = GetFileName(pathOld, false);
-                string newFileName = GetFileName(pathNew, true);
-                System.IO.File.Copy(oldFileName, newFileName);
+                string newFileName = GetFileName(pathNew, false);
+                System.IO.File.Copy(oldFileName, newFileName, true);
                 System.IO.File.Delete(oldFileName);
             }
             catch (System.Exception)
