@@ -35,31 +35,53 @@ namespace DallaZo.ElementExtentions.StorageClasses.CNC.DataClasses
         public string CommandCode
         {
             get => commandCode;
-            set => commandCode = value;
+            set
+            {
+                commandCode = value;
+                OnPropertyChanged(nameof(CommandCode));
+            }
         }
         public double DimensionFromStartEnd
         {
             get => dimensionFromStartEnd;
-            set => dimensionFromStartEnd = value;
+            set
+            {
+                dimensionFromStartEnd = value;
+                OnPropertyChanged(nameof(DimensionFromStartEnd));
+            }
         }
 
         public double CommandTolerance
         {
             get => commandTolerance;
-            set => commandTolerance = value;
+            set
+            {
+                commandTolerance = value;
+                OnPropertyChanged(nameof(CommandTolerance));
+            }
         }
 
         public double CommandLength
         {
             get => commandLength;
-            set => commandLength = value;
+            set
+            {
+                commandLength = value;
+                OnPropertyChanged(nameof(CommandLength));
+            }
         }
 
         public CncCommand Command
         {
             get => command;
-            set => command = value;
+            set
+            {
+                command = value;
+                OnPropertyChanged(nameof(Command));
+            }
         }
         public event PropertyChangedEventHandler PropertyChanged;
+        protected void OnPropertyChanged(string name) =>
+            PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(name));
     }
 }
