@@ -93,9 +93,8 @@ namespace DallaZo.Revit.FramingExtensions4D.Classes.Utils
                     // The selected folder is created when it is missing, so callers can write to
                     // the returned path straight away.
                     if (path.GetSelected() != null && !Directory.Exists(path.GetSelected().PathText)) { Directory.CreateDirectory(path.GetSelected().PathText); }
-                    // GetSelected() is called again without a null check, so the new-style file is
-                    // expected to have a selected entry.
-                    defaultSettingsRootPath = path.GetSelected().PathText;
+                    // A file with no selected entry leaves the caller's defaultSettingsRootPath.
+                    defaultSettingsRootPath = path.GetSelected()?.PathText ?? defaultSettingsRootPath;
                 }
                 else
                 {

@@ -206,11 +206,13 @@ namespace DallaZo.Revit.FramingExtensions4D.Classes.Utils
                   {
                       if (frame != null)
                       {
-                          if (FrameEndTypeUtils.IsFirstVirtualBeam(frame.GetLeftEndFrameSegment().EndType))
+                          EndFrameSegment leftEnd = frame.GetLeftEndFrameSegment();
+                          if (leftEnd != null && FrameEndTypeUtils.IsFirstVirtualBeam(leftEnd.EndType))
                           {
                               verticalStudWidth1Default = 0;
                           }
-                          if (FrameEndTypeUtils.IsFirstVirtualBeam(frame.GetRightEndFrameSegment().EndType))
+                          EndFrameSegment rightEnd = frame.GetRightEndFrameSegment();
+                          if (rightEnd != null && FrameEndTypeUtils.IsFirstVirtualBeam(rightEnd.EndType))
                           {
                               verticalStudWidth2Default = 0;
                           }

@@ -100,6 +100,7 @@ namespace DallaZo.Revit.FramingExtensions4D.Classes.Assembly.CreateUpdate
             }
             catch
             {
+                return Result.Failed;
             }
             finally
             {

@@ -42,7 +42,7 @@ namespace DallaZo.Revit.FramingExtensions4D.Classes.Views.MakeshiftAssembly
             }
             catch
             {
-                // ignored
+                return Result.Failed;
             }
 
             return result;
@@ -84,7 +84,7 @@ namespace DallaZo.Revit.FramingExtensions4D.Classes.Views.MakeshiftAssembly
             }
             catch
             {
-                // ignored
+                return Result.Failed;
             }
             finally
             {

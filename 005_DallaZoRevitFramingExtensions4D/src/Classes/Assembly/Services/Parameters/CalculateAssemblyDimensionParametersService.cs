@@ -99,6 +99,7 @@ namespace DallaZo.Revit.FramingExtensions4D.Classes.Assembly.Services.Parameters
             }
             catch
             {
+                return Autodesk.Revit.UI.Result.Failed;
             }
             finally
             {

@@ -176,7 +176,10 @@ namespace DallaZo.Revit.FramingExtensions4D.Classes.DataClasses.DefaultConfig.Va
           // closed.
           FramingMissingTypesErrorLoger.ShowReportFraming(_form, config.ConfigurationName, () => Refresh(config), dlg);
           // Runs after ShowReportFraming returns, so LogItems holds only the filtered list while
-          // the report is showing.
+          // the report is showing; a recheck there replaces this configuration's entries in that
+          // list, so they go back into the shared log in place of the old ones.
+          temp.RemoveAll(x => x != null && x.FramingUid == config.GUID);
+          temp.AddRange(FramingMissingTypesErrorLoger.LogItems);
           FramingMissingTypesErrorLoger.LogItems = temp;
         }
         else
@@ -377,6 +380,8 @@ namespace DallaZo.Revit.FramingExtensions4D.Classes.DataClasses.DefaultConfig.Va
             dlg.buttonBuildTypes.Click += ButtonBuildTypesOnClick;
 
             FramingMissingTypesErrorLoger.ShowReportFraming(_form, openingConfig.ConfigurationName, () => Refresh(openingConfig, openingConfData), dlg);
+            temp.RemoveAll(x => x != null && x.FramingUid == openingConfig.GUID);
+            temp.AddRange(FramingMissingTypesErrorLoger.LogItems);
             FramingMissingTypesErrorLoger.LogItems = temp;
           }
           else
