@@ -206,12 +206,12 @@ namespace DallaZo.Revit.FramingExtensions4D.Classes.Utils
                   {
                       if (frame != null)
                       {
-                          EndFrameSegment leftEnd = frame.GetLeftEndFrameSegment();
+                          var leftEnd = frame.GetLeftEndFrameSegment();
                           if (leftEnd != null && FrameEndTypeUtils.IsFirstVirtualBeam(leftEnd.EndType))
                           {
                               verticalStudWidth1Default = 0;
                           }
-                          EndFrameSegment rightEnd = frame.GetRightEndFrameSegment();
+                          var rightEnd = frame.GetRightEndFrameSegment();
                           if (rightEnd != null && FrameEndTypeUtils.IsFirstVirtualBeam(rightEnd.EndType))
                           {
                               verticalStudWidth2Default = 0;
