@@ -367,6 +367,10 @@ namespace DallaZo.Revit.SmartDetails.Core
             }
             catch (Exception ex)
             {
+                // A command that throws leaves its transaction and the group to be closed as a
+                // failed command's, and the failure handler to be detached.
+                CommitTransaction(Result.Failed, action);
+                UIApp.Application.FailuresProcessing -= OnFailuresProcessing;
                 MessageBoxUtilities.ShowMessage1(ex.Message, MessageBoxIcon.Warning);
             }
         }
@@ -387,7 +391,7 @@ namespace DallaZo.Revit.SmartDetails.Core
             {
                 ConfigManagerSettings.SmartDetailsConfigurationsFolderName = ConfigManagerSettings.SmartDetailsConfigurationsFolderName.Replace("Imperial", "Metric");
             }
-            else
+            else if (!ConfigManagerSettings.SmartDetailsConfigurationsFolderName.EndsWith("Metric") && !ConfigManagerSettings.SmartDetailsConfigurationsFolderName.EndsWith("Imperial"))
             {
                 switch (UIApp.ActiveUIDocument.Document.DisplayUnitSystem)
                 {
@@ -849,10 +853,11 @@ namespace DallaZo.Revit.SmartDetails.Core
             }
             catch
             {
+                return Result.Failed;
             }
             finally 
             {
-                // The progress window is always hidden, including after a swallowed exception.
+                // The progress window is always hidden, including after an exception.
                 Progress.Hide(true);
             }
             return Result.Succeeded;
@@ -1062,6 +1067,7 @@ namespace DallaZo.Revit.SmartDetails.Core
             }
             catch
             {
+                return Result.Failed;
             }
 
             return Result.Succeeded;
@@ -1784,7 +1790,7 @@ namespace DallaZo.Revit.SmartDetails.Core
             ElementFilter[] filterRules = SmartDetailSupportedCategories.DetailCategoryToNameMap.Keys.Select(bic => new ElementCategoryFilter(bic)).ToArray();
             LogicalOrFilter mainFilter = new LogicalOrFilter(filterRules);
             List<ElementId> instancesForDeletion = [];
-            foreach (var dataPair in new FilteredElementCollector(doc).WherePasses(mainFilter).Select(e => new { Element = e, DetailInfo = IEInfo.GetPersisted(e) }))
+            foreach (var dataPair in new FilteredElementCollector(doc).WherePasses(mainFilter).Select(e => new { Element = e, DetailInfo = IEInfo.GetPersisted(e) }).ToList())
             {
                 try
                 {
