@@ -20,11 +20,11 @@ namespace DallaZo.Revit.SmartDetails.Core
         /// </summary>
         public Result ModifyUpdateMultiConfiguration(UIApplication uiApp, List<Element> selectedElements)
         {
-            // Elements with no persisted host map to null and are dropped here, so an empty or
-            // unrelated selection gives an empty list.
+            // Elements with no persisted host info are dropped here, so an empty or unrelated
+            // selection gives an empty list.
             var hosts = selectedElements
                 .Select(IHInfo.GetPersisteDetailHost)
-                .Where(x => x != null)
+                .Where(x => x.HostInfo != null)
                 .ToList();
 
             // A null HostInfo counts as "no configurations", so such hosts alone lead to the
@@ -54,8 +54,8 @@ namespace DallaZo.Revit.SmartDetails.Core
         /// </summary>
         public static Result ProccessUpdateDeleteRequest(List<ConfigurationModificationTypeV> itemsToModifyUpdateDelete, UIApplication uiApp)
         {
-            // Any exception ends the loop silently and still reports Succeeded, so rows after the
-            // failing one are left unprocessed.
+            // Any exception ends the loop and reports Failed, so the command rolls back the rows
+            // already processed.
             try
             {
                 foreach (var x in itemsToModifyUpdateDelete)
@@ -90,6 +90,7 @@ namespace DallaZo.Revit.SmartDetails.Core
             }
             catch
             {
+                return Result.Failed;
             }
 
             return Result.Succeeded;
