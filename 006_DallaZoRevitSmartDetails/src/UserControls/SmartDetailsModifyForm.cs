@@ -84,6 +84,9 @@ namespace DallaZo.Revit.SmartDetails.UserControls
         {
             if (MODIFY_ASEMBLIES_IS_MODELESS)
             {
+                UiApp = uiApp;
+                Title = title;
+                IsUpdate = isUpdate;
                 return ShowModifyAssembliesModeless(isUpdate, cat, title, formTitle, uiApp);
             }
             else
@@ -358,8 +361,7 @@ namespace DallaZo.Revit.SmartDetails.UserControls
                 elementBrowser.bidBrowser.tableLayoutPanelLeftSide.SetColumnSpan(elementBrowser.bidBrowser.dataGridView, 1);
 
                 // IsUpdate must be set before this call, because it decides which gravity point
-                // controls are shown. Only the modal entry point sets it; the modeless path uses
-                // the value left from an earlier modal call.
+                // controls are shown. ShowModifyCategory sets it for both paths.
                 sDManager = new SDManager(elementBrowser, IsUpdate);
                 if (!IsUpdate)
                 {
