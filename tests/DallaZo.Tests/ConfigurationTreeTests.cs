@@ -96,6 +96,25 @@ namespace DallaZo.Tests
             Assert.Equal(Root + @"Images\Tabs\T\TConnectionTree_Tab1_2D.png", tTab.TabInnerImage);
         }
 
+        private class RefreshedTab : TreeViewTabProviderBase
+        {
+            public object Settings;
+            public void RefreshTabImages(SheathingConfigurationVM settings) { Settings = settings; }
+        }
+
+        [Fact]
+        public void ASettingsChangeRefreshesTheTabsPictures()
+        {
+            var cfg = new SheathingConfigurationVM();
+            var vm = new PartOrSheathingConfigurationTreeWindowVM<SheathingConfigurationVM>(cfg);
+            var tab = new RefreshedTab();
+            vm.TreeNodes[0].TabsProvider.Add(tab);
+
+            vm.SettingsChangeed(null, null);
+
+            Assert.Same(cfg, tab.Settings);
+        }
+
         [Theory]
         [InlineData(FrameHostTypes.Wall, StructuralMaterialType.Wood, false, @"Images\Tree\", @"Images\Tabs\", true)]
         [InlineData(FrameHostTypes.Wall, StructuralMaterialType.Steel, false, @"ImagesM\Tree\", @"ImagesM\Tabs\", true)]
@@ -153,6 +172,7 @@ namespace DallaZo.Tests
         [InlineData(FrameHostType.WallFrame, StructuralMaterialType.Wood, "Noging.png", "Nogging", "Bridging", "OpeningFrame")]
         [InlineData(FrameHostType.WallFrame, StructuralMaterialType.Steel, "Bridging.png", "Bridging", "Bridging", "OpeningFrame")]
         [InlineData(FrameHostType.FloorFrame, StructuralMaterialType.Steel, @"FloorFrame\Noging.png", "Bridging", "Bridging", "FloorOpeningFrame")]
+        [InlineData(FrameHostType.FloorFrame, StructuralMaterialType.Wood, @"FloorFrame\Noging.png", "FloorNogging", "FloorBridging", "FloorOpeningFrame")]
         public void HostAndMaterialPickTheNoggingPresets(FrameHostType host, StructuralMaterialType material, string noggingIcon, string noggingPreview, string nogging2Preview, string lConnectionPreview)
         {
             var info = new TreeNodesInfoVM(host, material);

@@ -99,8 +99,8 @@ namespace DallaZo.Revit.FramingExtensions4D.Forms
                 _nogging.PreviewResourceImage = "Bridging";
                 _nogging2.ResourceImage = @"pack://application:,,,/DallaZo.Revit.FramingExtensions4D;component\Forms\Resources\Images\Tree\Bridging.png";
                 _nogging2.TAG = "Nogging";
+                _nogging2.PreviewResourceImage = "Bridging";
             }
-            _nogging2.PreviewResourceImage = "Bridging";
 
             // This runs after the steel block, so for floor and roof hosts the FloorFrame icons
             // replace Bridging.png. The preview keys and tags set by the steel block stay as they

@@ -57,7 +57,7 @@ namespace DallaZo.Revit.FramingExtensions4D.Classes.WorkShop
             }
             catch
             {
-
+                return false;
             }
             // Also reached when the view is null or the prefix plus name is blank, in which case
             // nothing is renamed.

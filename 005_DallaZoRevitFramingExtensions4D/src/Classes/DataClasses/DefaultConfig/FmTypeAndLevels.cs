@@ -69,6 +69,7 @@ namespace DallaZo.Revit.FramingExtensions4D.Classes.DataClasses.DefaultConfig
             set
             {
                 fM_Gauge = value;
+                this.OnPropertyChanged("FM_Gauge");
             }
         }
         private double fM_Gauge;

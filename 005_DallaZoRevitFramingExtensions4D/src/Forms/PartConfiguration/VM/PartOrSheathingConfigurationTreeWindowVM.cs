@@ -40,12 +40,11 @@ namespace DallaZo.Revit.FramingExtensions4D.Forms.PartConfiguration.VM
         private T _sas = new T();
 
         /// <summary>
-        /// A null argument replaces the default new T() from the field initializer. Then neither
-        /// pattern match in InitTabs succeeds and the tree stays empty.
+        /// A null argument keeps the default new T() from the field initializer.
         /// </summary>
         public PartOrSheathingConfigurationTreeWindowVM(T sas = null)
         {
-            _sas = sas;
+            _sas = sas ?? _sas;
 
             // Subscribes only when the settings raise change notifications. Each change then
             // re-runs the tab image refresh over every node.
@@ -551,8 +550,8 @@ namespace DallaZo.Revit.FramingExtensions4D.Forms.PartConfiguration.VM
                         {
                             MethodInfo layoutInnerMethod = tab.GetType().GetMethod("RefreshTabImages");
                             if (layoutInnerMethod != null)
-                                if (layoutInnerMethod.GetType() == typeof(PartConfigurationVM) ||
-                                    layoutInnerMethod.GetType() == typeof(SheathingConfigurationVM))
+                                if (layoutInnerMethod.GetParameters()[0].ParameterType == typeof(PartConfigurationVM) ||
+                                    layoutInnerMethod.GetParameters()[0].ParameterType == typeof(SheathingConfigurationVM))
                                     layoutInnerMethod.Invoke(tab, new object[] { this.SAS });
                         }
                         catch

@@ -20,6 +20,7 @@ namespace DallaZo.Revit.FramingExtensions4D.Forms.SmartDetails.View
             set 
             {
                 displayName = value;
+                OnPropertyChanged("DisplayName");
             }
         }
 
@@ -33,6 +34,7 @@ namespace DallaZo.Revit.FramingExtensions4D.Forms.SmartDetails.View
             set 
             {
                 displayImage = value;
+                OnPropertyChanged("DisplayImage");
             }
         }
 
@@ -46,6 +48,7 @@ namespace DallaZo.Revit.FramingExtensions4D.Forms.SmartDetails.View
             set
             {
                 displayImageSecondary = value;
+                OnPropertyChanged("DisplayImageSecondary");
             }
         }
 

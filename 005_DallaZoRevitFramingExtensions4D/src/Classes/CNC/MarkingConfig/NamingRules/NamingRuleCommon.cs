@@ -32,7 +32,7 @@ namespace DallaZo.Revit.FramingExtensions4D.Classes.CNC.MarkingConfig.NamingRule
 		{
 			get
 			{
-				return true;
+				return _enableMarkPositionMembers;
 			}
 			set
 			{

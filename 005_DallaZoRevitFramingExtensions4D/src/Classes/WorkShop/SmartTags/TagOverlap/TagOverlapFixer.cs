@@ -196,8 +196,12 @@ namespace DallaZo.Revit.FramingExtensions4D.Classes.WorkShop.SmartTags.TagOverla
 
 
                 double dR, dU, dZofd1, dZofd2;
-                // The denominator is cos² − sin², which is zero at 45°. That produces infinity or
-                // NaN here rather than an exception, so the catch does not run.
+                // The denominator is cos² − sin², which is zero at 45°, where both extents of the
+                // box are the same sum of width and height; that is a failure and yields (0, 0).
+                if (Math.Abs(xDirComponent - yDirComponent) < 0.00001)
+                {
+                    return Tuple.Create(0.0, 0.0);
+                }
                 dU = (d1 * xDirComponent * yDirComponent - yDirComponent * yDirComponent * d2) / (xDirComponent * xDirComponent - yDirComponent * yDirComponent);
                 // Division by yDirComponent has the same problem when the view is unrotated (sin =
                 // 0), and those cases are expected to take the axis-aligned branches instead.
