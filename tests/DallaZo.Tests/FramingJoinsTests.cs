@@ -109,6 +109,24 @@ namespace DallaZo.Tests
             Assert.Equal(3, attached.Count);
             Assert.Equal(0.1, attached[2].TranslationFromZeroXAxis.X - attached[1].TranslationFromZeroXAxis.X, 9);
         }
+
+        [Fact]
+        public void CentredGroupsSpreadAMemberApartOnEachSide()
+        {
+            Wall wall = _m.Wall(0, 0, 20, 0);
+
+            // Along the wall about the middle of the connecting layer (0.25), members 0.1 wide.
+            Assert.Equal(new[] { 0.25, 0.15, 0.35, 0.05, 0.45 }, Offsets(Analyzer(Join(Group(JoinItemPossition.Center, count: 5)), wall)
+                .AnalyzeT(XYZ.Zero, XYZ.BasisX, XYZ.BasisY, XYZ.BasisY, 0.5)).Select(o => o.X));
+            Assert.Equal(new[] { 0.2, 0.3, 0.1, 0.4 }, Offsets(Analyzer(Join(Group(JoinItemPossition.Center, count: 4)), wall)
+                .AnalyzeT(XYZ.Zero, XYZ.BasisX, XYZ.BasisY, XYZ.BasisY, 0.5)).Select(o => o.X));
+
+            // Rotated, across the layer about the wall's axis.
+            Assert.Equal(new[] { 0.0, -0.1, 0.1, -0.2, 0.2 }, Offsets(Analyzer(Join(Group(JoinItemPossition.Center, count: 5, rotate90: true,
+                across: JoinItemRotatedPositionType.Center)), wall).AnalyzeT(XYZ.Zero, XYZ.BasisX, XYZ.BasisY, XYZ.BasisY, 0.5)).Select(o => o.Y));
+            Assert.Equal(new[] { -0.05, 0.05, -0.15, 0.15 }, Offsets(Analyzer(Join(Group(JoinItemPossition.Center, count: 4, rotate90: true,
+                across: JoinItemRotatedPositionType.Center)), wall).AnalyzeT(XYZ.Zero, XYZ.BasisX, XYZ.BasisY, XYZ.BasisY, 0.5)).Select(o => o.Y));
+        }
     }
 
     public class FramingCutsTests : FramingToolStateTest

@@ -612,12 +612,12 @@ namespace DallaZo.Revit.FramingExtensions4D.Classes.Framing.CustomJoins
                     if (indexInGroup%2 == 1)
                     {
                         var n = (indexInGroup + 1)/2;
-                        res = centerPoint + _xAxis.Negate() * (dimensionHalf + dimensionHalf+ ((n - 1) * dimensionHalf));
+                        res = centerPoint + _xAxis.Negate() * (dimensionHalf + dimensionHalf+ ((n - 1) * 2 * dimensionHalf));
                     }
                     else
                     {
                         var n = (indexInGroup + 1 - 1) / 2;
-                        res = centerPoint + _xAxis * (dimensionHalf+ dimensionHalf - ((n - 1)*dimensionHalf));
+                        res = centerPoint + _xAxis * (dimensionHalf+ dimensionHalf + ((n - 1)*2*dimensionHalf));
                     }
                 }
             }
@@ -626,12 +626,12 @@ namespace DallaZo.Revit.FramingExtensions4D.Classes.Framing.CustomJoins
                 if (indexInGroup % 2 == 0)
                 {
                     var n = (indexInGroup + 1+1)/2;
-                    res = centerPoint + _xAxis.Negate() * (dimensionHalf + ((n - 1) * dimensionHalf));
+                    res = centerPoint + _xAxis.Negate() * (dimensionHalf + ((n - 1) * 2 * dimensionHalf));
                 }
                 else
                 {
                     var n = (indexInGroup + 1) / 2;
-                    res = centerPoint + _xAxis * (dimensionHalf + ((n - 1) * dimensionHalf));
+                    res = centerPoint + _xAxis * (dimensionHalf + ((n - 1) * 2 * dimensionHalf));
                 }
             } 
             return res;
@@ -766,12 +766,12 @@ namespace DallaZo.Revit.FramingExtensions4D.Classes.Framing.CustomJoins
                     if (indexInGroup % 2 == 1)
                     {
                         var n = (indexInGroup + 1) / 2;
-                        res = centerPoint + _yAxis.Negate() * (dimensionHalf + dimensionHalf + ((n - 1) * dimensionHalf));
+                        res = centerPoint + _yAxis.Negate() * (dimensionHalf + dimensionHalf + ((n - 1) * 2 * dimensionHalf));
                     }
                     else
                     {
                         var n = (indexInGroup + 1- 1) / 2;
-                        res = centerPoint + _yAxis * (dimensionHalf + dimensionHalf - ((n - 1) * dimensionHalf));
+                        res = centerPoint + _yAxis * (dimensionHalf + dimensionHalf + ((n - 1) * 2 * dimensionHalf));
                     }
                 }
             }
@@ -780,12 +780,12 @@ namespace DallaZo.Revit.FramingExtensions4D.Classes.Framing.CustomJoins
                 if (indexInGroup % 2 == 0)
                 {
                     var n = (indexInGroup + 1 + 1) / 2;
-                    res = centerPoint + _yAxis.Negate() * (dimensionHalf + ((n - 1) * dimensionHalf));
+                    res = centerPoint + _yAxis.Negate() * (dimensionHalf + ((n - 1) * 2 * dimensionHalf));
                 }
                 else
                 {
                     var n = (indexInGroup + 1) / 2;
-                    res = centerPoint + _yAxis * (dimensionHalf + ((n - 1) * dimensionHalf));
+                    res = centerPoint + _yAxis * (dimensionHalf + ((n - 1) * 2 * dimensionHalf));
                 }
             }
             return res;
@@ -889,6 +889,7 @@ namespace DallaZo.Revit.FramingExtensions4D.Classes.Framing.CustomJoins
                             previousStart = zero + itemAnalysed.TranslationFromZeroXAxis;
                             itemAnalysed.StartPoint = previousStart;
                             previousEnd = zero + itemAnalysed.TranslationFromZeroXAxis;
+                            itemAnalysed.EndPoint = previousEnd;
                         }
 
                         if (ii == 0 && groupItem.JoinItemDefinition.AllignType != JoinItemAllignType.JoinWithPrevious)
