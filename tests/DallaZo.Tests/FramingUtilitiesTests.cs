@@ -89,6 +89,28 @@ namespace DallaZo.Tests
         }
 
         [Fact]
+        public void WallEndOnAnotherWallsSideOrAtATeeOfTwo()
+        {
+            var m = new WallModel();
+            Wall a = m.Wall(0, 0, 10, 0);
+            m.Wall(10, -5, 10, 5);
+            Wall c = m.Wall(0, 10, 10, 10);
+            Wall d = m.Wall(10, 10, 10, 15);
+            Wall e = m.Wall(10, 10, 10, 5.5);
+
+            // Ending on a wall's side, or at a corner the rules refuse, gives no connecting wall.
+            Assert.Null(WallConnectionUtilities.GetVectorOfConnectingWall(a, 1, 0.3, out Wall connecting));
+            Assert.Null(connecting);
+            Assert.Null(WallConnectionUtilities.GetVectorOfConnectingWall(c, 1, 0.6, out connecting));
+            Assert.Null(connecting);
+
+            // Two walls going off either way at the end: this wall connects to the first.
+            Assert.True(WallConnectionUtilities.ConnectingByEndsCallOnlyPrechecked(c, new List<Wall> { d, e }, 1,
+                out _, out _, out WallConnectionType type, out Wall connector, out Wall connectsTo, out _));
+            Assert.Equal((WallConnectionType.Around, c.Id, d.Id), (type, connector.Id, connectsTo?.Id));
+        }
+
+        [Fact]
         public void TJoinsLeaveOutWallsTheRulesRefuse()
         {
             var m = new WallModel();

@@ -51,6 +51,12 @@ namespace DallaZo.Revit.FramingExtensions4D.Classes.Utils
                                 // the one the caller asked for.
                                 ConnectingByEndsCallOnlyPrechecked(wall, connectingWall, out wallEndNr, out connectingWallEndNr,
                                     out cnType, out cn, out cnTo);
+                                // This wall ends on the other's side, which lists none of its own
+                                // ends here, so it gives no vector.
+                                if (connectingWallEndNr == -1)
+                                {
+                                    continue;
+                                }
 
                                 // Turns end 0 into 1 and end 1 into 0, so the vector runs from the
                                 // joined end toward the far end.
@@ -62,9 +68,11 @@ namespace DallaZo.Revit.FramingExtensions4D.Classes.Utils
                         }
                     }
                 }
-                // No Revit join at this end, so look for a wall whose end only touches this wall.
+                // No Revit join at this end gave a vector, so look for a wall whose end only touches
+                // this wall.
                 if (resultVec is null)
                 {
+                    connectingWall = null;
                     try
                     {
                         Curve lc = LocationUtils.GetLocationCurveCurve(wall);
@@ -562,6 +570,7 @@ namespace DallaZo.Revit.FramingExtensions4D.Classes.Utils
             {
                 LocationCurve lc0 = (LocationCurve)(wall0.Location);
                 LocationCurve lc1 = (LocationCurve)(wall1Item.Location);
+                wall1End = -1;
 
                 bool cnSp = false;
                 bool cnSp2 = false;
@@ -686,7 +695,7 @@ namespace DallaZo.Revit.FramingExtensions4D.Classes.Utils
                         wall1End = temp.Wall1End;
                         wtc = WallConnectionType.Around;
                         connector = wall0;
-                        connectsTo = temp.ConnectsTo;
+                        connectsTo = temp.NeighbourWall;
                         neighbourWall = temp.NeighbourWall;
                         return true;
                     }
