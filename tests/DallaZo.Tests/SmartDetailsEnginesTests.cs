@@ -60,6 +60,16 @@ namespace DallaZo.Tests
         };
 
         /// <summary>
+        /// A beam along y = 20 from x0 to x1, 0.5 wide and 1 deep, its top at z.
+        /// </summary>
+        public FamilyInstance Beam(double x0, double x1, double z)
+        {
+            var beam = new FamilyInstance(Doc) { Symbol = Plate, Category = Category.GetCategory(Doc, BuiltInCategory.OST_StructuralFraming), Location = new LocationCurve(Line.CreateBound(new XYZ(x0, 20, z), new XYZ(x1, 20, z))) };
+            beam.SetBoundingBox(new BoundingBoxXYZ { Min = new XYZ(x0, 19.75, z - 1), Max = new XYZ(x1, 20.25, z) });
+            return beam;
+        }
+
+        /// <summary>
         /// Inserts the configuration on the selected hosts as an update, as Core's auto insert
         /// does (through UIHelperClass).
         /// </summary>
@@ -329,21 +339,34 @@ namespace DallaZo.Tests
         public void ATopBottomSearchFromTheFirstOwnFaceFindsTheBeamRestingOnTheHost()
         {
             var m = new EnginesModel();
-            FamilyInstance Beam(double x0, double x1, double z)
-            {
-                var beam = new FamilyInstance(m.Doc) { Symbol = m.Plate, Category = Category.GetCategory(m.Doc, BuiltInCategory.OST_StructuralFraming), Location = new LocationCurve(Line.CreateBound(new XYZ(x0, 20, z), new XYZ(x1, 20, z))) };
-                beam.SetBoundingBox(new BoundingBoxXYZ { Min = new XYZ(x0, 19.75, z - 1), Max = new XYZ(x1, 20.25, z) });
-                return beam;
-            }
             // A beam 0-10 with a beam resting on it from 4 to 6.
-            FamilyInstance host = Beam(0, 10, 1);
-            Beam(4, 6, 2);
+            FamilyInstance host = m.Beam(0, 10, 1);
+            m.Beam(4, 6, 2);
             m.Config.Rules[0].ConnTypeSettings.ConnectionDirection = ConnectionDirection.TopBottom;
             m.Config.Rules[0].ConnTypeSettings.MaximalSearchingDistance = 0.5;
 
             m.Insert(m.Open(host));
 
             EnginesModel.AssertPoints(new[] { new XYZ(5, 20, 2) }, m.Recorded(host)[0]);
+        }
+
+        [Fact]
+        public void ASearchFromAPartOfABeamLooksDownAsFromTheBeam()
+        {
+            var m = new EnginesModel();
+            // A beam 0-10 divided into a part, whose body it now is, with a beam resting on it from
+            // 4 to 6.
+            FamilyInstance divided = m.Beam(0, 10, 1);
+            var part = new Part(m.Doc, divided.Id);
+            part.SetBoundingBox(divided.get_BoundingBox(null));
+            divided.SetBoundingBox(null);
+            m.Beam(4, 6, 2);
+            m.Config.Rules[0].ConnTypeSettings.ConnectionDirection = ConnectionDirection.TopBottom;
+            m.Config.Rules[0].ConnTypeSettings.MaximalSearchingDistance = 0.5;
+
+            m.Insert(m.Open(part));
+
+            EnginesModel.AssertPoints(new[] { new XYZ(5, 20, 2) }, m.Recorded(part)[0]);
         }
 
         [Fact]

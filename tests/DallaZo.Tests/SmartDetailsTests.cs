@@ -7,6 +7,7 @@ using DallaZo.Revit.FramingExtensions4D.Forms.SmartDetails.VM.Rules;
 using DallaZo.Revit.FramingExtensions4D.Forms.SmartDetails.VM.Tabs;
 using DallaZo.Revit.SmartDetails.Common.Picking;
 using DallaZo.Revit.SmartDetails.HelperClasses;
+using DallaZo.Revit.SmartDetails.HelperClasses.SelectionFilters;
 using DallaZo.Revit.SmartDetails.MessageManager;
 using DallaZo.Revit.SmartDetails.UserControls;
 using DallaZo.Utilities.AppDomainUtils;
@@ -340,6 +341,21 @@ namespace DallaZo.Tests
                     Assert.Equal(saved.GUID, new CachedSmartDetailsConfigurationSingleRepository(doc).Get("A", categoryName)?.GUID);
                 }
             }
+        }
+
+        [Fact]
+        public void AGenericModelIsPickedOnlyWhenItsFamilyRunsAlongACurve()
+        {
+            var m = new SmartDetailsModel();
+            var filter = new SmartDetailElementCategorySelectionFilter(BuiltInCategory.OST_GenericModel);
+            var curveBased = new FamilyInstance(m.Doc)
+            {
+                Category = Category.GetCategory(m.Doc, BuiltInCategory.OST_GenericModel),
+                Symbol = new FamilySymbol(m.Doc) { Family = new Family(m.Doc) { FamilyPlacementType = FamilyPlacementType.CurveBased } }
+            };
+
+            Assert.True(filter.AllowElement(curveBased));
+            Assert.False(filter.AllowElement(DirectShape.CreateElement(m.Doc, new ElementId(BuiltInCategory.OST_GenericModel))));
         }
 
         [Fact]

@@ -556,6 +556,7 @@ namespace DallaZo.Revit.SmartDetails.HelperClasses
             }
             else if(rule.XAxis.Location == Location.FirstOwnFace && rule.ConnTypeSettings.ConnectionDirection == ConnectionDirection.BottomTop)
             {
+                var point1 = point;
                 SearchingDirectionTopBottom(rule, ref point, oCurve, ref foundedIntersection, ref foundPoints, maxDistance, di, vector1, ref lineUnbound, elementsfromBoundingBox, ref lineBound, e, pFace);
                 if (foundedIntersection)
                 {
@@ -572,7 +573,7 @@ namespace DallaZo.Revit.SmartDetails.HelperClasses
                         WherePasses(bboxIntersect).Cast<Element>().ToList();
                     lineBound = LineUtils.NewLineBound(pointNew + (vector1 * maxDistance * -1), pointNew + (vector1 * maxDistance));
                     foundPoints = new List<PointAndElement>();
-                    SearchingDirectionTopTop(rule, point, e, ref foundedIntersection, ref foundPoints, di, lineUnbound, elementsDoors, lineBound);
+                    SearchingDirectionTopTop(rule, point1, e, ref foundedIntersection, ref foundPoints, di, lineUnbound, elementsDoors, lineBound);
                 }
             }
             else if (rule.XAxis.Location == Location.BottomOwnFace & rule.ConnTypeSettings.ConnectionDirection == ConnectionDirection.OppositeFace)
@@ -1077,9 +1078,8 @@ namespace DallaZo.Revit.SmartDetails.HelperClasses
                 var part = e as Part;
                 var host = PartUtilities.GetPartsHost(part);
                 var wall = host as Wall;
-                // Assumes the part's host is a wall; any other host gives a null and the next line
-                // throws.
-                vectorOffset = wall.Orientation;
+                // A part of any other host keeps the incoming value.
+                vectorOffset = wall?.Orientation ?? vectorOffset;
             }
             if (e.Category.Id.IntegerValue == (int)BuiltInCategory.OST_GenericModel && rule.XAxis.Location == Location.FirstOwnFace || e.Category.Id.IntegerValue == (int)BuiltInCategory.OST_GenericModel && rule.XAxis.Location == Location.BottomOwnFace)
             {

@@ -306,10 +306,10 @@ namespace DallaZo.Revit.SmartDetails.HelperClasses
 
         /// <summary>
         /// Whether the detail at the point meets the neighbour the rule's connection asks for. The
-        /// search runs along the host's offset vector (down, for hosts other than walls, parts and
-        /// generic models) from the host's face it starts on (the bottom own face looks along the
-        /// vector, the first own face against it), among the elements whose boxes meet the host's
-        /// box grown both ways along the vector by the maximal searching distance.
+        /// search runs along the host's offset vector (down, for hosts other than walls, parts of
+        /// walls and generic models) from the host's face it starts on (the bottom own face looks
+        /// along the vector, the first own face against it), among the elements whose boxes meet
+        /// the host's box grown both ways along the vector by the maximal searching distance.
         /// </summary>
         private static bool MeetsNeighbour(Element host, Element located, SDRule rule, XYZ point)
         {

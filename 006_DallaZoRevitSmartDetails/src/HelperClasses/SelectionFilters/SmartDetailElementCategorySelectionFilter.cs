@@ -46,11 +46,10 @@ namespace DallaZo.Revit.SmartDetails.HelperClasses.SelectionFilters
                         {
                             if (bic == BuiltInCategory.OST_GenericModel)
                             {
-                                // A generic model that is not a FamilyInstance leaves this null
-                                // and the next line throws, so only family instances are expected
-                                // in this category.
+                                // A generic model that is not a FamilyInstance has no placement
+                                // type and is refused.
                                 var genericModel = element as FamilyInstance;
-                                var familyPlacementType = genericModel.Symbol.Family.FamilyPlacementType;
+                                var familyPlacementType = genericModel?.Symbol.Family.FamilyPlacementType;
                                 // Generic models pass only when their family is curve-driven
                                 // structural or curve-based.
                                 if (familyPlacementType != FamilyPlacementType.CurveDrivenStructural && familyPlacementType != FamilyPlacementType.CurveBased)
