@@ -486,7 +486,10 @@ namespace DallaZo.Revit.SmartDetails.HelperClasses
 
                 if (selectedElements.Count > 0)
                 {
-                    SuccessDeleteEntityFromElement(uiApp, selectedElements, true, true);
+                    if (!SuccessDeleteEntityFromElement(uiApp, selectedElements, true, true))
+                    {
+                        return Result.Failed;
+                    }
                     // Hosts made invalid by the deletion above are skipped before their entity is
                     // removed.
                     foreach (SmartDetailHost el in selectedElements.Where(el => el.Host.IsValidObject))

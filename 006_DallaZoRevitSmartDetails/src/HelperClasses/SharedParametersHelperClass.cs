@@ -198,9 +198,8 @@ namespace DallaZo.Revit.SmartDetails.HelperClasses
                                     if (def != null)
                                     {
                                         // On detail categories DC, DETAILS_CREATED and
-                                        // SDConfiguration are never bound. FM is written first
-                                        // under identity data, and the next block then overwrites
-                                        // it under construction, because FM is not excluded there.
+                                        // SDConfiguration are never bound. FM goes under identity
+                                        // data, the others under construction.
                                         if (isDetailParameter)
                                         {
                                             if (def.Name == GLOBAL_DIMENSION_SETTINGS.FM)
@@ -210,7 +209,8 @@ namespace DallaZo.Revit.SmartDetails.HelperClasses
                                                 dicDefinitions[group1.Name][def.Name] = new Definition(def.Name, def.ParameterType, elementsCategories, groupParameter, true, false);
                                             }
 
-                                            if (def.Name != GLOBAL_DIMENSION_SETTINGS.DC
+                                            if (def.Name != GLOBAL_DIMENSION_SETTINGS.FM
+                                                && def.Name != GLOBAL_DIMENSION_SETTINGS.DC
                                                 && def.Name != GLOBAL_DIMENSION_SETTINGS.DETAILS_CREATED
                                                 && def.Name != GLOBAL_DIMENSION_SETTINGS.SDConfiguration)
                                             {
