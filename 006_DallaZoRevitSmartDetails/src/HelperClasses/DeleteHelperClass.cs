@@ -172,6 +172,7 @@ namespace DallaZo.Revit.SmartDetails.HelperClasses
             }
             catch
             {
+                if (showProgress && Progress.IsShown) { Progress.Hide(true); }
             }
 
             return false;
