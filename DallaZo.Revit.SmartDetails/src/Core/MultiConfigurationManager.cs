@@ -58,28 +58,28 @@ namespace DallaZo.Revit.SmartDetails.Core
             // already processed.
             try
             {
-                foreach (var x in itemsToModifyUpdateDelete)
+                foreach (var item in itemsToModifyUpdateDelete)
                 {
-                    if (x.Update)
+                    if (item.Update)
                     {
-                        UpdateHelperClass.UpdateSuccess(uiApp, new List<SmartDetailHost> { x.Host },
-                            x.InsertedSmartDetailsByConfig.SmartDetailsConfiguration, silent: false,
+                        UpdateHelperClass.UpdateSuccess(uiApp, new List<SmartDetailHost> { item.Host },
+                            item.InsertedSmartDetailsByConfig.SmartDetailsConfiguration, silent: false,
                             UpdateHelperClass.UpdateMode.Full);
-                        foreach (var nested in x.Nested)
+                        foreach (var nested in item.Nested)
                         {
                             UpdateHelperClass.UpdateSuccess(uiApp, new List<SmartDetailHost>{nested.Host},
                                 nested.InsertedSmartDetailsByConfig.SmartDetailsConfiguration, silent: false,
                                 UpdateHelperClass.UpdateMode.Full);
                         }
                     }
-                    else if (x.Delete)
+                    else if (item.Delete)
                     {
-                       DeleteHelperClass.DeleteSingleConfigurationDetails(uiApp, x.Host,
-                            x.InsertedSmartDetailsByConfig.SmartDetailsConfiguration);
+                       DeleteHelperClass.DeleteSingleConfigurationDetails(uiApp, item.Host,
+                            item.InsertedSmartDetailsByConfig.SmartDetailsConfiguration);
                        // Saves the host's state after its details for this configuration are
                        // removed. Each nested host is saved in the same way.
-                       x.Host.Persist();
-                       foreach (var nested in x.Nested)
+                       item.Host.Persist();
+                       foreach (var nested in item.Nested)
                        {
                            DeleteHelperClass.DeleteSingleConfigurationDetails(uiApp, nested.Host,
                                nested.InsertedSmartDetailsByConfig.SmartDetailsConfiguration);
