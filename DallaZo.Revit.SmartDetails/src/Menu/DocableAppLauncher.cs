@@ -139,19 +139,19 @@ namespace DallaZo.Revit.SmartDetails.Menu
             // editions never see these commands.
             if (SmartDetailsGlobalSettings.SmartDetailsToolType.IsMepHanges())
             {
-                #region ReplaceIFCGravityPoints
+                #region ReplaceIfcGroup
                 var cReplaceIfcConfiguration = new DockableMenuItem(typeof(Commands.cReplaceIfcConfiguration).FullName, Localization.GetString(nameof(Commands.cReplaceIfcConfiguration)), fileLocation, typeof(Commands.cReplaceIfcConfiguration).FullName);
                 var cReplaceIfcDucts = new DockableMenuItem(typeof(Commands.cReplaceIfcDucts).FullName, Localization.GetString(nameof(Commands.cReplaceIfcDucts)), fileLocation, typeof(Commands.cReplaceIfcDucts).FullName);
                 var cReplaceIfcPipes = new DockableMenuItem(typeof(Commands.cReplaceIfcPipes).FullName, Localization.GetString(nameof(Commands.cReplaceIfcPipes)), fileLocation, typeof(Commands.cReplaceIfcPipes).FullName);
-                var ReplaceIFCGravityPoints = new DocableMenuGroup();
+                var ReplaceIfcGroup = new DocableMenuGroup();
                 // This caption is a fixed literal and is not localized like the other group
                 // captions.
-                ReplaceIFCGravityPoints.Definition.Text = "IFC";
-                ReplaceIFCGravityPoints.MenuItems.Add(cReplaceIfcConfiguration);
-                ReplaceIFCGravityPoints.MenuItems.Add(cReplaceIfcDucts);
-                ReplaceIFCGravityPoints.MenuItems.Add(cReplaceIfcPipes);
-                docablemenu.MenuGroups.Add(ReplaceIFCGravityPoints);
-                #endregion ReplaceIFCGravityPoints
+                ReplaceIfcGroup.Definition.Text = "IFC";
+                ReplaceIfcGroup.MenuItems.Add(cReplaceIfcConfiguration);
+                ReplaceIfcGroup.MenuItems.Add(cReplaceIfcDucts);
+                ReplaceIfcGroup.MenuItems.Add(cReplaceIfcPipes);
+                docablemenu.MenuGroups.Add(ReplaceIfcGroup);
+                #endregion ReplaceIfcGroup
 
             }
             #endregion IfcReplace
