@@ -964,9 +964,9 @@ namespace DallaZo.Revit.SmartDetails.Core
                             ConfigManagerSettings.GetConfigurationPath() != configPath)
                         {
                             var configRepository = StartInfo.GroupsAndConfigurations.ConfigurationsRepository;
-                            var activeBage = StartInfo.SelectedInfo.CurrentCategory;
+                            var elementCategory = StartInfo.SelectedInfo.CurrentCategory;
                             configRepository.CreateDefaultConfiguration(configPath, null,
-                                configRepository.GetConfigBaseInfo(), activeBage);
+                                configRepository.GetConfigBaseInfo(), elementCategory);
                         }
 
                         var availableConfigs = StartInfo.GroupsAndConfigurations.AvailableConfigurations.ToList();
@@ -1026,31 +1026,31 @@ namespace DallaZo.Revit.SmartDetails.Core
                                 // FilteredToInsert is not filled in this method. This call uses
                                 // whatever list it holds when the dialog closes.
                                 UIHelperClass.InvokeDetailInsertion(uiApp, FilteredToInsert, confToInsert, false, true, false);
-                                string categoryId = confToInsert.ElementCategory;
+                                string elementCategory = confToInsert.ElementCategory;
                                 // Line-based generic model configurations are saved as the default
                                 // under the generic model category.
                                 if (confToInsert.ElementCategory == Ac.Mui.Localization.GetString("labelLineBasedGenericModel"))
                                 {
-                                    categoryId = Ac.Mui.Localization.GetString("labelGenericModel");
+                                    elementCategory = Ac.Mui.Localization.GetString("labelGenericModel");
                                 }
                                 ConfigManagerSettings.PersistDefault(
                                     StartInfo.GroupsAndConfigurations.ConfigurationsRepository,
                                     confToInsert.ConfigurationName,
-                                    categoryId, StartInfo.GroupsAndConfigurations.CurrentGroup.Name);
+                                    elementCategory, StartInfo.GroupsAndConfigurations.CurrentGroup.Name);
                             }
                             else
                             {
-                                string categoryId = StartInfo.SelectedInfo.CurrentCategory;
+                                string elementCategory = StartInfo.SelectedInfo.CurrentCategory;
                                 if (StartInfo.SelectedInfo.CurrentCategory ==
                                     Ac.Mui.Localization.GetString("labelLineBasedGenericModel"))
                                 {
-                                    categoryId = Ac.Mui.Localization.GetString("labelGenericModel");
+                                    elementCategory = Ac.Mui.Localization.GetString("labelGenericModel");
                                 }
 
                                 ConfigManagerSettings.PersistDefault(
                                     StartInfo.GroupsAndConfigurations.ConfigurationsRepository,
                                     StartWindow.cbConfigurations.SelectedValue.ToString(),
-                                    categoryId, StartInfo.GroupsAndConfigurations.CurrentGroup.Name);
+                                    elementCategory, StartInfo.GroupsAndConfigurations.CurrentGroup.Name);
 
                                 // Edit path: the chosen configuration is saved as the default and
                                 // the configuration editor is opened. The insert dialog then
@@ -1546,9 +1546,9 @@ namespace DallaZo.Revit.SmartDetails.Core
             var promptUpDelChoices = multiConfigurationModifySelector.PropmtToSelectModifyActions(insertedDefaultConfig, System.Windows.Visibility.Visible);
             if (promptUpDelChoices != null)
             {
-                var isExecuteOtherModification = promptUpDelChoices.FirstOrDefault(x => x.Modify);
+                var rowToModify = promptUpDelChoices.FirstOrDefault(x => x.Modify);
 
-                if (isExecuteOtherModification != null)
+                if (rowToModify != null)
                 {
                     var configurationWindow =
                         new ConfigurationTreeWindowVM(insertedDefaultConfig.SmartDetailsConfiguration)
@@ -1563,8 +1563,8 @@ namespace DallaZo.Revit.SmartDetails.Core
                         ConfigManagerSettings.DetailsInsertUpdateDelegate =
                             (uiApp, elementsForDetailsInsertion, configuration, isUpdate, showProgress, sdManegerInsertGp) =>
                             {
-                                isExecuteOtherModification.InsertedSmartDetailsByConfig.SmartDetailsConfiguration = configuration;
-                                isExecuteOtherModification.Update = true;
+                                rowToModify.InsertedSmartDetailsByConfig.SmartDetailsConfiguration = configuration;
+                                rowToModify.Update = true;
                                 ConfigManagerSettings.DetailsInsertUpdateDelegate = new Func<UIApplication, List<SmartDetailHost>, SmartDetailsConfiguration, bool, bool, bool, FamilyInstance>(UIHelperClass.InvokeDetailInsertion);
 
                                 return null;
@@ -1572,7 +1572,7 @@ namespace DallaZo.Revit.SmartDetails.Core
 
                         var result =
                             TMainWindow2PartConfigurationShower.ShowForm(Ac.Mui.Localization.GetString("tModifyUpdate"), configurationWindow, uiApp, 
-                                commandEHelp.GetHelpURL(), true, new List<SmartDetailHost>() { selectedHost }, isExecuteOtherModification.InsertedSmartDetailsByConfig.SmartDetailsConfiguration, myIsMainElementSelected, mainSelectedRule);
+                                commandEHelp.GetHelpURL(), true, new List<SmartDetailHost>() { selectedHost }, rowToModify.InsertedSmartDetailsByConfig.SmartDetailsConfiguration, myIsMainElementSelected, mainSelectedRule);
                         // Only an explicit false cancels. A null result goes on to process the
                         // chosen actions.
                         if (result != null && !result.Value)
