@@ -52,7 +52,7 @@ namespace DallaZo.Revit.SmartDetails.Common
                         // only hosts that have one.
                         foreach (var config in host.HostInfo.GetAllInsertedConfigurations())
                         {
-                            var newElement = new ConfigurationModificationTypeV(eventAggregator, host)
+                            var row = new ConfigurationModificationTypeV(eventAggregator, host)
                             {
                                 DisplayName = config.SmartDetailsConfiguration.ConfigurationName,
                                 InsertedSmartDetailsByConfig = config,
@@ -70,11 +70,11 @@ namespace DallaZo.Revit.SmartDetails.Common
                             // processed by following that choice.
                             if (match == null) 
                             {
-                                viewModel.Items.Add(newElement);
+                                viewModel.Items.Add(row);
                                 continue;
                             }
                             {
-                                match.Nested.Add(newElement);
+                                match.Nested.Add(row);
                             }
                         }
             }
