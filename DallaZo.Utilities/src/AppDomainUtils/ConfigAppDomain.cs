@@ -140,10 +140,10 @@ namespace DallaZo.Utilities.AppDomainUtils
                 // Non-string data is returned through ToString. A missing or null entry, or any
                 // error, gives defaulValue. A stored empty string is returned as empty and is not
                 // replaced by the default.
-                Object obj = AppDomain.CurrentDomain.GetData(code);
-                if (obj != null)
+                Object data = AppDomain.CurrentDomain.GetData(code);
+                if (data != null)
                 {
-                    return obj.ToString();
+                    return data.ToString();
                 }
                 else
                 {
