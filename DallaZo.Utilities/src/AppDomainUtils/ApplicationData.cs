@@ -68,8 +68,8 @@ namespace DallaZo.Utilities.AppDomainUtils
             string componentToolName = ConfigAppDomain.GetValue("ApplicationData_SubProductC47", subProductName);
             componentToolName = ConfigAppDomain.GetValue("ApplicationData_SubProductC47_HACK", componentToolName);
 
-            string sFileName = System.IO.Path.Combine(componentProgramDataFolder, componentToolName);
-            return System.IO.Path.Combine(appDataFolder, sFileName); ;
+            string relativeFolder = System.IO.Path.Combine(componentProgramDataFolder, componentToolName);
+            return System.IO.Path.Combine(appDataFolder, relativeFolder); ;
         }
         /// <summary>
         /// Returns the same folder as above plus folderName. The folder is created by default, so a
@@ -95,11 +95,10 @@ namespace DallaZo.Utilities.AppDomainUtils
             string appDataFolder = System.Environment.GetFolderPath(System.Environment.SpecialFolder.ApplicationData);
             string defaultProductName = Properties.Resources.ApplicationData_ProductC47;
             string componentProgramDataFolder = ConfigAppDomain.GetValue("ApplicationData_ProductC47", defaultProductName);
-            string componentToolName = toolName;
 
 
-            string sFileName = System.IO.Path.Combine(componentProgramDataFolder, componentToolName);
-            string localFolderName = System.IO.Path.Combine(appDataFolder, sFileName);
+            string relativeFolder = System.IO.Path.Combine(componentProgramDataFolder, toolName);
+            string localFolderName = System.IO.Path.Combine(appDataFolder, relativeFolder);
             if (createIfNotExist && !InputOutputUtilities.DirectoryExists(localFolderName))
             {
                 InputOutputUtilities.CreateDirectory(localFolderName);
@@ -150,21 +149,21 @@ namespace DallaZo.Utilities.AppDomainUtils
             // Applied last, so a set _HACK value wins over both branches above.
             componentToolName = ConfigAppDomain.GetValue("ApplicationData_SubProductC47_HACK", componentToolName);
 
-            string sFileName = System.IO.Path.Combine(componentProgramDataFolder, componentToolName);
-            string fullNameSubPath = System.IO.Path.Combine(sFileName, FileName);
+            string relativeFolder = System.IO.Path.Combine(componentProgramDataFolder, componentToolName);
+            string fullNameSubPath = System.IO.Path.Combine(relativeFolder, FileName);
             // Splits the combined path again so that folders given inside FileName become part of
             // the directory. Example: product "P", sub product "S" and FileName "Fire\Family.txt"
             // give directory "P\S\Fire" and file "Family.txt".
-            string FullFileName = System.IO.Path.GetFileName(fullNameSubPath);
-            sFileName = System.IO.Path.GetDirectoryName(fullNameSubPath);
-            string inputFilePath = System.IO.Path.Combine(appDataFolder, sFileName);
+            string fileNameOnly = System.IO.Path.GetFileName(fullNameSubPath);
+            relativeFolder = System.IO.Path.GetDirectoryName(fullNameSubPath);
+            string folderPath = System.IO.Path.Combine(appDataFolder, relativeFolder);
             // The folder is created even when the caller only reads, so every lookup through this
             // method can create folders.
-            if (!System.IO.Directory.Exists(inputFilePath))
+            if (!System.IO.Directory.Exists(folderPath))
             {
                 // Walks down from AppData one backslash-separated level at a time and creates each
                 // missing folder.
-                string[] subpaths = sFileName.Split('\\');
+                string[] subpaths = relativeFolder.Split('\\');
                 string buildPath = appDataFolder;
                 foreach (string subpath in subpaths)
                 {
@@ -176,7 +175,7 @@ namespace DallaZo.Utilities.AppDomainUtils
                 }
             }
 
-            string sPath = inputFilePath + "\\" + FullFileName;
+            string sPath = folderPath + "\\" + fileNameOnly;
             // Only the folder is ensured. The file itself is never created here, and with None an
             // existing file is returned untouched.
             if (System.IO.File.Exists(sPath))
@@ -201,21 +200,21 @@ namespace DallaZo.Utilities.AppDomainUtils
                             do
                             {
                                 // The number goes between name and extension, and any folder part
-                                // of FileName is dropped. inputFilePath already holds that folder,
+                                // of FileName is dropped. folderPath already holds that folder,
                                 // so "Fire\Family.txt" becomes "...\Fire\Family1.txt".
-                                string sFileName2 = System.IO.Path.GetFileNameWithoutExtension(FileName) + i.ToString() + System.IO.Path.GetExtension(FileName);
-                                sPath = System.IO.Path.Combine(inputFilePath, sFileName2);
+                                string indexedFileName = System.IO.Path.GetFileNameWithoutExtension(FileName) + i.ToString() + System.IO.Path.GetExtension(FileName);
+                                sPath = System.IO.Path.Combine(folderPath, indexedFileName);
                                 i += 1;
                             } while (System.IO.File.Exists(sPath));
                         }
                         break;
                     case FileExistsAction.AddIndex:
-                        int i1 = 1;
+                        int index = 1;
                         do
                         {
-                            string sFileName2 = System.IO.Path.GetFileNameWithoutExtension(FileName) + i1.ToString() + System.IO.Path.GetExtension(FileName);
-                            sPath = System.IO.Path.Combine(inputFilePath, sFileName2);
-                            i1 += 1;
+                            string indexedFileName = System.IO.Path.GetFileNameWithoutExtension(FileName) + index.ToString() + System.IO.Path.GetExtension(FileName);
+                            sPath = System.IO.Path.Combine(folderPath, indexedFileName);
+                            index += 1;
                         } while (System.IO.File.Exists(sPath));
                         break;
                 }
@@ -230,8 +229,8 @@ namespace DallaZo.Utilities.AppDomainUtils
         public static string GetFileNameInUserLocal(string Folder, string FileName, FileExistsAction fileExistsAction)
         {
             string LocalApplicationDataFolder = System.Environment.GetFolderPath(System.Environment.SpecialFolder.LocalApplicationData);
-            string InputFilePath = System.IO.Path.Combine(LocalApplicationDataFolder, Folder);
-            if (!System.IO.Directory.Exists(InputFilePath))
+            string FolderPath = System.IO.Path.Combine(LocalApplicationDataFolder, Folder);
+            if (!System.IO.Directory.Exists(FolderPath))
             {
                 string[] subpaths = Folder.Split('\\');
                 string buildPath = LocalApplicationDataFolder;
@@ -245,7 +244,7 @@ namespace DallaZo.Utilities.AppDomainUtils
                 }
             }
 
-            string sPath = System.IO.Path.Combine(InputFilePath, FileName);
+            string sPath = System.IO.Path.Combine(FolderPath, FileName);
             if (System.IO.File.Exists(sPath))
             {
                 switch (fileExistsAction)
@@ -264,8 +263,7 @@ namespace DallaZo.Utilities.AppDomainUtils
         /// </summary>
         public static string GetFileNameInFolder(string FileName, string Folder, FileExistsAction fileExistsAction)
         {
-            string InputFilePath = Folder;
-            if (!System.IO.Directory.Exists(InputFilePath))
+            if (!System.IO.Directory.Exists(Folder))
             {
                 // The last segment of FileName is the file, so the loop creates Folder first and
                 // then each preceding segment. "A\B\x.xml" gives Folder, Folder\A and Folder\A\B.
@@ -286,7 +284,7 @@ namespace DallaZo.Utilities.AppDomainUtils
                 }
             }
 
-            string sPath = InputFilePath + "\\" + FileName;
+            string sPath = Folder + "\\" + FileName;
             if (System.IO.File.Exists(sPath))
             {
                 switch (fileExistsAction)
@@ -304,19 +302,19 @@ namespace DallaZo.Utilities.AppDomainUtils
                             int i = 1;
                             do
                             {
-                                string sFileName2 = System.IO.Path.GetFileNameWithoutExtension(FileName) + i.ToString() + System.IO.Path.GetExtension(FileName);
-                                sPath = System.IO.Path.Combine(InputFilePath, System.IO.Path.GetDirectoryName(FileName), sFileName2);
+                                string indexedFileName = System.IO.Path.GetFileNameWithoutExtension(FileName) + i.ToString() + System.IO.Path.GetExtension(FileName);
+                                sPath = System.IO.Path.Combine(Folder, System.IO.Path.GetDirectoryName(FileName), indexedFileName);
                                 i += 1;
                             } while (System.IO.File.Exists(sPath));
                         }
                         break;
                     case FileExistsAction.AddIndex:
-                        int i1 = 1;
+                        int index = 1;
                         do
                         {
-                            string sFileName2 = System.IO.Path.GetFileNameWithoutExtension(FileName) + i1.ToString() + System.IO.Path.GetExtension(FileName);
-                            sPath = System.IO.Path.Combine(InputFilePath, System.IO.Path.GetDirectoryName(FileName), sFileName2);
-                            i1 += 1;
+                            string indexedFileName = System.IO.Path.GetFileNameWithoutExtension(FileName) + index.ToString() + System.IO.Path.GetExtension(FileName);
+                            sPath = System.IO.Path.Combine(Folder, System.IO.Path.GetDirectoryName(FileName), indexedFileName);
+                            index += 1;
                         } while (System.IO.File.Exists(sPath));
                         break;
                 }
@@ -340,8 +338,8 @@ namespace DallaZo.Utilities.AppDomainUtils
         /// </summary>
         public static string GetFolderNameInFolder(string FolderName, string Folder, FileExistsAction fileExistsAction = FileExistsAction.None)
         {
-            string InputFilePath = System.IO.Path.Combine(Folder, FolderName);
-            if (!System.IO.Directory.Exists(InputFilePath))
+            string FolderPath = System.IO.Path.Combine(Folder, FolderName);
+            if (!System.IO.Directory.Exists(FolderPath))
             {
                 string[] subpaths = FolderName.Split('\\');
                 string buildPath = Folder;
@@ -354,7 +352,7 @@ namespace DallaZo.Utilities.AppDomainUtils
                     }
                 }
             }
-            return InputFilePath;
+            return FolderPath;
         }
 
         /// <summary>
@@ -366,8 +364,8 @@ namespace DallaZo.Utilities.AppDomainUtils
             string appDataFolder = System.Environment.GetFolderPath(System.Environment.SpecialFolder.ApplicationData);
             string defaultProductName = Properties.Resources.ApplicationData_ProductC47;
             string componentProgramDataFolder = ConfigAppDomain.GetValue("ApplicationData_ProductC47", defaultProductName);
-            string inputFilePath = System.IO.Path.Combine(appDataFolder, componentProgramDataFolder);
-            if (!System.IO.Directory.Exists(inputFilePath))
+            string folderPath = System.IO.Path.Combine(appDataFolder, componentProgramDataFolder);
+            if (!System.IO.Directory.Exists(folderPath))
             {
                 string[] subpaths = componentProgramDataFolder.Split('\\');
                 string buildPath = appDataFolder;
@@ -381,7 +379,7 @@ namespace DallaZo.Utilities.AppDomainUtils
                 }
             }
 
-            string sPath = inputFilePath + "\\" + FileName;
+            string sPath = folderPath + "\\" + FileName;
             if (System.IO.File.Exists(sPath))
             {
                 switch (fileExistsAction)
@@ -399,19 +397,19 @@ namespace DallaZo.Utilities.AppDomainUtils
                             int i = 1;
                             do
                             {
-                                string sFileName2 = System.IO.Path.GetFileNameWithoutExtension(FileName) + i.ToString() + System.IO.Path.GetExtension(FileName);
-                                sPath = System.IO.Path.Combine(inputFilePath, System.IO.Path.GetDirectoryName(FileName), sFileName2);
+                                string indexedFileName = System.IO.Path.GetFileNameWithoutExtension(FileName) + i.ToString() + System.IO.Path.GetExtension(FileName);
+                                sPath = System.IO.Path.Combine(folderPath, System.IO.Path.GetDirectoryName(FileName), indexedFileName);
                                 i += 1;
                             } while (System.IO.File.Exists(sPath));
                         }
                         break;
                     case FileExistsAction.AddIndex:
-                        int i1 = 1;
+                        int index = 1;
                         do
                         {
-                            string sFileName2 = System.IO.Path.GetFileNameWithoutExtension(FileName) + i1.ToString() + System.IO.Path.GetExtension(FileName);
-                            sPath = System.IO.Path.Combine(inputFilePath, System.IO.Path.GetDirectoryName(FileName), sFileName2);
-                            i1 += 1;
+                            string indexedFileName = System.IO.Path.GetFileNameWithoutExtension(FileName) + index.ToString() + System.IO.Path.GetExtension(FileName);
+                            sPath = System.IO.Path.Combine(folderPath, System.IO.Path.GetDirectoryName(FileName), indexedFileName);
+                            index += 1;
                         } while (System.IO.File.Exists(sPath));
                         break;
                 }
@@ -441,12 +439,12 @@ namespace DallaZo.Utilities.AppDomainUtils
 
             // The folders are taken as given, without AppDomain lookups, and created level by
             // level under AppData.
-            string sFileName2 = System.IO.Path.Combine(productFolder, subProductFolder);
+            string relativeFolder = System.IO.Path.Combine(productFolder, subProductFolder);
             string appDataFolder = System.Environment.GetFolderPath(System.Environment.SpecialFolder.ApplicationData);
-            string inputFilePath = System.IO.Path.Combine(appDataFolder, sFileName2);
-            if (!System.IO.Directory.Exists(inputFilePath))
+            string folderPath = System.IO.Path.Combine(appDataFolder, relativeFolder);
+            if (!System.IO.Directory.Exists(folderPath))
             {
-                string[] subpaths = sFileName2.Split('\\');
+                string[] subpaths = relativeFolder.Split('\\');
                 string buildPath = appDataFolder;
                 for (int i = 0; i < subpaths.Length; i++)
                 {
@@ -459,7 +457,7 @@ namespace DallaZo.Utilities.AppDomainUtils
             }
 
             // Delete removes an older file before writing.
-            string fileName = GetFullPath(inputFilePath, sFileName, FileExistsAction.Delete);
+            string fileName = GetFullPath(folderPath, sFileName, FileExistsAction.Delete);
             DallaZo.Utilities.SerializationUtils.Serializer.SerializeXml(oSerializationObject, fileName);
         }
 
@@ -501,11 +499,11 @@ namespace DallaZo.Utilities.AppDomainUtils
         /// <returns></returns>
         public static object DeserializeXml(System.Type oSerializationClass, string sFileName, string productFolder, string subProductFolder)
         {
-            string sFileName2 = System.IO.Path.Combine(productFolder, subProductFolder);
+            string relativeFolder = System.IO.Path.Combine(productFolder, subProductFolder);
             // Reading here never creates the folder, unlike the overload that goes through
             // GetFileName.
             string inputFilePath = GetFullPath(System.IO.Path.Combine(System.Environment.GetFolderPath(
-                        System.Environment.SpecialFolder.ApplicationData), sFileName2),
+                        System.Environment.SpecialFolder.ApplicationData), relativeFolder),
                         sFileName, FileExistsAction.None);
             if (System.IO.File.Exists(inputFilePath))
             {
@@ -524,9 +522,9 @@ namespace DallaZo.Utilities.AppDomainUtils
         /// <returns></returns>
         public static string GetFilePath(string sFileName, string productFolder, string subProductFolder)
         {
-            string sFileName2 = System.IO.Path.Combine(productFolder, subProductFolder);
+            string relativeFolder = System.IO.Path.Combine(productFolder, subProductFolder);
             return GetFullPath(System.IO.Path.Combine(System.Environment.GetFolderPath(
-                        System.Environment.SpecialFolder.ApplicationData), sFileName2),
+                        System.Environment.SpecialFolder.ApplicationData), relativeFolder),
                         sFileName, FileExistsAction.None);
         }
 
@@ -556,21 +554,21 @@ namespace DallaZo.Utilities.AppDomainUtils
                             int i = 1;
                             do
                             {
-                                string sFileName2 = System.IO.Path.GetFileNameWithoutExtension(FileName)
+                                string indexedFileName = System.IO.Path.GetFileNameWithoutExtension(FileName)
                         + i.ToString() + System.IO.Path.GetExtension(FileName);
-                                sPath = System.IO.Path.Combine(folder, System.IO.Path.GetDirectoryName(FileName), sFileName2);
+                                sPath = System.IO.Path.Combine(folder, System.IO.Path.GetDirectoryName(FileName), indexedFileName);
                                 ++i;
                             } while (System.IO.File.Exists(sPath));
                         }
                         break;
                     case FileExistsAction.AddIndex:
-                        int i1 = 1;
+                        int index = 1;
                         do
                         {
-                            string sFileName2 = System.IO.Path.GetFileNameWithoutExtension(FileName)
-                        + i1.ToString() + System.IO.Path.GetExtension(FileName);
-                            sPath = System.IO.Path.Combine(folder, System.IO.Path.GetDirectoryName(FileName), sFileName2);
-                            ++i1;
+                            string indexedFileName = System.IO.Path.GetFileNameWithoutExtension(FileName)
+                        + index.ToString() + System.IO.Path.GetExtension(FileName);
+                            sPath = System.IO.Path.Combine(folder, System.IO.Path.GetDirectoryName(FileName), indexedFileName);
+                            ++index;
                         } while (System.IO.File.Exists(sPath));
                         break;
                 }
@@ -588,11 +586,11 @@ namespace DallaZo.Utilities.AppDomainUtils
             var defaultProductName = Properties.Resources.ApplicationData_ProductC47;  
             var defaultSubProductName = Properties.Resources.ApplicationData_SubProductC47;
             string appDataFolder = System.Environment.GetFolderPath(System.Environment.SpecialFolder.ApplicationData);
-            string inputFilePath = System.IO.Path.Combine(appDataFolder,System.IO.Path.Combine (defaultProductName, defaultSubProductName));
-            string sPath = inputFilePath + @"\test_Permissions.txt";
+            string folderPath = System.IO.Path.Combine(appDataFolder,System.IO.Path.Combine (defaultProductName, defaultSubProductName));
+            string sPath = folderPath + @"\test_Permissions.txt";
             try
             {
-                if (System.IO.Directory.Exists(inputFilePath))
+                if (System.IO.Directory.Exists(folderPath))
                 {
                     // FileMode.Create overwrites a leftover test file, and the file is deleted
                     // again after writing.
@@ -743,10 +741,8 @@ namespace DallaZo.Utilities.AppDomainUtils
 
         public static string GetFolderPath(string productFolder, string subProductFolder)
         {
-            string sFileName = System.IO.Path.Combine(productFolder, subProductFolder);
-            string folderPath = System.IO.Path.Combine(System.Environment.GetFolderPath(System.Environment.SpecialFolder.ApplicationData), sFileName);
-
-            return folderPath;
+            string relativeFolder = System.IO.Path.Combine(productFolder, subProductFolder);
+            return System.IO.Path.Combine(System.Environment.GetFolderPath(System.Environment.SpecialFolder.ApplicationData), relativeFolder);
         }
 
         public static void DeleteFileByFullPath(string fullPath)
