@@ -65,10 +65,8 @@ namespace DallaZo.Revit.FramingExtensions4D.Classes.DataClasses.DefaultConfig.Va
             FramingMissingTypesErrorLoger.LogItems.Where(x => x != null).Where(x => x.FramingUid == config.GUID)
               .ToList();
 
-          var cc = currentConfigurationLogItems.Count;
-
           // if fixed
-          if (cc == 0)
+          if (currentConfigurationLogItems.Count == 0)
           {
             FramingMissingTypesErrorLoger.CloseForm();
             config.IsValid = true;
@@ -85,24 +83,24 @@ namespace DallaZo.Revit.FramingExtensions4D.Classes.DataClasses.DefaultConfig.Va
           {
             foreach (var parameterProvider in item.RuleParamProvider)
             {
-              var typesInfoListb = parameterProvider.FindPropertiesOfTypeFramingMissingTypesReport<CommonTypeInfoBase>();
+              var commonTypesList = parameterProvider.FindPropertiesOfTypeFramingMissingTypesReport<CommonTypeInfoBase>();
               var configurationsList = parameterProvider.FindPropertiesOfTypeFramingMissingTypesReport<SerializedType>();
 
               // find in common types
-              if (typesInfoListb.Count > 0)
+              if (commonTypesList.Count > 0)
               {
                 foreach (var logItem in currentConfigurationLogItems)
                 {
                   if (logItem.TypeInfo != null)
                   {
                     // ReSharper disable once PossibleMultipleEnumeration
-                    var fa = typesInfoListb.Find(x => x.Equals(logItem.TypeInfo));
+                    var equalType = commonTypesList.Find(x => x.Equals(logItem.TypeInfo));
                     // An item counts as found only when Equals and reference equality both match,
                     // so an equal but separate instance elsewhere on the form does not claim the
                     // location. When several providers match, the last one visited sets
                     // LocationOnForm.
-                    var fb = typesInfoListb.Find(x => x == logItem.TypeInfo);
-                    if (fa != null && fb != null)
+                    var sameType = commonTypesList.Find(x => x == logItem.TypeInfo);
+                    if (equalType != null && sameType != null)
                     {
                       logItem.LocationOnForm = item.Name + " -> " + parameterProvider.DisplayName;
                     }
@@ -111,9 +109,9 @@ namespace DallaZo.Revit.FramingExtensions4D.Classes.DataClasses.DefaultConfig.Va
                   if (logItem.TypeInfo2 != null)
                   {
                     // ReSharper disable once PossibleMultipleEnumeration
-                    var fa = typesInfoListb.Find(x => x.Equals(logItem.TypeInfo2));
-                    var fb = typesInfoListb.Find(x => x == logItem.TypeInfo2);
-                    if (fa != null && fb != null)
+                    var equalType = commonTypesList.Find(x => x.Equals(logItem.TypeInfo2));
+                    var sameType = commonTypesList.Find(x => x == logItem.TypeInfo2);
+                    if (equalType != null && sameType != null)
                     {
                       logItem.LocationOnForm = item.Name + " -> " + parameterProvider.DisplayName;
                     }
@@ -129,9 +127,9 @@ namespace DallaZo.Revit.FramingExtensions4D.Classes.DataClasses.DefaultConfig.Va
                   if (logItem.TypeInfo != null)
                   {
                     // ReSharper disable once PossibleMultipleEnumeration
-                    var f1a = configurationsList.Find(x => x.Equals(logItem.TypeInfo));
-                    var f1b = configurationsList.Find(x => x == logItem.TypeInfo);
-                    if (f1a != null && f1b != null)
+                    var equalType = configurationsList.Find(x => x.Equals(logItem.TypeInfo));
+                    var sameType = configurationsList.Find(x => x == logItem.TypeInfo);
+                    if (equalType != null && sameType != null)
                     {
                       logItem.LocationOnForm = item.Name + " -> " + parameterProvider.DisplayName;
                     }
@@ -140,9 +138,9 @@ namespace DallaZo.Revit.FramingExtensions4D.Classes.DataClasses.DefaultConfig.Va
                   if (logItem.TypeInfo2 != null)
                   {
                     // ReSharper disable once PossibleMultipleEnumeration
-                    var g1a = configurationsList.Find(x => x.Equals(logItem.TypeInfo2));
-                    var g1b = configurationsList.Find(x => x == logItem.TypeInfo2);
-                    if (g1a != null && g1b != null)
+                    var equalType = configurationsList.Find(x => x.Equals(logItem.TypeInfo2));
+                    var sameType = configurationsList.Find(x => x == logItem.TypeInfo2);
+                    if (equalType != null && sameType != null)
                     {
                       logItem.LocationOnForm = item.Name + " -> " + parameterProvider.DisplayName;
                     }
@@ -158,7 +156,7 @@ namespace DallaZo.Revit.FramingExtensions4D.Classes.DataClasses.DefaultConfig.Va
           // The shared log is swapped to hold only this configuration's items while the report is
           // built and shown, then restored afterwards; the report reads LogItems, so without the
           // swap it would list entries from other configurations.
-          var temp = FramingMissingTypesErrorLoger.LogItems;
+          var sharedLogItems = FramingMissingTypesErrorLoger.LogItems;
           FramingMissingTypesErrorLoger.LogItems = currentConfigurationLogItems;
           // Kept in a field because the Load and Build button handlers take no arguments and act
           // on the items from the most recent report.
@@ -178,9 +176,9 @@ namespace DallaZo.Revit.FramingExtensions4D.Classes.DataClasses.DefaultConfig.Va
           // Runs after ShowReportFraming returns, so LogItems holds only the filtered list while
           // the report is showing; a recheck there replaces this configuration's entries in that
           // list, so they go back into the shared log in place of the old ones.
-          temp.RemoveAll(x => x != null && x.FramingUid == config.GUID);
-          temp.AddRange(FramingMissingTypesErrorLoger.LogItems);
-          FramingMissingTypesErrorLoger.LogItems = temp;
+          sharedLogItems.RemoveAll(x => x != null && x.FramingUid == config.GUID);
+          sharedLogItems.AddRange(FramingMissingTypesErrorLoger.LogItems);
+          FramingMissingTypesErrorLoger.LogItems = sharedLogItems;
         }
         else
         {
@@ -275,10 +273,8 @@ namespace DallaZo.Revit.FramingExtensions4D.Classes.DataClasses.DefaultConfig.Va
               FramingMissingTypesErrorLoger.LogItems.Where(x => x != null).Where(x => x.FramingUid == openingConfig.GUID)
                 .ToList();
 
-            var cc = currentConfigurationLogItems.Count;
-
             // if fixed
-            if (cc == 0)
+            if (currentConfigurationLogItems.Count == 0)
             {
               FramingMissingTypesErrorLoger.CloseFormOpeningConfigurations();
               openingConfig.IsValid = true;
@@ -293,20 +289,20 @@ namespace DallaZo.Revit.FramingExtensions4D.Classes.DataClasses.DefaultConfig.Va
             {
               foreach (var parameterProvider in item.RuleParamProvider)
               {
-                var typesInfoListb = parameterProvider.FindPropertiesOfTypeFramingMissingTypesReport<CommonTypeInfoBase>();
+                var commonTypesList = parameterProvider.FindPropertiesOfTypeFramingMissingTypesReport<CommonTypeInfoBase>();
                 var configurationsList = parameterProvider.FindPropertiesOfTypeFramingMissingTypesReport<SerializedType>();
 
                 // find in common types
-                if (typesInfoListb.Count > 0)
+                if (commonTypesList.Count > 0)
                 {
                   foreach (var logItem in currentConfigurationLogItems)
                   {
                     if (logItem.TypeInfo != null)
                     {
                       // ReSharper disable once PossibleMultipleEnumeration
-                      var fa = typesInfoListb.Find(x => x.Equals(logItem.TypeInfo));
-                      var fb = typesInfoListb.Find(x => x == logItem.TypeInfo);
-                      if (fa != null && fb != null)
+                      var equalType = commonTypesList.Find(x => x.Equals(logItem.TypeInfo));
+                      var sameType = commonTypesList.Find(x => x == logItem.TypeInfo);
+                      if (equalType != null && sameType != null)
                       {
                         logItem.LocationOnForm = item.Name + " -> " + parameterProvider.DisplayName;
                       }
@@ -315,9 +311,9 @@ namespace DallaZo.Revit.FramingExtensions4D.Classes.DataClasses.DefaultConfig.Va
                     if (logItem.TypeInfo2 != null)
                     {
                       // ReSharper disable once PossibleMultipleEnumeration
-                      var fa = typesInfoListb.Find(x => x.Equals(logItem.TypeInfo2));
-                      var fb = typesInfoListb.Find(x => x == logItem.TypeInfo2);
-                      if (fa != null && fb != null)
+                      var equalType = commonTypesList.Find(x => x.Equals(logItem.TypeInfo2));
+                      var sameType = commonTypesList.Find(x => x == logItem.TypeInfo2);
+                      if (equalType != null && sameType != null)
                       {
                         logItem.LocationOnForm = item.Name + " -> " + parameterProvider.DisplayName;
                       }
@@ -328,9 +324,9 @@ namespace DallaZo.Revit.FramingExtensions4D.Classes.DataClasses.DefaultConfig.Va
                     if (logItem.TypeInfo3 != null)
                     {
                       // ReSharper disable once PossibleMultipleEnumeration
-                      var fa = typesInfoListb.Find(x => x.Equals(logItem.TypeInfo3));
-                      var fb = typesInfoListb.Find(x => x == logItem.TypeInfo3);
-                      if (fa != null && fb != null)
+                      var equalType = commonTypesList.Find(x => x.Equals(logItem.TypeInfo3));
+                      var sameType = commonTypesList.Find(x => x == logItem.TypeInfo3);
+                      if (equalType != null && sameType != null)
                       {
                         logItem.LocationOnForm = item.Name + " -> " + parameterProvider.DisplayName;
                       }
@@ -346,9 +342,9 @@ namespace DallaZo.Revit.FramingExtensions4D.Classes.DataClasses.DefaultConfig.Va
                     if (logItem.TypeInfo != null)
                     {
                       // ReSharper disable once PossibleMultipleEnumeration
-                      var f1a = configurationsList.Find(x => x.Equals(logItem.TypeInfo));
-                      var f1b = configurationsList.Find(x => x == logItem.TypeInfo);
-                      if (f1a != null && f1b != null)
+                      var equalType = configurationsList.Find(x => x.Equals(logItem.TypeInfo));
+                      var sameType = configurationsList.Find(x => x == logItem.TypeInfo);
+                      if (equalType != null && sameType != null)
                       {
                         logItem.LocationOnForm = item.Name + " -> " + parameterProvider.DisplayName;
                       }
@@ -357,9 +353,9 @@ namespace DallaZo.Revit.FramingExtensions4D.Classes.DataClasses.DefaultConfig.Va
                     if (logItem.TypeInfo2 != null)
                     {
                       // ReSharper disable once PossibleMultipleEnumeration
-                      var g1a = configurationsList.Find(x => x.Equals(logItem.TypeInfo2));
-                      var g1b = configurationsList.Find(x => x == logItem.TypeInfo2);
-                      if (g1a != null && g1b != null)
+                      var equalType = configurationsList.Find(x => x.Equals(logItem.TypeInfo2));
+                      var sameType = configurationsList.Find(x => x == logItem.TypeInfo2);
+                      if (equalType != null && sameType != null)
                       {
                         logItem.LocationOnForm = item.Name + " -> " + parameterProvider.DisplayName;
                       }
@@ -371,7 +367,7 @@ namespace DallaZo.Revit.FramingExtensions4D.Classes.DataClasses.DefaultConfig.Va
               }
             }
 
-            var temp = FramingMissingTypesErrorLoger.LogItems;
+            var sharedLogItems = FramingMissingTypesErrorLoger.LogItems;
             FramingMissingTypesErrorLoger.LogItems = currentConfigurationLogItems;
             _currentConfigurationLogItems = currentConfigurationLogItems;
 
@@ -380,9 +376,9 @@ namespace DallaZo.Revit.FramingExtensions4D.Classes.DataClasses.DefaultConfig.Va
             dlg.buttonBuildTypes.Click += ButtonBuildTypesOnClick;
 
             FramingMissingTypesErrorLoger.ShowReportFraming(_form, openingConfig.ConfigurationName, () => Refresh(openingConfig, openingConfData), dlg);
-            temp.RemoveAll(x => x != null && x.FramingUid == openingConfig.GUID);
-            temp.AddRange(FramingMissingTypesErrorLoger.LogItems);
-            FramingMissingTypesErrorLoger.LogItems = temp;
+            sharedLogItems.RemoveAll(x => x != null && x.FramingUid == openingConfig.GUID);
+            sharedLogItems.AddRange(FramingMissingTypesErrorLoger.LogItems);
+            FramingMissingTypesErrorLoger.LogItems = sharedLogItems;
           }
           else
           {
@@ -456,27 +452,24 @@ namespace DallaZo.Revit.FramingExtensions4D.Classes.DataClasses.DefaultConfig.Va
               FramingMissingTypesErrorLoger.LogItems.Where(x => x != null).Where(x => x.FramingUid == config.GUID)
                 .ToList();
 
-            var cc4 = currentConfigurationLogItems.Count;
+            var loggedItemsCount = currentConfigurationLogItems.Count;
 
             // Entries the user already resolved by picking a replacement type are dropped, so a
             // details configuration can count as fixed even though its log still contains entries.
             currentConfigurationLogItems.RemoveAll(x => x.TypeInfo != null && x.TypeInfo.FixedByUserSelection != null);
             currentConfigurationLogItems.RemoveAll(x => x.TypeInfo2 != null && x.TypeInfo2.FixedByUserSelection != null);
 
-            var cc2 = currentConfigurationLogItems.Count;
-
-
             // if fixed
-            if (cc2 == 0)
+            if (currentConfigurationLogItems.Count == 0)
             {
               FramingMissingTypesErrorLoger.CloseForm();
               config.IsValid = true;
               FramingMissingTypesErrorLoger.LogItems.RemoveAll(x => x != null && x.FramingUid == config.GUID);
 
-              // cc4 is the count before resolved entries are removed. The message appears only
-              // when something was reported and all of it is now resolved, so a configuration that
-              // had no entries at all closes without a message.
-              if (cc4 > 0)
+              // loggedItemsCount is the count before resolved entries are removed. The message
+              // appears only when something was reported and all of it is now resolved, so a
+              // configuration that had no entries at all closes without a message.
+              if (loggedItemsCount > 0)
               {
                 MessageBoxUtilities.ShowMessage1("All missing types fixed.", System.Windows.Forms.MessageBoxIcon.Exclamation, true);
               }
@@ -491,19 +484,19 @@ namespace DallaZo.Revit.FramingExtensions4D.Classes.DataClasses.DefaultConfig.Va
             {
               foreach (var parameterProvider in item.RuleParamProvider)
               {
-                var typesInfoListb = parameterProvider.FindPropertiesOfTypeFramingMissingTypesReport<CommonTypeInfoBase>();
+                var commonTypesList = parameterProvider.FindPropertiesOfTypeFramingMissingTypesReport<CommonTypeInfoBase>();
 
                 // find in common types
-                if (typesInfoListb.Count > 0)
+                if (commonTypesList.Count > 0)
                 {
                   foreach (var logItem in currentConfigurationLogItems)
                   {
                     if (logItem.TypeInfo != null)
                     {
                       // ReSharper disable once PossibleMultipleEnumeration
-                      var fa = typesInfoListb.Find(x => x.Equals(logItem.TypeInfo));
-                      var fb = typesInfoListb.Find(x => x == logItem.TypeInfo);
-                      if (fa != null && fb != null)
+                      var equalType = commonTypesList.Find(x => x.Equals(logItem.TypeInfo));
+                      var sameType = commonTypesList.Find(x => x == logItem.TypeInfo);
+                      if (equalType != null && sameType != null)
                       {
                         logItem.LocationOnForm = item.Name + " -> " + parameterProvider.DisplayName;
                       }
@@ -512,9 +505,9 @@ namespace DallaZo.Revit.FramingExtensions4D.Classes.DataClasses.DefaultConfig.Va
                     if (logItem.TypeInfo2 != null)
                     {
                       // ReSharper disable once PossibleMultipleEnumeration
-                      var fa = typesInfoListb.Find(x => x.Equals(logItem.TypeInfo2));
-                      var fb = typesInfoListb.Find(x => x == logItem.TypeInfo2);
-                      if (fa != null && fb != null)
+                      var equalType = commonTypesList.Find(x => x.Equals(logItem.TypeInfo2));
+                      var sameType = commonTypesList.Find(x => x == logItem.TypeInfo2);
+                      if (equalType != null && sameType != null)
                       {
                         logItem.LocationOnForm = item.Name + " -> " + parameterProvider.DisplayName;
                       }
@@ -525,7 +518,7 @@ namespace DallaZo.Revit.FramingExtensions4D.Classes.DataClasses.DefaultConfig.Va
               }
             }
 
-            var temp = FramingMissingTypesErrorLoger.LogItems;
+            var sharedLogItems = FramingMissingTypesErrorLoger.LogItems;
             FramingMissingTypesErrorLoger.LogItems = currentConfigurationLogItems;
             _currentConfigurationLogItems = currentConfigurationLogItems;
 
@@ -534,7 +527,7 @@ namespace DallaZo.Revit.FramingExtensions4D.Classes.DataClasses.DefaultConfig.Va
             dlg.buttonBuildTypes.Click += ButtonBuildTypesOnClick;
 
             FramingMissingTypesErrorLoger.ShowReportFraming(_form, config.ConfigurationName, () => RefreshDetails(config), dlg);
-            FramingMissingTypesErrorLoger.LogItems = temp;
+            FramingMissingTypesErrorLoger.LogItems = sharedLogItems;
           }
         }
         else
