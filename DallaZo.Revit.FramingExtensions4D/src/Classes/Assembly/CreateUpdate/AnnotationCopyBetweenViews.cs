@@ -11,11 +11,11 @@ namespace DallaZo.Revit.FramingExtensions4D.Classes.Assembly.CreateUpdate
     /// </summary>
     public class AnnotationCopyBetweenViews
     {
-        private readonly CopiedElementFromViewToViewProvider _copiedViewsPersistence;
+        private readonly CopiedElementFromViewToViewProvider _copiedAnnotationsPersistence;
 
         public AnnotationCopyBetweenViews()
         {
-            _copiedViewsPersistence = new CopiedElementFromViewToViewProvider();
+            _copiedAnnotationsPersistence = new CopiedElementFromViewToViewProvider();
         }
 
         public void Process(View source, View destination, bool copyAnnotationViewsFromTemplate)
@@ -23,21 +23,21 @@ namespace DallaZo.Revit.FramingExtensions4D.Classes.Assembly.CreateUpdate
             // With copying off, copies made earlier are still removed from the destination.
             if (copyAnnotationViewsFromTemplate)
             {
-                CopyAnnotationViews(source, destination);
+                CopyAnnotations(source, destination);
             }
             else
             {
-                DeleteCopiedViews(destination);
+                DeleteCopiedAnnotations(destination);
             }
         }
 
-        private void CopyAnnotationViews(View source, View destination)
+        private void CopyAnnotations(View source, View destination)
         {
             try
             {
                 // Earlier copies are deleted before copying again, so repeated runs do not stack
                 // duplicates.
-                DeleteCopiedViews(destination);
+                DeleteCopiedAnnotations(destination);
 
                 if (source is not null && destination is not null)
                 {
@@ -55,7 +55,7 @@ namespace DallaZo.Revit.FramingExtensions4D.Classes.Assembly.CreateUpdate
                     // is checked when deleting.
                     elements.ForEach(x =>
                     {
-                        _copiedViewsPersistence.SetValue(x,
+                        _copiedAnnotationsPersistence.SetValue(x,
                             new CopiedElementFromViewToViewInfo(x.UniqueId));
                     });
                 }
@@ -65,7 +65,7 @@ namespace DallaZo.Revit.FramingExtensions4D.Classes.Assembly.CreateUpdate
             }
         }
 
-        private void DeleteCopiedViews(View view)
+        private void DeleteCopiedAnnotations(View view)
         {
             try
             {
@@ -73,7 +73,7 @@ namespace DallaZo.Revit.FramingExtensions4D.Classes.Assembly.CreateUpdate
                 // in the view are kept.
                 var toDelete = GetAnnotationElementsFromView(view)
                     .Where(
-                        v => _copiedViewsPersistence.HasInfo(GetElement(view.Document, v)))
+                        v => _copiedAnnotationsPersistence.HasInfo(GetElement(view.Document, v)))
                     .ToList();
 
 
