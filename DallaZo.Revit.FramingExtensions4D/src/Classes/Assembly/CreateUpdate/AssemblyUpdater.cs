@@ -58,7 +58,7 @@ namespace DallaZo.Revit.FramingExtensions4D.Classes.Assembly.CreateUpdate
                     Progress.Show(FramingLocalizationUtils.GetString("messageUpdatingAssemblySheet"), true);
                     Progress.ShowCancelButton();
 
-                    int num = 0;
+                    int assemblyNumber = 0;
                     // The error logger is reset for each run, so the report covers only this
                     // batch.
                     DallaZo.Revit.FramingExtensions4D.Forms.AssemblyErrorReport.AssemblyErrorLoger.Init();
@@ -72,11 +72,11 @@ namespace DallaZo.Revit.FramingExtensions4D.Classes.Assembly.CreateUpdate
                         if (assemblyInfo.Assembly != null)
                         {
                             Progress.SetStatus(string.Format(
-                                FramingLocalizationUtils.GetString("messageUpdatingMultipleAssemblySheet"), ++num,
+                                FramingLocalizationUtils.GetString("messageUpdatingMultipleAssemblySheet"), ++assemblyNumber,
                                 assemblies.Count));
                             Progress.SetTitle(
                                 string.Format(
-                                    FramingLocalizationUtils.GetString("messageUpdatingMultipleAssemblySheet"), num,
+                                    FramingLocalizationUtils.GetString("messageUpdatingMultipleAssemblySheet"), assemblyNumber,
                                     assemblies.Count) + ". " + string.Format(
                                     FramingLocalizationUtils.GetString("globalMessageWallMark"),
                                     assemblyInfo.Assembly.Name));

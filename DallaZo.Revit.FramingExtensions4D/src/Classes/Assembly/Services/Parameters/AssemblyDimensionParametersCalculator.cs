@@ -113,9 +113,7 @@ namespace DallaZo.Revit.FramingExtensions4D.Classes.Assembly.Services.Parameters
             Predicate<Element> validToDimensionPredicate)
         {
             // The predicate is called on every element and must not be null.
-            var memberElements =
-                assemblyInstance.GetAllAssemblyElements().Where(x => validToDimensionPredicate.Invoke(x)).ToList();
-            return memberElements;
+            return assemblyInstance.GetAllAssemblyElements().Where(x => validToDimensionPredicate.Invoke(x)).ToList();
         }
 
         public static void SetDimensions(Element element, double depth, double length, double height)
