@@ -45,7 +45,7 @@ public class ComponentWithTypeVM : IRuleParameterExtendedProvider, INotifyProper
    private string _displayName = null;
 
 
-   protected Document diy;
+   protected Document _doc;
 
    protected ObservableCollectionEx<RuleParameterExtended> _ruleParameters;
 
@@ -104,7 +104,7 @@ public class ComponentWithTypeVM : IRuleParameterExtendedProvider, INotifyProper
    /// Each call creates a new rule collection, so any rules added before are dropped.
    /// </summary>
    protected void Init(Document doc, BeamTypesCahce beamCache, ConfigurationType ct) {
-      diy           = doc;
+      _doc          = doc;
       GlobalBeams   = beamCache;
       this.ct       = ct;
       _ruleParameters = new ObservableCollectionEx<RuleParameterExtended>();

@@ -9,7 +9,7 @@ namespace DallaZo.Revit.FramingExtensions3D
         private bool _front = true;
         private bool _side = true;
 
-        private bool _isMainGeomentryFrontEnabled = true;
+        private bool _isMainGeomentryFrontReadOnly = true;
 
         public VisibilityVM()
         {
@@ -75,10 +75,10 @@ namespace DallaZo.Revit.FramingExtensions3D
         [XmlIgnore]
         public bool IsMainGeomentryFrontReadOnly
         {
-            get => _isMainGeomentryFrontEnabled;
+            get => _isMainGeomentryFrontReadOnly;
             set
             {
-                _isMainGeomentryFrontEnabled = value;
+                _isMainGeomentryFrontReadOnly = value;
                 OnPropertyChanged("IsMainGeomentryFrontReadOnly");
             }
         }
@@ -115,10 +115,8 @@ namespace DallaZo.Revit.FramingExtensions3D
         {
             // MemberwiseClone also copies the PropertyChanged delegate, so the copy notifies the
             // same subscribers.
-            var result = (VisibilityVM)this
+            return (VisibilityVM)this
                 .MemberwiseClone();
-
-            return result;
         }
     }
 }
