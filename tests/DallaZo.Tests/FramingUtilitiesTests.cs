@@ -220,12 +220,12 @@ namespace DallaZo.Tests
         public void SegmentsAreSortedByTheirStartAlongTheDirection()
         {
             CurveAndVerticalSegment Segment(double x) =>
-                new CurveAndVerticalSegment { C = Line.CreateBound(new XYZ(x, 0, 0), new XYZ(x, 0, 5)) };
+                new CurveAndVerticalSegment { Curve = Line.CreateBound(new XYZ(x, 0, 0), new XYZ(x, 0, 5)) };
             var segments = new List<CurveAndVerticalSegment> { Segment(3), Segment(1), Segment(2) };
 
             segments.Sort(new CurveAndVerticalSegmentByDirectionComparer(XYZ.BasisX.Negate(), null));
 
-            Assert.Equal(new[] { 3.0, 2.0, 1.0 }, segments.Select(s => s.C.GetEndPoint(0).X));
+            Assert.Equal(new[] { 3.0, 2.0, 1.0 }, segments.Select(s => s.Curve.GetEndPoint(0).X));
         }
     }
 

@@ -7,6 +7,6 @@ namespace DallaZo.Revit.FramingExtensions4D.Classes.DataClasses
     /// </summary>
     public class CurveAndVerticalSegment
     {
-        public Curve C { get; set; }
+        public Curve Curve { get; set; }
     }
 }

@@ -26,7 +26,7 @@ namespace DallaZo.Revit.FramingExtensions4D.Classes.Utils.Comparers
             try
             {
                 // Only start points are compared. Any exception makes the pair count as equal.
-                return _xyzComparer.Compare(x.C.GetEndPoint(0), y.C.GetEndPoint(0));
+                return _xyzComparer.Compare(x.Curve.GetEndPoint(0), y.Curve.GetEndPoint(0));
             }
             catch { }
 
