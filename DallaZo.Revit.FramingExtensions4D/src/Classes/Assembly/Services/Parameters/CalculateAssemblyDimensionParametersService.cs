@@ -65,7 +65,7 @@ namespace DallaZo.Revit.FramingExtensions4D.Classes.Assembly.Services.Parameters
                     // the prompt.
                     Predicate<Element> validToDimensionPredicate = x => true;
 
-                    var calculator = FramingExtensions4D.Classes.Analysis.Area.AssemblyAreaCalculatorFactory
+                    var areaCalculator = FramingExtensions4D.Classes.Analysis.Area.AssemblyAreaCalculatorFactory
                         .CreateWitUiPrompt(title, _uiDoc.Document,
                             out validToDimensionPredicate,
                             out var success);
@@ -84,7 +84,7 @@ namespace DallaZo.Revit.FramingExtensions4D.Classes.Assembly.Services.Parameters
                             Progress.SetStatus(string.Format(FramingLocalizationUtils.GetString("globalCaptionOneOfElements"),
                                 ++count, assemblies.Count));
 
-                            _calculator.CalculateAssemblyDimensionParameters(assembly, calculator,
+                            _calculator.CalculateAssemblyDimensionParameters(assembly, areaCalculator,
                                 validToDimensionPredicate);
 
                             // Cancelling stops after the current assembly, so the assemblies
