@@ -122,7 +122,7 @@ namespace DallaZo.Revit.FramingExtensions4D.Classes.Framing.CustomJoins
                 var mainWall = _wallFramingManager.FrameHost.ParentHost as Wall;
                 Wall connectingWall = null;
 
-                // 0.03 is the tolerance passed when searching for a wall joined at this end.
+                // 0.03 is the stud width that the core of a wall joined at this end must hold.
                 _externalToConnectionAxis = WallConnectionUtilities.GetVectorOfConnectingWall(mainWall, wallEnd, 0.03, out connectingWall);
                 if (connectingWall != null)
                 {
@@ -158,8 +158,7 @@ namespace DallaZo.Revit.FramingExtensions4D.Classes.Framing.CustomJoins
         {
             InitAxis(xAxis,yAxis);
             InitData(wallEnd);
-            var res = Analyze(zero, xAxis);
-            return res;
+            return Analyze(zero, xAxis);
         }
 
         /// <summary>
@@ -176,8 +175,7 @@ namespace DallaZo.Revit.FramingExtensions4D.Classes.Framing.CustomJoins
         {
             InitAxis(xAxis, yAxis);
             InitData(fromCurrentToConnecting,connectingLayerWidth);
-            var res = Analyze(zero, xAxis);
-            return res;
+            return Analyze(zero, xAxis);
         }
 
         /// <summary>
@@ -559,25 +557,25 @@ namespace DallaZo.Revit.FramingExtensions4D.Classes.Framing.CustomJoins
                 var nextGroupItem = joinDefinition.Items[groupIndexToUse];
 
 
-                List<Tuple<XYZ, FamilySymbolAndDimensionData>> res = new List<Tuple<XYZ, FamilySymbolAndDimensionData>>();
+                List<Tuple<XYZ, FamilySymbolAndDimensionData>> nextGroupCentres = new List<Tuple<XYZ, FamilySymbolAndDimensionData>>();
 
                 for (int i = 0; i < nextGroupItem.JoinItemDefinition.Count; i++)
                 {
                     // Looks up the symbol from the type definition directly, without the provider
                     // or the connecting layer width, so its size can differ from GetItemSymbol.
-                    var fstot =new FamilySymbolAndDimensionData(nextGroupItem.TypeDefinition.GetSymbol(_doc, _currentLayerWidthForSymbolDepth));
-                    res.Add(new Tuple<XYZ, FamilySymbolAndDimensionData>(
-                        GetLocalZero(previousEnd, nextGroupItem, previousGroupZero, zero, fstot, joinDefinition,
-                            groupIndexToUse, i, previouslyAnalysedInfo),fstot)
+                    var nextSymbol =new FamilySymbolAndDimensionData(nextGroupItem.TypeDefinition.GetSymbol(_doc, _currentLayerWidthForSymbolDepth));
+                    nextGroupCentres.Add(new Tuple<XYZ, FamilySymbolAndDimensionData>(
+                        GetLocalZero(previousEnd, nextGroupItem, previousGroupZero, zero, nextSymbol, joinDefinition,
+                            groupIndexToUse, i, previouslyAnalysedInfo),nextSymbol)
                         );
                 }
 
                 // Takes the first of the next group's centres, ordered by the comparer along
                 // xAxis.
-                var tot = res.OrderBy(x => x.Item1, new XYZ_ByDirectionComparer(_xAxis)).FirstOrDefault();
-                if (tot != null)
+                var firstNextCentre = nextGroupCentres.OrderBy(x => x.Item1, new XYZ_ByDirectionComparer(_xAxis)).FirstOrDefault();
+                if (firstNextCentre != null)
                 {
-                    ended = (tot.Item1 + _xAxis.Negate() * (GetDimensionInXAxis(nextGroupItem, tot.Item2) / 2));
+                    ended = (firstNextCentre.Item1 + _xAxis.Negate() * (GetDimensionInXAxis(nextGroupItem, firstNextCentre.Item2) / 2));
                     ended = ended + _xAxis.Negate() * GetDimensionInXAxis(currentGroup, fs)/2;
                     // Moves back by half the next member, half this member and the spacing. It
                     // also shifts in y by index times half this member's y size. Only the x part
@@ -693,8 +691,8 @@ namespace DallaZo.Revit.FramingExtensions4D.Classes.Framing.CustomJoins
 
                         // Center spreads the group symmetrically about the x axis, using the same
                         // alternating rule as the x-axis version.
-                        XYZ pt2 = ItemTopLeftPointCenterPositioningYAxis(itemInJoin, fs,XYZ.Zero, indexInGroup);
-                        res.TranslationToCenter = pt2 - XYZ.Zero;
+                        XYZ centerPoint = ItemTopLeftPointCenterPositioningYAxis(itemInJoin, fs,XYZ.Zero, indexInGroup);
+                        res.TranslationToCenter = centerPoint - XYZ.Zero;
                         break;
                     case JoinItemRotatedPositionType.CenterExternal:
                         // CenterExternal and CenterInternal stack from the axis toward one face,
