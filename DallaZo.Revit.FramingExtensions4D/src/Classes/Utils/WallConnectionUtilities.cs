@@ -42,8 +42,8 @@ namespace DallaZo.Revit.FramingExtensions4D.Classes.Utils
                         if (connectingWall != null)
                         {
                             int connectingWallEndNr = 0;
-                            bool cnRes = WallCoreConnectionUtilities.IsConnectionValidAgainstRules(wall, connectingWall, verticalStudB);
-                            if (cnRes)
+                            bool connectionValid = WallCoreConnectionUtilities.IsConnectionValidAgainstRules(wall, connectingWall, verticalStudB);
+                            if (connectionValid)
                             {
                                 WallConnectionType cnType; Wall cn; Wall cnTo;
                                 // This overwrites wallEndNr with the end found by the join search.
@@ -107,19 +107,19 @@ namespace DallaZo.Revit.FramingExtensions4D.Classes.Utils
                                         if (isOnCurve)
                                         {
                                             double connectionOffset = 0.0;
-                                            int studEndNr = 0;
+                                            int touchingEndNr = 0;
                                             // The connecting wall end closer to the meeting point
                                             // is the end treated as touching. A tie picks end 1.
                                             if (CurveUtils.GetEndPoint(cc0, 0).DistanceTo(intersection) <
                                                     CurveUtils.GetEndPoint(cc0, 1).DistanceTo(intersection))
                                             {
                                                 connectionOffset = CurveUtils.GetEndPoint(cc0, 0).DistanceTo(intersection);
-                                                studEndNr = 0;
+                                                touchingEndNr = 0;
                                             }
                                             else
                                             {
                                                 connectionOffset = CurveUtils.GetEndPoint(cc0, 1).DistanceTo(intersection);
-                                                studEndNr = 1;
+                                                touchingEndNr = 1;
                                             }
 
                                             // Both tests use the same tolerance. The other wall's
@@ -131,7 +131,7 @@ namespace DallaZo.Revit.FramingExtensions4D.Classes.Utils
                                                 if (!DoubleUtilities.IsMoreAndNotEqual(wallEndDistance, allowedOffset))
                                                 {
                                                     connectingWall = connectingWall0;
-                                                    XYZ orientation = VectorUtils.GetVector(CurveUtils.GetEndPoint(cc0, studEndNr), CurveUtils.GetEndPoint(cc0, (studEndNr + 1) % 2));
+                                                    XYZ orientation = VectorUtils.GetVector(CurveUtils.GetEndPoint(cc0, touchingEndNr), CurveUtils.GetEndPoint(cc0, (touchingEndNr + 1) % 2));
                                                     resultVec = orientation;
                                                 }
                                             }
@@ -170,8 +170,7 @@ namespace DallaZo.Revit.FramingExtensions4D.Classes.Utils
         public static double GetAllowedOffset(Wall wall)
         {
             double minimalStep = 0.083333; // revit internal units are feet, so about one inch, added to half the width of the wall
-            double allowedOffset = (wall.Width / 2.0) + minimalStep;
-            return allowedOffset;
+            return (wall.Width / 2.0) + minimalStep;
         }
 
         /// <summary>
@@ -236,10 +235,10 @@ namespace DallaZo.Revit.FramingExtensions4D.Classes.Utils
                         int connectingWall0ConnectingWallEndNr = 0;
                         WallConnectionType cnType; Wall cn; Wall cnTo;
 
-                        bool connectedConnectedByEnds = WallCoreConnectionUtilities.IsConnectionValidAgainstRules(wall, connectingWall0, verticalStudB);
+                        bool connectionValid = WallCoreConnectionUtilities.IsConnectionValidAgainstRules(wall, connectingWall0, verticalStudB);
                         // The neighbour must pass the rules and also allow a T-join when not
                         // joined.
-                        if (connectedConnectedByEnds && DisconnectedEndsJoinRules.IsDisconnectedTJoinAllowed(connectingWall0))
+                        if (connectionValid && DisconnectedEndsJoinRules.IsDisconnectedTJoinAllowed(connectingWall0))
                         {
                             // With the T-join check, an end join only counts if the connector's
                             // end lies far enough from the ends of the wall it joins.
@@ -275,17 +274,17 @@ namespace DallaZo.Revit.FramingExtensions4D.Classes.Utils
                                     if(heightsValid)
                                     {                                 
                                         double connectionOffset = 0.0;
-                                        int studEndNr = 0;
+                                        int touchingEndNr = 0;
                                         if (cc0.GetEndPoint(0).DistanceTo(intersection) <
                                                     cc0.GetEndPoint(1).DistanceTo(intersection))
                                         {
                                             connectionOffset = cc0.GetEndPoint(0).DistanceTo(intersection);
-                                            studEndNr = 0;
+                                            touchingEndNr = 0;
                                         }
                                         else
                                         {
                                             connectionOffset = cc0.GetEndPoint(1).DistanceTo(intersection);
-                                            studEndNr = 1;
+                                            touchingEndNr = 1;
                                         }
                                         // Distance from the meeting point to the nearer end of
                                         // this wall.
@@ -299,7 +298,7 @@ namespace DallaZo.Revit.FramingExtensions4D.Classes.Utils
                                         {
                                             result.Add(new WallAndInteger(connectingWall0, wall, WallConnectionType.Disconnected, 
                                                 WallJoinType.F, WallJoinType.F, WallJoinType.F,
-                                                studEndNr, 
+                                                touchingEndNr, 
                                                 wall0ConnectingWallEndNr));
                                         }
                                     }
@@ -435,8 +434,8 @@ namespace DallaZo.Revit.FramingExtensions4D.Classes.Utils
             LocationCurve lc0 = (LocationCurve)(wall0.Location);
             LocationCurve lc1 = (LocationCurve)(wall1.Location);
 
-            bool cnSp = false;
-            bool cnSp2 = false;
+            bool wall0ListsWall1 = false;
+            bool wall1ListsWall0 = false;
             // The end index is not left early, so if the other wall appears at both ends, the
             // higher end wins.
             for (int k = 0; k < 2; k++)
@@ -447,7 +446,7 @@ namespace DallaZo.Revit.FramingExtensions4D.Classes.Utils
                     if (el.Id == wall1.Id)
                     {
                         wall0End = k;
-                        cnSp = true;
+                        wall0ListsWall1 = true;
                         break;
                     }
                 }
@@ -460,7 +459,7 @@ namespace DallaZo.Revit.FramingExtensions4D.Classes.Utils
                     if (el.Id == wall0.Id)
                     {
                         wall1End = k;
-                        cnSp2 = true;
+                        wall1ListsWall0 = true;
                         break;
                     }
                 }
@@ -468,15 +467,15 @@ namespace DallaZo.Revit.FramingExtensions4D.Classes.Utils
 
             // wtc stays EndToEnd when false is returned, so callers must check the return value
             // first.
-            if (cnSp && cnSp2)
+            if (wall0ListsWall1 && wall1ListsWall0)
             {
                 wtc = WallConnectionType.EndToEnd;
                 return true;
             }
-            else if (cnSp || cnSp2)
+            else if (wall0ListsWall1 || wall1ListsWall0)
             {
                 wtc = WallConnectionType.Around;
-                if (cnSp)
+                if (wall0ListsWall1)
                 {
                     connector = wall0;
                     connectsTo = wall1;
@@ -522,22 +521,22 @@ namespace DallaZo.Revit.FramingExtensions4D.Classes.Utils
             bool IsOnCurve = IsOnCurve0 || IsOnCurve1;
             if (IsOnCurve)
             {
-                double Comparer = 0;
+                double nearerEndDistance = 0;
                 if (IsOnCurve0)
                 {
-                    Comparer = DoubleUtilities.GetMin(new double[] {
+                    nearerEndDistance = DoubleUtilities.GetMin(new double[] {
                                                      projectedStudC.GetEndPoint(0).DistanceTo(projectedC.GetEndPoint(0)),
                                                      projectedStudC.GetEndPoint(0).DistanceTo(projectedC.GetEndPoint(1))
                                                      });
                 }
                 else
                 {
-                    Comparer = DoubleUtilities.GetMin(new double[] {
+                    nearerEndDistance = DoubleUtilities.GetMin(new double[] {
                                                      projectedStudC.GetEndPoint(1).DistanceTo(projectedC.GetEndPoint(0)),
                                                      projectedStudC.GetEndPoint(1).DistanceTo(projectedC.GetEndPoint(1))
                                                      });
                 }
-                if (DoubleUtilities.IsMoreOrEqual(Comparer, connector.Width))
+                if (DoubleUtilities.IsMoreOrEqual(nearerEndDistance, connector.Width))
                 {
                     return true;
                 }
@@ -572,8 +571,8 @@ namespace DallaZo.Revit.FramingExtensions4D.Classes.Utils
                 LocationCurve lc1 = (LocationCurve)(wall1Item.Location);
                 wall1End = -1;
 
-                bool cnSp = false;
-                bool cnSp2 = false;
+                bool wall0ListsWall1 = false;
+                bool wall1ListsWall0 = false;
                 for (int k = 0; k < 2; k++)
                 {
                     ElementArray ca = lc0.get_ElementsAtJoin(k);
@@ -582,7 +581,7 @@ namespace DallaZo.Revit.FramingExtensions4D.Classes.Utils
                         if (el.Id == wall1Item.Id)
                         {
                             wall0End = k;
-                            cnSp = true;
+                            wall0ListsWall1 = true;
                             break;
                         }
                     }
@@ -595,13 +594,13 @@ namespace DallaZo.Revit.FramingExtensions4D.Classes.Utils
                         if (el.Id == wall0.Id)
                         {
                             wall1End = k;
-                            cnSp2 = true;
+                            wall1ListsWall0 = true;
                             break;
                         }
                     }
                 }
 
-                if (cnSp && cnSp2)
+                if (wall0ListsWall1 && wall1ListsWall0)
                 {
                     wtc = WallConnectionType.EndToEnd;
                     tempInfos.Add(new WalConnectionTempInfo
@@ -612,12 +611,12 @@ namespace DallaZo.Revit.FramingExtensions4D.Classes.Utils
                         NeighbourWall = wall1Item
                     });
                 }
-                else if (cnSp || cnSp2)
+                else if (wall0ListsWall1 || wall1ListsWall0)
                 {
                     wtc = WallConnectionType.Around;
 
                     int connectsToEndNr = -1;
-                    if (cnSp)
+                    if (wall0ListsWall1)
                     {
                         connector = wall0;
                         connectsTo = wall1Item;
@@ -689,14 +688,14 @@ namespace DallaZo.Revit.FramingExtensions4D.Classes.Utils
                         && VectorUtils.IsVectorsPerpendicular(currentLcVec, LocationUtils.GetVectorOfElementLocationCurve(tempInfos[1].NeighbourWall))
                         && !VectorUtils.IsVectorsEqual(LocationUtils.GetVectorOfElementLocationCurve(tempInfos[0].NeighbourWall), LocationUtils.GetVectorOfElementLocationCurve(tempInfos[1].NeighbourWall)))
                     {
-                        var temp = tempInfos.FirstOrDefault(x => VectorUtils.IsVectorsPerpendicular(currentLcVec, LocationUtils.GetVectorOfElementLocationCurve(x.NeighbourWall)));
+                        var perpendicularInfo = tempInfos.FirstOrDefault(x => VectorUtils.IsVectorsPerpendicular(currentLcVec, LocationUtils.GetVectorOfElementLocationCurve(x.NeighbourWall)));
 
-                        wall0End = temp.Wall0End;
-                        wall1End = temp.Wall1End;
+                        wall0End = perpendicularInfo.Wall0End;
+                        wall1End = perpendicularInfo.Wall1End;
                         wtc = WallConnectionType.Around;
                         connector = wall0;
-                        connectsTo = temp.NeighbourWall;
-                        neighbourWall = temp.NeighbourWall;
+                        connectsTo = perpendicularInfo.NeighbourWall;
+                        neighbourWall = perpendicularInfo.NeighbourWall;
                         return true;
                     }
 
