@@ -65,14 +65,14 @@ namespace DallaZo.Revit.FramingExtensions4D.Classes.Utils
 
                 return;
             }
-                ConfigurePaths format_check = new ConfigurePaths(DallaZo.Utilities.AppDomainUtils.ConfigAppDomain.GetHelpUrl(""))
+                ConfigurePaths configurePathsForm = new ConfigurePaths(DallaZo.Utilities.AppDomainUtils.ConfigAppDomain.GetHelpUrl(""))
                 {
                     Icon = formIcon,
                     DataContext = FramingConfigurationPathConfigUtils.GetPathSettingsOld(),
                     Title = formTitle,
                     groupBox1 = { Header = formSubtitle ?? Ac.Mui.Localization.GetString("labelSelectWhereToStoreFramingConfigFiles") }
                 };
-                format_check.ShowDialog();
+                configurePathsForm.ShowDialog();
         }
 
         /// <summary>
@@ -86,15 +86,15 @@ namespace DallaZo.Revit.FramingExtensions4D.Classes.Utils
             {
                 string xmlFileName = Path.Combine(userSpecificSettingsFullPath, "PathConfigurationNew.xml");
 
-                var path = DallaZo.Utilities.AppDomainUtils.ApplicationData.DeserializeXmlFromPath(typeof(ConfigPaths), xmlFileName, false) as ConfigPaths;
+                var newStyleConfig = DallaZo.Utilities.AppDomainUtils.ApplicationData.DeserializeXmlFromPath(typeof(ConfigPaths), xmlFileName, false) as ConfigPaths;
 
-                if (path != null)
+                if (newStyleConfig != null)
                 {
                     // The selected folder is created when it is missing, so callers can write to
                     // the returned path straight away.
-                    if (path.GetSelected() != null && !Directory.Exists(path.GetSelected().PathText)) { Directory.CreateDirectory(path.GetSelected().PathText); }
+                    if (newStyleConfig.GetSelected() != null && !Directory.Exists(newStyleConfig.GetSelected().PathText)) { Directory.CreateDirectory(newStyleConfig.GetSelected().PathText); }
                     // A file with no selected entry leaves the caller's defaultSettingsRootPath.
-                    defaultSettingsRootPath = path.GetSelected()?.PathText ?? defaultSettingsRootPath;
+                    defaultSettingsRootPath = newStyleConfig.GetSelected()?.PathText ?? defaultSettingsRootPath;
                 }
                 else
                 {
@@ -117,11 +117,11 @@ namespace DallaZo.Revit.FramingExtensions4D.Classes.Utils
 
                     if (oldpath != null)
                     {
-                        List<string> loldpath_additional = oldpath.GetAllNotEmptyPaths();
+                        List<string> additionalOldPaths = oldpath.GetAllNotEmptyPaths();
                         // The main path is removed so it is not listed twice. Remove drops only
                         // the first match.
-                        loldpath_additional.Remove(defaultSettingsRootPath);
-                        foreach (string item in loldpath_additional)
+                        additionalOldPaths.Remove(defaultSettingsRootPath);
+                        foreach (string item in additionalOldPaths)
                         {
                             // Each item goes in at index 1, so the extra paths end up after the
                             // selected entry in reverse order. For example, old paths A, B give
@@ -182,24 +182,24 @@ namespace DallaZo.Revit.FramingExtensions4D.Classes.Utils
             }
             else
             {
-                var pathString = FramingConfigurationPathConfigUtils.GetPathSettingsOld();
+                var oldPathSettings = FramingConfigurationPathConfigUtils.GetPathSettingsOld();
 
-                var checkerConfFileSaveLocation = pathString.GetPath();
+                var mainToolFolder = oldPathSettings.GetPath();
 
-                if (checkerConfFileSaveLocation == null)
+                if (mainToolFolder == null)
                 {
-                    checkerConfFileSaveLocation = GetPathToCommonToolFolderNotChanging();
-                    FramingConfigurationPathConfigUtils.SetPath(pathString, checkerConfFileSaveLocation);
+                    mainToolFolder = GetPathToCommonToolFolderNotChanging();
+                    FramingConfigurationPathConfigUtils.SetPath(oldPathSettings, mainToolFolder);
                 }
 
                 if (DallaZo.Utilities.AppDomainUtils.ConfigAppDomain.IsWoodFramingCltOrSmartDocumentation())
                 {
-                    checkerConfFileSaveLocation = FramingConfigurationPathConfigUtils.GetPathSettings();
+                    mainToolFolder = FramingConfigurationPathConfigUtils.GetPathSettings();
                     // An empty subproduct setting returns the GetPathSettings() folder as it is.
-                    checkerConfFileSaveLocation = System.IO.Path.Combine(checkerConfFileSaveLocation, DallaZo.Utilities.AppDomainUtils.ConfigAppDomain.GetValue("ApplicationData_SubProductC47CLT", ""));
+                    mainToolFolder = System.IO.Path.Combine(mainToolFolder, DallaZo.Utilities.AppDomainUtils.ConfigAppDomain.GetValue("ApplicationData_SubProductC47CLT", ""));
                 }
 
-                return checkerConfFileSaveLocation;
+                return mainToolFolder;
             }
         }
         public static string GetPathToFramingConfigurations()
