@@ -84,10 +84,8 @@ namespace DallaZo.Revit.FramingExtensions4D.Classes.Utils
         {
             try
             {
-                IList<FailureResolutionType> fails = new List<FailureResolutionType>();
                 IList<FailureMessageAccessor> failureAccessorMessages = new List<FailureMessageAccessor>();
                 failureAccessorMessages = failuresAccessor.GetFailureMessages();
-                var trans = failuresAccessor.GetTransactionName();
                 // Keeps the group message to a single dialog per call, even when several group
                 // failures arrive in the same batch.
                 var groupFailureAlreadyThrown = false;
@@ -96,10 +94,10 @@ namespace DallaZo.Revit.FramingExtensions4D.Classes.Utils
                     FailureDefinitionId id = failure.GetFailureDefinitionId();
                     // Stays Guid.Empty if parsing fails. The comparison below then checks against
                     // the empty guid's text.
-                    var id2 = Guid.Empty;
+                    var unnamedFailureGuid = Guid.Empty;
                     try
                     {
-                        id2 = Guid.Parse("807adcd9-c8be-4986-a60f-b8fe131c293c");
+                        unnamedFailureGuid = Guid.Parse("807adcd9-c8be-4986-a60f-b8fe131c293c");
                     }
                     catch
                     {
@@ -120,7 +118,7 @@ namespace DallaZo.Revit.FramingExtensions4D.Classes.Utils
                         || id.Guid.ToString() == "cf6d30d0-833d-4334-b550-40fb48e6b314"
                         || id.Guid.ToString() == "306b523c-1844-44ff-b32c-6244ca689fec"
                         || id.Guid.ToString() == "3b1a170d-d127-41f3-beb0-95273f21f98e"
-                        || id.Guid.ToString() == id2.ToString())
+                        || id.Guid.ToString() == unnamedFailureGuid.ToString())
                     {
                         // An exception while handling one failure is swallowed, and the loop moves
                         // on to the next failure.
