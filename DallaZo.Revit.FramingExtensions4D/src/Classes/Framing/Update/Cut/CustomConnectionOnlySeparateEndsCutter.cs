@@ -41,8 +41,7 @@ namespace DallaZo.Revit.FramingExtensions4D.Classes.Framing.Update.Cut
             // recording, so the inverse flag lands on the other side of the connection.
             if (_isVertical)
             {
-                var flippedCutType = BridgingCutTypeUtils.FlipCutType(cutType);
-                cutType = flippedCutType;
+                cutType = BridgingCutTypeUtils.FlipCutType(cutType);
             }
             _cncInverseCommands.OnNoggingEndsCut(beam, cutType, cutEndPoint);
         }

@@ -109,10 +109,10 @@ namespace DallaZo.Revit.FramingExtensions4D.Classes.Framing.Update.Cut
 		/// Always writes the element parameter; the stored framing beam setting is written only for
 		/// an inverse-cut command.
 		/// </summary>
-		private void SetCncInverseParameters(Element nogging, EndPointType cutEndPoint, bool isInversed)
+		private void SetCncInverseParameters(Element element, EndPointType cutEndPoint, bool isInversed)
 		{
-			SetInversedParameters(nogging, cutEndPoint, isInversed);
-			SetInnerInversedParameter(nogging, cutEndPoint, isInversed);
+			SetInversedParameters(element, cutEndPoint, isInversed);
+			SetInnerInversedParameter(element, cutEndPoint, isInversed);
 		}
 
         //CNC Свойства
@@ -235,12 +235,10 @@ namespace DallaZo.Revit.FramingExtensions4D.Classes.Framing.Update.Cut
         {
             try
             {
-                var frame = _frame;
-                var framingSegment = frame.FindAnySegmentByBeamUid(element.UniqueId);
+                var framingSegment = _frame.FindAnySegmentByBeamUid(element.UniqueId);
                 if (framingSegment != null)
                 {
-                    var framingBeam = framingSegment?.ProfileCurve?.FramingBeamsMngr?.Find(element.UniqueId);
-                    return framingBeam;
+                    return framingSegment?.ProfileCurve?.FramingBeamsMngr?.Find(element.UniqueId);
                 }
             }
             catch

@@ -24,8 +24,7 @@ namespace DallaZo.Revit.FramingExtensions4D.Classes.Joins.CustomFramingJoins.Vie
 
         public static CachedCustomJoinVmRepository GetCachedRepository(string folderName) {
             // The factory runs only when the cache has no entry for this folder name.
-            CachedCustomJoinVmRepository repo = CacheManager.Get(folderName, () => new CachedCustomJoinVmRepository(folderName));
-            return repo;
+            return CacheManager.Get(folderName, () => new CachedCustomJoinVmRepository(folderName));
         }
         protected override IEnumerable<DeserializedObjectFromFile<CustomJoinVm>> OnAllConfigurationsWasReadFromRepository(IEnumerable<DeserializedObjectFromFile<CustomJoinVm>> configs) {
             // Any failure while checking types is swallowed so loading still returns every
@@ -41,8 +40,7 @@ namespace DallaZo.Revit.FramingExtensions4D.Classes.Joins.CustomFramingJoins.Vie
         public override string GetPath() {
             // Each folder name gets its own subfolder under "CustomFramingJoins" in the main tool
             // folder.
-            string res = Path.Combine(ConfigurationRepositoryPathUtils.GetFramingToolsMainToolFolder(), "CustomFramingJoins", _folderName, GLOBAL_PARAMETERS.CONF_PREFIX);
-            return res;
+            return Path.Combine(ConfigurationRepositoryPathUtils.GetFramingToolsMainToolFolder(), "CustomFramingJoins", _folderName, GLOBAL_PARAMETERS.CONF_PREFIX);
         }
     }
 }
