@@ -223,16 +223,16 @@ namespace DallaZo.Revit.FramingExtensions4D.Classes.Framing.CustomJoins
                             = xAxis*PointUtils.GetDistanceWithSign(zero, localZero, xAxis);
 
                         //Computation of Y translation
-                        var yxTranslation = GetYTranslation(groupItem, fs, ii);
+                        var yTranslation = GetYTranslation(groupItem, fs, ii);
 
-                        itemAnalysed.IsExternalInternal = yxTranslation.IsExternalInternal;
+                        itemAnalysed.IsExternalInternal = yTranslation.IsExternalInternal;
 
 
 
-                        yAxisJoinDependenciesCalculator.OnYTranslationCalculated(groupItem, ii, yxTranslation);
+                        yAxisJoinDependenciesCalculator.OnYTranslationCalculated(groupItem, ii, yTranslation);
 
                         
-                        itemAnalysed.TranslationFromXAxisToYAxis = yxTranslation.TranslationToCenter;
+                        itemAnalysed.TranslationFromXAxisToYAxis = yTranslation.TranslationToCenter;
 
                         res.Add(itemAnalysed);
 
@@ -256,7 +256,7 @@ namespace DallaZo.Revit.FramingExtensions4D.Classes.Framing.CustomJoins
                             previousGroupZero = previousStart;
                         }
 
-                        yAxisJoinDependenciesCalculator.OnNewGroupEnd(groupItem, ii, yxTranslation);
+                        yAxisJoinDependenciesCalculator.OnNewGroupEnd(groupItem, ii, yTranslation);
 
                         if (ii == 0)
                         {
@@ -319,7 +319,7 @@ namespace DallaZo.Revit.FramingExtensions4D.Classes.Framing.CustomJoins
             CustomJoinAnalysisInfo previouslyAnalysedInfo
             )
         {
-            var ended = previousEnd;
+            var localZero = previousEnd;
 
             int groupCount = currentGroup.JoinItemDefinition.Count;
 
@@ -341,13 +341,13 @@ namespace DallaZo.Revit.FramingExtensions4D.Classes.Framing.CustomJoins
                     case JoinItemPossition.Standart:
                         if (currentGroup.JoinItemDefinition.IsDiagonalBraceGroup)
                         {
-                            ended += _xAxis * spacing;
+                            localZero += _xAxis * spacing;
                         }
                         else
                         {
                             // A standard member starts where the previous one ended. Its centre
                             // sits half a width plus the spacing further on.
-                            ended += _xAxis * (GetDimensionInXAxis(currentGroup, fs) / 2 + spacing);
+                            localZero += _xAxis * (GetDimensionInXAxis(currentGroup, fs) / 2 + spacing);
                         }
 
                         break;
@@ -358,14 +358,14 @@ namespace DallaZo.Revit.FramingExtensions4D.Classes.Framing.CustomJoins
                         // new implementation of internal sides :
                         internalPointSide1 = previouslyAnalysedInfo.GetLast(currentGroup, zero, 0) + _xAxis *  GetDimensionInXAxis(currentGroup, fs) / 2;
 
-                        ended = internalPointSide1 + _xAxis * (indexInGroup * GetDimensionInXAxis(currentGroup, fs) + spacing);
+                        localZero = internalPointSide1 + _xAxis * (indexInGroup * GetDimensionInXAxis(currentGroup, fs) + spacing);
                         break;
                     case JoinItemPossition.InternalSide2:
                         // Stacks back from the far face of the connecting layer. For example, with
                         // width 0.3, member 0.05 and two members, index 0 is at 0.3 - 0.025 - 0.05
                         // = 0.225 and index 1 is at 0.275.
                         var internalPointSide2 = zero + _xAxis * (_connectingLayerWidth - GetDimensionInXAxis(currentGroup, fs) / 2);
-                        ended = internalPointSide2 +
+                        localZero = internalPointSide2 +
                                 _xAxis.Negate() * ((groupCount - (indexInGroup + 1)) * GetDimensionInXAxis(currentGroup, fs) +
                                                    spacing);
                         break;
@@ -379,29 +379,29 @@ namespace DallaZo.Revit.FramingExtensions4D.Classes.Framing.CustomJoins
 
                         // Stacks outward in the negative x direction, so the last index touches
                         // the start point and the first is furthest out.
-                        ended = externalPointSide1 + _xAxis.Negate() *
+                        localZero = externalPointSide1 + _xAxis.Negate() *
                                 ((groupCount - (indexInGroup + 1)) * GetDimensionInXAxis(currentGroup, fs) + spacing);
                         break;
                     case JoinItemPossition.ExternalSide2:
                         var externalPointSide2 = zero + _xAxis * (_connectingLayerWidth + GetDimensionInXAxis(currentGroup, fs) / 2);
-                        ended = externalPointSide2 +
+                        localZero = externalPointSide2 +
                                 _xAxis * (indexInGroup * GetDimensionInXAxis(currentGroup, fs) + spacing);
                         break;
                     case JoinItemPossition.CenterSide1:
-                        ended = ItemTopLeftPointCenterPositioning(currentGroup, fs, zero, indexInGroup) + _xAxis * spacing;
+                        localZero = ItemTopLeftPointCenterPositioning(currentGroup, fs, zero, indexInGroup) + _xAxis * spacing;
                         break;
                     case JoinItemPossition.CenterSide2:
-                        ended = ItemTopLeftPointCenterPositioning(currentGroup, fs, zero + _xAxis * _connectingLayerWidth
+                        localZero = ItemTopLeftPointCenterPositioning(currentGroup, fs, zero + _xAxis * _connectingLayerWidth
                             , indexInGroup) + _xAxis * spacing;
                         break;
                     case JoinItemPossition.Center:
-                        ended = ItemTopLeftPointCenterPositioning(currentGroup, fs,
+                        localZero = ItemTopLeftPointCenterPositioning(currentGroup, fs,
                             zero + _xAxis * _connectingLayerWidth / 2, indexInGroup) + _xAxis * spacing;
                         break;
                     case JoinItemPossition.ConnectedLayerOppositeSideCenter:
                         // Starts one connecting layer width behind zero, on the side opposite the
                         // connected layer.
-                        ended = (zero + _xAxis.Negate() * _connectingLayerWidth) +
+                        localZero = (zero + _xAxis.Negate() * _connectingLayerWidth) +
                                 _xAxis * (indexInGroup * GetDimensionInXAxis(currentGroup, fs) + spacing);
                         break;
                 }
@@ -421,11 +421,11 @@ namespace DallaZo.Revit.FramingExtensions4D.Classes.Framing.CustomJoins
                         // it.
                         if (indexInGroup == 0)
                         {
-                            ended += _xAxis * (dimensionHalf + spacing);
+                            localZero += _xAxis * (dimensionHalf + spacing);
                         }
                         else
                         {
-                            ended -= _xAxis * dimensionHalf;
+                            localZero -= _xAxis * dimensionHalf;
                         }
                         break;
                     case JoinItemPossition.InternalSide1:
@@ -437,13 +437,13 @@ namespace DallaZo.Revit.FramingExtensions4D.Classes.Framing.CustomJoins
 
                         // Rotated side positions place every member of the group at the same x.
                         // Only the y offset in GetYTranslation separates them.
-                        ended = internalPointSide1 + _xAxis * spacing;
+                        localZero = internalPointSide1 + _xAxis * spacing;
 
 
                         break;
                     case JoinItemPossition.InternalSide2:
                         var internalPointSide2 = zero + _xAxis * (_connectingLayerWidth- GetDimensionInXAxis(currentGroup, fs) / 2);
-                        ended = internalPointSide2 + _xAxis.Negate()*spacing;
+                        localZero = internalPointSide2 + _xAxis.Negate()*spacing;
                         break;
                     case JoinItemPossition.ExternalSide1:
 
@@ -451,23 +451,23 @@ namespace DallaZo.Revit.FramingExtensions4D.Classes.Framing.CustomJoins
                             // new implementation of external sides :
                         externalPointSide1 = previouslyAnalysedInfo.GetLast(currentGroup, zero, 0) - _xAxis * GetDimensionInXAxis(currentGroup, fs)/2;
 
-                        ended = externalPointSide1 + _xAxis.Negate()*spacing;                        
+                        localZero = externalPointSide1 + _xAxis.Negate()*spacing;                        
                         break;
                     case JoinItemPossition.ExternalSide2:
                         var externalPointSide2 = zero + _xAxis * (_connectingLayerWidth + GetDimensionInXAxis(currentGroup, fs) /2);
-                        ended = externalPointSide2 + _xAxis * spacing;
+                        localZero = externalPointSide2 + _xAxis * spacing;
                         break;
                     case JoinItemPossition.CenterSide1:
-                        ended = zero + _xAxis * spacing;
+                        localZero = zero + _xAxis * spacing;
                         break;
                     case JoinItemPossition.CenterSide2:
-                        ended = zero + _xAxis * _connectingLayerWidth + _xAxis * spacing;
+                        localZero = zero + _xAxis * _connectingLayerWidth + _xAxis * spacing;
                         break;
                     case JoinItemPossition.Center:
-                        ended = zero + _xAxis * _connectingLayerWidth / 2+ _xAxis * spacing;
+                        localZero = zero + _xAxis * _connectingLayerWidth / 2+ _xAxis * spacing;
                         break;
                     case JoinItemPossition.ConnectedLayerOppositeSideCenter:
-                        ended = zero + _xAxis.Negate() * _connectingLayerWidth + _xAxis * spacing;
+                        localZero = zero + _xAxis.Negate() * _connectingLayerWidth + _xAxis * spacing;
                         break;
                 }
             }
@@ -476,8 +476,8 @@ namespace DallaZo.Revit.FramingExtensions4D.Classes.Framing.CustomJoins
             // plus spacing past the start of the earlier group.
             if (currentGroup.JoinItemDefinition.AllignType == JoinItemAllignType.JoinWithPrevious && indexInGroup == 0)
             {
-                ended = previousGroupZero;
-                ended += _xAxis * (GetDimensionInXAxis(currentGroup, fs) / 2 + spacing);
+                localZero = previousGroupZero;
+                localZero += _xAxis * (GetDimensionInXAxis(currentGroup, fs) / 2 + spacing);
             }
 
             if (currentGroup.JoinItemDefinition.AllignType == JoinItemAllignType.JoinCoreInside ||
@@ -508,7 +508,7 @@ namespace DallaZo.Revit.FramingExtensions4D.Classes.Framing.CustomJoins
                         }
                     }
 
-                    ended = ProjectionUtils.PointProjectionOnPlane(plane, ended);
+                    localZero = ProjectionUtils.PointProjectionOnPlane(plane, localZero);
                     if (currentGroup.JoinItemDefinition.AllignType == JoinItemAllignType.JoinWithCoreOutside)
                     {
                         if (isFirst)
@@ -517,13 +517,13 @@ namespace DallaZo.Revit.FramingExtensions4D.Classes.Framing.CustomJoins
                             // face: d/2, 3d/2, 5d/2 and so on. The first group runs in negative x
                             // and later groups in positive x, so they lie on opposite sides of the
                             // face.
-                            ended = ended - _xAxis* (((indexInGroup + 1)*2 - 1)*GetDimensionInXAxis(currentGroup, fs)/2)+
+                            localZero = localZero - _xAxis* (((indexInGroup + 1)*2 - 1)*GetDimensionInXAxis(currentGroup, fs)/2)+
                                     _xAxis.Negate() * spacing;
 
                         }
                         else
                         {
-                            ended = ended + _xAxis * (((indexInGroup + 1) * 2 - 1) * GetDimensionInXAxis(currentGroup, fs) / 2) +
+                            localZero = localZero + _xAxis * (((indexInGroup + 1) * 2 - 1) * GetDimensionInXAxis(currentGroup, fs) / 2) +
                                     _xAxis * spacing;
                         }
                     }
@@ -533,13 +533,13 @@ namespace DallaZo.Revit.FramingExtensions4D.Classes.Framing.CustomJoins
                         // members lie within the core instead of outside it.
                         if (isFirst)
                         {
-                            ended = ended + _xAxis * (((indexInGroup + 1) * 2 - 1) * GetDimensionInXAxis(currentGroup, fs) / 2) +
+                            localZero = localZero + _xAxis * (((indexInGroup + 1) * 2 - 1) * GetDimensionInXAxis(currentGroup, fs) / 2) +
                                     _xAxis * spacing;
 
                         }
                         else
                         {
-                            ended = ended - _xAxis * (((indexInGroup + 1) * 2 - 1) * GetDimensionInXAxis(currentGroup, fs) / 2) +
+                            localZero = localZero - _xAxis * (((indexInGroup + 1) * 2 - 1) * GetDimensionInXAxis(currentGroup, fs) / 2) +
                                     _xAxis.Negate() * spacing;
                         }
                     }
@@ -575,18 +575,18 @@ namespace DallaZo.Revit.FramingExtensions4D.Classes.Framing.CustomJoins
                 var firstNextCentre = nextGroupCentres.OrderBy(x => x.Item1, new XYZ_ByDirectionComparer(_xAxis)).FirstOrDefault();
                 if (firstNextCentre != null)
                 {
-                    ended = (firstNextCentre.Item1 + _xAxis.Negate() * (GetDimensionInXAxis(nextGroupItem, firstNextCentre.Item2) / 2));
-                    ended = ended + _xAxis.Negate() * GetDimensionInXAxis(currentGroup, fs)/2;
+                    localZero = (firstNextCentre.Item1 + _xAxis.Negate() * (GetDimensionInXAxis(nextGroupItem, firstNextCentre.Item2) / 2));
+                    localZero = localZero + _xAxis.Negate() * GetDimensionInXAxis(currentGroup, fs)/2;
                     // Moves back by half the next member, half this member and the spacing. It
                     // also shifts in y by index times half this member's y size. Only the x part
                     // of this survives, because Analyze keeps only the distance along xAxis.
-                    ended = ended + _xAxis.Negate() * spacing + _yAxis * (indexInGroup) * (GetDimensionInYAxis(currentGroup, fs) / 2);
+                    localZero = localZero + _xAxis.Negate() * spacing + _yAxis * (indexInGroup) * (GetDimensionInYAxis(currentGroup, fs) / 2);
                 }
             }
 
 
 
-            return ended;
+            return localZero;
         }
 
         /// <summary>
@@ -866,9 +866,9 @@ namespace DallaZo.Revit.FramingExtensions4D.Classes.Framing.CustomJoins
                             = xAxis * PointUtils.GetDistanceWithSign(zero, localZero, xAxis);
 
                         //Computation of Y translation
-                        var yxTranslation = GetYTranslation(groupItem, fs, ii);
-                        itemAnalysed.TranslationFromXAxisToYAxis = yxTranslation.TranslationToCenter;
-                        itemAnalysed.IsExternalInternal = yxTranslation.IsExternalInternal;
+                        var yTranslation = GetYTranslation(groupItem, fs, ii);
+                        itemAnalysed.TranslationFromXAxisToYAxis = yTranslation.TranslationToCenter;
+                        itemAnalysed.IsExternalInternal = yTranslation.IsExternalInternal;
 
                         res.Add(itemAnalysed);
 
