@@ -62,8 +62,7 @@ namespace DallaZo.Revit.FramingExtensions4D.Classes.Utils
                                 // joined end toward the far end.
                                 int otherEnd = (connectingWallEndNr + 1) % 2;
                                 Curve cc = LocationUtils.GetLocationCurveCurve(connectingWall);
-                                XYZ orientation = VectorUtils.GetVector(cc.GetEndPoint(connectingWallEndNr), cc.GetEndPoint(otherEnd));
-                                resultVec = orientation;
+                                resultVec = VectorUtils.GetVector(cc.GetEndPoint(connectingWallEndNr), cc.GetEndPoint(otherEnd));
                             }
                         }
                     }
@@ -131,8 +130,7 @@ namespace DallaZo.Revit.FramingExtensions4D.Classes.Utils
                                                 if (!DoubleUtilities.IsMoreAndNotEqual(wallEndDistance, allowedOffset))
                                                 {
                                                     connectingWall = connectingWall0;
-                                                    XYZ orientation = VectorUtils.GetVector(CurveUtils.GetEndPoint(cc0, touchingEndNr), CurveUtils.GetEndPoint(cc0, (touchingEndNr + 1) % 2));
-                                                    resultVec = orientation;
+                                                    resultVec = VectorUtils.GetVector(CurveUtils.GetEndPoint(cc0, touchingEndNr), CurveUtils.GetEndPoint(cc0, (touchingEndNr + 1) % 2));
                                                 }
                                             }
                                         }
