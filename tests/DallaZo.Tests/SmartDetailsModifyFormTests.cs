@@ -45,7 +45,7 @@ namespace DallaZo.Tests
             {
                 timer.Tick += (s, e) =>
                 {
-                    var form = SmartDetailsModifyForm.o?.modifyFormBimTreeModless;
+                    var form = SmartDetailsModifyForm.runner?.modifyFormBimTreeModless;
                     if (form == null || !form.Visible)
                     {
                         return;

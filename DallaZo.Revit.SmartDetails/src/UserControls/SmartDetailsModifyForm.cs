@@ -51,7 +51,7 @@ namespace DallaZo.Revit.SmartDetails.UserControls
         /// A single shared runner and manager mean only one instance of this form is supported at a
         /// time.
         /// </summary>
-        public static Runner o;
+        public static Runner runner;
         public static SDManager sDManager;
         private static string Title;
         private static bool IsUpdate;
@@ -70,8 +70,8 @@ namespace DallaZo.Revit.SmartDetails.UserControls
                 // an uninitialised runner, is swallowed.
                 if (FormUtilities.IsFormOpen(ModelessFormName))
                 {
-                    Repository = new SettingsConfigurationRepository(GLOBAL_PARAMETERS.GetWorkshopDrawingConfigurationPath(), o.uiApp.ActiveUIDocument.Document);
-                    o.modifyFormBimTreeModless.buttonAdjustView_Click(null, null);
+                    Repository = new SettingsConfigurationRepository(GLOBAL_PARAMETERS.GetWorkshopDrawingConfigurationPath(), runner.uiApp.ActiveUIDocument.Document);
+                    runner.modifyFormBimTreeModless.buttonAdjustView_Click(null, null);
                     sDManager.BindWTCTypesToCombobox(Repository);
                 }
             }
@@ -118,47 +118,47 @@ namespace DallaZo.Revit.SmartDetails.UserControls
             // Seeds the per-category parameter files from the library only when the grouping file
             // is missing. If only the sp_ file is missing, nothing is recopied.
             CopySelectedParametersFiles(cat);
-            o = new Runner(uiApp, formTitle);
+            runner = new Runner(uiApp, formTitle);
             var elementInfoController = new ElementInfoControlerModify2();
             Repository = new SettingsConfigurationRepository(GLOBAL_PARAMETERS.GetWorkshopDrawingConfigurationPath(), uiApp.ActiveUIDocument.Document);
-            o.enableMultipleCategories = false;
-            o.IncludeSharedParametersCreationMenuItem = false;
+            runner.enableMultipleCategories = false;
+            runner.IncludeSharedParametersCreationMenuItem = false;
 
-            o.CollectAdditionalInfoForElement = CollectAditionalAssembliesInfo;
+            runner.CollectAdditionalInfoForElement = CollectAditionalAssembliesInfo;
             if(isUpdate)
             {
-                o.FilterElementFunction = FilterOutElements;
+                runner.FilterElementFunction = FilterOutElements;
 
             }
             else
             {
-                o.FilterElementFunction = FilterOutElementsCreateAssembly;
+                runner.FilterElementFunction = FilterOutElementsCreateAssembly;
             }
-            o.CellFormatting += DataGridView_CellFormattingRooms;
-            var res = o.ModifyElementsModless(elementInfoController, "", new HashSet<int> { cat.Id.IntegerValue }, false);
+            runner.CellFormatting += DataGridView_CellFormattingRooms;
+            var res = runner.ModifyElementsModless(elementInfoController, "", new HashSet<int> { cat.Id.IntegerValue }, false);
 
-            if (o.modifyFormBimTreeModless != null)
+            if (runner.modifyFormBimTreeModless != null)
             {
-                o.modifyFormBimTreeModless.ShowIcon = true;
+                runner.modifyFormBimTreeModless.ShowIcon = true;
                 if(isUpdate)
                 {
-                    o.modifyFormBimTreeModless.Icon = System.Drawing.Icon.FromHandle(Properties.Resources.Update_16x16.GetHicon());
+                    runner.modifyFormBimTreeModless.Icon = System.Drawing.Icon.FromHandle(Properties.Resources.Update_16x16.GetHicon());
                 }
                 else
                 {
-                    o.modifyFormBimTreeModless.Icon = System.Drawing.Icon.FromHandle(Properties.Resources.Insert_16x16.GetHicon());
+                    runner.modifyFormBimTreeModless.Icon = System.Drawing.Icon.FromHandle(Properties.Resources.Insert_16x16.GetHicon());
                 }
-                o.modifyFormBimTreeModless.Name = ModelessFormName;
-                o.modifyFormBimTreeModless.Text += title;
-                o.modifyFormBimTreeModless.elementBrowser.bidBrowser.GenericButton.Visible = true;
-                o.modifyFormBimTreeModless.elementBrowser.bidBrowser.buttonDrawTable.Visible = false;
-                o.modifyFormBimTreeModless.elementBrowser.bidBrowser.buttonExport2Excel.Visible = false;
-                o.modifyFormBimTreeModless.buttonAdjustView.Text = Localization.GetString("buttonRefreshData");
-                o.modifyFormBimTreeModless.buttonAdjustView.Visible = false;
-                o.modifyFormBimTreeModless.buttonCancel.Text = Localization.GetString("buttonClose");
-                o.modifyFormBimTreeModless.elementBrowser.FormMultiConfigurationController._checkBoxUpdateParametersByFormulas.Visible = false;
-                o.modifyFormBimTreeModless.elementBrowser.FormMultiConfigurationController._tableLayoutPanelConfigurationControls.Visible = false;
-                o.modifyFormBimTreeModless.elementBrowser.bidBrowser.GridContextMenu.Items["menuItemDeleteRows"].Visible = false;
+                runner.modifyFormBimTreeModless.Name = ModelessFormName;
+                runner.modifyFormBimTreeModless.Text += title;
+                runner.modifyFormBimTreeModless.elementBrowser.bidBrowser.GenericButton.Visible = true;
+                runner.modifyFormBimTreeModless.elementBrowser.bidBrowser.buttonDrawTable.Visible = false;
+                runner.modifyFormBimTreeModless.elementBrowser.bidBrowser.buttonExport2Excel.Visible = false;
+                runner.modifyFormBimTreeModless.buttonAdjustView.Text = Localization.GetString("buttonRefreshData");
+                runner.modifyFormBimTreeModless.buttonAdjustView.Visible = false;
+                runner.modifyFormBimTreeModless.buttonCancel.Text = Localization.GetString("buttonClose");
+                runner.modifyFormBimTreeModless.elementBrowser.FormMultiConfigurationController._checkBoxUpdateParametersByFormulas.Visible = false;
+                runner.modifyFormBimTreeModless.elementBrowser.FormMultiConfigurationController._tableLayoutPanelConfigurationControls.Visible = false;
+                runner.modifyFormBimTreeModless.elementBrowser.bidBrowser.GridContextMenu.Items["menuItemDeleteRows"].Visible = false;
 
                 // The default size is applied only when the stored height is 0, which is taken as
                 // no saved size. Here IsUpdate is the stored field, not the isUpdate parameter.
@@ -166,22 +166,22 @@ namespace DallaZo.Revit.SmartDetails.UserControls
                 {
                     if (IsUpdate)
                     {
-                        o.modifyFormBimTreeModless.Height = 477;
-                        o.modifyFormBimTreeModless.Width = 1273;
+                        runner.modifyFormBimTreeModless.Height = 477;
+                        runner.modifyFormBimTreeModless.Width = 1273;
                     }
                     else
                     {
-                        o.modifyFormBimTreeModless.Height = 500;
-                        o.modifyFormBimTreeModless.Width = 1273;
+                        runner.modifyFormBimTreeModless.Height = 500;
+                        runner.modifyFormBimTreeModless.Width = 1273;
                     }
                 }
 
-                AddFloorManagementButtons(o.modifyFormBimTreeModless.elementBrowser);
-                o.modifyFormBimTreeModless.FormClosing += modifyFormModless_FormClosing;
-                o.modifyFormBimTreeModless.elementBrowser.bidBrowser.dataGridView.DataSourceChanged += dataGridView_DataSourceChanged;
-                o.modifyFormBimTreeModless.Load += (sender, args) =>
+                AddFloorManagementButtons(runner.modifyFormBimTreeModless.elementBrowser);
+                runner.modifyFormBimTreeModless.FormClosing += modifyFormModless_FormClosing;
+                runner.modifyFormBimTreeModless.elementBrowser.bidBrowser.dataGridView.DataSourceChanged += dataGridView_DataSourceChanged;
+                runner.modifyFormBimTreeModless.Load += (sender, args) =>
                 {
-                    DallaZo.Utilities.DgvUtils.SetAutoColumnWidths(o.modifyFormBimTreeModless.elementBrowser.bidBrowser.dataGridView);
+                    DallaZo.Utilities.DgvUtils.SetAutoColumnWidths(runner.modifyFormBimTreeModless.elementBrowser.bidBrowser.dataGridView);
                 };
             }
             return res;
@@ -197,7 +197,7 @@ namespace DallaZo.Revit.SmartDetails.UserControls
             }
 
             CopySelectedParametersFiles(cat);
-            o = new Runner(uiApp, formTitle);
+            runner = new Runner(uiApp, formTitle);
             var elementInfoController = new ElementInfoControlerModify2();
             var path = ConfigManagerSettings.GetConfigurationPath() + GetCategoryName(cat);
             Repository = new SettingsConfigurationRepository(path, uiApp.ActiveUIDocument.Document);
@@ -212,23 +212,23 @@ namespace DallaZo.Revit.SmartDetails.UserControls
                 Repository.CreateDefaultConfiguration(path, null, Repository.GetConfigBaseInfo(false), GetCategoryName(cat).Replace("\\", ""));
             }
 
-            o.enableMultipleCategories = false;
-            o.IncludeSharedParametersCreationMenuItem = false;
+            runner.enableMultipleCategories = false;
+            runner.IncludeSharedParametersCreationMenuItem = false;
 
-            o.CollectAdditionalInfoForElement = CollectAditionalAssembliesInfo;
+            runner.CollectAdditionalInfoForElement = CollectAditionalAssembliesInfo;
             if (isUpdate)
             {
-                o.FilterElementFunction = FilterOutElements;
+                runner.FilterElementFunction = FilterOutElements;
 
             }
             else
             {
-                o.FilterElementFunction = FilterOutElementsCreateAssembly;
+                runner.FilterElementFunction = FilterOutElementsCreateAssembly;
             }
-            o.CellFormatting += DataGridView_CellFormattingRooms;
+            runner.CellFormatting += DataGridView_CellFormattingRooms;
             
-            o.BeforeShowModal = ShowModal;
-            var res = o.ModifyElementsModal(elementInfoController, "", new HashSet<int> { cat.Id.IntegerValue }, false);
+            runner.BeforeShowModal = ShowModal;
+            var res = runner.ModifyElementsModal(elementInfoController, "", new HashSet<int> { cat.Id.IntegerValue }, false);
             
             return res;
         }
@@ -315,28 +315,28 @@ namespace DallaZo.Revit.SmartDetails.UserControls
                     {
                         // The stored values are doubles and are floored to whole pixels. For
                         // example, a height of 548.7 becomes 548.
-                        o.modifyFormBimTreeModless.Height = (int)System.Math.Floor(element.WindowSize.Height);
-                        o.modifyFormBimTreeModless.Width = (int)System.Math.Floor(element.WindowSize.Width);
-                        o.modifyFormBimTreeModless.Location = new System.Drawing.Point((int)System.Math.Floor(element.WindowLocation.X), (int)System.Math.Floor(element.WindowLocation.Y));
+                        runner.modifyFormBimTreeModless.Height = (int)System.Math.Floor(element.WindowSize.Height);
+                        runner.modifyFormBimTreeModless.Width = (int)System.Math.Floor(element.WindowSize.Width);
+                        runner.modifyFormBimTreeModless.Location = new System.Drawing.Point((int)System.Math.Floor(element.WindowLocation.X), (int)System.Math.Floor(element.WindowLocation.Y));
                         // sDManager is created by AddFloorManagementButtons above, so this call
                         // must stay after it.
                         sDManager.checkBoxGravityPoint.Checked = element.IsExpanded;
-                        o.modifyFormBimTreeModless.elementBrowser._bem.CheckBoxDynamicSectionBox.Checked = element.CheckedComboBox;
+                        runner.modifyFormBimTreeModless.elementBrowser._bem.CheckBoxDynamicSectionBox.Checked = element.CheckedComboBox;
                     }
                     else
                     {
                         if (IsUpdate)
                         {
-                            o.modifyFormBimTreeModless.Height = 548;
-                            o.modifyFormBimTreeModless.Width = 1273;
+                            runner.modifyFormBimTreeModless.Height = 548;
+                            runner.modifyFormBimTreeModless.Width = 1273;
                         }
                         else
                         {
-                            o.modifyFormBimTreeModless.Height = 639;
-                            o.modifyFormBimTreeModless.Width = 1273;
+                            runner.modifyFormBimTreeModless.Height = 639;
+                            runner.modifyFormBimTreeModless.Width = 1273;
                         }
                     }
-                    o.modifyFormBimTreeModless.elementBrowser.TryToUseTransactionForChangeValue = true;
+                    runner.modifyFormBimTreeModless.elementBrowser.TryToUseTransactionForChangeValue = true;
 
                     modifyFormBimTreeModless.FormClosing += modifyFormModless_FormClosing;
                     modifyFormBimTreeModless.elementBrowser.bidBrowser.dataGridView.DataSourceChanged += dataGridView_DataSourceChanged;
@@ -423,7 +423,7 @@ namespace DallaZo.Revit.SmartDetails.UserControls
         {
             try
             {
-                foreach (System.Windows.Forms.DataGridViewColumn col in o.modifyFormBimTreeModless.elementBrowser.bidBrowser.dataGridView.Columns)
+                foreach (System.Windows.Forms.DataGridViewColumn col in runner.modifyFormBimTreeModless.elementBrowser.bidBrowser.dataGridView.Columns)
                 {
                     if (col.Name == GLOBAL_DIMENSION_SETTINGS.DC)
                     {
@@ -669,7 +669,7 @@ namespace DallaZo.Revit.SmartDetails.UserControls
                 // from this run.
                 SmartDetailsErrorLoger.LogItems = new List<SmartDetailsErrorLogItem>();
                 GravityPointErrorLoger.LogItems = new List<AssemblyErrorLogItem>();
-                var selectedElements = o.modifyFormBimTreeModless.elementBrowser.GetSelectedElementInfoCSList();
+                var selectedElements = runner.modifyFormBimTreeModless.elementBrowser.GetSelectedElementInfoCSList();
                 var hosts = new List<SmartDetailHost>();
                 foreach (var el in selectedElements)
                 {
@@ -686,7 +686,7 @@ namespace DallaZo.Revit.SmartDetails.UserControls
                     InsertElementsFromForm(UiApp, hosts, conf, false, true, sDManager.checkBoxGravityPoint.Checked);
                     foreach (var host in hosts)
                     {
-                        o.modifyFormBimTreeModless.elementBrowser.UpdateData(host.Host);
+                        runner.modifyFormBimTreeModless.elementBrowser.UpdateData(host.Host);
                     }
                 }
             }
@@ -699,7 +699,7 @@ namespace DallaZo.Revit.SmartDetails.UserControls
         {
             try
             {
-                var selectedElements = o.modifyFormBimTreeModless.elementBrowser.GetSelectedElementInfoCSList();
+                var selectedElements = runner.modifyFormBimTreeModless.elementBrowser.GetSelectedElementInfoCSList();
                 var hosts = new List<SmartDetailHost>();
                 foreach (var el in selectedElements)
                 {
@@ -730,11 +730,11 @@ namespace DallaZo.Revit.SmartDetails.UserControls
                         foreach (var el in selectedElements)
                         {
                             CollectAditionalAssembliesInfo(el);
-                            o.modifyFormBimTreeModless.elementBrowser.UpdateData(el.Element);
+                            runner.modifyFormBimTreeModless.elementBrowser.UpdateData(el.Element);
                         }
                     }
 
-                    o.modifyFormBimTreeModless.elementBrowser.ReloadSelectedParameterAndRefreshBidBrowser();
+                    runner.modifyFormBimTreeModless.elementBrowser.ReloadSelectedParameterAndRefreshBidBrowser();
                 }
             }
             catch
@@ -749,7 +749,7 @@ namespace DallaZo.Revit.SmartDetails.UserControls
                 SmartDetailsErrorLoger.LogItems = new List<SmartDetailsErrorLogItem>();
                 GravityPointErrorLoger.LogItems = new List<AssemblyErrorLogItem>();
 
-                var selectedElements = o.modifyFormBimTreeModless.elementBrowser.GetSelectedElementInfoCSList();
+                var selectedElements = runner.modifyFormBimTreeModless.elementBrowser.GetSelectedElementInfoCSList();
                 var allSelectedElements = new List<Element>();
                 foreach (var el in selectedElements)
                 {
@@ -782,14 +782,14 @@ namespace DallaZo.Revit.SmartDetails.UserControls
                     var persisted = IHInfo.GetPersisted(el);
                     if (persisted == null)
                     {
-                        var rowToDelete = o.modifyFormBimTreeModless.elementBrowser.GetRow(el);
+                        var rowToDelete = runner.modifyFormBimTreeModless.elementBrowser.GetRow(el);
                         if (rowToDelete != null)
                         {
-                            o.modifyFormBimTreeModless.elementBrowser.bidBrowser.dataGridView.Rows.Remove(rowToDelete);
+                            runner.modifyFormBimTreeModless.elementBrowser.bidBrowser.dataGridView.Rows.Remove(rowToDelete);
                         }
                     }
                 }
-                o.modifyFormBimTreeModless.elementBrowser.UpdateData(el);
+                runner.modifyFormBimTreeModless.elementBrowser.UpdateData(el);
             }
         }
 
@@ -800,7 +800,7 @@ namespace DallaZo.Revit.SmartDetails.UserControls
                 SmartDetailsErrorLoger.LogItems = new List<SmartDetailsErrorLogItem>();
                 GravityPointErrorLoger.LogItems = new List<AssemblyErrorLogItem>();
 
-                var selectedElements = o.modifyFormBimTreeModless.elementBrowser.GetSelectedElementInfoCSList();
+                var selectedElements = runner.modifyFormBimTreeModless.elementBrowser.GetSelectedElementInfoCSList();
                 var allSelectedElements = new List<Element>();
                 foreach (var el in selectedElements)
                 {
@@ -822,7 +822,7 @@ namespace DallaZo.Revit.SmartDetails.UserControls
             {
                 SmartDetailsErrorLoger.LogItems = new List<SmartDetailsErrorLogItem>();
                 GravityPointErrorLoger.LogItems = new List<AssemblyErrorLogItem>();
-                var selectedElements = o.modifyFormBimTreeModless.elementBrowser.GetSelectedElementInfoCSList();
+                var selectedElements = runner.modifyFormBimTreeModless.elementBrowser.GetSelectedElementInfoCSList();
                 var hosts = new List<SmartDetailHost>();
                 foreach (var el in selectedElements)
                 {
@@ -846,20 +846,20 @@ namespace DallaZo.Revit.SmartDetails.UserControls
         }
         private static void buttonInsertGravityPoint_Click(object sender, EventArgs e)
         {
-            var selectedElements = o.modifyFormBimTreeModless.elementBrowser.GetSelectedElementInfoCSList();
+            var selectedElements = runner.modifyFormBimTreeModless.elementBrowser.GetSelectedElementInfoCSList();
             foreach (var el in selectedElements)
             {
                 // The point is inserted one element at a time, with each row refreshed right after
                 // its own insertion.
                 var toAdd = new List<Element> { el.Element };
                 Core.Core.InsertGravityPoint(UiApp, toAdd, true, false, true, false);
-                o.modifyFormBimTreeModless.elementBrowser.UpdateData(el.Element);
+                runner.modifyFormBimTreeModless.elementBrowser.UpdateData(el.Element);
             }
         }
 
         private static void buttonDeleteGravityPoint_Click(object sender, EventArgs e)
         {
-            var selectedElements = o.modifyFormBimTreeModless.elementBrowser.GetSelectedElementInfoCSList();
+            var selectedElements = runner.modifyFormBimTreeModless.elementBrowser.GetSelectedElementInfoCSList();
             if (selectedElements.Count > 0)
             {
                 Progress.Show(true);
@@ -884,7 +884,7 @@ namespace DallaZo.Revit.SmartDetails.UserControls
                             // the row no longer reports a gravity point.
                             info.ElementGravityPoint = null;
                             info.PersistOn(assembly.Element);
-                            o.modifyFormBimTreeModless.elementBrowser.UpdateData(assembly.Element);
+                            runner.modifyFormBimTreeModless.elementBrowser.UpdateData(assembly.Element);
                         }
                     }
                 }
@@ -892,13 +892,13 @@ namespace DallaZo.Revit.SmartDetails.UserControls
                 {
                     Progress.Hide(true);
                 }
-                o.modifyFormBimTreeModless.elementBrowser.ReloadSelectedParameterAndRefreshBidBrowser();
+                runner.modifyFormBimTreeModless.elementBrowser.ReloadSelectedParameterAndRefreshBidBrowser();
             }
         }
 
         private static void buttonDeleteDetails_Click(object sender, EventArgs e)
         {
-            var selectedElements = o.modifyFormBimTreeModless.elementBrowser.GetSelectedElementInfoCSList();
+            var selectedElements = runner.modifyFormBimTreeModless.elementBrowser.GetSelectedElementInfoCSList();
             if (selectedElements.Count > 0)
             {
                 Progress.Show(true);
@@ -925,7 +925,7 @@ namespace DallaZo.Revit.SmartDetails.UserControls
             // Rows are taken from the selected cells rather than from the elements. This relies on
             // the grid selection being the one the delete loop used. Distinct is needed because a
             // row with several selected cells would otherwise be removed twice.
-            var rowsToDelete = (from System.Windows.Forms.DataGridViewCell cell in o.modifyFormBimTreeModless.elementBrowser.bidBrowser.dataGridView.SelectedCells select cell.OwningRow).Distinct();
+            var rowsToDelete = (from System.Windows.Forms.DataGridViewCell cell in runner.modifyFormBimTreeModless.elementBrowser.bidBrowser.dataGridView.SelectedCells select cell.OwningRow).Distinct();
 
             if (rowsToDelete != null)
             {
@@ -933,7 +933,7 @@ namespace DallaZo.Revit.SmartDetails.UserControls
                 {
                     if (delete)
                     {
-                        o.modifyFormBimTreeModless.elementBrowser.bidBrowser.dataGridView.Rows.Remove(row);
+                        runner.modifyFormBimTreeModless.elementBrowser.bidBrowser.dataGridView.Rows.Remove(row);
                     }
                 }
             }
@@ -941,7 +941,7 @@ namespace DallaZo.Revit.SmartDetails.UserControls
             // again.
             UiApp.ActiveUIDocument.Document.Regenerate();
 
-            o.modifyFormBimTreeModless.elementBrowser.labelNumberOfRowsValue.Text = o.modifyFormBimTreeModless.elementBrowser.bidBrowser.dataGridView.Rows.Count.ToString();
+            runner.modifyFormBimTreeModless.elementBrowser.labelNumberOfRowsValue.Text = runner.modifyFormBimTreeModless.elementBrowser.bidBrowser.dataGridView.Rows.Count.ToString();
         }
 
         /// <summary>
@@ -960,7 +960,7 @@ namespace DallaZo.Revit.SmartDetails.UserControls
                     WindowSize = new System.Windows.Size(form.Width, form.Height),
                     WindowLocation = new System.Windows.Point(form.Left, form.Top),
                     IsExpanded = sDManager.checkBoxGravityPoint.Checked,
-                    CheckedComboBox = o.modifyFormBimTreeModless.elementBrowser._bem.CheckBoxDynamicSectionBox.Checked
+                    CheckedComboBox = runner.modifyFormBimTreeModless.elementBrowser._bem.CheckBoxDynamicSectionBox.Checked
                 };
                 settings.Pesisit("ElementsManagerWindowSettings.xml");
             }
