@@ -134,7 +134,7 @@ namespace DallaZo.Revit.SmartDetails.UserControls
             {
                 runner.FilterElementFunction = FilterOutElementsCreateAssembly;
             }
-            runner.CellFormatting += DataGridView_CellFormattingRooms;
+            runner.CellFormatting += DataGridView_CellFormatting;
             var res = runner.ModifyElementsModless(elementInfoController, "", new HashSet<int> { cat.Id.IntegerValue }, false);
 
             if (runner.modifyFormBimTreeModless != null)
@@ -225,12 +225,10 @@ namespace DallaZo.Revit.SmartDetails.UserControls
             {
                 runner.FilterElementFunction = FilterOutElementsCreateAssembly;
             }
-            runner.CellFormatting += DataGridView_CellFormattingRooms;
+            runner.CellFormatting += DataGridView_CellFormatting;
             
             runner.BeforeShowModal = ShowModal;
-            var res = runner.ModifyElementsModal(elementInfoController, "", new HashSet<int> { cat.Id.IntegerValue }, false);
-            
-            return res;
+            return runner.ModifyElementsModal(elementInfoController, "", new HashSet<int> { cat.Id.IntegerValue }, false);
         }
 
         /// <summary>
@@ -310,18 +308,18 @@ namespace DallaZo.Revit.SmartDetails.UserControls
                     // Saved size, position and both check boxes are restored together. The fixed
                     // sizes below are used only when no settings file exists yet, for example on
                     // the first run.
-                    var element = ConfigurableWindowSettings.Get("ElementsManagerWindowSettings.xml");
-                    if (element != null)
+                    var windowSettings = ConfigurableWindowSettings.Get("ElementsManagerWindowSettings.xml");
+                    if (windowSettings != null)
                     {
                         // The stored values are doubles and are floored to whole pixels. For
                         // example, a height of 548.7 becomes 548.
-                        runner.modifyFormBimTreeModless.Height = (int)System.Math.Floor(element.WindowSize.Height);
-                        runner.modifyFormBimTreeModless.Width = (int)System.Math.Floor(element.WindowSize.Width);
-                        runner.modifyFormBimTreeModless.Location = new System.Drawing.Point((int)System.Math.Floor(element.WindowLocation.X), (int)System.Math.Floor(element.WindowLocation.Y));
+                        runner.modifyFormBimTreeModless.Height = (int)System.Math.Floor(windowSettings.WindowSize.Height);
+                        runner.modifyFormBimTreeModless.Width = (int)System.Math.Floor(windowSettings.WindowSize.Width);
+                        runner.modifyFormBimTreeModless.Location = new System.Drawing.Point((int)System.Math.Floor(windowSettings.WindowLocation.X), (int)System.Math.Floor(windowSettings.WindowLocation.Y));
                         // sDManager is created by AddFloorManagementButtons above, so this call
                         // must stay after it.
-                        sDManager.checkBoxGravityPoint.Checked = element.IsExpanded;
-                        runner.modifyFormBimTreeModless.elementBrowser._bem.CheckBoxDynamicSectionBox.Checked = element.CheckedComboBox;
+                        sDManager.checkBoxGravityPoint.Checked = windowSettings.IsExpanded;
+                        runner.modifyFormBimTreeModless.elementBrowser._bem.CheckBoxDynamicSectionBox.Checked = windowSettings.CheckedComboBox;
                     }
                     else
                     {
@@ -607,7 +605,7 @@ namespace DallaZo.Revit.SmartDetails.UserControls
         /// <summary>
         /// Form event handlers
         /// </summary>
-        private static void DataGridView_CellFormattingRooms(object sender, System.Windows.Forms.DataGridViewCellFormattingEventArgs e)
+        private static void DataGridView_CellFormatting(object sender, System.Windows.Forms.DataGridViewCellFormattingEventArgs e)
         {
             try
             {
@@ -759,7 +757,7 @@ namespace DallaZo.Revit.SmartDetails.UserControls
                 {
                     // The two update buttons differ only in the third flag passed to
                     // UpdateElements: true here, false for the geometry update.
-                    var result = UpdateElements(UiApp, false, true, allSelectedElements);
+                    UpdateElements(UiApp, false, true, allSelectedElements);
                     RefresfDataHridViewAfterUpdate(allSelectedElements);
                 }
             }
@@ -808,7 +806,7 @@ namespace DallaZo.Revit.SmartDetails.UserControls
                 }
                 if (allSelectedElements.Count > 0)
                 {
-                    var result = UpdateElements(UiApp, false, false, allSelectedElements);
+                    UpdateElements(UiApp, false, false, allSelectedElements);
                     RefresfDataHridViewAfterUpdate(allSelectedElements);
                 }
             }
@@ -865,16 +863,16 @@ namespace DallaZo.Revit.SmartDetails.UserControls
                 Progress.Show(true);
                 Progress.SetTitle(Localization.GetString("titleDeletingGravityPoints"));
                 var howManyDeleted = 0;
-                foreach (var assembly in selectedElements)
+                foreach (var elementInfo in selectedElements)
                 {
-                    var topHost = assembly.Element.FindElementsHostetByElement(UiApp.ActiveUIDocument.Document);
-                    var info = IHInfo.GetPersisted(assembly.Element);
+                    var topHost = elementInfo.Element.FindElementsHostetByElement(UiApp.ActiveUIDocument.Document);
+                    var info = IHInfo.GetPersisted(elementInfo.Element);
                     // Only elements that record a non-empty inserted gravity point id are handled.
                     // The counter counts deletions, not selected elements, so the "of" total can
                     // be larger than the last count shown.
                     if (info != null && info.ElementGravityPoint != null  && info.ElementGravityPoint.InsertedGravityPointGuid != "") 
                     {
-                        var elementToDelete = CollectorUtils.GetElement(assembly.Element.Document, info.ElementGravityPoint.InsertedGravityPointGuid);
+                        var elementToDelete = CollectorUtils.GetElement(elementInfo.Element.Document, info.ElementGravityPoint.InsertedGravityPointGuid);
                         if (elementToDelete != null)
                         {
                             howManyDeleted++;
@@ -883,8 +881,8 @@ namespace DallaZo.Revit.SmartDetails.UserControls
                             // The record is cleared and persisted back onto the element so that
                             // the row no longer reports a gravity point.
                             info.ElementGravityPoint = null;
-                            info.PersistOn(assembly.Element);
-                            runner.modifyFormBimTreeModless.elementBrowser.UpdateData(assembly.Element);
+                            info.PersistOn(elementInfo.Element);
+                            runner.modifyFormBimTreeModless.elementBrowser.UpdateData(elementInfo.Element);
                         }
                     }
                 }
@@ -904,13 +902,13 @@ namespace DallaZo.Revit.SmartDetails.UserControls
                 Progress.Show(true);
                 Progress.SetTitle(Localization.GetString("titleDeletingDetails"));
                 var howManyDeleted = 0;
-                foreach (var assembly in selectedElements)
+                foreach (var elementInfo in selectedElements)
                 {
                     // Deletion is attempted for every selected row, so the count here reflects
                     // attempts rather than confirmed deletions.
                     howManyDeleted++;
                     Progress.SetStatus(string.Format(Localization.GetString("titleDeleting") + " {0} of {1} " + Localization.GetString("titleElements") + ".", howManyDeleted.ToString(), selectedElements.Count.ToString()));
-                    DeleteDetails(UiApp, assembly.Element, true, true, false);
+                    DeleteDetails(UiApp, elementInfo.Element, true, true, false);
                 }
                 RemoveDeletedRows(true);
                 if (Progress.IsShown)
