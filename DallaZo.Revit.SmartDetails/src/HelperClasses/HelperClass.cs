@@ -68,7 +68,7 @@ namespace DallaZo.Revit.SmartDetails.HelperClasses
                         // are counted under this fixed id, but only when structural foundations
                         // are supported; if that id is missing from the dictionary the increment
                         // throws KeyNotFoundException.
-                        dicCategory[-2001300]++;
+                        dicCategory[(int)BuiltInCategory.OST_StructuralFoundation]++;
                     }
                 }
 
@@ -98,10 +98,10 @@ namespace DallaZo.Revit.SmartDetails.HelperClasses
                 // does not carry into this one.
                 LocationByGravityPoint = false;
                 var cb = sender as ComboBox;
-                var oc = (cb.SelectedItem as SmartDetailsConfiguration);
-                if (oc != null)
+                var configuration = (cb.SelectedItem as SmartDetailsConfiguration);
+                if (configuration != null)
                 {
-                    var rules = oc.GetAllConfigRules();
+                    var rules = configuration.GetAllConfigRules();
                     var rulesCollectingTop = rules.FindAll(x => x.XAxis.LayoutDirection == LayoutDirection.Top && x.DetailSettings.InsertDetails);
                     // Warnings are cleared and Create is enabled first; the loop below reverses
                     // both as soon as one missing type is found.
@@ -113,11 +113,11 @@ namespace DallaZo.Revit.SmartDetails.HelperClasses
                         {
                             // The type is first looked up by its stored id in the active document,
                             // and only then through the cache controller.
-                            var es = CollectorUtils.GetElement(Core.Core.UIApp.ActiveUIDocument.Document, rule.DetailSettings.FamilySymboUID);
-                            if (es == null)
+                            var detailType = CollectorUtils.GetElement(Core.Core.UIApp.ActiveUIDocument.Document, rule.DetailSettings.FamilySymboUID);
+                            if (detailType == null)
                             {
-                                es = SmartDetailsCacheController.CheckElementInDocument(rule.DetailSettings);
-                                if (es == null)
+                                detailType = SmartDetailsCacheController.CheckElementInDocument(rule.DetailSettings);
+                                if (detailType == null)
                                 {
                                     Core.Core.StartInfo.ShowWarnings = true;
                                     Core.Core.StartWindow.buttonCreate.IsEnabled = false;
@@ -537,13 +537,13 @@ namespace DallaZo.Revit.SmartDetails.HelperClasses
                     fec.WherePasses(bboxIntersect);
                     var categoryId = (BuiltInCategory)e.Category.Id.IntegerValue;
                     // Only elements of the host's own category are collected for the second pass.
-                    var elementsDoors = fec.OfCategory(categoryId).WhereElementIsNotElementType().
+                    var hostCategoryElements = fec.OfCategory(categoryId).WhereElementIsNotElementType().
                         WherePasses(bboxIntersect).Cast<Element>().ToList();
                     lineBound = LineUtils.NewLineBound(pointNew + (vector1 * maxDistance * -1), pointNew + (vector1 * maxDistance));
                     // Points from the first pass are cleared so they do not affect the second
                     // test.
                     foundPoints = new List<PointAndElement>();
-                    SearchingDirectionBottomBottom(rule, point1, e, ref foundedIntersection, ref foundPoints, di, lineUnbound, elementsDoors, lineBound);
+                    SearchingDirectionBottomBottom(rule, point1, e, ref foundedIntersection, ref foundPoints, di, lineUnbound, hostCategoryElements, lineBound);
                 }
             }
             else if (rule.XAxis.Location == Location.FirstOwnFace && rule.ConnTypeSettings.ConnectionDirection == ConnectionDirection.TopTop)
@@ -569,11 +569,11 @@ namespace DallaZo.Revit.SmartDetails.HelperClasses
                     var fec = new FilteredElementCollector(e.Document);
                     fec.WherePasses(bboxIntersect);
                     var categoryId = (BuiltInCategory)e.Category.Id.IntegerValue;
-                    var elementsDoors = fec.OfCategory(categoryId).WhereElementIsNotElementType().
+                    var hostCategoryElements = fec.OfCategory(categoryId).WhereElementIsNotElementType().
                         WherePasses(bboxIntersect).Cast<Element>().ToList();
                     lineBound = LineUtils.NewLineBound(pointNew + (vector1 * maxDistance * -1), pointNew + (vector1 * maxDistance));
                     foundPoints = new List<PointAndElement>();
-                    SearchingDirectionTopTop(rule, point1, e, ref foundedIntersection, ref foundPoints, di, lineUnbound, elementsDoors, lineBound);
+                    SearchingDirectionTopTop(rule, point1, e, ref foundedIntersection, ref foundPoints, di, lineUnbound, hostCategoryElements, lineBound);
                 }
             }
             else if (rule.XAxis.Location == Location.BottomOwnFace & rule.ConnTypeSettings.ConnectionDirection == ConnectionDirection.OppositeFace)
@@ -745,10 +745,10 @@ namespace DallaZo.Revit.SmartDetails.HelperClasses
                 elements.RemoveAt(elements.IndexOf(elements.Find(x => x.Id == e.Id)));
             if (pFace != null)
             {
-                var poit2 = pFace.GetMiddlePointOfFace();
+                var faceMiddlePoint = pFace.GetMiddlePointOfFace();
                 // Keeps the point's X and Y and takes Z from the face midpoint, so the probe
                 // starts on the face plane.
-                point1 = new XYZ(point.X, point.Y, poit2.Z);
+                point1 = new XYZ(point.X, point.Y, faceMiddlePoint.Z);
                 var vector1Temp = vector1.Negate();
                 lineUnbound = LineUtils.NewLineUnbound(point1, vector1Temp);
                 var lineBoundTemp = point1 + vector1Temp * max;
@@ -820,8 +820,8 @@ namespace DallaZo.Revit.SmartDetails.HelperClasses
                 elements.RemoveAt(elements.IndexOf(elements.Find(x => x.Id == e.Id)));
             if (pFace != null)
             {
-                var poit2 = pFace.GetMiddlePointOfFace();
-                point1 = new XYZ(point.X, point.Y, poit2.Z);
+                var faceMiddlePoint = pFace.GetMiddlePointOfFace();
+                point1 = new XYZ(point.X, point.Y, faceMiddlePoint.Z);
                 lineUnbound = LineUtils.NewLineUnbound(point1, vector1);
                 var lineBoundTemp = point1 + vector1 * max;
                 lineBound = LineUtils.NewLineBound(point1, lineBoundTemp);
@@ -936,7 +936,6 @@ namespace DallaZo.Revit.SmartDetails.HelperClasses
                     var distToNearest = nearest.Point.DistanceTo(highestPoint.Point);
                     var distToNearest2 = nearest2.Point.DistanceTo(highestPoint.Point);
 
-                    var maxDist = rule.ConnTypeSettings.MaximalSearchingDistance;
                     if (distToNearest < rule.ConnTypeSettings.MinimalSearchingDistance && distToNearest2 > rule.ConnTypeSettings.MaximalSearchingDistance)
                     {
                         foundedIntersection = true;
@@ -1006,7 +1005,6 @@ namespace DallaZo.Revit.SmartDetails.HelperClasses
                     var distToNearest = nearest.Point.DistanceTo(point);
                     var distToNearest2 = nearest2.Point.DistanceTo(point);
 
-                    var maxDist = rule.ConnTypeSettings.MaximalSearchingDistance;
                     if (distToNearest < rule.ConnTypeSettings.MinimalSearchingDistance && distToNearest2 > rule.ConnTypeSettings.MaximalSearchingDistance)
                     {
                         foundedIntersection = true;
