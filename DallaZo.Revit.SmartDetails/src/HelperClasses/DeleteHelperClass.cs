@@ -30,9 +30,9 @@ namespace DallaZo.Revit.SmartDetails.HelperClasses
                 List<InsertedRulesList> insertedGuids = insertedElement?.DetailsInsertionGroupInHost?.InsertedElementsToHost;
                 if (insertedGuids != null)
                 {
-                    foreach (InsertedRulesList guids in insertedGuids)
+                    foreach (InsertedRulesList ruleInstance in insertedGuids)
                     {
-                        foreach (string guid in guids.InsertedElementGUIDS)
+                        foreach (string guid in ruleInstance.InsertedElementGUIDS)
                         {
                             if (guid == insertedElement.Detail.UniqueId)
                             {
@@ -105,10 +105,10 @@ namespace DallaZo.Revit.SmartDetails.HelperClasses
                             // Callback for removing a related host completely: it re-enters this
                             // method for that single host with gravity point deletion on and no
                             // progress window, so the outer progress status is not overwritten.
-                            void DeleteHostElement(SmartDetailHost x)
+                            void DeleteHostElement(SmartDetailHost host)
                             {
-                                List<SmartDetailHost> y = new List<SmartDetailHost> { x };
-                                SuccessDeleteEntityFromElement(uiApp, y, true, false);
+                                List<SmartDetailHost> hosts = new List<SmartDetailHost> { host };
+                                SuccessDeleteEntityFromElement(uiApp, hosts, true, false);
                             }
 
                             if (showProgress)
@@ -420,19 +420,19 @@ namespace DallaZo.Revit.SmartDetails.HelperClasses
         /// </summary>
         public static void DeleteMassParameters(Element e)
         {
-            Parameter em = ParameterUtilsAc.GetParameter(e, "Element Mass");
+            Parameter elementMass = ParameterUtilsAc.GetParameter(e, "Element Mass");
 
-            if (em != null)
+            if (elementMass != null)
             {
-                bool s = ParameterUtilsAc.SetParameterValue(em,
+                ParameterUtilsAc.SetParameterValue(elementMass,
                     UnitsToApiConversionExtensionMethods.DUT_KILOGRAMS_MASS_ToApi(0));
             }
 
-            Parameter am = ParameterUtilsAc.GetParameter(e, "Assembly Mass");
+            Parameter assemblyMass = ParameterUtilsAc.GetParameter(e, "Assembly Mass");
 
-            if (am != null)
+            if (assemblyMass != null)
             {
-                bool s = ParameterUtilsAc.SetParameterValue(am,
+                ParameterUtilsAc.SetParameterValue(assemblyMass,
                     UnitsToApiConversionExtensionMethods.DUT_KILOGRAMS_MASS_ToApi(0));
             }
         }
@@ -449,22 +449,22 @@ namespace DallaZo.Revit.SmartDetails.HelperClasses
                 {
                     DeleteDCParameters(e);
 
-                    List<Element> el = new List<Element> { e };
-                    List<Element> ll = FrameAssemblyUtilities.GetAllElementsForAssemblyFromElements(el, false, true, true);
+                    List<Element> parents = new List<Element> { e };
+                    List<Element> dependents = FrameAssemblyUtilities.GetAllElementsForAssemblyFromElements(parents, false, true, true);
                     // The collected list can include e, so it is found by Id and removed before
                     // anything is deleted.
-                    Element elemInCollection = ll.Find(x => x.Id == e.Id);
+                    Element elemInCollection = dependents.Find(x => x.Id == e.Id);
                     if (elemInCollection != null)
                     {
-                        ll.Remove(elemInCollection);
+                        dependents.Remove(elemInCollection);
                     }
 
-                    ll.RemoveAll(x => x is DuctInsulation || x is PipeInsulation);
+                    dependents.RemoveAll(x => x is DuctInsulation || x is PipeInsulation);
 
-                    if (ll.Count > 0)
+                    if (dependents.Count > 0)
                     {
                         // Nothing is deleted when e has no dependents left after filtering.
-                        DocumentUtils.DeleteElementsOneByOne(ll, e.Document);
+                        DocumentUtils.DeleteElementsOneByOne(dependents, e.Document);
                     }
                 }
             }
@@ -604,26 +604,26 @@ namespace DallaZo.Revit.SmartDetails.HelperClasses
                 DeleteMassParameters(detailsHost.Host);
                 DeleteDCParameters(detailsHost.Host);
 
-                void DeleteHostElement(SmartDetailHost x)
+                void DeleteHostElement(SmartDetailHost host)
                 {
-                    List<SmartDetailHost> y = new List<SmartDetailHost> { x };
-                    SuccessDeleteEntityFromElement(uiApp, y, true, false);
+                    List<SmartDetailHost> hosts = new List<SmartDetailHost> { host };
+                    SuccessDeleteEntityFromElement(uiApp, hosts, true, false);
                 }
 
-                InsertedSmartDetailsByConfig inc =
+                InsertedSmartDetailsByConfig insertedByConfig =
                     detailsHost.HostInfo.GetInsertedSmartDetailsByConfig(configuration);
-                if(inc != null)
+                if(insertedByConfig != null)
                 {
-                    IHInfo.DeleteElementOfInsertedConfiguration(inc, uiApp.ActiveUIDocument.Document, DeleteHostElement);
+                    IHInfo.DeleteElementOfInsertedConfiguration(insertedByConfig, uiApp.ActiveUIDocument.Document, DeleteHostElement);
 
                     //old config removed
                     if (clearRecordDoNotDeleteToRetainInsertOrder)
                     {
-                        detailsHost.HostInfo.ClearInsertedSmartDetailsRecord(inc, configuration);
+                        detailsHost.HostInfo.ClearInsertedSmartDetailsRecord(insertedByConfig, configuration);
                     }
                     else
                     {
-                        detailsHost.HostInfo.RemoveInsertedSmartDetailsRecord(inc);
+                        detailsHost.HostInfo.RemoveInsertedSmartDetailsRecord(insertedByConfig);
                     }
                     uiDoc.Document.Regenerate();
                 }
