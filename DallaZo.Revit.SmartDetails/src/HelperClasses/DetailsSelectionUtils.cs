@@ -107,8 +107,8 @@ namespace DallaZo.Revit.SmartDetails.HelperClasses {
         /// <param name="selectionMessage">A message that will appear on th bottom left of the syatus bar of Revit, asking the user to select some elements.</param> 
         /// <returns>A list that includes both the highlighted selected elements and the one selected by the user.</returns>
         public static List<Element> GetSelectedHostElementsOrPrompt(UIDocument uiDoc, string selectionMessage) {
-            var selection = new SmartDetailsSelectionFilter();
-            return uiDoc.GetSelectedElementsOrPrompt(selection, selectionMessage);
+            var filter = new SmartDetailsSelectionFilter();
+            return uiDoc.GetSelectedElementsOrPrompt(filter, selectionMessage);
         }
 
         public static Element PropmtToSelectSingleHostElement(UIDocument uiDoc) {
@@ -263,8 +263,8 @@ namespace DallaZo.Revit.SmartDetails.HelperClasses {
                             } else {
                                 // If the host element already carries host info, this element is
                                 // rejected, so details are never attached at two levels.
-                                IHInfo hostIsHoster = IHInfo.GetPersisted(fi.Host);
-                                if (hostIsHoster == null) {
+                                IHInfo hostInfoOfHost = IHInfo.GetPersisted(fi.Host);
+                                if (hostInfoOfHost == null) {
                                     validElements.Add(IHInfo.GetPersisteDetailHost(element));
                                 }
 
@@ -423,8 +423,7 @@ namespace DallaZo.Revit.SmartDetails.HelperClasses {
                 }
 
                 // The result is null when no host is found or the host carries no host info.
-                var info = InsertedDetailAndHost(detail, detailHost, persisted);
-                return info;
+                return InsertedDetailAndHost(detail, detailHost, persisted);
             }
             return null;
         }

@@ -20,16 +20,16 @@ namespace DallaZo.Revit.SmartDetails.HelperClasses
         /// </summary>
         public static FamilyInstance InvokeDetailInsertion(UIApplication uiApp, List<SmartDetailHost> elementsForDetailsInsertion, SmartDetailsConfiguration configuration, bool isUpdate = false,bool showProgress=true, bool sdManegerInsertGp = false)
         {
-            foreach (var eh in elementsForDetailsInsertion)
+            foreach (var host in elementsForDetailsInsertion)
             {
-               if(eh.HostInfo!=null)
+               if(host.HostInfo!=null)
                {
                      // A stored host info whose unique id no longer matches its host, for example
                      // on a copied element, is cleared before insertion so that stale data is not
                      // reused.
-                     if (eh.Host.UniqueId != eh.HostInfo?.HostInfo.UId)
+                     if (host.Host.UniqueId != host.HostInfo?.HostInfo.UId)
                      {
-                         DetailsSelectionUtils.RemoveIHInfoEntity(eh);
+                         DetailsSelectionUtils.RemoveIHInfoEntity(host);
                      }
                }
             }

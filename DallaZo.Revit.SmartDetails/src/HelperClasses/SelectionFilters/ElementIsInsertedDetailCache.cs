@@ -33,9 +33,9 @@ namespace DallaZo.Revit.SmartDetails.HelperClasses.SelectionFilters
                 Cache.Add(elementUid, detailHost);
             }
         }
-        protected bool IsInCache(string frameHostUid)
+        protected bool IsInCache(string elementUid)
         {
-            return Cache.ContainsKey(frameHostUid);
+            return Cache.ContainsKey(elementUid);
         }
 
 
