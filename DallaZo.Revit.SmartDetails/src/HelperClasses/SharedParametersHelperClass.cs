@@ -63,12 +63,12 @@ namespace DallaZo.Revit.SmartDetails.HelperClasses
             #region Categories
 
             List<Category> categories = new List<Category>();
-            List<Category> pCategories = new List<Category>();
+            List<Category> parentCategories = new List<Category>();
             // Only Parts count as parent hosts. Every other allowed host category is treated as a
             // child and also receives the detail-category binding.
             HashSet<int> parentHostElementsCategoriesIntegerValues = new HashSet<int> { (int)BuiltInCategory.OST_Parts };
-            HashSet<int> hashSet = SmartDetailSupportedCategories.GetAllowedHostCategoryHashSet();
-            foreach (int bic in hashSet)
+            HashSet<int> allowedHostCategories = SmartDetailSupportedCategories.GetAllowedHostCategoryHashSet();
+            foreach (int bic in allowedHostCategories)
             {
                 Category cat = CollectorUtils.GetCategory(uiApp.ActiveUIDocument.Document, bic);
                 // Categories that the document cannot resolve are skipped, so either list may end
@@ -77,7 +77,7 @@ namespace DallaZo.Revit.SmartDetails.HelperClasses
                 {
                     if (parentHostElementsCategoriesIntegerValues.Contains(cat.Id.IntegerValue))
                     {
-                        pCategories.Add(cat);
+                        parentCategories.Add(cat);
                     }
                     else
                     {
@@ -97,7 +97,7 @@ namespace DallaZo.Revit.SmartDetails.HelperClasses
             // The same file is bound a second time, here to parent categories. Passing false keeps
             // the detail categories out of this call, so they are bound only once, from the child
             // call below.
-            CreateSharedParametersFromFile(uiApp, "DetailsSharedParameters.txt", pCategories, false);
+            CreateSharedParametersFromFile(uiApp, "DetailsSharedParameters.txt", parentCategories, false);
 
             #endregion
 
@@ -188,12 +188,12 @@ namespace DallaZo.Revit.SmartDetails.HelperClasses
 
                         if (shared_parameter_file != null)
                         {
-                            foreach (DefinitionGroup group1 in shared_parameter_file.Groups)
+                            foreach (DefinitionGroup definitionGroup in shared_parameter_file.Groups)
                             {
                                 // Add throws on a duplicate group name, which aborts the whole
                                 // binding through the catch below.
-                                dicDefinitions.Add(group1.Name, new Dictionary<string, Definition>() { });
-                                foreach (ExternalDefinition def in group1.Definitions)
+                                dicDefinitions.Add(definitionGroup.Name, new Dictionary<string, Definition>() { });
+                                foreach (ExternalDefinition def in definitionGroup.Definitions)
                                 {
                                     if (def != null)
                                     {
@@ -206,7 +206,7 @@ namespace DallaZo.Revit.SmartDetails.HelperClasses
                                             {
                                                 groupParameter = BuiltInParameterGroup.PG_IDENTITY_DATA;
 
-                                                dicDefinitions[group1.Name][def.Name] = new Definition(def.Name, def.ParameterType, elementsCategories, groupParameter, true, false);
+                                                dicDefinitions[definitionGroup.Name][def.Name] = new Definition(def.Name, def.ParameterType, elementsCategories, groupParameter, true, false);
                                             }
 
                                             if (def.Name != GLOBAL_DIMENSION_SETTINGS.FM
@@ -216,7 +216,7 @@ namespace DallaZo.Revit.SmartDetails.HelperClasses
                                             {
                                                 groupParameter = BuiltInParameterGroup.PG_CONSTRUCTION;
 
-                                                dicDefinitions[group1.Name][def.Name] = new Definition(def.Name, def.ParameterType, elementsCategories, groupParameter, true, false);
+                                                dicDefinitions[definitionGroup.Name][def.Name] = new Definition(def.Name, def.ParameterType, elementsCategories, groupParameter, true, false);
                                             }
                                         }
                                         else
@@ -241,7 +241,7 @@ namespace DallaZo.Revit.SmartDetails.HelperClasses
                                                 }
                                                 // This is the only definition created with the last
                                                 // flag set to true. All the others pass false.
-                                                dicDefinitions[group1.Name][def.Name] = new Definition(def.Name, def.ParameterType, elementsCategories, groupParameter, true, true);
+                                                dicDefinitions[definitionGroup.Name][def.Name] = new Definition(def.Name, def.ParameterType, elementsCategories, groupParameter, true, true);
                                                 continue;
                                             }
                                             else if (def.Name == GLOBAL_DIMENSION_SETTINGS.PDConfiguration)
@@ -252,7 +252,7 @@ namespace DallaZo.Revit.SmartDetails.HelperClasses
                                                 {
                                                     continue;
                                                 }
-                                                dicDefinitions[group1.Name][def.Name] = new Definition(def.Name, def.ParameterType, elementsCategories, groupParameter, true, false);
+                                                dicDefinitions[definitionGroup.Name][def.Name] = new Definition(def.Name, def.ParameterType, elementsCategories, groupParameter, true, false);
 
                                                 continue;
                                             }
@@ -261,7 +261,7 @@ namespace DallaZo.Revit.SmartDetails.HelperClasses
                                                 groupParameter = BuiltInParameterGroup.PG_CONSTRUCTION;
                                             }
 
-                                            dicDefinitions[group1.Name][def.Name] = new Definition(def.Name, def.ParameterType, elementsCategories, groupParameter, true, false);
+                                            dicDefinitions[definitionGroup.Name][def.Name] = new Definition(def.Name, def.ParameterType, elementsCategories, groupParameter, true, false);
                                         }
 
                                     }
@@ -269,16 +269,16 @@ namespace DallaZo.Revit.SmartDetails.HelperClasses
                             }
                         }
 
-                        string csp = "";
+                        string createdParameters = "";
 
                         if (elementsCategories != null && elementsCategories.Size > 0)
                         {
-                            foreach (var item1 in dicDefinitions)
+                            foreach (var groupDefinitions in dicDefinitions)
                             {
-                                Extentions.Utilities.SharedParameters.CreateSharedParametersNew(doc, fullFileName, item1.Key, item1.Value, false, false, true);
+                                Extentions.Utilities.SharedParameters.CreateSharedParametersNew(doc, fullFileName, groupDefinitions.Key, groupDefinitions.Value, false, false, true);
                             }
 
-                            csp = Extentions.Utilities.SharedParameters.CreatedParameters;
+                            createdParameters = Extentions.Utilities.SharedParameters.CreatedParameters;
                         }
                         //Set to original
                         doc.Application.SharedParametersFilename = oriShared;
