@@ -169,7 +169,7 @@ namespace DallaZo.Revit.SmartDetails.HelperClasses
             {
                 if (SmartDetailSupportedCategories.IsCategorySupported(item.Host))
                 {
-                    var categoryName = SmartDetailSupportedCategories.GetCategoryNameFromBuiltInCategory((BuiltInCategory)item.Host.Category.GetBuiltInCategory());
+                    var categoryName = SmartDetailSupportedCategories.GetCategoryNameFromBuiltInCategory(item.Host.Category.GetBuiltInCategory());
                     var data = catageories.Find(x => x.CategoryName == categoryName);
                     if (data == null)
                     {
@@ -449,7 +449,7 @@ namespace DallaZo.Revit.SmartDetails.HelperClasses
             switch (rule.XAxis.LayoutRule)
             {
                 case LayoutRule.MaximalDistance:
-                    distance = Convert.ToDouble(rule.XAxis.FixedMaximalDistance);
+                    distance = rule.XAxis.FixedMaximalDistance;
                     break;
 
                 case LayoutRule.NumberOfElements:
@@ -1226,7 +1226,7 @@ namespace DallaZo.Revit.SmartDetails.HelperClasses
             if (e is Panel)
             {
                 var facade = e as Panel;
-                var facadeWall = ((FamilyInstance)facade).Host;
+                var facadeWall = facade.Host;
                 if (facadeWall != null && facadeWall is Wall)
                 {
                     var wall = facadeWall as Wall;
