@@ -882,9 +882,9 @@ namespace DallaZo.Revit.SmartDetails.HelperClasses
             // Takes the highest hit on the host itself as the reference. Other elements count only
             // when their hits are at or above point's height, compared after rounding to 6
             // decimals.
-            var ele = new List<Element>();
-            ele.Add(e);
-            GetIntersectionPointsAndElements(ref foundPoints, di, lineUnbound, ele, lineBound);
+            var hostOnly = new List<Element>();
+            hostOnly.Add(e);
+            GetIntersectionPointsAndElements(ref foundPoints, di, lineUnbound, hostOnly, lineBound);
             PointAndElement highestPoint = null;
             foreach (var p in foundPoints)
             {
@@ -901,9 +901,9 @@ namespace DallaZo.Revit.SmartDetails.HelperClasses
                 }
             }
 
-            var elements2 = elements.FindAll(x => x.Id != e.Id);
+            var otherElements = elements.FindAll(x => x.Id != e.Id);
             foundPoints = new List<PointAndElement>();
-            GetIntersectionPointsAndElements(ref foundPoints, di, lineUnbound, elements2, lineBound);
+            GetIntersectionPointsAndElements(ref foundPoints, di, lineUnbound, otherElements, lineBound);
             var newList = new List<PointAndElement>();
             foreach (var found in foundPoints)
             {
@@ -1092,12 +1092,12 @@ namespace DallaZo.Revit.SmartDetails.HelperClasses
         /// </summary>
         public static void RotateElementByStartEnd(double layoutrotate, FamilyInstance oFamilyInstance, bool needConvert = true, XYZ direction = null)
         {
-            double val = 0;
+            double radians = 0;
             if (needConvert)
-                val = ConvertToRadians(layoutrotate);
+                radians = ConvertToRadians(layoutrotate);
             else
-                val = layoutrotate;
-            if (Math.Abs(val) > 0.001)
+                radians = layoutrotate;
+            if (Math.Abs(radians) > 0.001)
             {
                 var vector = oFamilyInstance.GetFamilyInstanceCrossProduct();
                 var vectorNegate = vector.Negate();
@@ -1113,7 +1113,7 @@ namespace DallaZo.Revit.SmartDetails.HelperClasses
                     {
                         lineUnbound = LineUtils.NewLineUnbound(currloc, vectorNegate);
                     }
-                    oFamilyInstance.RotateElement(lineUnbound, val);
+                    oFamilyInstance.RotateElement(lineUnbound, radians);
                 }
             }
         }
