@@ -68,7 +68,7 @@ namespace DallaZo.Revit.SmartDetails.HelperClasses
                         // are counted under this fixed id, but only when structural foundations
                         // are supported; if that id is missing from the dictionary the increment
                         // throws KeyNotFoundException.
-                        dicCategory[-2001300]++;
+                        dicCategory[(int)BuiltInCategory.OST_StructuralFoundation]++;
                     }
                 }
 
@@ -98,10 +98,10 @@ namespace DallaZo.Revit.SmartDetails.HelperClasses
                 // does not carry into this one.
                 LocationByGravityPoint = false;
                 var cb = sender as ComboBox;
-                var oc = (cb.SelectedItem as SmartDetailsConfiguration);
-                if (oc != null)
+                var configuration = (cb.SelectedItem as SmartDetailsConfiguration);
+                if (configuration != null)
                 {
-                    var rules = oc.GetAllConfigRules();
+                    var rules = configuration.GetAllConfigRules();
                     var rulesCollectingTop = rules.FindAll(x => x.XAxis.LayoutDirection == LayoutDirection.Top && x.DetailSettings.InsertDetails);
                     // Warnings are cleared and Create is enabled first; the loop below reverses
                     // both as soon as one missing type is found.
@@ -113,11 +113,11 @@ namespace DallaZo.Revit.SmartDetails.HelperClasses
                         {
                             // The type is first looked up by its stored id in the active document,
                             // and only then through the cache controller.
-                            var es = CollectorUtils.GetElement(Core.Core.UIApp.ActiveUIDocument.Document, rule.DetailSettings.FamilySymboUID);
-                            if (es == null)
+                            var detailType = CollectorUtils.GetElement(Core.Core.UIApp.ActiveUIDocument.Document, rule.DetailSettings.FamilySymboUID);
+                            if (detailType == null)
                             {
-                                es = SmartDetailsCacheController.CheckElementInDocument(rule.DetailSettings);
-                                if (es == null)
+                                detailType = SmartDetailsCacheController.CheckElementInDocument(rule.DetailSettings);
+                                if (detailType == null)
                                 {
                                     Core.Core.StartInfo.ShowWarnings = true;
                                     Core.Core.StartWindow.buttonCreate.IsEnabled = false;
@@ -169,7 +169,7 @@ namespace DallaZo.Revit.SmartDetails.HelperClasses
             {
                 if (SmartDetailSupportedCategories.IsCategorySupported(item.Host))
                 {
-                    var categoryName = SmartDetailSupportedCategories.GetCategoryNameFromBuiltInCategory((BuiltInCategory)item.Host.Category.GetBuiltInCategory());
+                    var categoryName = SmartDetailSupportedCategories.GetCategoryNameFromBuiltInCategory(item.Host.Category.GetBuiltInCategory());
                     var data = catageories.Find(x => x.CategoryName == categoryName);
                     if (data == null)
                     {
@@ -449,7 +449,7 @@ namespace DallaZo.Revit.SmartDetails.HelperClasses
             switch (rule.XAxis.LayoutRule)
             {
                 case LayoutRule.MaximalDistance:
-                    distance = Convert.ToDouble(rule.XAxis.FixedMaximalDistance);
+                    distance = rule.XAxis.FixedMaximalDistance;
                     break;
 
                 case LayoutRule.NumberOfElements:
@@ -537,13 +537,13 @@ namespace DallaZo.Revit.SmartDetails.HelperClasses
                     fec.WherePasses(bboxIntersect);
                     var categoryId = (BuiltInCategory)e.Category.Id.IntegerValue;
                     // Only elements of the host's own category are collected for the second pass.
-                    var elementsDoors = fec.OfCategory(categoryId).WhereElementIsNotElementType().
+                    var hostCategoryElements = fec.OfCategory(categoryId).WhereElementIsNotElementType().
                         WherePasses(bboxIntersect).Cast<Element>().ToList();
                     lineBound = LineUtils.NewLineBound(pointNew + (vector1 * maxDistance * -1), pointNew + (vector1 * maxDistance));
                     // Points from the first pass are cleared so they do not affect the second
                     // test.
                     foundPoints = new List<PointAndElement>();
-                    SearchingDirectionBottomBottom(rule, point1, e, ref foundedIntersection, ref foundPoints, di, lineUnbound, elementsDoors, lineBound);
+                    SearchingDirectionBottomBottom(rule, point1, e, ref foundedIntersection, ref foundPoints, di, lineUnbound, hostCategoryElements, lineBound);
                 }
             }
             else if (rule.XAxis.Location == Location.FirstOwnFace && rule.ConnTypeSettings.ConnectionDirection == ConnectionDirection.TopTop)
@@ -569,11 +569,11 @@ namespace DallaZo.Revit.SmartDetails.HelperClasses
                     var fec = new FilteredElementCollector(e.Document);
                     fec.WherePasses(bboxIntersect);
                     var categoryId = (BuiltInCategory)e.Category.Id.IntegerValue;
-                    var elementsDoors = fec.OfCategory(categoryId).WhereElementIsNotElementType().
+                    var hostCategoryElements = fec.OfCategory(categoryId).WhereElementIsNotElementType().
                         WherePasses(bboxIntersect).Cast<Element>().ToList();
                     lineBound = LineUtils.NewLineBound(pointNew + (vector1 * maxDistance * -1), pointNew + (vector1 * maxDistance));
                     foundPoints = new List<PointAndElement>();
-                    SearchingDirectionTopTop(rule, point1, e, ref foundedIntersection, ref foundPoints, di, lineUnbound, elementsDoors, lineBound);
+                    SearchingDirectionTopTop(rule, point1, e, ref foundedIntersection, ref foundPoints, di, lineUnbound, hostCategoryElements, lineBound);
                 }
             }
             else if (rule.XAxis.Location == Location.BottomOwnFace & rule.ConnTypeSettings.ConnectionDirection == ConnectionDirection.OppositeFace)
@@ -745,10 +745,10 @@ namespace DallaZo.Revit.SmartDetails.HelperClasses
                 elements.RemoveAt(elements.IndexOf(elements.Find(x => x.Id == e.Id)));
             if (pFace != null)
             {
-                var poit2 = pFace.GetMiddlePointOfFace();
+                var faceMiddlePoint = pFace.GetMiddlePointOfFace();
                 // Keeps the point's X and Y and takes Z from the face midpoint, so the probe
                 // starts on the face plane.
-                point1 = new XYZ(point.X, point.Y, poit2.Z);
+                point1 = new XYZ(point.X, point.Y, faceMiddlePoint.Z);
                 var vector1Temp = vector1.Negate();
                 lineUnbound = LineUtils.NewLineUnbound(point1, vector1Temp);
                 var lineBoundTemp = point1 + vector1Temp * max;
@@ -820,8 +820,8 @@ namespace DallaZo.Revit.SmartDetails.HelperClasses
                 elements.RemoveAt(elements.IndexOf(elements.Find(x => x.Id == e.Id)));
             if (pFace != null)
             {
-                var poit2 = pFace.GetMiddlePointOfFace();
-                point1 = new XYZ(point.X, point.Y, poit2.Z);
+                var faceMiddlePoint = pFace.GetMiddlePointOfFace();
+                point1 = new XYZ(point.X, point.Y, faceMiddlePoint.Z);
                 lineUnbound = LineUtils.NewLineUnbound(point1, vector1);
                 var lineBoundTemp = point1 + vector1 * max;
                 lineBound = LineUtils.NewLineBound(point1, lineBoundTemp);
@@ -882,9 +882,9 @@ namespace DallaZo.Revit.SmartDetails.HelperClasses
             // Takes the highest hit on the host itself as the reference. Other elements count only
             // when their hits are at or above point's height, compared after rounding to 6
             // decimals.
-            var ele = new List<Element>();
-            ele.Add(e);
-            GetIntersectionPointsAndElements(ref foundPoints, di, lineUnbound, ele, lineBound);
+            var hostOnly = new List<Element>();
+            hostOnly.Add(e);
+            GetIntersectionPointsAndElements(ref foundPoints, di, lineUnbound, hostOnly, lineBound);
             PointAndElement highestPoint = null;
             foreach (var p in foundPoints)
             {
@@ -901,9 +901,9 @@ namespace DallaZo.Revit.SmartDetails.HelperClasses
                 }
             }
 
-            var elements2 = elements.FindAll(x => x.Id != e.Id);
+            var otherElements = elements.FindAll(x => x.Id != e.Id);
             foundPoints = new List<PointAndElement>();
-            GetIntersectionPointsAndElements(ref foundPoints, di, lineUnbound, elements2, lineBound);
+            GetIntersectionPointsAndElements(ref foundPoints, di, lineUnbound, otherElements, lineBound);
             var newList = new List<PointAndElement>();
             foreach (var found in foundPoints)
             {
@@ -936,7 +936,6 @@ namespace DallaZo.Revit.SmartDetails.HelperClasses
                     var distToNearest = nearest.Point.DistanceTo(highestPoint.Point);
                     var distToNearest2 = nearest2.Point.DistanceTo(highestPoint.Point);
 
-                    var maxDist = rule.ConnTypeSettings.MaximalSearchingDistance;
                     if (distToNearest < rule.ConnTypeSettings.MinimalSearchingDistance && distToNearest2 > rule.ConnTypeSettings.MaximalSearchingDistance)
                     {
                         foundedIntersection = true;
@@ -1006,7 +1005,6 @@ namespace DallaZo.Revit.SmartDetails.HelperClasses
                     var distToNearest = nearest.Point.DistanceTo(point);
                     var distToNearest2 = nearest2.Point.DistanceTo(point);
 
-                    var maxDist = rule.ConnTypeSettings.MaximalSearchingDistance;
                     if (distToNearest < rule.ConnTypeSettings.MinimalSearchingDistance && distToNearest2 > rule.ConnTypeSettings.MaximalSearchingDistance)
                     {
                         foundedIntersection = true;
@@ -1094,12 +1092,12 @@ namespace DallaZo.Revit.SmartDetails.HelperClasses
         /// </summary>
         public static void RotateElementByStartEnd(double layoutrotate, FamilyInstance oFamilyInstance, bool needConvert = true, XYZ direction = null)
         {
-            double val = 0;
+            double radians = 0;
             if (needConvert)
-                val = ConvertToRadians(layoutrotate);
+                radians = ConvertToRadians(layoutrotate);
             else
-                val = layoutrotate;
-            if (Math.Abs(val) > 0.001)
+                radians = layoutrotate;
+            if (Math.Abs(radians) > 0.001)
             {
                 var vector = oFamilyInstance.GetFamilyInstanceCrossProduct();
                 var vectorNegate = vector.Negate();
@@ -1115,7 +1113,7 @@ namespace DallaZo.Revit.SmartDetails.HelperClasses
                     {
                         lineUnbound = LineUtils.NewLineUnbound(currloc, vectorNegate);
                     }
-                    oFamilyInstance.RotateElement(lineUnbound, val);
+                    oFamilyInstance.RotateElement(lineUnbound, radians);
                 }
             }
         }
@@ -1228,7 +1226,7 @@ namespace DallaZo.Revit.SmartDetails.HelperClasses
             if (e is Panel)
             {
                 var facade = e as Panel;
-                var facadeWall = ((FamilyInstance)facade).Host;
+                var facadeWall = facade.Host;
                 if (facadeWall != null && facadeWall is Wall)
                 {
                     var wall = facadeWall as Wall;

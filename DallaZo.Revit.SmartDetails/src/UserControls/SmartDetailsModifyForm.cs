@@ -51,7 +51,7 @@ namespace DallaZo.Revit.SmartDetails.UserControls
         /// A single shared runner and manager mean only one instance of this form is supported at a
         /// time.
         /// </summary>
-        public static Runner o;
+        public static Runner runner;
         public static SDManager sDManager;
         private static string Title;
         private static bool IsUpdate;
@@ -70,8 +70,8 @@ namespace DallaZo.Revit.SmartDetails.UserControls
                 // an uninitialised runner, is swallowed.
                 if (FormUtilities.IsFormOpen(ModelessFormName))
                 {
-                    Repository = new SettingsConfigurationRepository(GLOBAL_PARAMETERS.GetWorkshopDrawingConfigurationPath(), o.uiApp.ActiveUIDocument.Document);
-                    o.modifyFormBimTreeModless.buttonAdjustView_Click(null, null);
+                    Repository = new SettingsConfigurationRepository(GLOBAL_PARAMETERS.GetWorkshopDrawingConfigurationPath(), runner.uiApp.ActiveUIDocument.Document);
+                    runner.modifyFormBimTreeModless.buttonAdjustView_Click(null, null);
                     sDManager.BindWTCTypesToCombobox(Repository);
                 }
             }
@@ -118,47 +118,47 @@ namespace DallaZo.Revit.SmartDetails.UserControls
             // Seeds the per-category parameter files from the library only when the grouping file
             // is missing. If only the sp_ file is missing, nothing is recopied.
             CopySelectedParametersFiles(cat);
-            o = new Runner(uiApp, formTitle);
+            runner = new Runner(uiApp, formTitle);
             var elementInfoController = new ElementInfoControlerModify2();
             Repository = new SettingsConfigurationRepository(GLOBAL_PARAMETERS.GetWorkshopDrawingConfigurationPath(), uiApp.ActiveUIDocument.Document);
-            o.enableMultipleCategories = false;
-            o.IncludeSharedParametersCreationMenuItem = false;
+            runner.enableMultipleCategories = false;
+            runner.IncludeSharedParametersCreationMenuItem = false;
 
-            o.CollectAdditionalInfoForElement = CollectAditionalAssembliesInfo;
+            runner.CollectAdditionalInfoForElement = CollectAditionalAssembliesInfo;
             if(isUpdate)
             {
-                o.FilterElementFunction = FilterOutElements;
+                runner.FilterElementFunction = FilterOutElements;
 
             }
             else
             {
-                o.FilterElementFunction = FilterOutElementsCreateAssembly;
+                runner.FilterElementFunction = FilterOutElementsCreateAssembly;
             }
-            o.CellFormatting += DataGridView_CellFormattingRooms;
-            var res = o.ModifyElementsModless(elementInfoController, "", new HashSet<int> { cat.Id.IntegerValue }, false);
+            runner.CellFormatting += DataGridView_CellFormatting;
+            var res = runner.ModifyElementsModless(elementInfoController, "", new HashSet<int> { cat.Id.IntegerValue }, false);
 
-            if (o.modifyFormBimTreeModless != null)
+            if (runner.modifyFormBimTreeModless != null)
             {
-                o.modifyFormBimTreeModless.ShowIcon = true;
+                runner.modifyFormBimTreeModless.ShowIcon = true;
                 if(isUpdate)
                 {
-                    o.modifyFormBimTreeModless.Icon = System.Drawing.Icon.FromHandle(Properties.Resources.Update_16x16.GetHicon());
+                    runner.modifyFormBimTreeModless.Icon = System.Drawing.Icon.FromHandle(Properties.Resources.Update_16x16.GetHicon());
                 }
                 else
                 {
-                    o.modifyFormBimTreeModless.Icon = System.Drawing.Icon.FromHandle(Properties.Resources.Insert_16x16.GetHicon());
+                    runner.modifyFormBimTreeModless.Icon = System.Drawing.Icon.FromHandle(Properties.Resources.Insert_16x16.GetHicon());
                 }
-                o.modifyFormBimTreeModless.Name = ModelessFormName;
-                o.modifyFormBimTreeModless.Text += title;
-                o.modifyFormBimTreeModless.elementBrowser.bidBrowser.GenericButton.Visible = true;
-                o.modifyFormBimTreeModless.elementBrowser.bidBrowser.buttonDrawTable.Visible = false;
-                o.modifyFormBimTreeModless.elementBrowser.bidBrowser.buttonExport2Excel.Visible = false;
-                o.modifyFormBimTreeModless.buttonAdjustView.Text = Localization.GetString("buttonRefreshData");
-                o.modifyFormBimTreeModless.buttonAdjustView.Visible = false;
-                o.modifyFormBimTreeModless.buttonCancel.Text = Localization.GetString("buttonClose");
-                o.modifyFormBimTreeModless.elementBrowser.FormMultiConfigurationController._checkBoxUpdateParametersByFormulas.Visible = false;
-                o.modifyFormBimTreeModless.elementBrowser.FormMultiConfigurationController._tableLayoutPanelConfigurationControls.Visible = false;
-                o.modifyFormBimTreeModless.elementBrowser.bidBrowser.GridContextMenu.Items["menuItemDeleteRows"].Visible = false;
+                runner.modifyFormBimTreeModless.Name = ModelessFormName;
+                runner.modifyFormBimTreeModless.Text += title;
+                runner.modifyFormBimTreeModless.elementBrowser.bidBrowser.GenericButton.Visible = true;
+                runner.modifyFormBimTreeModless.elementBrowser.bidBrowser.buttonDrawTable.Visible = false;
+                runner.modifyFormBimTreeModless.elementBrowser.bidBrowser.buttonExport2Excel.Visible = false;
+                runner.modifyFormBimTreeModless.buttonAdjustView.Text = Localization.GetString("buttonRefreshData");
+                runner.modifyFormBimTreeModless.buttonAdjustView.Visible = false;
+                runner.modifyFormBimTreeModless.buttonCancel.Text = Localization.GetString("buttonClose");
+                runner.modifyFormBimTreeModless.elementBrowser.FormMultiConfigurationController._checkBoxUpdateParametersByFormulas.Visible = false;
+                runner.modifyFormBimTreeModless.elementBrowser.FormMultiConfigurationController._tableLayoutPanelConfigurationControls.Visible = false;
+                runner.modifyFormBimTreeModless.elementBrowser.bidBrowser.GridContextMenu.Items["menuItemDeleteRows"].Visible = false;
 
                 // The default size is applied only when the stored height is 0, which is taken as
                 // no saved size. Here IsUpdate is the stored field, not the isUpdate parameter.
@@ -166,22 +166,22 @@ namespace DallaZo.Revit.SmartDetails.UserControls
                 {
                     if (IsUpdate)
                     {
-                        o.modifyFormBimTreeModless.Height = 477;
-                        o.modifyFormBimTreeModless.Width = 1273;
+                        runner.modifyFormBimTreeModless.Height = 477;
+                        runner.modifyFormBimTreeModless.Width = 1273;
                     }
                     else
                     {
-                        o.modifyFormBimTreeModless.Height = 500;
-                        o.modifyFormBimTreeModless.Width = 1273;
+                        runner.modifyFormBimTreeModless.Height = 500;
+                        runner.modifyFormBimTreeModless.Width = 1273;
                     }
                 }
 
-                AddFloorManagementButtons(o.modifyFormBimTreeModless.elementBrowser);
-                o.modifyFormBimTreeModless.FormClosing += modifyFormModless_FormClosing;
-                o.modifyFormBimTreeModless.elementBrowser.bidBrowser.dataGridView.DataSourceChanged += dataGridView_DataSourceChanged;
-                o.modifyFormBimTreeModless.Load += (sender, args) =>
+                AddFloorManagementButtons(runner.modifyFormBimTreeModless.elementBrowser);
+                runner.modifyFormBimTreeModless.FormClosing += modifyFormModless_FormClosing;
+                runner.modifyFormBimTreeModless.elementBrowser.bidBrowser.dataGridView.DataSourceChanged += dataGridView_DataSourceChanged;
+                runner.modifyFormBimTreeModless.Load += (sender, args) =>
                 {
-                    DallaZo.Utilities.DgvUtils.SetAutoColumnWidths(o.modifyFormBimTreeModless.elementBrowser.bidBrowser.dataGridView);
+                    DallaZo.Utilities.DgvUtils.SetAutoColumnWidths(runner.modifyFormBimTreeModless.elementBrowser.bidBrowser.dataGridView);
                 };
             }
             return res;
@@ -197,7 +197,7 @@ namespace DallaZo.Revit.SmartDetails.UserControls
             }
 
             CopySelectedParametersFiles(cat);
-            o = new Runner(uiApp, formTitle);
+            runner = new Runner(uiApp, formTitle);
             var elementInfoController = new ElementInfoControlerModify2();
             var path = ConfigManagerSettings.GetConfigurationPath() + GetCategoryName(cat);
             Repository = new SettingsConfigurationRepository(path, uiApp.ActiveUIDocument.Document);
@@ -212,25 +212,23 @@ namespace DallaZo.Revit.SmartDetails.UserControls
                 Repository.CreateDefaultConfiguration(path, null, Repository.GetConfigBaseInfo(false), GetCategoryName(cat).Replace("\\", ""));
             }
 
-            o.enableMultipleCategories = false;
-            o.IncludeSharedParametersCreationMenuItem = false;
+            runner.enableMultipleCategories = false;
+            runner.IncludeSharedParametersCreationMenuItem = false;
 
-            o.CollectAdditionalInfoForElement = CollectAditionalAssembliesInfo;
+            runner.CollectAdditionalInfoForElement = CollectAditionalAssembliesInfo;
             if (isUpdate)
             {
-                o.FilterElementFunction = FilterOutElements;
+                runner.FilterElementFunction = FilterOutElements;
 
             }
             else
             {
-                o.FilterElementFunction = FilterOutElementsCreateAssembly;
+                runner.FilterElementFunction = FilterOutElementsCreateAssembly;
             }
-            o.CellFormatting += DataGridView_CellFormattingRooms;
+            runner.CellFormatting += DataGridView_CellFormatting;
             
-            o.BeforeShowModal = ShowModal;
-            var res = o.ModifyElementsModal(elementInfoController, "", new HashSet<int> { cat.Id.IntegerValue }, false);
-            
-            return res;
+            runner.BeforeShowModal = ShowModal;
+            return runner.ModifyElementsModal(elementInfoController, "", new HashSet<int> { cat.Id.IntegerValue }, false);
         }
 
         /// <summary>
@@ -310,33 +308,33 @@ namespace DallaZo.Revit.SmartDetails.UserControls
                     // Saved size, position and both check boxes are restored together. The fixed
                     // sizes below are used only when no settings file exists yet, for example on
                     // the first run.
-                    var element = ConfigurableWindowSettings.Get("ElementsManagerWindowSettings.xml");
-                    if (element != null)
+                    var windowSettings = ConfigurableWindowSettings.Get("ElementsManagerWindowSettings.xml");
+                    if (windowSettings != null)
                     {
                         // The stored values are doubles and are floored to whole pixels. For
                         // example, a height of 548.7 becomes 548.
-                        o.modifyFormBimTreeModless.Height = (int)System.Math.Floor(element.WindowSize.Height);
-                        o.modifyFormBimTreeModless.Width = (int)System.Math.Floor(element.WindowSize.Width);
-                        o.modifyFormBimTreeModless.Location = new System.Drawing.Point((int)System.Math.Floor(element.WindowLocation.X), (int)System.Math.Floor(element.WindowLocation.Y));
+                        runner.modifyFormBimTreeModless.Height = (int)System.Math.Floor(windowSettings.WindowSize.Height);
+                        runner.modifyFormBimTreeModless.Width = (int)System.Math.Floor(windowSettings.WindowSize.Width);
+                        runner.modifyFormBimTreeModless.Location = new System.Drawing.Point((int)System.Math.Floor(windowSettings.WindowLocation.X), (int)System.Math.Floor(windowSettings.WindowLocation.Y));
                         // sDManager is created by AddFloorManagementButtons above, so this call
                         // must stay after it.
-                        sDManager.checkBoxGravityPoint.Checked = element.IsExpanded;
-                        o.modifyFormBimTreeModless.elementBrowser._bem.CheckBoxDynamicSectionBox.Checked = element.CheckedComboBox;
+                        sDManager.checkBoxGravityPoint.Checked = windowSettings.IsExpanded;
+                        runner.modifyFormBimTreeModless.elementBrowser._bem.CheckBoxDynamicSectionBox.Checked = windowSettings.CheckedComboBox;
                     }
                     else
                     {
                         if (IsUpdate)
                         {
-                            o.modifyFormBimTreeModless.Height = 548;
-                            o.modifyFormBimTreeModless.Width = 1273;
+                            runner.modifyFormBimTreeModless.Height = 548;
+                            runner.modifyFormBimTreeModless.Width = 1273;
                         }
                         else
                         {
-                            o.modifyFormBimTreeModless.Height = 639;
-                            o.modifyFormBimTreeModless.Width = 1273;
+                            runner.modifyFormBimTreeModless.Height = 639;
+                            runner.modifyFormBimTreeModless.Width = 1273;
                         }
                     }
-                    o.modifyFormBimTreeModless.elementBrowser.TryToUseTransactionForChangeValue = true;
+                    runner.modifyFormBimTreeModless.elementBrowser.TryToUseTransactionForChangeValue = true;
 
                     modifyFormBimTreeModless.FormClosing += modifyFormModless_FormClosing;
                     modifyFormBimTreeModless.elementBrowser.bidBrowser.dataGridView.DataSourceChanged += dataGridView_DataSourceChanged;
@@ -423,7 +421,7 @@ namespace DallaZo.Revit.SmartDetails.UserControls
         {
             try
             {
-                foreach (System.Windows.Forms.DataGridViewColumn col in o.modifyFormBimTreeModless.elementBrowser.bidBrowser.dataGridView.Columns)
+                foreach (System.Windows.Forms.DataGridViewColumn col in runner.modifyFormBimTreeModless.elementBrowser.bidBrowser.dataGridView.Columns)
                 {
                     if (col.Name == GLOBAL_DIMENSION_SETTINGS.DC)
                     {
@@ -607,7 +605,7 @@ namespace DallaZo.Revit.SmartDetails.UserControls
         /// <summary>
         /// Form event handlers
         /// </summary>
-        private static void DataGridView_CellFormattingRooms(object sender, System.Windows.Forms.DataGridViewCellFormattingEventArgs e)
+        private static void DataGridView_CellFormatting(object sender, System.Windows.Forms.DataGridViewCellFormattingEventArgs e)
         {
             try
             {
@@ -669,7 +667,7 @@ namespace DallaZo.Revit.SmartDetails.UserControls
                 // from this run.
                 SmartDetailsErrorLoger.LogItems = new List<SmartDetailsErrorLogItem>();
                 GravityPointErrorLoger.LogItems = new List<AssemblyErrorLogItem>();
-                var selectedElements = o.modifyFormBimTreeModless.elementBrowser.GetSelectedElementInfoCSList();
+                var selectedElements = runner.modifyFormBimTreeModless.elementBrowser.GetSelectedElementInfoCSList();
                 var hosts = new List<SmartDetailHost>();
                 foreach (var el in selectedElements)
                 {
@@ -686,7 +684,7 @@ namespace DallaZo.Revit.SmartDetails.UserControls
                     InsertElementsFromForm(UiApp, hosts, conf, false, true, sDManager.checkBoxGravityPoint.Checked);
                     foreach (var host in hosts)
                     {
-                        o.modifyFormBimTreeModless.elementBrowser.UpdateData(host.Host);
+                        runner.modifyFormBimTreeModless.elementBrowser.UpdateData(host.Host);
                     }
                 }
             }
@@ -699,7 +697,7 @@ namespace DallaZo.Revit.SmartDetails.UserControls
         {
             try
             {
-                var selectedElements = o.modifyFormBimTreeModless.elementBrowser.GetSelectedElementInfoCSList();
+                var selectedElements = runner.modifyFormBimTreeModless.elementBrowser.GetSelectedElementInfoCSList();
                 var hosts = new List<SmartDetailHost>();
                 foreach (var el in selectedElements)
                 {
@@ -730,11 +728,11 @@ namespace DallaZo.Revit.SmartDetails.UserControls
                         foreach (var el in selectedElements)
                         {
                             CollectAditionalAssembliesInfo(el);
-                            o.modifyFormBimTreeModless.elementBrowser.UpdateData(el.Element);
+                            runner.modifyFormBimTreeModless.elementBrowser.UpdateData(el.Element);
                         }
                     }
 
-                    o.modifyFormBimTreeModless.elementBrowser.ReloadSelectedParameterAndRefreshBidBrowser();
+                    runner.modifyFormBimTreeModless.elementBrowser.ReloadSelectedParameterAndRefreshBidBrowser();
                 }
             }
             catch
@@ -749,7 +747,7 @@ namespace DallaZo.Revit.SmartDetails.UserControls
                 SmartDetailsErrorLoger.LogItems = new List<SmartDetailsErrorLogItem>();
                 GravityPointErrorLoger.LogItems = new List<AssemblyErrorLogItem>();
 
-                var selectedElements = o.modifyFormBimTreeModless.elementBrowser.GetSelectedElementInfoCSList();
+                var selectedElements = runner.modifyFormBimTreeModless.elementBrowser.GetSelectedElementInfoCSList();
                 var allSelectedElements = new List<Element>();
                 foreach (var el in selectedElements)
                 {
@@ -759,7 +757,7 @@ namespace DallaZo.Revit.SmartDetails.UserControls
                 {
                     // The two update buttons differ only in the third flag passed to
                     // UpdateElements: true here, false for the geometry update.
-                    var result = UpdateElements(UiApp, false, true, allSelectedElements);
+                    UpdateElements(UiApp, false, true, allSelectedElements);
                     RefresfDataHridViewAfterUpdate(allSelectedElements);
                 }
             }
@@ -782,14 +780,14 @@ namespace DallaZo.Revit.SmartDetails.UserControls
                     var persisted = IHInfo.GetPersisted(el);
                     if (persisted == null)
                     {
-                        var rowToDelete = o.modifyFormBimTreeModless.elementBrowser.GetRow(el);
+                        var rowToDelete = runner.modifyFormBimTreeModless.elementBrowser.GetRow(el);
                         if (rowToDelete != null)
                         {
-                            o.modifyFormBimTreeModless.elementBrowser.bidBrowser.dataGridView.Rows.Remove(rowToDelete);
+                            runner.modifyFormBimTreeModless.elementBrowser.bidBrowser.dataGridView.Rows.Remove(rowToDelete);
                         }
                     }
                 }
-                o.modifyFormBimTreeModless.elementBrowser.UpdateData(el);
+                runner.modifyFormBimTreeModless.elementBrowser.UpdateData(el);
             }
         }
 
@@ -800,7 +798,7 @@ namespace DallaZo.Revit.SmartDetails.UserControls
                 SmartDetailsErrorLoger.LogItems = new List<SmartDetailsErrorLogItem>();
                 GravityPointErrorLoger.LogItems = new List<AssemblyErrorLogItem>();
 
-                var selectedElements = o.modifyFormBimTreeModless.elementBrowser.GetSelectedElementInfoCSList();
+                var selectedElements = runner.modifyFormBimTreeModless.elementBrowser.GetSelectedElementInfoCSList();
                 var allSelectedElements = new List<Element>();
                 foreach (var el in selectedElements)
                 {
@@ -808,7 +806,7 @@ namespace DallaZo.Revit.SmartDetails.UserControls
                 }
                 if (allSelectedElements.Count > 0)
                 {
-                    var result = UpdateElements(UiApp, false, false, allSelectedElements);
+                    UpdateElements(UiApp, false, false, allSelectedElements);
                     RefresfDataHridViewAfterUpdate(allSelectedElements);
                 }
             }
@@ -822,7 +820,7 @@ namespace DallaZo.Revit.SmartDetails.UserControls
             {
                 SmartDetailsErrorLoger.LogItems = new List<SmartDetailsErrorLogItem>();
                 GravityPointErrorLoger.LogItems = new List<AssemblyErrorLogItem>();
-                var selectedElements = o.modifyFormBimTreeModless.elementBrowser.GetSelectedElementInfoCSList();
+                var selectedElements = runner.modifyFormBimTreeModless.elementBrowser.GetSelectedElementInfoCSList();
                 var hosts = new List<SmartDetailHost>();
                 foreach (var el in selectedElements)
                 {
@@ -846,35 +844,35 @@ namespace DallaZo.Revit.SmartDetails.UserControls
         }
         private static void buttonInsertGravityPoint_Click(object sender, EventArgs e)
         {
-            var selectedElements = o.modifyFormBimTreeModless.elementBrowser.GetSelectedElementInfoCSList();
+            var selectedElements = runner.modifyFormBimTreeModless.elementBrowser.GetSelectedElementInfoCSList();
             foreach (var el in selectedElements)
             {
                 // The point is inserted one element at a time, with each row refreshed right after
                 // its own insertion.
                 var toAdd = new List<Element> { el.Element };
                 Core.Core.InsertGravityPoint(UiApp, toAdd, true, false, true, false);
-                o.modifyFormBimTreeModless.elementBrowser.UpdateData(el.Element);
+                runner.modifyFormBimTreeModless.elementBrowser.UpdateData(el.Element);
             }
         }
 
         private static void buttonDeleteGravityPoint_Click(object sender, EventArgs e)
         {
-            var selectedElements = o.modifyFormBimTreeModless.elementBrowser.GetSelectedElementInfoCSList();
+            var selectedElements = runner.modifyFormBimTreeModless.elementBrowser.GetSelectedElementInfoCSList();
             if (selectedElements.Count > 0)
             {
                 Progress.Show(true);
                 Progress.SetTitle(Localization.GetString("titleDeletingGravityPoints"));
                 var howManyDeleted = 0;
-                foreach (var assembly in selectedElements)
+                foreach (var elementInfo in selectedElements)
                 {
-                    var topHost = assembly.Element.FindElementsHostetByElement(UiApp.ActiveUIDocument.Document);
-                    var info = IHInfo.GetPersisted(assembly.Element);
+                    var topHost = elementInfo.Element.FindElementsHostetByElement(UiApp.ActiveUIDocument.Document);
+                    var info = IHInfo.GetPersisted(elementInfo.Element);
                     // Only elements that record a non-empty inserted gravity point id are handled.
                     // The counter counts deletions, not selected elements, so the "of" total can
                     // be larger than the last count shown.
                     if (info != null && info.ElementGravityPoint != null  && info.ElementGravityPoint.InsertedGravityPointGuid != "") 
                     {
-                        var elementToDelete = CollectorUtils.GetElement(assembly.Element.Document, info.ElementGravityPoint.InsertedGravityPointGuid);
+                        var elementToDelete = CollectorUtils.GetElement(elementInfo.Element.Document, info.ElementGravityPoint.InsertedGravityPointGuid);
                         if (elementToDelete != null)
                         {
                             howManyDeleted++;
@@ -883,8 +881,8 @@ namespace DallaZo.Revit.SmartDetails.UserControls
                             // The record is cleared and persisted back onto the element so that
                             // the row no longer reports a gravity point.
                             info.ElementGravityPoint = null;
-                            info.PersistOn(assembly.Element);
-                            o.modifyFormBimTreeModless.elementBrowser.UpdateData(assembly.Element);
+                            info.PersistOn(elementInfo.Element);
+                            runner.modifyFormBimTreeModless.elementBrowser.UpdateData(elementInfo.Element);
                         }
                     }
                 }
@@ -892,25 +890,25 @@ namespace DallaZo.Revit.SmartDetails.UserControls
                 {
                     Progress.Hide(true);
                 }
-                o.modifyFormBimTreeModless.elementBrowser.ReloadSelectedParameterAndRefreshBidBrowser();
+                runner.modifyFormBimTreeModless.elementBrowser.ReloadSelectedParameterAndRefreshBidBrowser();
             }
         }
 
         private static void buttonDeleteDetails_Click(object sender, EventArgs e)
         {
-            var selectedElements = o.modifyFormBimTreeModless.elementBrowser.GetSelectedElementInfoCSList();
+            var selectedElements = runner.modifyFormBimTreeModless.elementBrowser.GetSelectedElementInfoCSList();
             if (selectedElements.Count > 0)
             {
                 Progress.Show(true);
                 Progress.SetTitle(Localization.GetString("titleDeletingDetails"));
                 var howManyDeleted = 0;
-                foreach (var assembly in selectedElements)
+                foreach (var elementInfo in selectedElements)
                 {
                     // Deletion is attempted for every selected row, so the count here reflects
                     // attempts rather than confirmed deletions.
                     howManyDeleted++;
                     Progress.SetStatus(string.Format(Localization.GetString("titleDeleting") + " {0} of {1} " + Localization.GetString("titleElements") + ".", howManyDeleted.ToString(), selectedElements.Count.ToString()));
-                    DeleteDetails(UiApp, assembly.Element, true, true, false);
+                    DeleteDetails(UiApp, elementInfo.Element, true, true, false);
                 }
                 RemoveDeletedRows(true);
                 if (Progress.IsShown)
@@ -925,7 +923,7 @@ namespace DallaZo.Revit.SmartDetails.UserControls
             // Rows are taken from the selected cells rather than from the elements. This relies on
             // the grid selection being the one the delete loop used. Distinct is needed because a
             // row with several selected cells would otherwise be removed twice.
-            var rowsToDelete = (from System.Windows.Forms.DataGridViewCell cell in o.modifyFormBimTreeModless.elementBrowser.bidBrowser.dataGridView.SelectedCells select cell.OwningRow).Distinct();
+            var rowsToDelete = (from System.Windows.Forms.DataGridViewCell cell in runner.modifyFormBimTreeModless.elementBrowser.bidBrowser.dataGridView.SelectedCells select cell.OwningRow).Distinct();
 
             if (rowsToDelete != null)
             {
@@ -933,7 +931,7 @@ namespace DallaZo.Revit.SmartDetails.UserControls
                 {
                     if (delete)
                     {
-                        o.modifyFormBimTreeModless.elementBrowser.bidBrowser.dataGridView.Rows.Remove(row);
+                        runner.modifyFormBimTreeModless.elementBrowser.bidBrowser.dataGridView.Rows.Remove(row);
                     }
                 }
             }
@@ -941,7 +939,7 @@ namespace DallaZo.Revit.SmartDetails.UserControls
             // again.
             UiApp.ActiveUIDocument.Document.Regenerate();
 
-            o.modifyFormBimTreeModless.elementBrowser.labelNumberOfRowsValue.Text = o.modifyFormBimTreeModless.elementBrowser.bidBrowser.dataGridView.Rows.Count.ToString();
+            runner.modifyFormBimTreeModless.elementBrowser.labelNumberOfRowsValue.Text = runner.modifyFormBimTreeModless.elementBrowser.bidBrowser.dataGridView.Rows.Count.ToString();
         }
 
         /// <summary>
@@ -960,7 +958,7 @@ namespace DallaZo.Revit.SmartDetails.UserControls
                     WindowSize = new System.Windows.Size(form.Width, form.Height),
                     WindowLocation = new System.Windows.Point(form.Left, form.Top),
                     IsExpanded = sDManager.checkBoxGravityPoint.Checked,
-                    CheckedComboBox = o.modifyFormBimTreeModless.elementBrowser._bem.CheckBoxDynamicSectionBox.Checked
+                    CheckedComboBox = runner.modifyFormBimTreeModless.elementBrowser._bem.CheckBoxDynamicSectionBox.Checked
                 };
                 settings.Pesisit("ElementsManagerWindowSettings.xml");
             }
