@@ -116,7 +116,7 @@ namespace DallaZo.Revit.FramingExtensions4D.Classes.Roof.HipValley
                         var roofBeamTypeAllowFilter = GetRoofBeamTypeAllowFilterHipValley();
 
                         // these values will be used after regeneration to change some parameters affetcting Delta_Z
-                        List<RoofBeamMInserted> hipValleyInsertedRidges = new List<RoofBeamMInserted>();
+                        List<RoofBeamMInserted> insertedHipValleyBeams = new List<RoofBeamMInserted>();
 
                         foreach (var analyzer in analyzers)
                         {
@@ -125,16 +125,16 @@ namespace DallaZo.Revit.FramingExtensions4D.Classes.Roof.HipValley
                             var currentHipValleyInsertions = new HipValleyInserter(_doc, insertionConfig, analyzer, configRepository, roofBeamTypeAllowFilter, allowedFrameLayerType, formCaption).InsertRoofBeams(false);
 
                             if (!CollectionUtils.IsNullOrEmptyIList(currentHipValleyInsertions))
-                                hipValleyInsertedRidges.AddRange(currentHipValleyInsertions);
+                                insertedHipValleyBeams.AddRange(currentHipValleyInsertions);
                         }
 
                         // The document is regenerated before Delta_Z is written, so the parameter
                         // is applied to beams whose geometry already exists in the model.
                         container.RegenerateDocument();
 
-                        if (!CollectionUtils.IsNullOrEmptyIList(hipValleyInsertedRidges))
+                        if (!CollectionUtils.IsNullOrEmptyIList(insertedHipValleyBeams))
                         {
-                            foreach (var item in hipValleyInsertedRidges)
+                            foreach (var item in insertedHipValleyBeams)
                             {
                                 // Only one beam type and connection combination gets Delta_Z set
                                 // to 1. All other inserted beams keep their default value.
@@ -159,8 +159,7 @@ namespace DallaZo.Revit.FramingExtensions4D.Classes.Roof.HipValley
         /// </summary>
         static Predicate<RoofBeamType> GetRoofBeamTypeAllowFilterHipValley()
         {
-            Predicate<RoofBeamType> roofBeamTypeAllowFilter = x => x == RoofBeamType.JacAHip || x == RoofBeamType.JacCHip; // Hips and valleys
-            return roofBeamTypeAllowFilter;
+            return x => x == RoofBeamType.JacAHip || x == RoofBeamType.JacCHip; // Hips and valleys
         }
 
         public Result InsertAllRidges(FrameLayerType allowedFrameLayerType, string formCaption) => InsertSingleOrAllRidges(allowedFrameLayerType, formCaption, false);
@@ -207,8 +206,7 @@ namespace DallaZo.Revit.FramingExtensions4D.Classes.Roof.HipValley
 
         static Predicate<RoofBeamType> RoofBeamTypeAllowFilterRidges()
         {
-            Predicate<RoofBeamType> roofBeamTypeAllowFilter = x => x == RoofBeamType.RidgeJoist; // Ridges
-            return roofBeamTypeAllowFilter;
+            return x => x == RoofBeamType.RidgeJoist; // Ridges
         }
 
         /// <summary>
@@ -227,32 +225,32 @@ namespace DallaZo.Revit.FramingExtensions4D.Classes.Roof.HipValley
 
                     if (originalHostCollection.Any())
                     {
-                        bool allowForOpening = originalHostCollection.Any(originalHost =>
+                        bool liesOnPickedHostEdge = originalHostCollection.Any(originalHost =>
                         originalHost.HostModel.SelectedFace == null
                         && originalHost.HostModel.HostAllFaces.Any(x => x.FaceI.FindEdgeCurve(beam.LC) != null));
 
-                        if (!allowForOpening)
+                        if (!liesOnPickedHostEdge)
                         {
-                            allowForOpening = originalHostCollection.Any(originalHost =>
+                            liesOnPickedHostEdge = originalHostCollection.Any(originalHost =>
                             originalHost.HostModel.SelectedFace == null
                             && originalHost.HostModel.HostAllFaces.Any(x => x.FaceI.FindEdgeCurve(beam.LCTransformed) != null));
                         }
 
-                        if (!allowForOpening)
+                        if (!liesOnPickedHostEdge)
                         {
-                            allowForOpening = originalHostCollection.Any(originalHost =>
+                            liesOnPickedHostEdge = originalHostCollection.Any(originalHost =>
                                 originalHost.HostModel.SelectedFace != null
                                 && originalHost.HostModel.SelectedFace.FaceI.FindEdgeCurve(beam.LC) != null);
                         }
 
-                        if (!allowForOpening)
+                        if (!liesOnPickedHostEdge)
                         {
-                            allowForOpening = originalHostCollection.Any(originalHost =>
+                            liesOnPickedHostEdge = originalHostCollection.Any(originalHost =>
                                 originalHost.HostModel.SelectedFace != null
                                 && originalHost.HostModel.SelectedFace.FaceI.FindEdgeCurve(beam.LCTransformed) != null);
                         }
 
-                        return allowForOpening;
+                        return liesOnPickedHostEdge;
                     }
                 }
             }
@@ -385,7 +383,7 @@ namespace DallaZo.Revit.FramingExtensions4D.Classes.Roof.HipValley
 
         public Result PromptToConfigureHipValley()
         {
-            TMainWindow2ipValleyVmShower.ShowForm(_uiApp);
+            HipValleyVmShower.ShowForm(_uiApp);
 
             return Result.Succeeded;
         }

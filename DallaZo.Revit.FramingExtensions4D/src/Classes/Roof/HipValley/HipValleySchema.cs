@@ -57,9 +57,7 @@ namespace DallaZo.Revit.FramingExtensions4D.Classes.Roof.HipValley
             // data into strings.
             fieldBuilder.SetDocumentation(_documentation);
 
-            Schema schema = schemaBuilder.Finish();
-
-            return schema;
+            return schemaBuilder.Finish();
         }
 
         /// <summary>
@@ -70,9 +68,7 @@ namespace DallaZo.Revit.FramingExtensions4D.Classes.Roof.HipValley
         {
             try
             {
-                Schema schema = Schema.Lookup(_schemaGuid);
-
-                return schema;
+                return Schema.Lookup(_schemaGuid);
             }
             catch
             {
