@@ -14,7 +14,7 @@ using DallaZo.Revit.FramingExtensions4D.Classes.Selection;
 using DallaZo.Revit.FramingExtensions4D.Classes.Views.MakeshiftAssembly;
 using DallaZo.Revit.FramingExtensions4D.Classes.Views.SmartViews;
 using DallaZo.Revit.FramingExtensions4D.Classes.WorkShop;
-using DallaZo.Revit.FramingExtensions4D.Classes.WorkShop.Managers.xx;
+using DallaZo.Revit.FramingExtensions4D.Classes.WorkShop.Managers;
 using System.Collections.Generic;
 using System.Linq;
 using Xunit;

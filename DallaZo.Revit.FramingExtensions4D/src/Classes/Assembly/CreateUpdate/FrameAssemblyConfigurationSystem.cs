@@ -1,5 +1,5 @@
 using Autodesk.Revit.DB;
-using DallaZo.Revit.FramingExtensions4D.Classes.WorkShop.Managers.xx;
+using DallaZo.Revit.FramingExtensions4D.Classes.WorkShop.Managers;
 
 namespace DallaZo.Revit.FramingExtensions4D.Classes.Assembly.CreateUpdate
 {

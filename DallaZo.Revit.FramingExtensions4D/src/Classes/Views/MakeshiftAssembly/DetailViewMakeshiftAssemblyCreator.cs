@@ -7,7 +7,7 @@ using DallaZo.Revit.FramingExtensions4D.Classes.DataClasses;
 using DallaZo.Revit.FramingExtensions4D.Classes.Framing.FramingServices;
 using DallaZo.Revit.FramingExtensions4D.Classes.Selection;
 using DallaZo.Revit.FramingExtensions4D.Classes.WorkShop;
-using DallaZo.Revit.FramingExtensions4D.Classes.WorkShop.Managers.xx;
+using DallaZo.Revit.FramingExtensions4D.Classes.WorkShop.Managers;
 using DallaZo.Revit.FramingExtensions4D.Classes.WorkShop.ViewManagement.VisibilityByLayer;
 using DallaZo.Revit.FramingExtensions4D.Frame.Layers;
 using Autodesk.Revit.DB;

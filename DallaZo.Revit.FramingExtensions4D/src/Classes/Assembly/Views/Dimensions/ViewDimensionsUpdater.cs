@@ -8,7 +8,7 @@ using DallaZo.ElementUtils.GeometryUtils;
 using DallaZo.Revit.FramingDimensioning.BusinessLogic.Measure;
 using DallaZo.Revit.FramingDimensioning.DataAccess.Repositories;
 using DallaZo.Revit.FramingExtensions4D.Classes.Selection;
-using DallaZo.Revit.FramingExtensions4D.Classes.WorkShop.Managers.xx;
+using DallaZo.Revit.FramingExtensions4D.Classes.WorkShop.Managers;
 using DallaZo.Revit.FramingExtensions4D.Forms.AssemblyErrorReport;
 
 namespace DallaZo.Revit.FramingExtensions4D.Classes.Assembly.Views.Dimensions

@@ -1,4 +1,4 @@
-namespace DallaZo.Revit.FramingExtensions4D.Classes.WorkShop.Managers.xx
+namespace DallaZo.Revit.FramingExtensions4D.Classes.WorkShop.Managers
 {
     /// <summary>
     /// The workshop-drawing settings the views of assemblies are made by.
