@@ -143,9 +143,7 @@ namespace DallaZo.Revit.FramingExtensions4D.Classes.WorkShop.SmartTags.TagOverla
 
             // When frame hosts exist, only their geometry is used, and the filtered member list is
             // ignored.
-            List<XYZ> aa = (frameHosts.Count > 0 ? frameHosts : elementsInAssemblyInstance).GetAllPointsInGeometry();
-
-            return aa;
+            return (frameHosts.Count > 0 ? frameHosts : elementsInAssemblyInstance).GetAllPointsInGeometry();
         }
 
     }

@@ -68,9 +68,7 @@ namespace DallaZo.Revit.FramingExtensions4D.Classes.WorkShop.SmartTags.TagOverla
                     // With avoidOverlapElementToTag false, the search tests against
                     // elementOutlines rather than the tagged element, and tries both sides
                     // alternately.
-                    XYZ dPst = SearchForEmptyNoElmentPst(tag.GetElement(), view, distanceInDesiredDirection, elementToTag, false, elementOutlines, null, false, tagOutline);
-
-                    return dPst;
+                    return SearchForEmptyNoElmentPst(tag.GetElement(), view, distanceInDesiredDirection, elementToTag, false, elementOutlines, null, false, tagOutline);
                 }
 
             }
@@ -143,13 +141,13 @@ namespace DallaZo.Revit.FramingExtensions4D.Classes.WorkShop.SmartTags.TagOverla
         /// view-depth plane. Only in-plane overlap counts, and the 0.01 tolerance is in model
         /// units.
         /// </summary>
-        public static bool CheckIfThereAreIntersectingTags(List<Outline> elementPoints, Outline outline, View view, Element elToTag)
+        public static bool CheckIfThereAreIntersectingTags(List<Outline> elementOutlines, Outline outline, View view, Element elToTag)
         {
-            XYZ dim1 = (outline.MinimumPoint + outline.MaximumPoint) / 2;
-            foreach (Outline ol in elementPoints)
+            XYZ outlineCentre = (outline.MinimumPoint + outline.MaximumPoint) / 2;
+            foreach (Outline ol in elementOutlines)
             {
-                XYZ dim2 = (ol.MinimumPoint + ol.MaximumPoint) / 2;
-                double distance = dim2.GetDistanceInVerctorWithSign(dim1, view.ViewDirection);
+                XYZ olCentre = (ol.MinimumPoint + ol.MaximumPoint) / 2;
+                double distance = olCentre.GetDistanceInVerctorWithSign(outlineCentre, view.ViewDirection);
                 // The stored outline is moved along the view direction to the tag's depth. This
                 // changes the caller's Outline objects in place, and the change builds up over
                 // repeated calls.
@@ -239,18 +237,15 @@ namespace DallaZo.Revit.FramingExtensions4D.Classes.WorkShop.SmartTags.TagOverla
             // For example, a Min.X of 2 and a Max.X of 5 along -X gives (-3, 0, 0).
             if (direction.IsAlmostEqualTo(XYZ.BasisZ) || direction.Negate().IsAlmostEqualTo(XYZ.BasisZ))
             {
-                XYZ dPst = direction * (tagBB.Max.Z - tagBB.Min.Z);
-                return dPst;
+                return direction * (tagBB.Max.Z - tagBB.Min.Z);
             }
             else if (direction.IsAlmostEqualTo(XYZ.BasisX) || direction.Negate().IsAlmostEqualTo(XYZ.BasisX))
             {
-                XYZ dPst = direction * (tagBB.Max.X - tagBB.Min.X);
-                return dPst;
+                return direction * (tagBB.Max.X - tagBB.Min.X);
             }
             else if (direction.IsAlmostEqualTo(XYZ.BasisY) || direction.Negate().IsAlmostEqualTo(XYZ.BasisY))
             {
-                XYZ dPst = direction * (tagBB.Max.Y - tagBB.Min.Y);
-                return dPst;
+                return direction * (tagBB.Max.Y - tagBB.Min.Y);
             }
             else if (!view.UpDirection.IsAlmostEqualTo(XYZ.BasisZ, 0.0001) && !view.UpDirection.IsAlmostEqualTo((-XYZ.BasisZ), 0.0001))
             {
@@ -271,8 +266,7 @@ namespace DallaZo.Revit.FramingExtensions4D.Classes.WorkShop.SmartTags.TagOverla
                 Line l = LineUtils.NewLineUnbound(tagBB.Max, XYZ.BasisZ);
                 XYZ projPointMaxToZ = l.GetPointProjected(tagBB.Min);
                 double distBmin = projPointMaxToZ.DistanceTo(tagBB.Min);
-                XYZ dPst = direction * distBmin;
-                return dPst;
+                return direction * distBmin;
             }
         }
 
@@ -298,18 +292,15 @@ namespace DallaZo.Revit.FramingExtensions4D.Classes.WorkShop.SmartTags.TagOverla
                 BoundingBoxXYZ tagBB = tag.get_BoundingBox(view);
                 if (direction.IsAlmostEqualTo(XYZ.BasisZ) || direction.Negate().IsAlmostEqualTo(XYZ.BasisZ))
                 {
-                    XYZ dPst = direction * (tagBB.Max.Z - tagBB.Min.Z);
-                    return dPst;
+                    return direction * (tagBB.Max.Z - tagBB.Min.Z);
                 }
                 else if (direction.IsAlmostEqualTo(XYZ.BasisX) || direction.Negate().IsAlmostEqualTo(XYZ.BasisX))
                 {
-                    XYZ dPst = direction * (tagBB.Max.X - tagBB.Min.X);
-                    return dPst;
+                    return direction * (tagBB.Max.X - tagBB.Min.X);
                 }
                 else if (direction.IsAlmostEqualTo(XYZ.BasisY) || direction.Negate().IsAlmostEqualTo(XYZ.BasisY))
                 {
-                    XYZ dPst = direction * (tagBB.Max.Y - tagBB.Min.Y);
-                    return dPst;
+                    return direction * (tagBB.Max.Y - tagBB.Min.Y);
                 }
                 else if (!view.UpDirection.IsAlmostEqualTo(XYZ.BasisZ, 0.0001) && !view.UpDirection.IsAlmostEqualTo((-XYZ.BasisZ), 0.0001))
                 {
@@ -328,8 +319,7 @@ namespace DallaZo.Revit.FramingExtensions4D.Classes.WorkShop.SmartTags.TagOverla
                     Line l = LineUtils.NewLineUnbound(tagBB.Max, XYZ.BasisZ);
                     XYZ projPointMaxToZ = l.GetPointProjected(tagBB.Min);
                     double distBmin = projPointMaxToZ.DistanceTo(tagBB.Min);
-                    XYZ dPst = direction * distBmin;
-                    return dPst;
+                    return direction * distBmin;
                 }
             }
             else if ((elementToTagAssembly = elementToTag as AssemblyInstance) != null)
@@ -363,17 +353,17 @@ namespace DallaZo.Revit.FramingExtensions4D.Classes.WorkShop.SmartTags.TagOverla
                 tagOutline.MinimumPoint += direction * searchDtistance;
                 tagOutline.MaximumPoint += direction * searchDtistance;
 
-                bool checkForIntersections;
+                bool intersects;
                 if (avoidOverlapElementToTag)
                 {
-                    checkForIntersections = CheckIfTagAndElementIntersects(tagOutline, elementToTag, view);
+                    intersects = CheckIfTagAndElementIntersects(tagOutline, elementToTag, view);
                 }
                 else
                 {
-                    checkForIntersections = CheckIfThereAreIntersectingTags(elementOutlines, tagOutline, view, elementToTag);
+                    intersects = CheckIfThereAreIntersectingTags(elementOutlines, tagOutline, view, elementToTag);
                 }
 
-                if (!checkForIntersections)
+                if (!intersects)
                 {
                     return direction * searchDtistance;
                 }
@@ -397,9 +387,9 @@ namespace DallaZo.Revit.FramingExtensions4D.Classes.WorkShop.SmartTags.TagOverla
                     elToTagOutline.MaximumPoint = positioner.topRight;
                 }
             }
-            XYZ dim1 = (elToTagOutline.MinimumPoint + elToTagOutline.MaximumPoint) / 2;
-            XYZ dim2 = (tagOutline.MinimumPoint + tagOutline.MaximumPoint) / 2;
-            double distancePlane = dim1.GetDistanceInVerctorWithSign(dim2, view.ViewDirection);
+            XYZ elToTagCentre = (elToTagOutline.MinimumPoint + elToTagOutline.MaximumPoint) / 2;
+            XYZ tagCentre = (tagOutline.MinimumPoint + tagOutline.MaximumPoint) / 2;
+            double distancePlane = elToTagCentre.GetDistanceInVerctorWithSign(tagCentre, view.ViewDirection);
             // The element's outline is shifted to the tag's depth so that a difference in depth
             // along the view direction does not hide an overlap.
             elToTagOutline.MaximumPoint += view.ViewDirection * distancePlane;
