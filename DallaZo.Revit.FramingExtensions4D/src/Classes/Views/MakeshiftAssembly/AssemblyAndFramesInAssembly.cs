@@ -52,8 +52,7 @@ namespace DallaZo.Revit.FramingExtensions4D.Classes.Views.MakeshiftAssembly
         /// </summary>
         public List<FramingHost> GetFrameHosts()
         {
-            List<FramingHost> frameHostList = FrameHostAndFrames.Select(x => x.FrameHost).ToList();
-            return frameHostList;
+            return FrameHostAndFrames.Select(x => x.FrameHost).ToList();
         }
         /// <summary>
         /// Returns null unless exactly one host is present.

@@ -57,14 +57,10 @@ namespace DallaZo.Revit.FramingExtensions4D.Classes.Views.MakeshiftAssembly
             // wider member list that also holds the host and its parts.
             var framingForUi = GetMakeshiftAssemblyMembers<T>(hostAndFrames, framingHost, out var assemblyMembers);
 
-            var uniqueMembers = assemblyMembers;
-            var doc = framingHost.Document;
-            var allAssemblyViews = createdViews;
-            var castedMembers = framingForUi;
             // A null assembly wraps the wall so the dimension updater can take the same
             // host-and-frames shape it gets for real assemblies.
-            var assemblyMarkAndType = new AssemblyAndFramesInAssembly(null, hostAndFrames);
-            ViewDimensionsUpdater.CreateViewDimensionsAndTagging(castedMembers, uniqueMembers, conf, documentParameterProvider, allAssemblyViews, doc, assemblyMarkAndType.FrameHostAndFrames, uiApp, taggingManager, tr, calledFromUpdate);
+            var makeshiftAssembly = new AssemblyAndFramesInAssembly(null, hostAndFrames);
+            ViewDimensionsUpdater.CreateViewDimensionsAndTagging(framingForUi, assemblyMembers, conf, documentParameterProvider, createdViews, framingHost.Document, makeshiftAssembly.FrameHostAndFrames, uiApp, taggingManager, tr, calledFromUpdate);
         }
 
         /// <summary>
@@ -101,9 +97,7 @@ namespace DallaZo.Revit.FramingExtensions4D.Classes.Views.MakeshiftAssembly
         {
             // A null or empty mark still gives a prefix of just "_", so views of unmarked hosts
             // share that prefix.
-            var viewNamePrefix = mainElement.GetMark() + "_";
-
-            return viewNamePrefix;
+            return mainElement.GetMark() + "_";
         }
     }
 }

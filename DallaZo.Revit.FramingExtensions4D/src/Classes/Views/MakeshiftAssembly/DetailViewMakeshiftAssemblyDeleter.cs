@@ -26,8 +26,6 @@ namespace DallaZo.Revit.FramingExtensions4D.Classes.Views.MakeshiftAssembly
         /// <returns></returns>
         public static Result PromptToDeleteMakeshiftAssembly(UIDocument uiDoc)
         {
-            var result = Result.Succeeded;
-
             try
             {
                 var frameHosts = DetailViewMakeshiftAssemblyUtils.GetFrameHosts(uiDoc);
@@ -45,7 +43,7 @@ namespace DallaZo.Revit.FramingExtensions4D.Classes.Views.MakeshiftAssembly
                 return Result.Failed;
             }
 
-            return result;
+            return Result.Succeeded;
         }
 
         /// <summary>
@@ -77,9 +75,9 @@ namespace DallaZo.Revit.FramingExtensions4D.Classes.Views.MakeshiftAssembly
 
                     var host = hostAndFrames.FrameHost;
 
-                    var wallView = GetAllViewsOfHost(host.DirectFrameHost, true);
+                    var hostViews = GetAllViewsOfHost(host.DirectFrameHost, true);
 
-                    DocumentUtils.Delete(wallView, UiDoc.Document);
+                    DocumentUtils.Delete(hostViews, UiDoc.Document);
                 }
             }
             catch

@@ -41,8 +41,8 @@ namespace DallaZo.Revit.FramingExtensions4D.Classes.Views.SmartViews
             {
                 if (viewConfig.IncludeHostedElements)
                 {
-                    var linkedElements = item.FindElementsHostetByElement(view.Document);
-                    elementsToIsolate.AddRange(linkedElements);
+                    var hostedByItem = item.FindElementsHostetByElement(view.Document);
+                    elementsToIsolate.AddRange(hostedByItem);
                 }
             }
             elementsToIsolate.AddRange(viewElements);
@@ -73,7 +73,7 @@ namespace DallaZo.Revit.FramingExtensions4D.Classes.Views.SmartViews
             /* CATEGORIES LOGIC START */
             FilteredElementCollector model = new FilteredElementCollector(view.Document);
             List<BuiltInCategory> usedCategories = new List<BuiltInCategory>();
-            List<Element> hostedAndHostedElements = new List<Element>();
+            List<Element> hostedElements = new List<Element>();
             foreach (Element element in viewElements)
             {
                 if (element.Category != null)
@@ -86,8 +86,8 @@ namespace DallaZo.Revit.FramingExtensions4D.Classes.Views.SmartViews
                     }
                     if (viewConfig.IncludeHostedElements)
                     {
-                        List<Element> linkedElements = element.FindElementsHostetByElement(view.Document);
-                        hostedAndHostedElements.AddRange(linkedElements);
+                        List<Element> hostedByElement = element.FindElementsHostetByElement(view.Document);
+                        hostedElements.AddRange(hostedByElement);
                     }
                 }
             }
@@ -101,13 +101,13 @@ namespace DallaZo.Revit.FramingExtensions4D.Classes.Views.SmartViews
                 // the selected ones, so that their hosted items stay visible too.
                 if (!viewElements.Contains(item) && viewConfig.IncludeHostedElements)
                 {
-                    var linkedElements = item.FindElementsHostetByElement(view.Document);
-                    hostedAndHostedElements.AddRange(linkedElements);
+                    var hostedByItem = item.FindElementsHostetByElement(view.Document);
+                    hostedElements.AddRange(hostedByItem);
                 }
             }
 
             /* CATEGORIES LOGIC END */
-            allActiveCategoryElements.AddRange(hostedAndHostedElements);
+            allActiveCategoryElements.AddRange(hostedElements);
 
             /* HIDE FILTER START */
             model = new FilteredElementCollector(view.Document);
