@@ -13,7 +13,7 @@ namespace DallaZo.CommonControls.UI.RepositoriesUI.RepositoryPath.ModelView
 {
     public class ConfigurationPathsViewModel : ViewModelBaseWithUIValidation
     {
-        IRepository<ConfigPaths> _dockSettingsProvider;
+        IRepository<ConfigPaths> _configPathsRepository;
 
         #region Persistance
 
@@ -37,24 +37,24 @@ namespace DallaZo.CommonControls.UI.RepositoriesUI.RepositoryPath.ModelView
             var settingProvider = ConfigPaths.ConstructRepository(ApplicationData.GetFileName("TemplateProjectPathSettingsNew.xml", false));
             _paths = settingProvider.Load();
             ConfigNew = new ConfigurationPathConfigVMNew(_paths);
-            _dockSettingsProvider = settingProvider;
+            _configPathsRepository = settingProvider;
             Init();
 
         }
 
-        public ConfigurationPathsViewModel(IRepository<ConfigPaths> dockSettingsProvider)
+        public ConfigurationPathsViewModel(IRepository<ConfigPaths> configPathsRepository)
         {
-            _paths = dockSettingsProvider.Load();
+            _paths = configPathsRepository.Load();
             ConfigNew = new ConfigurationPathConfigVMNew(_paths);
-            _dockSettingsProvider = dockSettingsProvider;
+            _configPathsRepository = configPathsRepository;
             Init();
         }
 
         /// <summary>
         /// The rows' folders are browsed for by the Revit project kept there.
         /// </summary>
-        public ConfigurationPathsViewModel(IRepository<ConfigPaths> dockSettingsProvider, BrowseForRvtFile browseForRvtFile)
-            : this(dockSettingsProvider)
+        public ConfigurationPathsViewModel(IRepository<ConfigPaths> configPathsRepository, BrowseForRvtFile browseForRvtFile)
+            : this(configPathsRepository)
         {
             _browseForRvtFile = browseForRvtFile;
         }
@@ -171,7 +171,7 @@ namespace DallaZo.CommonControls.UI.RepositoriesUI.RepositoryPath.ModelView
             }
 
             // Saved before publishing, so the file holds the list even if no folder is published.
-            _dockSettingsProvider.Save(_paths);
+            _configPathsRepository.Save(_paths);
 
             //load path to App Domain
             ConfigPath selectedPath = _paths.GetSelected();
