@@ -52,10 +52,10 @@ namespace DallaZo.CommonControls.UI.GetValueViews
             vm.CloseView(true);
         }
 
-        private void CloseView(bool b)
+        private void CloseView(bool dialogResult)
         {
             // WPF throws unless the window was opened with ShowDialog.
-            this.DialogResult = b;
+            this.DialogResult = dialogResult;
             ((ViewModelBase)this.DataContext).Close -= CloseView;
             Close();
         }

@@ -38,9 +38,9 @@ namespace DallaZo.CommonControls.UI.GetValueViews
         /// <summary>
         /// Needs a window shown with ShowDialog, or setting DialogResult throws.
         /// </summary>
-        public void CloseView(bool b)
+        public void CloseView(bool dialogResult)
         {
-            DialogResult = b;
+            DialogResult = dialogResult;
             ViewModelBase vm = DataContext as ViewModelBase;
             if (vm != null)
             {

@@ -37,9 +37,9 @@ namespace DallaZo.CommonControls.UI.GetValueViews
 
         public T Show()
         {
-            var b = _window.ShowDialog();
+            var dialogResult = _window.ShowDialog();
             // Both a null and a false result count as cancel.
-            if (b.GetValueOrDefault())
+            if (dialogResult.GetValueOrDefault())
             {
                 if (_window?.DataContext is SelectItemViewModel<T> viewModel)
                 {

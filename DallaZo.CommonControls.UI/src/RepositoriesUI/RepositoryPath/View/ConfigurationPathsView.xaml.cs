@@ -57,10 +57,10 @@ namespace DallaZo.CommonControls.UI.RepositoriesUI.RepositoryPath.View
             viewModel.CloseView(true);
         }
 
-        private void CloseView(bool b)
+        private void CloseView(bool dialogResult)
         {
             // Setting DialogResult only works when the window was shown with ShowDialog.
-            DialogResult = b;
+            DialogResult = dialogResult;
             ((ConfigurationPathsViewModel)DataContext).Close -= CloseView;
             Close();
         }
