@@ -18,7 +18,7 @@ namespace DallaZo.CommonControls.UI.GetValueViews
             {
                 DataContext = vm;
                 Closing += ViewClosing;
-                Loaded += MainView_Loaded;
+                Loaded += GetIntValue_Loaded;
                 vm.Close += CloseView;
                 InitializeComponent();
             }
@@ -28,13 +28,13 @@ namespace DallaZo.CommonControls.UI.GetValueViews
             }
         }
 
-        private void MainView_Loaded(object sender, RoutedEventArgs e)
+        private void GetIntValue_Loaded(object sender, RoutedEventArgs e)
         {
             WindowStateSettingsHelper.SetFormLocationByMouse(this);
             ((ViewModelBase)this.DataContext).ViewLoaded();
             // Unhooked after the first run, so the mouse placement and ViewLoaded happen only
             // once.
-            Loaded -= MainView_Loaded;
+            Loaded -= GetIntValue_Loaded;
         }
 
         private void ViewClosing(object sender, CancelEventArgs e)

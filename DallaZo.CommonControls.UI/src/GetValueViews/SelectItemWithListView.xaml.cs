@@ -23,11 +23,11 @@ namespace DallaZo.CommonControls.UI.GetValueViews
             {
                 Icon = windowIcon;
             }
-            Loaded += OptionsMainView_Loaded;
-            Closed += OptionsMainView_Closed;
+            Loaded += SelectItemWithListView_Loaded;
+            Closed += SelectItemWithListView_Closed;
         }
 
-        private void OptionsMainView_Loaded(object sender, RoutedEventArgs e)
+        private void SelectItemWithListView_Loaded(object sender, RoutedEventArgs e)
         {
             if (_setlocationByMouse)
             {
@@ -48,7 +48,7 @@ namespace DallaZo.CommonControls.UI.GetValueViews
             }
             // The view model handler is already removed here, so the Closed handler is dropped
             // first.
-            Closed -= OptionsMainView_Closed;
+            Closed -= SelectItemWithListView_Closed;
             Close();
         }
 
@@ -56,7 +56,7 @@ namespace DallaZo.CommonControls.UI.GetValueViews
         /// Covers closes that bypass CloseView, such as the title-bar button, so the view model
         /// stops referencing this window.
         /// </summary>
-        private void OptionsMainView_Closed(object sender, EventArgs e)
+        private void SelectItemWithListView_Closed(object sender, EventArgs e)
         {
             ViewModelBase vm = DataContext as ViewModelBase;
             if (vm != null)

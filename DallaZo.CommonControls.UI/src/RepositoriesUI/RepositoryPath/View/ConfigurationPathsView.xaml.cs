@@ -26,7 +26,7 @@ namespace DallaZo.CommonControls.UI.RepositoriesUI.RepositoryPath.View
             Closing += ViewClosing;
             // Handlers are attached before InitializeComponent so they are in place before the
             // window can load or close.
-            Loaded += OptionsMainView_Loaded;
+            Loaded += ConfigurationPathsView_Loaded;
             viewModel.Close += CloseView;
             InitializeComponent();
             
@@ -35,11 +35,11 @@ namespace DallaZo.CommonControls.UI.RepositoriesUI.RepositoryPath.View
             WindowHelpCommand.SetWindowHelpCommand(this, HelpURl);
         }
 
-        void OptionsMainView_Loaded(object sender, RoutedEventArgs e)
+        void ConfigurationPathsView_Loaded(object sender, RoutedEventArgs e)
         {
             ((ConfigurationPathsViewModel)DataContext).ViewLoaded();
             // Detaches itself so ViewLoaded runs only once.
-            Loaded -= OptionsMainView_Loaded;
+            Loaded -= ConfigurationPathsView_Loaded;
         }
 
         private void ViewClosing(object sender, CancelEventArgs e)
