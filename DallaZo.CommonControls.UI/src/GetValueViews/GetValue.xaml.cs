@@ -34,7 +34,7 @@ namespace DallaZo.CommonControls.UI.GetValueViews
         public bool CheckIsValidFileName { get; set; }
         public GetValue(bool setLocationByMouse = false)
         {
-            WpfStylesSHack h = new WpfStylesSHack();
+            new WpfStylesSHack();
 
             _setLocationByMouse = setLocationByMouse;
             InitializeComponent();

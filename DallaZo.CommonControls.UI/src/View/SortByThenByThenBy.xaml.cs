@@ -13,7 +13,7 @@ namespace DallaZo.CommonControls.UI.View
         /// </summary>
         public SortByThenByThenBy()
         {
-            WpfStylesSHack h = new WpfStylesSHack();
+            new WpfStylesSHack();
             InitializeComponent();
         }
     }
