@@ -46,7 +46,7 @@ namespace DallaZo.GeometryAnalyzer.HostModel
         {
             Face = face;
             Normal = face.FaceNormal;
-            EdgeCurves = ((EdgeArray)face.EdgeLoops.get_Item(0)).Cast<Edge>().Select(e => e.AsCurve()).ToList();
+            EdgeCurves = face.EdgeLoops.get_Item(0).Cast<Edge>().Select(e => e.AsCurve()).ToList();
             // The edges a face shares with another run its way or the other's: the corners are
             // chained from the point each edge shares with the one before.
             XYZ previous = SharedPoint(EdgeCurves[EdgeCurves.Count - 1], EdgeCurves[0]);
