@@ -21,13 +21,13 @@ namespace DallaZo.Revit.FramingDimensioning.Common.Factories
 
         public Schema Create<T>(Guid id)
         {
-            SchemaBuilder b = new SchemaBuilder(id);
-            b.SetReadAccessLevel(AccessLevel.Public);
-            b.SetWriteAccessLevel(AccessLevel.Public);
-            b.SetSchemaName(_name);
+            SchemaBuilder builder = new SchemaBuilder(id);
+            builder.SetReadAccessLevel(AccessLevel.Public);
+            builder.SetWriteAccessLevel(AccessLevel.Public);
+            builder.SetSchemaName(_name);
             // Keys are Guids and values are T, so readers must request the same value type.
-            b.AddMapField("name", typeof(Guid), typeof(T));
-            return b.Finish();
+            builder.AddMapField("name", typeof(Guid), typeof(T));
+            return builder.Finish();
         }
     }
 }
