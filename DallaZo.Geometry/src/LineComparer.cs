@@ -7,20 +7,20 @@ namespace DallaZo.Geometry
     {
         public bool Equals(Line x, Line y) => LineUtils.AreLinesEqual(x, y);
 
-        public int GetHashCode(Line obj)
+        public int GetHashCode(Line line)
         {
             try
             {
                 // The hash joins the text of both end points in order, so a reversed line may hash
                 // differently.
-                return (CurveUtils.GetEndPoint(obj, 0).ToString() + CurveUtils.GetEndPoint(obj, 1).ToString()).GetHashCode();
+                return (CurveUtils.GetEndPoint(line, 0).ToString() + CurveUtils.GetEndPoint(line, 1).ToString()).GetHashCode();
             }
             catch
             {
             }
 
             // This fallback runs only when reading an end point throws.
-            return obj.GetHashCode();
+            return line.GetHashCode();
         }
     }
 }
