@@ -91,10 +91,10 @@ namespace DallaZo.CommonControls.UI.RepositoriesUI.RepositoryPath.ModelView
             return true;
         }
 
-        private void ExecuteRemoveCommand(object obj)
+        private void ExecuteRemoveCommand(object rowUid)
         {
             // The parameter is the row's Uid from PathView; an unknown Uid is ignored.
-            Guid uid = Guid.Parse(obj.ToString());
+            Guid uid = Guid.Parse(rowUid.ToString());
 
             var path = ConfigNew.PathViewModels.FirstOrDefault(x => x.Uid == uid);
 
@@ -109,11 +109,11 @@ namespace DallaZo.CommonControls.UI.RepositoriesUI.RepositoryPath.ModelView
             return _browseForRvtFile != null;
         }
 
-        private void ExecuteBrowseCommand(object obj)
+        private void ExecuteBrowseCommand(object rowUid)
         {
             // The parameter is the row's Uid, as for the remove button; a cancelled browse leaves
             // the row as it was.
-            var path = ConfigNew.PathViewModels.FirstOrDefault(x => x.Uid == Guid.Parse(obj.ToString()));
+            var path = ConfigNew.PathViewModels.FirstOrDefault(x => x.Uid == Guid.Parse(rowUid.ToString()));
             string folder = path == null ? null : _browseForRvtFile.Browse(path.PathText);
             if (folder != null)
             {
