@@ -18,7 +18,7 @@ namespace DallaZo.CommonControls.UI.GetValueViews
             {
                 DataContext = vm;
                 Closing += ViewClosing;
-                Loaded += MainView_Loaded;
+                Loaded += GetIntValue_Loaded;
                 vm.Close += CloseView;
                 InitializeComponent();
             }
@@ -28,13 +28,13 @@ namespace DallaZo.CommonControls.UI.GetValueViews
             }
         }
 
-        private void MainView_Loaded(object sender, RoutedEventArgs e)
+        private void GetIntValue_Loaded(object sender, RoutedEventArgs e)
         {
             WindowStateSettingsHelper.SetFormLocationByMouse(this);
             ((ViewModelBase)this.DataContext).ViewLoaded();
             // Unhooked after the first run, so the mouse placement and ViewLoaded happen only
             // once.
-            Loaded -= MainView_Loaded;
+            Loaded -= GetIntValue_Loaded;
         }
 
         private void ViewClosing(object sender, CancelEventArgs e)
@@ -52,10 +52,10 @@ namespace DallaZo.CommonControls.UI.GetValueViews
             vm.CloseView(true);
         }
 
-        private void CloseView(bool b)
+        private void CloseView(bool dialogResult)
         {
             // WPF throws unless the window was opened with ShowDialog.
-            this.DialogResult = b;
+            this.DialogResult = dialogResult;
             ((ViewModelBase)this.DataContext).Close -= CloseView;
             Close();
         }
