@@ -377,13 +377,12 @@ namespace DallaZo.Revit.FramingExtensions4D.Forms.PartConfiguration.VM
             layoutOuterTab.Data = sas.SheatingLayoutSettings.OuterSheathing;
 
 
-            // This is the inner-sheathing division tab bound to InnerSheathing. The next provider
-            // is the outer one bound to OuterSheathing, whatever the variable names say. Both
-            // division tabs edit the same layout settings as the layout tabs.
-            DivisionProfileInnerTabProvider divisionProfileOuterTab = new DivisionProfileInnerTabProvider();
-            divisionProfileOuterTab.Data = sas.SheatingLayoutSettings.InnerSheathing;
-            DivisionProfileOuterTabProvider divisionProfileInnerTab = new DivisionProfileOuterTabProvider();
-            divisionProfileInnerTab.Data = sas.SheatingLayoutSettings.OuterSheathing;
+            // The inner-sheathing division tab is bound to InnerSheathing and the outer one to
+            // OuterSheathing. Both division tabs edit the same layout settings as the layout tabs.
+            DivisionProfileInnerTabProvider divisionProfileInnerTab = new DivisionProfileInnerTabProvider();
+            divisionProfileInnerTab.Data = sas.SheatingLayoutSettings.InnerSheathing;
+            DivisionProfileOuterTabProvider divisionProfileOuterTab = new DivisionProfileOuterTabProvider();
+            divisionProfileOuterTab.Data = sas.SheatingLayoutSettings.OuterSheathing;
 
             string pathIcon1 = Ac.Mui.Localization.GetString("globalCaptionSheathingLayout");
             ObservableCollectionEx<ITreeViewTabProvider> tabProivderCollection1 = new ObservableCollectionEx<ITreeViewTabProvider>() { layoutInnerTab, layoutOuterTab };
@@ -396,7 +395,7 @@ namespace DallaZo.Revit.FramingExtensions4D.Forms.PartConfiguration.VM
 
             string divisionProfilepathIcon = Ac.Mui.Localization.GetString("globalCaptionDivisionProfile");
             // Tab order is inner first, then outer, matching the layout node.
-            ObservableCollectionEx<ITreeViewTabProvider> divisionProfiletabProivderCollection = new ObservableCollectionEx<ITreeViewTabProvider>() { divisionProfileOuterTab, divisionProfileInnerTab };
+            ObservableCollectionEx<ITreeViewTabProvider> divisionProfiletabProivderCollection = new ObservableCollectionEx<ITreeViewTabProvider>() { divisionProfileInnerTab, divisionProfileOuterTab };
 
             TreeViewNodeProvider divisionProfilenode = new TreeViewNodeProvider(divisionProfilepathIcon, divisionProfiletabProivderCollection, "DivisionProfile");
             divisionProfilenode.ImageResourceName = this.TreeImagesBasePathSheathingConf + "SheathingLayoutTree.png";
@@ -548,11 +547,11 @@ namespace DallaZo.Revit.FramingExtensions4D.Forms.PartConfiguration.VM
                         // others from refreshing. Errors here are swallowed without logging.
                         try
                         {
-                            MethodInfo layoutInnerMethod = tab.GetType().GetMethod("RefreshTabImages");
-                            if (layoutInnerMethod != null)
-                                if (layoutInnerMethod.GetParameters()[0].ParameterType == typeof(PartConfigurationVM) ||
-                                    layoutInnerMethod.GetParameters()[0].ParameterType == typeof(SheathingConfigurationVM))
-                                    layoutInnerMethod.Invoke(tab, new object[] { this.SAS });
+                            MethodInfo refreshTabImagesMethod = tab.GetType().GetMethod("RefreshTabImages");
+                            if (refreshTabImagesMethod != null)
+                                if (refreshTabImagesMethod.GetParameters()[0].ParameterType == typeof(PartConfigurationVM) ||
+                                    refreshTabImagesMethod.GetParameters()[0].ParameterType == typeof(SheathingConfigurationVM))
+                                    refreshTabImagesMethod.Invoke(tab, new object[] { this.SAS });
                         }
                         catch
                         {
