@@ -169,10 +169,10 @@ namespace DallaZo.Revit.FramingExtensions4D.Forms.PartConfiguration.VM
             // through the node's Data.
             sheathingDimensionsTab1.Data = sas.SheatingDimensionSettings;
 
-            string pathIcon1 = Ac.Mui.Localization.GetString("globalCaptionPartDimensions");
+            string nodeCaption1 = Ac.Mui.Localization.GetString("globalCaptionPartDimensions");
             ObservableCollectionEx<ITreeViewTabProvider> tabProivderCollection1 = new ObservableCollectionEx<ITreeViewTabProvider>() { sheathingDimensionsTab1 };
 
-            TreeViewNodeProvider nodeSheathingDimensions1 = new TreeViewNodeProvider(pathIcon1, tabProivderCollection1, "SheatingDimensions");
+            TreeViewNodeProvider nodeSheathingDimensions1 = new TreeViewNodeProvider(nodeCaption1, tabProivderCollection1, "SheatingDimensions");
             nodeSheathingDimensions1.ImageResourceName = this.TreeImagesBasePathPartConf + "SheathingDimensionsTree.png";
             nodeSheathingDimensions1.Data = sas.SheatingDimensionSettings;
             this.TreeNodes.Add(nodeSheathingDimensions1);
@@ -191,10 +191,10 @@ namespace DallaZo.Revit.FramingExtensions4D.Forms.PartConfiguration.VM
             }
             splitSettings1.Data = sas.SplitSettings;
 
-            string pathIcon2 = Ac.Mui.Localization.GetString("globalCaptionPartLayout");
+            string nodeCaption2 = Ac.Mui.Localization.GetString("globalCaptionPartLayout");
             ObservableCollectionEx<ITreeViewTabProvider> tabProivderCollection2 = new ObservableCollectionEx<ITreeViewTabProvider>() { layoutTab1, splitSettings1 };
 
-            TreeViewNodeProvider nodeLayout1 = new TreeViewNodeProvider(pathIcon2, tabProivderCollection2, "SheathingLayout");
+            TreeViewNodeProvider nodeLayout1 = new TreeViewNodeProvider(nodeCaption2, tabProivderCollection2, "SheathingLayout");
             nodeLayout1.ImageResourceName = this.TreeImagesBasePathPartConf + "SheathingLayoutTree.png";
             nodeLayout1.Data = sas.SheatingLayoutSettings;
             this.TreeNodes.Add(nodeLayout1);
@@ -204,10 +204,10 @@ namespace DallaZo.Revit.FramingExtensions4D.Forms.PartConfiguration.VM
             GenericMouseMoveChangeImageTabProviderBase divisionProfileTab1 = new GenericMouseMoveChangeImageTabProviderBase("DivisionProfileSingleLayerTab", FramingLocalizationUtils.GetString("globalCaptionPartLayout", ""), @"pack://application:,,,/DallaZo.Revit.FramingExtensions4D;component\Forms\PartConfiguration\Resources\NonSheathingParts\Images\Tabs\SheathingLayout\", "Sheathing_LayoutTree_Tab1");
             divisionProfileTab1.Data = sas.SheatingLayoutSettings;
 
-            string divisionProfilepathIcon = Ac.Mui.Localization.GetString("globalCaptionDivisionProfile");
+            string divisionProfileCaption = Ac.Mui.Localization.GetString("globalCaptionDivisionProfile");
             ObservableCollectionEx<ITreeViewTabProvider> divisionProfiletabProivderCollection = new ObservableCollectionEx<ITreeViewTabProvider>() { divisionProfileTab1 };
 
-            TreeViewNodeProvider divisionProfilenode = new TreeViewNodeProvider(divisionProfilepathIcon, divisionProfiletabProivderCollection, "DivisionProfile");
+            TreeViewNodeProvider divisionProfilenode = new TreeViewNodeProvider(divisionProfileCaption, divisionProfiletabProivderCollection, "DivisionProfile");
             divisionProfilenode.ImageResourceName = this.TreeImagesBasePathPartConf + "SheathingLayoutTree.png";
             divisionProfilenode.Data = sas.SheatingLayoutSettings;
             this.TreeNodes.Add(divisionProfilenode);
@@ -218,10 +218,10 @@ namespace DallaZo.Revit.FramingExtensions4D.Forms.PartConfiguration.VM
             markTab1.Data = sas.SheatingMarkSettings;
 
 
-            string pathIcon3 = Ac.Mui.Localization.GetString("globalCaptionSheathingMark");
+            string nodeCaption3 = Ac.Mui.Localization.GetString("globalCaptionSheathingMark");
             ObservableCollectionEx<ITreeViewTabProvider> tabProivderCollection3 = new ObservableCollectionEx<ITreeViewTabProvider>() { markTab1 };
 
-            TreeViewNodeProvider nodeMark1 = new TreeViewNodeProvider(pathIcon3, tabProivderCollection3, "SheathingMark");
+            TreeViewNodeProvider nodeMark1 = new TreeViewNodeProvider(nodeCaption3, tabProivderCollection3, "SheathingMark");
             // Uses the layout tree icon; there is no separate mark icon in this path.
             nodeMark1.ImageResourceName = this.TreeImagesBasePathPartConf + "SheathingLayoutTree.png";
             nodeMark1.Data = sas.SheatingMarkSettings;
@@ -233,10 +233,10 @@ namespace DallaZo.Revit.FramingExtensions4D.Forms.PartConfiguration.VM
             adiditionalOpeningOffsetsTab1.Data = sas.AdditionalOpeningOffsets;
 
 
-            string pathIcon4 = Ac.Mui.Localization.GetString("globalCaptionOpening");
+            string nodeCaption4 = Ac.Mui.Localization.GetString("globalCaptionOpening");
             ObservableCollectionEx<ITreeViewTabProvider> tabProivderCollection4 = new ObservableCollectionEx<ITreeViewTabProvider>() { adiditionalOpeningOffsetsTab1 };
 
-            TreeViewNodeProvider nodeAdditionalOpeningOffset1 = new TreeViewNodeProvider(pathIcon4, tabProivderCollection4, "Opening");
+            TreeViewNodeProvider nodeAdditionalOpeningOffset1 = new TreeViewNodeProvider(nodeCaption4, tabProivderCollection4, "Opening");
             nodeAdditionalOpeningOffset1.ImageResourceName = this.TreeImagesBasePathPartConf + "OpeningTree.png";
             nodeAdditionalOpeningOffset1.Data = sas.AdditionalOpeningOffsets;
             this.TreeNodes.Add(nodeAdditionalOpeningOffset1);
@@ -248,11 +248,11 @@ namespace DallaZo.Revit.FramingExtensions4D.Forms.PartConfiguration.VM
             GenericMouseMoveChangeImageTabProviderBase lConnectionInnerCornerTab2 = new GenericMouseMoveChangeImageTabProviderBase("PartConnectionSettingsTabSingleLayer", Ac.Mui.Localization.GetString("globalCaptionInnerInnerCorner"), @"pack://application:,,,/DallaZo.Revit.FramingExtensions4D;component\Forms\PartConfiguration\Resources\NonSheathingParts\Images\Tabs\L\Inner-Corner-Inner-Sheating\", "LConnectionTree_Tab2");
             lConnectionInnerCornerTab2.Data = sas.LConnectionSettings.InnerCorner;
 
-            string pathIcon5 = Ac.Mui.Localization.GetString("globalCaptionLConnection");
+            string nodeCaption5 = Ac.Mui.Localization.GetString("globalCaptionLConnection");
             // The inner corner tab is listed first, so it comes before the outer corner tab in the
             // node.
             ObservableCollectionEx<ITreeViewTabProvider> tabProivderCollection5 = new ObservableCollectionEx<ITreeViewTabProvider>() { lConnectionInnerCornerTab2, lConnectionOuterCornerTab1 };
-            TreeViewNodeProvider nodeLConnection = new TreeViewNodeProvider(pathIcon5, tabProivderCollection5, "LOutterCornerInner");
+            TreeViewNodeProvider nodeLConnection = new TreeViewNodeProvider(nodeCaption5, tabProivderCollection5, "LOutterCornerInner");
             nodeLConnection.ImageResourceName = this.TreeImagesBasePathPartConf + "LConnectionTree.png";
             nodeLConnection.Data = sas.LConnectionSettings;
             // L, V and T connection nodes follow isVisibleTreeOrTab. Dimensions, layout, division,
@@ -269,10 +269,10 @@ namespace DallaZo.Revit.FramingExtensions4D.Forms.PartConfiguration.VM
             vConnectionInnerCornerTab2.Data = sas.VConnectionSettings.InnerCorner;
 
 
-            string pathIcon6 = Ac.Mui.Localization.GetString("globalCaptionVConnectionTree");
+            string nodeCaption6 = Ac.Mui.Localization.GetString("globalCaptionVConnectionTree");
             ObservableCollectionEx<ITreeViewTabProvider> tabProivderCollection6 = new ObservableCollectionEx<ITreeViewTabProvider>() { vConnectionInnerCornerTab2, vConnectionOuterCornerTab1 };
             // The node key is the same as the L node's. Both connection nodes share one key.
-            TreeViewNodeProvider nodeVConnection = new TreeViewNodeProvider(pathIcon6, tabProivderCollection6, "LOutterCornerInner");
+            TreeViewNodeProvider nodeVConnection = new TreeViewNodeProvider(nodeCaption6, tabProivderCollection6, "LOutterCornerInner");
             nodeVConnection.ImageResourceName = this.TreeImagesBasePathPartConf + "VConnectionTree.png";
             nodeVConnection.Data = sas.VConnectionSettings;
             nodeVConnection.IsVisible = isVisibleTreeOrTab;
@@ -297,10 +297,10 @@ namespace DallaZo.Revit.FramingExtensions4D.Forms.PartConfiguration.VM
             GenericMouseMoveChangeImageTabProviderBase freeEndConnectionTab3 = new GenericMouseMoveChangeImageTabProviderBase("PartConnectionSingleSettingsTabSingleLayer", Ac.Mui.Localization.GetString("globalCaptionFreeEndEnd"), @"pack://application:,,,/DallaZo.Revit.FramingExtensions4D;component\Forms\PartConfiguration\Resources\NonSheathingParts\Images\Tabs\EndConnection\Free-End-End-Outer-Inner\", "EndConnectionTree_Tab4");
             freeEndConnectionTab3.Data = sas.FreeEndConnectionSettings.FreeEndEndConnectionSheatingSettings;
 
-            string pathIcon7 = Ac.Mui.Localization.GetString("globalCaptionFreeEndConnection");
+            string nodeCaption7 = Ac.Mui.Localization.GetString("globalCaptionFreeEndConnection");
             ObservableCollectionEx<ITreeViewTabProvider> tabProivderCollection7 = new ObservableCollectionEx<ITreeViewTabProvider>() { freeEndConnectionTab1, freeEndConnectionTab2, freeEndConnectionTab3 };
 
-            TreeViewNodeProvider nodeFreeEndConnection = new TreeViewNodeProvider(pathIcon7, tabProivderCollection7, "FConnection");
+            TreeViewNodeProvider nodeFreeEndConnection = new TreeViewNodeProvider(nodeCaption7, tabProivderCollection7, "FConnection");
             nodeFreeEndConnection.ImageResourceName = this.TreeImagesBasePathPartConf + "EndConnectionTree.png";
             nodeFreeEndConnection.Data = sas.FreeEndConnectionSettings;
             this.TreeNodes.Add(nodeFreeEndConnection);
@@ -313,10 +313,10 @@ namespace DallaZo.Revit.FramingExtensions4D.Forms.PartConfiguration.VM
             tConnectionTab1.Data = sas.TConnectionSettings;
 
 
-            string pathIcon8 = Ac.Mui.Localization.GetString("globalCaptionTConnection");
+            string nodeCaption8 = Ac.Mui.Localization.GetString("globalCaptionTConnection");
             ObservableCollectionEx<ITreeViewTabProvider> tabProivderCollection8 = new ObservableCollectionEx<ITreeViewTabProvider>() { tConnectionTab1 };
 
-            TreeViewNodeProvider nodeTConnection = new TreeViewNodeProvider(pathIcon8, tabProivderCollection8, "TConnection");
+            TreeViewNodeProvider nodeTConnection = new TreeViewNodeProvider(nodeCaption8, tabProivderCollection8, "TConnection");
             nodeTConnection.ImageResourceName = this.TreeImagesBasePathPartConf + "TConnectionTree.png";
             nodeTConnection.Data = sas.TConnectionSettings;
             nodeTConnection.IsVisible = isVisibleTreeOrTab;
@@ -328,10 +328,10 @@ namespace DallaZo.Revit.FramingExtensions4D.Forms.PartConfiguration.VM
             // set one.
             tab1.DisplayName = Ac.Mui.Localization.GetString("globalCaptionPartCncNailing");
             tab1.Data = sas.CncNailingSettings;
-            string pathIcon9 = Ac.Mui.Localization.GetString("globalCaptionPartCncNailing");
+            string nodeCaption9 = Ac.Mui.Localization.GetString("globalCaptionPartCncNailing");
             ObservableCollectionEx<ITreeViewTabProvider> tabProivderCollection9 = new ObservableCollectionEx<ITreeViewTabProvider>() { tab1 };
 
-            TreeViewNodeProvider nodeNodeCncNailing = new TreeViewNodeProvider(pathIcon9, tabProivderCollection9, "SheathingCncNailing");
+            TreeViewNodeProvider nodeNodeCncNailing = new TreeViewNodeProvider(nodeCaption9, tabProivderCollection9, "SheathingCncNailing");
             nodeNodeCncNailing.ImageResourceName = this.TreeImagesBasePathPartConf + "SheathingLayoutTree.png";
             // Data points at the layout settings, while the tab itself edits CncNailingSettings.
             nodeNodeCncNailing.Data = sas.SheatingLayoutSettings;
@@ -362,10 +362,10 @@ namespace DallaZo.Revit.FramingExtensions4D.Forms.PartConfiguration.VM
             SheatingDimensionsTabProvider sheathingDimensionsTab1 = new SheatingDimensionsTabProvider();
             sheathingDimensionsTab1.Data = sas.SheatingDimensionSettings;
 
-            string pathIcon0 = Ac.Mui.Localization.GetString("globalCaptionSheatingDimensions");
+            string nodeCaption0 = Ac.Mui.Localization.GetString("globalCaptionSheatingDimensions");
             ObservableCollectionEx<ITreeViewTabProvider> tabProivderCollection0 = new ObservableCollectionEx<ITreeViewTabProvider>() { sheathingDimensionsTab1 };
 
-            TreeViewNodeProvider nodeSheathingDimensions = new TreeViewNodeProvider(pathIcon0, tabProivderCollection0, "SheatingDimensions");
+            TreeViewNodeProvider nodeSheathingDimensions = new TreeViewNodeProvider(nodeCaption0, tabProivderCollection0, "SheatingDimensions");
             nodeSheathingDimensions.ImageResourceName = this.TreeImagesBasePathSheathingConf + "SheathingDimensionsTree.png";
             nodeSheathingDimensions.Data = sas.SheatingDimensionSettings;
             this.TreeNodes.Add(nodeSheathingDimensions);
@@ -384,20 +384,20 @@ namespace DallaZo.Revit.FramingExtensions4D.Forms.PartConfiguration.VM
             DivisionProfileOuterTabProvider divisionProfileOuterTab = new DivisionProfileOuterTabProvider();
             divisionProfileOuterTab.Data = sas.SheatingLayoutSettings.OuterSheathing;
 
-            string pathIcon1 = Ac.Mui.Localization.GetString("globalCaptionSheathingLayout");
+            string nodeCaption1 = Ac.Mui.Localization.GetString("globalCaptionSheathingLayout");
             ObservableCollectionEx<ITreeViewTabProvider> tabProivderCollection1 = new ObservableCollectionEx<ITreeViewTabProvider>() { layoutInnerTab, layoutOuterTab };
 
-            TreeViewNodeProvider nodeLayout = new TreeViewNodeProvider(pathIcon1, tabProivderCollection1, "SheathingLayout");
+            TreeViewNodeProvider nodeLayout = new TreeViewNodeProvider(nodeCaption1, tabProivderCollection1, "SheathingLayout");
             nodeLayout.ImageResourceName = this.TreeImagesBasePathSheathingConf + "SheathingLayoutTree.png";
             nodeLayout.Data = sas.SheatingLayoutSettings;
             this.TreeNodes.Add(nodeLayout);
 
 
-            string divisionProfilepathIcon = Ac.Mui.Localization.GetString("globalCaptionDivisionProfile");
+            string divisionProfileCaption = Ac.Mui.Localization.GetString("globalCaptionDivisionProfile");
             // Tab order is inner first, then outer, matching the layout node.
             ObservableCollectionEx<ITreeViewTabProvider> divisionProfiletabProivderCollection = new ObservableCollectionEx<ITreeViewTabProvider>() { divisionProfileInnerTab, divisionProfileOuterTab };
 
-            TreeViewNodeProvider divisionProfilenode = new TreeViewNodeProvider(divisionProfilepathIcon, divisionProfiletabProivderCollection, "DivisionProfile");
+            TreeViewNodeProvider divisionProfilenode = new TreeViewNodeProvider(divisionProfileCaption, divisionProfiletabProivderCollection, "DivisionProfile");
             divisionProfilenode.ImageResourceName = this.TreeImagesBasePathSheathingConf + "SheathingLayoutTree.png";
             divisionProfilenode.Data = sas.SheatingLayoutSettings;
             this.TreeNodes.Add(divisionProfilenode);
@@ -408,10 +408,10 @@ namespace DallaZo.Revit.FramingExtensions4D.Forms.PartConfiguration.VM
             markMarkOuterTab.Data = sas.SheatingMarkSettings.OuterSheathing;
 
 
-            string pathIcon2 = Ac.Mui.Localization.GetString("globalCaptionSheathingMark");
+            string nodeCaption2 = Ac.Mui.Localization.GetString("globalCaptionSheathingMark");
             ObservableCollectionEx<ITreeViewTabProvider> tabProivderCollection2 = new ObservableCollectionEx<ITreeViewTabProvider>() { markMarkInnerTab, markMarkOuterTab };
 
-            TreeViewNodeProvider nodeMark = new TreeViewNodeProvider(pathIcon2, tabProivderCollection2, "SheathingMark");
+            TreeViewNodeProvider nodeMark = new TreeViewNodeProvider(nodeCaption2, tabProivderCollection2, "SheathingMark");
             nodeMark.ImageResourceName = this.TreeImagesBasePathSheathingConf + "SheathingLayoutTree.png";
             nodeMark.Data = sas.SheatingMarkSettings;
             this.TreeNodes.Add(nodeMark);
@@ -423,10 +423,10 @@ namespace DallaZo.Revit.FramingExtensions4D.Forms.PartConfiguration.VM
             openingOffsetOutterTab.Data = sas.AdditionalOpeningOffsets.OuterSheathing;
 
 
-            string pathIcon3 = Ac.Mui.Localization.GetString("globalCaptionOpening");
+            string nodeCaption3 = Ac.Mui.Localization.GetString("globalCaptionOpening");
             ObservableCollectionEx<ITreeViewTabProvider> tabProivderCollection3 = new ObservableCollectionEx<ITreeViewTabProvider>() { openingOffsetInnerTab, openingOffsetOutterTab };
 
-            TreeViewNodeProvider nodeAdditionalOpeningOffset = new TreeViewNodeProvider(pathIcon3, tabProivderCollection3, "Opening");
+            TreeViewNodeProvider nodeAdditionalOpeningOffset = new TreeViewNodeProvider(nodeCaption3, tabProivderCollection3, "Opening");
             nodeAdditionalOpeningOffset.ImageResourceName = this.TreeImagesBasePathSheathingConf + "OpeningTree.png";
             nodeAdditionalOpeningOffset.Data = sas.AdditionalOpeningOffsets;
             this.TreeNodes.Add(nodeAdditionalOpeningOffset);
@@ -447,11 +447,11 @@ namespace DallaZo.Revit.FramingExtensions4D.Forms.PartConfiguration.VM
             lConnectionConnectionTab.Data = sas.TConnectionSettings.Settings;
 
 
-            string pathIcon4 = Ac.Mui.Localization.GetString("globalCaptionLConnection");
+            string nodeCaption4 = Ac.Mui.Localization.GetString("globalCaptionLConnection");
             // Order is outer-inner, inner-inner, outer-outer, inner-outer. The V node below uses
             // the same order.
             ObservableCollectionEx<ITreeViewTabProvider> tabProivderCollection4 = new ObservableCollectionEx<ITreeViewTabProvider>() { lConnectionOuterCornerInnerTab, lConnectionInnerCornerInnerTab, lConnectionOuterCornerOuterTab, lConnectionInnerCornerOuterTab };
-            TreeViewNodeProvider nodeLConnection = new TreeViewNodeProvider(pathIcon4, tabProivderCollection4, "LOutterCornerInner");
+            TreeViewNodeProvider nodeLConnection = new TreeViewNodeProvider(nodeCaption4, tabProivderCollection4, "LOutterCornerInner");
             nodeLConnection.ImageResourceName = this.TreeImagesBasePathSheathingConf + "LConnectionTree.png";
             nodeLConnection.Data = sas.LConnectionSettings;
             nodeLConnection.IsVisible = isVisibleTreeOrTab;
@@ -469,9 +469,9 @@ namespace DallaZo.Revit.FramingExtensions4D.Forms.PartConfiguration.VM
             GenericMouseMoveChangeImageTabProviderBase vConnectionInnerCornerInnerTab = new GenericMouseMoveChangeImageTabProviderBase("PartConnectionSettingsTab", Ac.Mui.Localization.GetString("globalCaptionInnerInnerSheating"), @"pack://application:,,,/DallaZo.Revit.FramingExtensions4D;component\Forms\PartConfiguration\Resources\Images\Tabs\V\Inner-Corner-Inner-Sheating\", "LConnectionTree_Tab2");
             vConnectionInnerCornerInnerTab.Data = sas.VConnectionSettings.InnerCornerInnerSheatingSettings;
 
-            string pathIcon5 = Ac.Mui.Localization.GetString("globalCaptionVConnectionTree");
+            string nodeCaption5 = Ac.Mui.Localization.GetString("globalCaptionVConnectionTree");
             ObservableCollectionEx<ITreeViewTabProvider> tabProivderCollection5 = new ObservableCollectionEx<ITreeViewTabProvider>() { vConnectionOuterCornerInnerTab, vConnectionInnerCornerInnerTab, vConnectionOuterCornerOuterTab, vConnectionInnerCornerOuterTab };
-            TreeViewNodeProvider nodeVConnection = new TreeViewNodeProvider(pathIcon5, tabProivderCollection5, "LOutterCornerInner");
+            TreeViewNodeProvider nodeVConnection = new TreeViewNodeProvider(nodeCaption5, tabProivderCollection5, "LOutterCornerInner");
             nodeVConnection.ImageResourceName = this.TreeImagesBasePathSheathingConf + "VConnectionTree.png";
             nodeVConnection.Data = sas.VConnectionSettings;
             nodeVConnection.IsVisible = isVisibleTreeOrTab;
@@ -495,21 +495,21 @@ namespace DallaZo.Revit.FramingExtensions4D.Forms.PartConfiguration.VM
             F_Tabs.FreeEndEndTabProvider freeEndFreeEndEndTab = new F_Tabs.FreeEndEndTabProvider();
             freeEndFreeEndEndTab.Data = sas.FreeEndConnectionSettings.FreeEndEndConnectionSheatingSettings;
 
-            string pathIcon6 = Ac.Mui.Localization.GetString("globalCaptionFreeEndConnection");
+            string nodeCaption6 = Ac.Mui.Localization.GetString("globalCaptionFreeEndConnection");
             ObservableCollectionEx<ITreeViewTabProvider> tabProivderCollection6 = new ObservableCollectionEx<ITreeViewTabProvider>() { freeEndStartEndInnerTab, freeEndStartEndOuterTab, freeEndFreeEndStartTab, freeEndFreeEndEndTab };
 
-            TreeViewNodeProvider nodeFreeEndConnection = new TreeViewNodeProvider(pathIcon6, tabProivderCollection6, "FConnection");
+            TreeViewNodeProvider nodeFreeEndConnection = new TreeViewNodeProvider(nodeCaption6, tabProivderCollection6, "FConnection");
             nodeFreeEndConnection.ImageResourceName = this.TreeImagesBasePathSheathingConf + "EndConnectionTree.png";
             nodeFreeEndConnection.Data = sas.FreeEndConnectionSettings;
             this.TreeNodes.Add(nodeFreeEndConnection);
 
             // T CONNECTIONN
             // T
-            string pathIcon7 = Ac.Mui.Localization.GetString("globalCaptionTConnection");
+            string nodeCaption7 = Ac.Mui.Localization.GetString("globalCaptionTConnection");
             // Holds only the connection tab built in the L section.
             ObservableCollectionEx<ITreeViewTabProvider> tabProivderCollection7 = new ObservableCollectionEx<ITreeViewTabProvider>() { lConnectionConnectionTab };
 
-            TreeViewNodeProvider nodeTConnection = new TreeViewNodeProvider(pathIcon7, tabProivderCollection7, "TConnection");
+            TreeViewNodeProvider nodeTConnection = new TreeViewNodeProvider(nodeCaption7, tabProivderCollection7, "TConnection");
             nodeTConnection.ImageResourceName = this.TreeImagesBasePathSheathingConf + "TConnectionTree.png";
             nodeTConnection.Data = sas.TConnectionSettings;
             nodeTConnection.IsVisible = isVisibleTreeOrTab;
@@ -517,10 +517,10 @@ namespace DallaZo.Revit.FramingExtensions4D.Forms.PartConfiguration.VM
             // CNC NAILING
             CncNailingTab tab1 = new CncNailingTab();
             tab1.Data = sas.CncNailingSettings;
-            string pathIcon8 = Ac.Mui.Localization.GetString("globalCaptionSheathingCncNailing");
+            string nodeCaption8 = Ac.Mui.Localization.GetString("globalCaptionSheathingCncNailing");
             ObservableCollectionEx<ITreeViewTabProvider> tabProivderCollection8 = new ObservableCollectionEx<ITreeViewTabProvider>() { tab1 };
 
-            TreeViewNodeProvider nodeNodeCncNailing = new TreeViewNodeProvider(pathIcon8, tabProivderCollection8, "SheathingCncNailing");
+            TreeViewNodeProvider nodeNodeCncNailing = new TreeViewNodeProvider(nodeCaption8, tabProivderCollection8, "SheathingCncNailing");
             nodeNodeCncNailing.ImageResourceName = this.TreeImagesBasePathSheathingConf + "SheathingLayoutTree.png";
             nodeNodeCncNailing.Data = sas.SheatingLayoutSettings;
             // As in the part tree, this node is shown only when the full tree is forced open.
