@@ -30,8 +30,7 @@ namespace DallaZo.Revit.FramingExtensions4D.Forms
                     imageName += "SL";
                 }
                 imageName += ".png";
-                string uri = @"..\Resources\Images\SM\Tabs\" + imageName;
-                TabInnerImage = uri;
+                TabInnerImage = @"..\Resources\Images\SM\Tabs\" + imageName;
             }
             catch { }
         }

@@ -34,8 +34,7 @@ namespace DallaZo.Revit.FramingExtensions4D.Forms
                     imageName += "B";
                 }
                 imageName += ".png";
-                string uri = @"..\Resources\Images\SM\Tabs\" + imageName;
-                TabInnerImage = uri;
+                TabInnerImage = @"..\Resources\Images\SM\Tabs\" + imageName;
             }
             catch { }
         }

@@ -25,8 +25,7 @@ namespace DallaZo.Revit.FramingExtensions4D.Forms
                     imageName += "TD";
                 }
                 imageName += ".png";
-                string uri = @"..\Resources\Images\SM\Tabs\" + imageName;
-                TabInnerImage = uri;
+                TabInnerImage = @"..\Resources\Images\SM\Tabs\" + imageName;
             }
             catch { }
         }

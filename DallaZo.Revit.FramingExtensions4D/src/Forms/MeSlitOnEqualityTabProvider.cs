@@ -27,8 +27,7 @@ namespace DallaZo.Revit.FramingExtensions4D.Forms
                     imageName += "J";
                 }
                 imageName += ".png";
-                string uri = @"..\Resources\Images\SM\Tabs\" + imageName;
-                TabInnerImage = uri;
+                TabInnerImage = @"..\Resources\Images\SM\Tabs\" + imageName;
             }
             catch { }
         }

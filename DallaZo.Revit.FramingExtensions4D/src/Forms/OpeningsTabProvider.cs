@@ -45,8 +45,7 @@ namespace DallaZo.Revit.FramingExtensions4D.Forms
                     imageName += "DC";
                 }
                 imageName += ".png";
-                string uri = @"..\Resources\Images\SM\Tabs\" + imageName;
-                TabInnerImage = uri;
+                TabInnerImage = @"..\Resources\Images\SM\Tabs\" + imageName;
             }
             catch { }
         }

@@ -11,7 +11,7 @@ namespace DallaZo.Revit.FramingExtensions4D.Forms
             TAG = "SmartDimensioningTabTemplate";
             // The caption comes from localization resources, while the other tabs use fixed
             // captions.
-            DisplayName = (string)Localization.GetString("globalCaptionSmartDimensions");
+            DisplayName = Localization.GetString("globalCaptionSmartDimensions");
             TabOutterImage = @"pack://application:,,,/DallaZo.Revit.FramingExtensions4D;component\Forms\Resources\Images\SM\TabSide\SmartDimensionsSide.png";
             // The inner image is a fixed pack URI set once. RefreshTabImages leaves it untouched,
             // so settings never change this preview.
