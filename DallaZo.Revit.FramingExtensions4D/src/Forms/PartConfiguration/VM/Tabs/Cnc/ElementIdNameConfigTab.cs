@@ -1,7 +1,6 @@
 using System.Windows;
 using DallaZo.Revit.FramingExtensions4D;
 using DallaZo.Revit.FramingExtensions4D.Classes.Utils;
-using CncExportConfigHelper = DallaZo.Revit.FramingExtensions4D.Forms.PartConfiguration.VM.SheathingConfigurationVM;
 
 namespace DallaZo.Revit.FramingExtensions4D.Forms.PartConfiguration.VM.Tabs.Cnc
 {
@@ -29,7 +28,7 @@ namespace DallaZo.Revit.FramingExtensions4D.Forms.PartConfiguration.VM.Tabs.Cnc
         /// <summary>
         /// Has no body, so a refresh leaves the pictures unchanged.
         /// </summary>
-        public void RefreshTabImages(CncExportConfigHelper settings)
+        public void RefreshTabImages(SheathingConfigurationVM settings)
         { }
     }
 }

@@ -1,6 +1,6 @@
 using System.Windows;
 using DallaZo.Revit.FramingExtensions4D;
-using CncExportConfigHelper = DallaZo.Revit.FramingExtensions4D.Classes.CNC.MarkingConfig.MarkingConfigVM;
+using DallaZo.Revit.FramingExtensions4D.Classes.CNC.MarkingConfig;
 
 namespace DallaZo.Revit.FramingExtensions4D.Forms.PartConfiguration.VM.Tabs.Cnc
 {
@@ -24,7 +24,7 @@ namespace DallaZo.Revit.FramingExtensions4D.Forms.PartConfiguration.VM.Tabs.Cnc
             SetDefaultImages();
         }
 
-        public void RefreshTabImages(CncExportConfigHelper settings)
+        public void RefreshTabImages(MarkingConfigVM settings)
         { }
     }
 }
