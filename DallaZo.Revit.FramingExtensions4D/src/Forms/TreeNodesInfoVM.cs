@@ -920,26 +920,26 @@ namespace DallaZo.Revit.FramingExtensions4D.Forms
                                     // Opening providers keep further providers inside rule
                                     // parameter values. These are renamed with the same rules, one
                                     // level deep.
-                                    if (param is DoubleTabOpeningRuleParameterProviderBase ot)
+                                    if (param is DoubleTabOpeningRuleParameterProviderBase openingProvider)
                                     {
                                         try
                                         {
-                                            foreach (RuleParameterExtended rp in ot.RuleParameters)
+                                            foreach (RuleParameterExtended rp in openingProvider.RuleParameters)
                                             {
-                                                if (rp.ValueObject is ObservableCollectionEx<IRuleParameterExtendedProvider> otORP)
+                                                if (rp.ValueObject is ObservableCollectionEx<IRuleParameterExtendedProvider> nestedProviders)
                                                 {
-                                                    foreach (IRuleParameterExtendedProvider ortab in otORP)
+                                                    foreach (IRuleParameterExtendedProvider nestedProvider in nestedProviders)
                                                     {
-                                                        if ((ortab != null) && (ortab.TAG != "CustomHeaderSill") && (ortab.TAG != "CustomDisplayName"))
+                                                        if ((nestedProvider != null) && (nestedProvider.TAG != "CustomHeaderSill") && (nestedProvider.TAG != "CustomDisplayName"))
                                                         {
-                                                            ortab.DisplayName = GetTabName(this.Ct, ortab.TAG, ortab.GroupName, ortab.StudsType,mt);
-                                                            if (ortab is NoggingInfoVM)
+                                                            nestedProvider.DisplayName = GetTabName(this.Ct, nestedProvider.TAG, nestedProvider.GroupName, nestedProvider.StudsType,mt);
+                                                            if (nestedProvider is NoggingInfoVM)
                                                             {
-                                                                ortab.DisplayName += NoggingInfoVM.GetRomanNumberFromIndex((ortab as NoggingInfoVM).Index);
+                                                                nestedProvider.DisplayName += NoggingInfoVM.GetRomanNumberFromIndex((nestedProvider as NoggingInfoVM).Index);
                                                             }
-                                                            if (ortab is NoggingBlockVm)
+                                                            if (nestedProvider is NoggingBlockVm)
                                                             {
-                                                                ortab.DisplayName += (ortab as NoggingBlockVm).GetIndexString();
+                                                                nestedProvider.DisplayName += (nestedProvider as NoggingBlockVm).GetIndexString();
                                                             }
                                                         }
 
@@ -974,10 +974,10 @@ namespace DallaZo.Revit.FramingExtensions4D.Forms
             {
                 if (st != StudType.INVALID)
                 {
-                    var d = StudTypeUtilities.GetEnumName(st, ct, mt, tabTag);
-                    if (!string.IsNullOrWhiteSpace(d))
+                    var studTypeName = StudTypeUtilities.GetEnumName(st, ct, mt, tabTag);
+                    if (!string.IsNullOrWhiteSpace(studTypeName))
                     {
-                        return d;
+                        return studTypeName;
                     }
                 }
             }
