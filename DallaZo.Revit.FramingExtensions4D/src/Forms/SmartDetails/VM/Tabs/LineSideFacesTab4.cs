@@ -8,7 +8,7 @@ namespace DallaZo.Revit.FramingExtensions4D.Forms.SmartDetails.VM.Tabs
 {
     /// <summary>
     /// Fourth detail-priority tab for line-based side faces. It differs from its siblings only in
-    /// TAG, the title number and the illustration.
+    /// TAG and the title number.
     /// </summary>
     public class LineSideFacesTab4 : MouseMoveChangeImageTabBase
     {

@@ -44,8 +44,8 @@ namespace DallaZo.Revit.FramingExtensions4D.Forms.SmartDetails.VM.Tabs
         public static extern bool DeleteObject(nint hObject);
 
         /// <summary>
-        /// Priority 2 copy. Side faces go up to priority 3 only, unlike the other two tab families,
-        /// which go up to 4.
+        /// Priority 2 copy. Side faces go up to priority 4, as the other tab families do; the
+        /// priority 4 copy, LineSideFacesTab4, has a file of its own.
         /// </summary>
         public LineSideFacesTab2()
         {
