@@ -282,23 +282,23 @@ namespace DallaZo.Revit.FramingExtensions4D.Forms.PartConfiguration.VM
             // FREE END CONNECTION
             // START-END
 
-            GenericMouseMoveChangeImageTabProviderBase freeEndConnectionTab1 = new GenericMouseMoveChangeImageTabProviderBase("PartConnectionSettingsTabSingleLayer", Ac.Mui.Localization.GetString("globalCaptionStartEndConnection"), @"pack://application:,,,/DallaZo.Revit.FramingExtensions4D;component\Forms\PartConfiguration\Resources\NonSheathingParts\Images\Tabs\EndConnection\Start-End-Connection-Inner\", "EndConnectionTree_Tab1");
-            freeEndConnectionTab1.Data = sas.FreeEndConnectionSettings.StartEndConnectionSheatingSettings;
+            GenericMouseMoveChangeImageTabProviderBase freeEndStartEndTab = new GenericMouseMoveChangeImageTabProviderBase("PartConnectionSettingsTabSingleLayer", Ac.Mui.Localization.GetString("globalCaptionStartEndConnection"), @"pack://application:,,,/DallaZo.Revit.FramingExtensions4D;component\Forms\PartConfiguration\Resources\NonSheathingParts\Images\Tabs\EndConnection\Start-End-Connection-Inner\", "EndConnectionTree_Tab1");
+            freeEndStartEndTab.Data = sas.FreeEndConnectionSettings.StartEndConnectionSheatingSettings;
             // Only the start-end tab is hidden in reduced mode. The free end start and free end
             // end tabs stay visible.
-            freeEndConnectionTab1.IsVisible = isVisibleTreeOrTab;
+            freeEndStartEndTab.IsVisible = isVisibleTreeOrTab;
             // FREE END START
 
-            GenericMouseMoveChangeImageTabProviderBase freeEndConnectionTab2 = new GenericMouseMoveChangeImageTabProviderBase("PartConnectionSingleSettingsTabSingleLayer", FramingLocalizationUtils.GetString("globalCaptionFreeEndStart", ""), @"pack://application:,,,/DallaZo.Revit.FramingExtensions4D;component\Forms\PartConfiguration\Resources\NonSheathingParts\Images\Tabs\EndConnection\Free-End-Outer-Inner\", "EndConnectionTree_Tab3");
-            freeEndConnectionTab2.Data = sas.FreeEndConnectionSettings.FreeEndConnectionSheatingSettings;
+            GenericMouseMoveChangeImageTabProviderBase freeEndStartTab = new GenericMouseMoveChangeImageTabProviderBase("PartConnectionSingleSettingsTabSingleLayer", FramingLocalizationUtils.GetString("globalCaptionFreeEndStart", ""), @"pack://application:,,,/DallaZo.Revit.FramingExtensions4D;component\Forms\PartConfiguration\Resources\NonSheathingParts\Images\Tabs\EndConnection\Free-End-Outer-Inner\", "EndConnectionTree_Tab3");
+            freeEndStartTab.Data = sas.FreeEndConnectionSettings.FreeEndConnectionSheatingSettings;
 
 
             // FREE END END
-            GenericMouseMoveChangeImageTabProviderBase freeEndConnectionTab3 = new GenericMouseMoveChangeImageTabProviderBase("PartConnectionSingleSettingsTabSingleLayer", Ac.Mui.Localization.GetString("globalCaptionFreeEndEnd"), @"pack://application:,,,/DallaZo.Revit.FramingExtensions4D;component\Forms\PartConfiguration\Resources\NonSheathingParts\Images\Tabs\EndConnection\Free-End-End-Outer-Inner\", "EndConnectionTree_Tab4");
-            freeEndConnectionTab3.Data = sas.FreeEndConnectionSettings.FreeEndEndConnectionSheatingSettings;
+            GenericMouseMoveChangeImageTabProviderBase freeEndEndTab = new GenericMouseMoveChangeImageTabProviderBase("PartConnectionSingleSettingsTabSingleLayer", Ac.Mui.Localization.GetString("globalCaptionFreeEndEnd"), @"pack://application:,,,/DallaZo.Revit.FramingExtensions4D;component\Forms\PartConfiguration\Resources\NonSheathingParts\Images\Tabs\EndConnection\Free-End-End-Outer-Inner\", "EndConnectionTree_Tab4");
+            freeEndEndTab.Data = sas.FreeEndConnectionSettings.FreeEndEndConnectionSheatingSettings;
 
             string nodeCaption7 = Ac.Mui.Localization.GetString("globalCaptionFreeEndConnection");
-            ObservableCollectionEx<ITreeViewTabProvider> tabProivderCollection7 = new ObservableCollectionEx<ITreeViewTabProvider>() { freeEndConnectionTab1, freeEndConnectionTab2, freeEndConnectionTab3 };
+            ObservableCollectionEx<ITreeViewTabProvider> tabProivderCollection7 = new ObservableCollectionEx<ITreeViewTabProvider>() { freeEndStartEndTab, freeEndStartTab, freeEndEndTab };
 
             TreeViewNodeProvider nodeFreeEndConnection = new TreeViewNodeProvider(nodeCaption7, tabProivderCollection7, "FConnection");
             nodeFreeEndConnection.ImageResourceName = this.TreeImagesBasePathPartConf + "EndConnectionTree.png";
@@ -323,13 +323,13 @@ namespace DallaZo.Revit.FramingExtensions4D.Forms.PartConfiguration.VM
             this.TreeNodes.Add(nodeTConnection);
 
             // CNC NAILING
-            CncNailingTab tab1 = new CncNailingTab();
+            CncNailingTab cncNailingTab = new CncNailingTab();
             // The part CNC tab gets an explicit display name. The sheathing variant below does not
             // set one.
-            tab1.DisplayName = Ac.Mui.Localization.GetString("globalCaptionPartCncNailing");
-            tab1.Data = sas.CncNailingSettings;
+            cncNailingTab.DisplayName = Ac.Mui.Localization.GetString("globalCaptionPartCncNailing");
+            cncNailingTab.Data = sas.CncNailingSettings;
             string nodeCaption9 = Ac.Mui.Localization.GetString("globalCaptionPartCncNailing");
-            ObservableCollectionEx<ITreeViewTabProvider> tabProivderCollection9 = new ObservableCollectionEx<ITreeViewTabProvider>() { tab1 };
+            ObservableCollectionEx<ITreeViewTabProvider> tabProivderCollection9 = new ObservableCollectionEx<ITreeViewTabProvider>() { cncNailingTab };
 
             TreeViewNodeProvider nodeNodeCncNailing = new TreeViewNodeProvider(nodeCaption9, tabProivderCollection9, "SheathingCncNailing");
             nodeNodeCncNailing.ImageResourceName = this.TreeImagesBasePathPartConf + "SheathingLayoutTree.png";
@@ -443,8 +443,8 @@ namespace DallaZo.Revit.FramingExtensions4D.Forms.PartConfiguration.VM
             lConnectionInnerCornerInnerTab.Data = sas.LConnectionSettings.InnerCornerInnerSheatingSettings;
             // Built here but added only to the T connection node further down. It edits
             // TConnectionSettings.Settings, not L settings.
-            ConnectionTabProvider lConnectionConnectionTab = new ConnectionTabProvider();
-            lConnectionConnectionTab.Data = sas.TConnectionSettings.Settings;
+            ConnectionTabProvider tConnectionTab = new ConnectionTabProvider();
+            tConnectionTab.Data = sas.TConnectionSettings.Settings;
 
 
             string nodeCaption4 = Ac.Mui.Localization.GetString("globalCaptionLConnection");
@@ -507,7 +507,7 @@ namespace DallaZo.Revit.FramingExtensions4D.Forms.PartConfiguration.VM
             // T
             string nodeCaption7 = Ac.Mui.Localization.GetString("globalCaptionTConnection");
             // Holds only the connection tab built in the L section.
-            ObservableCollectionEx<ITreeViewTabProvider> tabProivderCollection7 = new ObservableCollectionEx<ITreeViewTabProvider>() { lConnectionConnectionTab };
+            ObservableCollectionEx<ITreeViewTabProvider> tabProivderCollection7 = new ObservableCollectionEx<ITreeViewTabProvider>() { tConnectionTab };
 
             TreeViewNodeProvider nodeTConnection = new TreeViewNodeProvider(nodeCaption7, tabProivderCollection7, "TConnection");
             nodeTConnection.ImageResourceName = this.TreeImagesBasePathSheathingConf + "TConnectionTree.png";
@@ -515,10 +515,10 @@ namespace DallaZo.Revit.FramingExtensions4D.Forms.PartConfiguration.VM
             nodeTConnection.IsVisible = isVisibleTreeOrTab;
             this.TreeNodes.Add(nodeTConnection);
             // CNC NAILING
-            CncNailingTab tab1 = new CncNailingTab();
-            tab1.Data = sas.CncNailingSettings;
+            CncNailingTab cncNailingTab = new CncNailingTab();
+            cncNailingTab.Data = sas.CncNailingSettings;
             string nodeCaption8 = Ac.Mui.Localization.GetString("globalCaptionSheathingCncNailing");
-            ObservableCollectionEx<ITreeViewTabProvider> tabProivderCollection8 = new ObservableCollectionEx<ITreeViewTabProvider>() { tab1 };
+            ObservableCollectionEx<ITreeViewTabProvider> tabProivderCollection8 = new ObservableCollectionEx<ITreeViewTabProvider>() { cncNailingTab };
 
             TreeViewNodeProvider nodeNodeCncNailing = new TreeViewNodeProvider(nodeCaption8, tabProivderCollection8, "SheathingCncNailing");
             nodeNodeCncNailing.ImageResourceName = this.TreeImagesBasePathSheathingConf + "SheathingLayoutTree.png";
