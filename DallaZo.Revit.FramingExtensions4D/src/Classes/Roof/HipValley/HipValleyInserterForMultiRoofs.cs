@@ -383,7 +383,7 @@ namespace DallaZo.Revit.FramingExtensions4D.Classes.Roof.HipValley
 
         public Result PromptToConfigureHipValley()
         {
-            HipValleyVmShower.ShowForm(_uiApp);
+            TMainWindow2HipValleyVmShower.ShowForm(_uiApp);
 
             return Result.Succeeded;
         }

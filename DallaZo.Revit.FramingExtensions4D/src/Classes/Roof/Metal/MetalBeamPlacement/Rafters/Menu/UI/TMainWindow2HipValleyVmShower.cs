@@ -5,7 +5,7 @@ using DallaZo.Revit.FramingExtensions4D.Frame.Layers;
 
 namespace DallaZo.Revit.FramingExtensions4D.Classes.Roof.Metal.MetalBeamPlacement.Rafters.Menu.UI
 {
-    public static class HipValleyVmShower
+    public static class TMainWindow2HipValleyVmShower
     {
         /// <summary>
         /// Shows the frame layer's hip and valley configurations for editing; OK keeps them.
